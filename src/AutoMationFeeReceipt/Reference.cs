@@ -1,0 +1,20 @@
+namespace IxriDor.AutoMationFeeReceipt {
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.4084.0")]
+    public delegate void CI_AES_ATM_INTG_COM_CI_CCompletedEventHandler(object sender, CI_AES_ATM_INTG_COM_CI_CCompletedEventArgs e);
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.4084.0")]
+    public delegate void CI_AES_ATM_INTG_COM_CI_FCompletedEventHandler(object sender, CI_AES_ATM_INTG_COM_CI_FCompletedEventArgs e);
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.4084.0")]
+    public delegate void CI_AES_ATM_INTG_COM_CI_GCompletedEventHandler(object sender, CI_AES_ATM_INTG_COM_CI_GCompletedEventArgs e);
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.4084.0")]
+    public delegate void CI_AES_ATM_INTG_COM_CI_UDCompletedEventHandler(object sender, CI_AES_ATM_INTG_COM_CI_UDCompletedEventArgs e);
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.4084.0")]
+    public delegate void CI_AES_ATM_INTG_COM_CI_UPCompletedEventHandler(object sender, CI_AES_ATM_INTG_COM_CI_UPCompletedEventArgs e);
+}

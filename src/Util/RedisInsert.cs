@@ -1,0 +1,28 @@
+using Redis.Data;
+using ServiceStack.Redis;
+using System;
+using System.Web;
+
+namespace IxriDor.Util
+{
+    public class RedisInsert
+    {
+        public RedisClass _redis;
+        public RedisInsert()
+        {
+            _redis = new RedisClass();
+        }
+
+        public void RedissData(string USID, string Mobile, string Moile, string FirstName, string LastName, string CentreID, string Createdby, string VoucherID, string SDID)
+        {
+            try
+            {
+                string txt = "";
+            }
+            catch (Exception EX)
+            {
+
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxriDor.ViewModel
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class DorveFenViewModel
+    {
+    }
+}
