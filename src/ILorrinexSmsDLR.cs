@@ -1,5 +1,3 @@
-using IxriDor.Impl;
-using IxriDor.Model;
 using System;
 using System.IO;
 using System.ServiceModel;
