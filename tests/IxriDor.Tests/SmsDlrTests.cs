@@ -1,0 +1,29 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace IxriDor.Tests
+{
+    /// <summary>SMS delivery reports pushed by the provider (LorrinexSMSDLR.svc and api/LorrinexSmsDLR).</summary>
+    public class SmsDlrTests
+    {
+        const string Form = "application/x-www-form-urlencoded";
+
+        static string Report(string id, string status) =>
+            $"sMessageId={id}&sMobileNo=9000000001&sStatus={status}&sDlrErrCode=000&sSender=LRNX&dtSubmit=2026-12-01 10:00:00" +
+            "&dtDone=2026-12-01 10:00:05&iCostPerSms=0.12&iCharge=1&sDlrErrExp=NA&iMCCMNC=40410&iMessageCount=1";
+
+        [Fact]
+        public void StoresTheReportAndUpdatesItsStatus()
+        {
+            var id = "T" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            var first = Hosts.Post("LorrinexSMSDLR.svc/PushROneSMSDLRStatus", Report(id, "SUBMITD"), Form);
+            Assert.Equal((200, "200"), first);
+            var second = Hosts.Post("LorrinexSMSDLR.svc/PushROneSMSDLRStatus", Report(id, "DELIVRD"), Form);
+            Assert.Equal((200, "200"), second);
+            Assert.Equal(2, Hosts.Rows("select * from dbo.tbl_smsdlr where smessageid = @id", ("id", id)).Count);
+            var status = Hosts.Rows("select sstatus from dbo.tbl_sms_status where message_id = @id", ("id", id)).Single();
+            Assert.Equal("DELIVRD", status["sstatus"]);
+        }
+    }
+}
