@@ -14,7 +14,7 @@ namespace IxriDor.BussinessObject.JustDial
         public string Transferdata(JustDialViewModel ob)
         {
             string result = "Failed";
-            string apiURL = "https://crm.zoho.com/crm/private/xml/Leads/insertRecords?newFormat=1&authtoken=YOUR_ZOHO_AUTH_TOKEN&scope=crmapi&xmlData=<Leads><row no=\"1\"><FL val=\"Last Name\">" + ob.name + "</FL><FL val=\"Email\">" + ob.email + "</FL><FL val=\"Phone\">" + ob.mobile + "</FL><FL val=\"Skype ID\">just-dial</FL><FL val=\"Campaign\">just-dial-affiliate</FL><FL val=\"Medium\">affiliate</FL><FL val=\"Lead Status\">Not Contacted</FL></row></Leads>";
+            string apiURL = System.Configuration.ConfigurationManager.AppSettings["ZohoCrmHost"] + "crm/private/xml/Leads/insertRecords?newFormat=1&authtoken=YOUR_ZOHO_AUTH_TOKEN&scope=crmapi&xmlData=<Leads><row no=\"1\"><FL val=\"Last Name\">" + ob.name + "</FL><FL val=\"Email\">" + ob.email + "</FL><FL val=\"Phone\">" + ob.mobile + "</FL><FL val=\"Skype ID\">just-dial</FL><FL val=\"Campaign\">just-dial-affiliate</FL><FL val=\"Medium\">affiliate</FL><FL val=\"Lead Status\">Not Contacted</FL></row></Leads>";
             HttpWebRequest request = WebRequest.Create(apiURL) as HttpWebRequest;
 
             HttpWebResponse response = request.GetResponse() as HttpWebResponse;

@@ -672,7 +672,7 @@ namespace IxriDor.BussinessObject.LorrinexCommon
             string logParameter = "";
             try
             {
-                string url = "http://lms-callback.example/ajax/lms_update.php?";
+                string url = System.Configuration.ConfigurationManager.AppSettings["LmsCallbackHost"] + "ajax/lms_update.php?";
                 string key = "YOUR_CALLBACK_KEY";
                 try
                 {

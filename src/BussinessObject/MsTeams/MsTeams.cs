@@ -599,7 +599,7 @@ namespace IxriDor.BussinessObject.MsTeams
                                 if (o1["id"] != null)
                                 {
                                     System.Threading.ThreadStart issh = null;
-                                    url = "https://graph.microsoft.com/v1.0/teams/" + o1["id"] + "/channels";
+                                    url = System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/teams/" + o1["id"] + "/channels";
                                     methodtype = "POST";
                                     contenttype = "application/json";
                                     authorisation = "Bearer " + lres.access_token;
@@ -656,7 +656,7 @@ namespace IxriDor.BussinessObject.MsTeams
                                     if (o1["id"] != null)
                                     {
                                         System.Threading.ThreadStart issh = null;
-                                        url = "https://graph.microsoft.com/v1.0/teams/" + o1["id"] + "/channels";
+                                        url = System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/teams/" + o1["id"] + "/channels";
                                         methodtype = "POST";
                                         contenttype = "application/json";
                                         authorisation = "Bearer " + lres.access_token;
@@ -716,7 +716,7 @@ namespace IxriDor.BussinessObject.MsTeams
                                 if (o1["id"] != null)
                                 {
                                     System.Threading.ThreadStart issh = null;
-                                    url = "https://graph.microsoft.com/v1.0/teams/" + o1["id"] + "/channels";
+                                    url = System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/teams/" + o1["id"] + "/channels";
                                     methodtype = "POST";
                                     contenttype = "application/json";
                                     authorisation = "Bearer " + lres.access_token;
@@ -849,7 +849,7 @@ namespace IxriDor.BussinessObject.MsTeams
                 WebOperationContext cc = System.ServiceModel.Web.WebOperationContext.Current;
                 var requestHeader = cc.IncomingRequest;
                 string TeamsId = requestHeader.Headers["TeamId"];
-                url = "https://graph.microsoft.com/v1.0/teams/" + TeamsId + "/channels";
+                url = System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/teams/" + TeamsId + "/channels";
                 methodtype = "POST";
                 contenttype = "application/json";
                 authorisation = "Bearer " + lres.access_token;
@@ -1518,7 +1518,7 @@ namespace IxriDor.BussinessObject.MsTeams
                 WebOperationContext cc = System.ServiceModel.Web.WebOperationContext.Current;
                 var requestHeader = cc.IncomingRequest;
                 string MsStream = requestHeader.Headers["UserId"];
-                url= "https://graph.microsoft.com/v1.0/communications/callRecords/"+ MsStream+ "?$expand=sessions($expand=segments)";
+                url= System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/communications/callRecords/"+ MsStream+ "?$expand=sessions($expand=segments)";
                 methodtype = "GET";
                 authorisation = "Bearer " + lres.access_token;
                 if (lres.access_token != "")

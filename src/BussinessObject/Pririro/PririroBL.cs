@@ -422,7 +422,7 @@ namespace IxriDor.BussinessObject.Pririro
         {
             try
             {
-                string url = "http://203.0.113.63/anthe/ajax/lms_update.php?";
+                string url = ConfigurationManager.AppSettings["AntheLeadCallbackHost"] + "anthe/ajax/lms_update.php?";
                 string securitykey = "CALLBACK_SECURITY_KEY";
                 try
                 {
