@@ -15,7 +15,6 @@ using Redis.Data;
 using System.Net.Mail;
 using IxriDor.ViewModel;
 using com.wpisoft.www;
-using IxriDor.Utility;
 using MCPG.CCA.Util;
 using System.Runtime.Caching;
 using com.wpisoft.sis;

@@ -13,7 +13,6 @@ using ServiceStack.Redis;
 using Redis.Data;
 using System.Net.Mail;
 using IxriDor.ViewModel;
-using IxriDor.Utility;
 using MCPG.CCA.Util;
 using System.Runtime.Caching;
 using wpisoft.api.file;

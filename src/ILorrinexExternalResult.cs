@@ -1,4 +1,3 @@
-using IxriDor.Model;
 using IxriDor.ViewModel;
 using System;
 using System.IO;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.IO;
-using IxriDor.Impl;
-using IxriDor.Model;
 using IxriDor.ViewModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,8 +1,6 @@
 using System;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using IxriDor.Impl;
-using IxriDor.Model;
 using IxriDor.ViewModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Web;
-using static IxriDor.AutehnticationViewModel;
+using IxriDor.AutehnticationViewModel;
 
 namespace IxriDor.Util
 {

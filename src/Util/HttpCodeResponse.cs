@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using Newtonsoft.Json;
-using static IxriDor.AutehnticationViewModel;
+using IxriDor.AutehnticationViewModel;
 
 namespace IxriDor.Util
 {

@@ -1,5 +1,4 @@
 using IxriDor.DataRepository.LorrinexInteraUtil;
-using IxriDor.DataRepository.OSS;
 using Amazon;
 using Amazon.Runtime;
 using Amazon.SQS;

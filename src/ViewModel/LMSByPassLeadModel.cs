@@ -1,4 +1,3 @@
-using IxriDor.Models.CommonDbOperations;
 using System;
 using System.Collections.Generic;
 using System.Web;

@@ -1,5 +1,3 @@
-using IxriDor.Data;
-using IxriDor.HelperClass;
 
 namespace IxriDor.ViewModel
 {

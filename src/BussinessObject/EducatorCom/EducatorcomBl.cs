@@ -7,12 +7,11 @@ using System.Text;
 using System.Configuration;
 using MCPG.CCA.Util;
 using Newtonsoft.Json;
-using IxriDor.DataRepository.User;
 using IxriDor.ViewModel;
 using System.Data;
 using IxriDor.Util;
 using IxriDor.DataRepository.Educatorcom;
-using IxriDor.ViewModel.EducatorcomModel;
+using static IxriDor.ViewModel.EducatorcomModel;
 using IxriDor.DataRepository.SalesForce;
 
 

@@ -14,7 +14,7 @@ using Amazon.SQS.Model;
 using MCPG.CCA.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 
 namespace IxriDor.BussinessObject.ExternalResult
 {

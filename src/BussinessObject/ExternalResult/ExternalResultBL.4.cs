@@ -8,7 +8,7 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Text;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 using System.IO;
 
 namespace IxriDor.BussinessObject.ExternalResult

@@ -1,5 +1,5 @@
 using IxriDor.DataRepository.ExternalResult;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Web;
 using IxriDor.DataRepository.ExternalResult;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 using Newtonsoft.Json;
 using System.Text;
 

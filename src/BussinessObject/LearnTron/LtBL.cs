@@ -1,6 +1,5 @@
 using System;
 using IxriDor.Util;
-using IxriDor.BussinessObject.Crown;
 using System.IO;
 using System.Reflection;
 using System.Net;

@@ -4,7 +4,7 @@ using System.Data;
 using Newtonsoft.Json;
 using System.Linq;
 using IxriDor.Util;
-using IxriDor.ViewModel.LorrinexCommonModel;
+using static IxriDor.ViewModel.LorrinexCommonModel;
 using IxriDor.ViewModel;
 using IxriDor.DataRepository.LorrinexCom;
 using IxriDor.App_Code.ApiUtil;

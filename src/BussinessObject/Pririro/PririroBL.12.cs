@@ -1,4 +1,3 @@
-using IxriDor.BussinessObject.NodeModule;
 using IxriDor.DataRepository.Pririro;
 using IxriDor.Util;
 using IxriDor.ViewModel;
@@ -16,8 +15,9 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web.Script.Serialization;
 using IxriDor.DataRepository.LorrinexDigital;
-using IxriDor.ViewModel.LorrinexDigitalModel;
-using IxriDor.ViewModel.MeritnationViewModels.Meritnation;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
+using Stream = System.IO.Stream;
+using static IxriDor.ViewModel.MeritnationViewModels.Meritnation;
 using IxriDor.BussinessObject.Meritnation;
 using System.IO;
 using IxriDor.BussinessObject.LearnTron;

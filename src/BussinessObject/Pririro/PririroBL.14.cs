@@ -18,7 +18,6 @@ using System.Configuration;
 using IxriDor.App_Code.ApiUtil;
 using System.Reflection;
 using MCPG.CCA.Util.SymmCrypt;
-using IxriDor.ViewModel.LmsViewModels;
 using Newtonsoft.Json;
 
 namespace IxriDor.BussinessObject.Pririro

@@ -1,9 +1,7 @@
 using IxriDor.BussinessObject.Pririro;
 using IxriDor.DataRepository.LorrinexDigital;
-using IxriDor.DataRepository.LSQ;
 using IxriDor.DataRepository.SalesForce;
 using IxriDor.DataRepository.DorveFen;
-using IxriDor.Models;
 using IxriDor.Util;
 using IxriDor.Util.PeopleSoft;
 using IxriDor.ViewModel;

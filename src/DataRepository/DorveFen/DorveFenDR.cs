@@ -1,9 +1,9 @@
 using IxriDor.App_Code;
-using IxriDor.AESConstants;
 using IxriDor.BussinessObject.LorrinexDigital;
 using IxriDor.DataRepository.SalesForce;
 using IxriDor.ViewModel;
-using IxriDor.ViewModel.LorrinexDigitalModel;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
+using StudentAddressBySdid = IxriDor.ViewModel.LorrinexDigitalModel.StudentAddressBySdid;
 using ServiceStack.Data;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 namespace IxriDor.DataRepository.JodoDR
 {
     using IxriDor.App_Code;
-    using IxriDor.Models.PropertyMap;
     using System;
   
     using System.Data;

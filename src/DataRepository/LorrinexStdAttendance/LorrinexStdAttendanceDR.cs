@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Xml.Linq;
 using System.Net.Http;
-using IxriDor.ViewModel.LorrinexStdAttModel;
+using static IxriDor.ViewModel.LorrinexStdAttModel;
 using IxriDor.ViewModel;
 using Oracle.ManagedDataAccess.Client;
 using System.Web.Configuration;

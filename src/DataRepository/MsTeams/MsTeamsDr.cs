@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Data;
 using IxriDor.App_Code;
 using IxriDor.Util;
-using IxriDor.ViewModel.Login;
 using IxriDor.ViewModel;
 using IxriDor.ViewModel.MsTeams;
 

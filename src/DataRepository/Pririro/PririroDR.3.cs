@@ -8,7 +8,7 @@ using System.Data.SqlClient;
 using System.Web.Configuration;
 using IxriDor.App_Code;
 using Newtonsoft.Json;
-using static IxriDor.AutehnticationViewModel;
+using IxriDor.AutehnticationViewModel;
 using IxriDor.ViewModel.PririroViewModels;
 using System.IO;
 using System.Reflection;

@@ -1,6 +1,6 @@
 using IxriDor.AutoMationFeeReceipt;
 using IxriDor.DataRepository.LorrinexDigital;
-using IxriDor.ViewModel.LorrinexDigitalModel;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
 using IxriDor.ViewModel;
 using Newtonsoft.Json;
 using System;

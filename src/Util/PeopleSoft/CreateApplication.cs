@@ -6,7 +6,6 @@ using IxriDor.DataRepository.LorrinexInteraUtil;
 using System.Xml.Linq;
 using Microsoft.SqlServer.Server;
 using System.Security.Cryptography;
-using IxriDor.DigitalAAS;
 using System.Web.UI;
 using IxriDor.UpdateDataOnPSIDErp;
 

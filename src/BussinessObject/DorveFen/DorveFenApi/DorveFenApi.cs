@@ -1,5 +1,4 @@
 using IxriDor.BussinessObject.LearnTron;
-using IxriDor.BussinessObject.WizIq;
 using IxriDor.Util;
 using IxriDor.ViewModel;
 using IxriDor.ViewModel.WizIq;
