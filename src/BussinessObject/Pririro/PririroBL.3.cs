@@ -21,8 +21,6 @@ using Amazon.SQS.Util;
 using Amazon.SQS.Model;
 using Amazon;
 using Amazon.Runtime;
-using static IxriDor.Constants.LmsConstants;
-using IxriDor.Constants;
 using System.Security.Policy;
 using System.Data.Common;
 

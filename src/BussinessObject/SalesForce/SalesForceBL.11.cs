@@ -23,7 +23,6 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.Data;
 using Newtonsoft.Json.Linq;
-using static IxriDor.Util.DOST.DOSTUtility;
 
 namespace IxriDor.BussinessObject.SalesForce
 {
