@@ -1,4 +1,5 @@
 using IxriDor.App_Code;
+using ApiUtil = IxriDor.App_Code.ApiUtil;
 using System;											//Defines datatypes
 using System.Configuration;								//Extras
 using System.Data;
@@ -129,7 +130,7 @@ namespace IxriDor.Util
             return ipAddress;
         }
 
-        public static void InsertAPILog(string ApiType, string Vendor, string Request, string Response, string RequestStatus)
+        public static void InsertAPILog(string ApiType, string Vendor, string Request, string Response = "", string RequestStatus = "")
         {
             try
             {

@@ -9,6 +9,7 @@ namespace IxriDor.Util
     public static class HttpCodeResponse
     {
         private static Response response = new Response();
+        public enum ComHttpCode { Failed = 0, Accepted = 2 }
 
         private enum Get
         {
@@ -30,7 +31,7 @@ namespace IxriDor.Util
         /// <param name="comStatus"></param>
         /// <param name="ResponseDescription"></param>
         /// <returns></returns>
-        public static string GetStatusbyComStatus(int comStatus, string responseDescription)
+        public static string GetStatusbyComStatus(int comStatus, string responseDescription = "")
         {
             string Result = string.Empty;
             switch (comStatus)

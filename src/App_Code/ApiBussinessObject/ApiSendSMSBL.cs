@@ -33,7 +33,9 @@ namespace IxriDor.App_Code.ApiBussinessObject
                 // Two calls in the same millisecond produce the same name, and FileMode.Create
                 // overwrites the earlier file.
                 path = "SMSFile_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".json";
-                string fileName = HostingEnvironment.ApplicationPhysicalPath + "//App_Data//Files//" + path;
+                // Self-hosted there is no IIS application path: the program's folder stands in.
+                string fileName = (HostingEnvironment.ApplicationPhysicalPath ?? AppDomain.CurrentDomain.BaseDirectory) + "//App_Data//Files//" + path;
+                Directory.CreateDirectory(Path.GetDirectoryName(fileName));
 
                 path = fileName;
                 fs = new FileStream(path, FileMode.Create);
