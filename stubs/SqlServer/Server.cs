@@ -201,7 +201,7 @@ partial class Session
         Log($"bulk load: {rows.Count} rows into {bulkTable}");
         var types = ColumnTypes(bulkTable);
         var sql = $"insert into {bulkTable} ({string.Join(",", cols.Select(c => Quote(c.name)))}) values ({string.Join(",", cols.Select((c, i) => "$" + (i + 1) + "::" + types.GetValueOrDefault(c.name.ToLowerInvariant(), "text")))})";
-        var own = tx == null ? db.BeginTransaction() : null;
+        using var own = tx == null ? db.BeginTransaction() : null;
         foreach (var row in rows)
         {
             using var cmd = new NpgsqlCommand(sql, db);

@@ -37,7 +37,7 @@ partial class Session
             while (rd.Read())
             {
                 var a = new object[rd.FieldCount];
-                for (int i = 0; i < a.Length; i++) a[i] = rd.IsDBNull(i) ? null : rd.GetValue(i);
+                for (int i = 0; i < a.Length; i++) a[i] = rd.IsDBNull(i) ? null : Norm(rd.GetValue(i));
                 rows.Add(a);
             }
             var cols = Enumerable.Range(0, rd.FieldCount).Select(i => (rd.GetName(i) == "?column?" ? "" : rd.GetName(i), TdsType.FromPg(rd.GetDataTypeName(i), rows.Select(r => r[i])))).ToList();
@@ -45,6 +45,8 @@ partial class Session
         } while (rd.NextResult());
         if (!sets && rd.RecordsAffected >= 0) { w.U8(done); w.U16(0x11); w.U16(0xC3); w.U64((ulong)rd.RecordsAffected); }
     }
+
+    static object Norm(object v) => v switch { DateOnly d => d.ToDateTime(TimeOnly.MinValue), TimeOnly t => t.ToTimeSpan(), _ => v };
 
     static void WriteSet(W w, List<(string, TdsType)> cols, List<object[]> rows, byte done)
     {
@@ -69,15 +71,20 @@ partial class Session
     // "[Schema].[Proc] 'a', @b, @c = 1 OUTPUT" (with or without EXEC) as one procedure call.
     bool TryProcCall(string sql, Dictionary<string, object> vars, W w)
     {
-        var toks = Regex.Matches(sql.Trim().TrimEnd(';'), @"\s*(?:(?<s>(?<!\w)N?'(?:[^']|'')*')|(?<w>\[[^\]]+\]|[@#\w$]+)|(?<n>-?\d+(?:\.\d+)?)|(?<p>\S))")
-            .Select(t => (kind: t.Groups["s"].Success ? 's' : t.Groups["n"].Success && !t.Groups["w"].Success ? 'n' : t.Groups["w"].Success ? 'w' : 'p', text: t.Value.Trim())).ToList();
+        var toks = Regex.Matches(sql.Trim().TrimEnd(';'), @"\s*(?:(?<s>(?<!\w)N?'(?:[^']|'')*')|(?<n>-?\d+(?:\.\d+)?(?![\w.]))|(?<w>\[[^\]]+\]|[@#\w$]+)|(?<p>\S))")
+            .Select(t => (kind: t.Groups["s"].Success ? 's' : t.Groups["n"].Success ? 'n' : t.Groups["w"].Success ? 'w' : 'p', text: t.Value.Trim())).ToList();
         int i = 0; bool exec = false;
         (char kind, string text) At(int k) => k < toks.Count ? toks[k] : ('e', "");
         if (At(0).kind == 'w' && Regex.IsMatch(At(0).text, "^exec(ute)?$", RegexOptions.IgnoreCase)) { exec = true; i++; }
         if (At(i).text.StartsWith("@") && At(i + 1).text == "=") i += 2;
         var name = new StringBuilder();
-        while (At(i).kind == 'w' || At(i).text == ".") name.Append(toks[i++].text);
-        if (name.Length == 0 || name.ToString().StartsWith("@")) return false;
+        while (true)
+        {
+            if (At(i).kind == 'w' && !At(i).text.StartsWith("@")) name.Append(toks[i++].text);
+            if (At(i).text != ".") break;
+            name.Append(toks[i++].text);
+        }
+        if (name.Length == 0) return false;
         var ps = new List<Param>();
         while (At(i).kind != 'e')
         {
@@ -143,7 +150,7 @@ partial class Session
         if (f.RetType == "void") { using var c = Cmd("select " + call); c.ExecuteNonQuery(); }
         else if (f.RetSet && f.RetType == "refcursor")
         {
-            var own = tx == null ? db.BeginTransaction() : null;
+            using var own = tx == null ? db.BeginTransaction() : null;
             var cursors = new List<string>();
             using (var c = Cmd("select * from " + call)) using (var rd = c.ExecuteReader()) while (rd.Read()) cursors.Add(rd.GetString(0));
             foreach (var cur in cursors) { using var c = new NpgsqlCommand("fetch all from " + Quote(cur), db); Emit(c, w, rpc); }
@@ -152,7 +159,7 @@ partial class Session
         else if (!f.RetSet && outCols.Count > 0 && outs.Any(p => outCols.Contains(p.Name.TrimStart('@').ToLowerInvariant())))
         {
             using var c = Cmd("select * from " + call); using var rd = c.ExecuteReader();
-            if (rd.Read()) for (int i = 0; i < rd.FieldCount; i++) outVals[rd.GetName(i).ToLowerInvariant()] = rd.IsDBNull(i) ? null : rd.GetValue(i);
+            if (rd.Read()) for (int i = 0; i < rd.FieldCount; i++) outVals[rd.GetName(i).ToLowerInvariant()] = rd.IsDBNull(i) ? null : Norm(rd.GetValue(i));
         }
         else { using var c = Cmd("select * from " + call); Emit(c, w, rpc); }
         if (!rpc) return;
