@@ -31,11 +31,20 @@ partial class Session
 
     public void Run()
     {
+        // Messages are read on their own thread so that an attention can cancel the running statement.
+        var queue = new System.Collections.Concurrent.BlockingCollection<(byte, byte[], bool)>();
+        new Thread(() =>
+        {
+            try { while (ReadMessage(out byte t, out bool reset) is byte[] m) { if (t == 0x06) { Log("attention" + (busy ? ": cancelling the running statement" : "")); if (busy) CancelBackend(); } queue.Add((t, m, reset)); } }
+            catch (Exception) { }
+            finally { queue.CompleteAdding(); }
+        }) { IsBackground = true }.Start();
         try
         {
-            while (ReadMessage(out byte type) is byte[] msg)
+            foreach (var (type, msg, reset) in queue.GetConsumingEnumerable())
             {
-                var w = new W();
+                var w = new W(); busy = true;
+                if (reset && tx != null) { tx.Dispose(); tx = null; } // a pooled connection handed out again
                 try { Handle(type, msg, w); }
                 catch (Exception e)
                 {
@@ -44,7 +53,7 @@ partial class Session
                     w.Error(e is PostgresException pe ? pe.MessageText + (pe.Detail != null ? " (" + pe.Detail + ")" : "") : e.Message, (e as TdsError)?.Number ?? 50000);
                     w.Done(type == 3 ? (byte)0xFE : (byte)0xFD, 0x0002, 0);
                 }
-                Send(w);
+                busy = false; Send(w);
             }
         }
         catch (Exception e) when (e is IOException or SocketException or ObjectDisposedException) { }
@@ -52,13 +61,20 @@ partial class Session
         finally { try { tx?.Dispose(); db?.Dispose(); client.Close(); } catch { } }
     }
 
-    byte[] ReadMessage(out byte type)
+    volatile bool busy;
+    void CancelBackend()
     {
-        var ms = new MemoryStream(); type = 0; var h = new byte[8];
+        try { using var c = new NpgsqlConnection(pgcs); c.Open(); using var cmd = new NpgsqlCommand($"select pg_cancel_backend({db.ProcessID})", c); cmd.ExecuteNonQuery(); }
+        catch (Exception e) { Log("cancel: " + e.Message); }
+    }
+
+    byte[] ReadMessage(out byte type, out bool reset)
+    {
+        var ms = new MemoryStream(); type = 0; reset = false; var h = new byte[8];
         while (true)
         {
             if (!Fill(h)) return null;
-            type = h[0];
+            type = h[0]; reset |= (h[1] & 0x18) != 0;
             var body = new byte[((h[2] << 8) | h[3]) - 8];
             if (!Fill(body)) return null;
             ms.Write(body);

@@ -77,9 +77,9 @@ class TdsType
     {
         switch (T)
         {
-            case 0x26: return Len == 1 ? b[0] : Len == 2 ? BitConverter.ToInt16(b) : Len == 4 ? BitConverter.ToInt32(b) : BitConverter.ToInt64(b);
+            case 0x26: return Len switch { 1 => (object)b[0], 2 => (object)BitConverter.ToInt16(b), 4 => (object)BitConverter.ToInt32(b), _ => (object)BitConverter.ToInt64(b) };
             case 0x68: return b[0] != 0;
-            case 0x6D: return b.Length == 4 ? BitConverter.ToSingle(b) : BitConverter.ToDouble(b);
+            case 0x6D: return b.Length == 4 ? (object)BitConverter.ToSingle(b) : BitConverter.ToDouble(b);
             case 0x6E: return (b.Length == 4 ? BitConverter.ToInt32(b) : ((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4)) / 10000m;
             case 0x6F: return b.Length == 4 ? D1900.AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2))
                                             : D1900.AddDays(BitConverter.ToInt32(b, 0)).AddTicks(BitConverter.ToUInt32(b, 4) * TimeSpan.TicksPerSecond / 300);
