@@ -21,9 +21,18 @@ namespace IxriDor.Tests
             Assert.Equal((200, "200"), first);
             var second = Hosts.Post("LorrinexSMSDLR.svc/PushROneSMSDLRStatus", Report(id, "DELIVRD"), Form);
             Assert.Equal((200, "200"), second);
-            Assert.Equal(2, Hosts.Rows("select * from dbo.tbl_smsdlr where smessageid = @id", ("id", id)).Count);
-            var status = Hosts.Rows("select sstatus from dbo.tbl_sms_status where message_id = @id", ("id", id)).Single();
-            Assert.Equal("DELIVRD", status["sstatus"]);
+            Assert.Equal(2, Hosts.Rows("select * from dbo.tbl_sms_dlr where smessageid = @id", ("id", id)).Count);
+            var status = Hosts.Rows("select status from dbo.tbl_sms_status where message_id = @id", ("id", id)).Single();
+            Assert.Equal("DELIVRD", status["status"]);
+        }
+
+        [Fact]
+        public void ABodyThatIsNoReportIsLoggedAndAnswered202()
+        {
+            var body = "not a report " + Guid.NewGuid().ToString("N");
+            Assert.Equal((200, "202"), Hosts.Post("LorrinexSMSDLR.svc/PushROneSMSDLRStatus", body, Form));
+            var log = Hosts.Rows("select response, querytype from dbo.tbl_dlr_request_log where request = @r", ("r", body)).Single();
+            Assert.Equal(("202", "Update"), ((string)log["response"], (string)log["querytype"]));
         }
     }
 }
