@@ -15,7 +15,7 @@ using IxriDor.SalesForceIntegration;
 using IxriDor.ViewModel.LorrinexCommonModel;
 using IxriDor.DataRepository.SalesForce;
 using IxriDor.DataRepository.LorrinexInteraUtil;
-using IxriDor.LMS;
+using IxriDor.LMS_Service;
 using IxriDor.ERPUpdateBioGraphical;
 using IxriDor.DataRepository.AntheUniversalLead;
 using System.IO;

@@ -23,7 +23,7 @@ namespace IxriDor.BussinessObject.LorrinexInteraUtil
     using System.Data;
     using Util;
     using System;
-    using IxriDor.LMS;
+    using IxriDor.LMS_Service;
 
     //*********************************************End Region: Namespace*************************
 
