@@ -51,15 +51,12 @@ namespace IxriDor.AutoMationFeeReceipt {
         public EMPLIDTypeShape EMPLID { get; set; }
         public AES_ATM_SLFTypeShape AES_ATM_SLF { get; set; }
         public AES_ATM_SEQ_NOTypeShape AES_ATM_SEQ_NO { get; set; }
+        [XmlElement("AES_ATM_APL_TBL")] public AES_ATM_APL_TBLComplexTypeShape[] AES_ATM_APL_TBL { get; set; }
     }
     public partial class AES_ATM_SEQ_NOTypeShape { [XmlText] public string Value { get; set; } }
     public partial class AES_ATM_SLFTypeShape { [XmlText] public string Value { get; set; } }
     public partial class EMPLIDTypeShape { [XmlText] public string Value { get; set; } }
     [XmlType(Namespace="http://xmlns.oracle.com/Enterprise/Tools/schemas/Create__CompIntfc__AES_ATM_INTG_COM_CI.V1")]
-    public partial class Create__CompIntfc__AES_ATM_INTG_COM_CIResponseTypeShape {
-        public notificationTypeShape notification { get; set; }
-    }
-    public partial class notificationTypeShape { [XmlText] public int Value { get; set; } }
     public partial class AES_ATM_APL_TBLComplexTypeShape {
         public SDIDTypeShape SDID { get; set; }
         public INSTITUTIONTypeShape INSTITUTION { get; set; }
@@ -80,6 +77,7 @@ namespace IxriDor.AutoMationFeeReceipt {
         [XmlElement("AES_ATM_PYMN_T1")] public AES_ATM_PYMN_T1ComplexTypeShape[] AES_ATM_PYMN_T1 { get; set; }
     }
     public partial class ADMISSION_FLAGTypeShape { [XmlText] public string Value { get; set; } }
+    [XmlType(Namespace="http://xmlns.oracle.com/Enterprise/Tools/schemas/Create__CompIntfc__AES_ATM_INTG_COM_CI.V1")]
     public partial class AES_ATM_CHRG_T1ComplexTypeShape {
         public CATEGORYTypeShape CATEGORY { get; set; }
         public SUB_CATEGORYTypeShape SUB_CATEGORY { get; set; }
@@ -90,6 +88,7 @@ namespace IxriDor.AutoMationFeeReceipt {
     public partial class DISCOUNT_PERCENTAGETypeShape { [XmlText] public decimal Value { get; set; } }
     public partial class SUB_CATEGORYTypeShape { [XmlText] public string Value { get; set; } }
     public partial class SUB_SUB_CATEGORYTypeShape { [XmlText] public string Value { get; set; } }
+    [XmlType(Namespace="http://xmlns.oracle.com/Enterprise/Tools/schemas/Create__CompIntfc__AES_ATM_INTG_COM_CI.V1")]
     public partial class AES_ATM_PYMN_T1ComplexTypeShape {
         public ITEM_TYPE_1TypeShape ITEM_TYPE_1 { get; set; }
         public TRANSACTION_IDTypeShape TRANSACTION_ID { get; set; }
@@ -116,4 +115,9 @@ namespace IxriDor.AutoMationFeeReceipt {
     public partial class TECHNOLOGY_FLAGTypeShape { [XmlText] public string Value { get; set; } }
     public partial class TERMTypeShape { [XmlText] public string Value { get; set; } }
     public partial class TUTION_FLAGTypeShape { [XmlText] public string Value { get; set; } }
+    [XmlType(Namespace="http://xmlns.oracle.com/Enterprise/Tools/schemas/Create__CompIntfc__AES_ATM_INTG_COM_CI.V1")]
+    public partial class Create__CompIntfc__AES_ATM_INTG_COM_CIResponseTypeShape {
+        public notificationTypeShape notification { get; set; }
+    }
+    public partial class notificationTypeShape { [XmlText] public int Value { get; set; } }
 }
