@@ -77,7 +77,7 @@ namespace IxriDor.LMSByPassPSIDAPP {
     public partial class ADMIT_TERMTypeShape { [XmlText] public string Value { get; set; } }
     public partial class ADMIT_TYPETypeShape { [XmlText] public string Value { get; set; } }
     public partial class ADM_APPL_NBRTypeShape { [XmlText] public string Value { get; set; } }
-    public partial class AES_AADHAAR_NUMTypeShape { [XmlText] public int Value { get; set; } }
+    public partial class AES_AADHAAR_NUMTypeShape { [XmlText] public decimal Value { get; set; } }
     public partial class AES_CENTERIDTypeShape { [XmlText] public string Value { get; set; } }
     public partial class AES_CLASS_CDTypeShape { [XmlText] public string Value { get; set; } }
     public partial class AES_EXT_ROLL_NOTypeShape { [XmlText] public string Value { get; set; } }
@@ -104,7 +104,7 @@ namespace IxriDor.LMSByPassPSIDAPP {
     public partial class MOTHER_NAMETypeShape { [XmlText] public string Value { get; set; } }
     public partial class NATIONAL_IDTypeShape { [XmlText] public string Value { get; set; } }
     public partial class PARENTJOBNAMETypeShape { [XmlText] public string Value { get; set; } }
-    public partial class PERCENTAGETypeShape { [XmlText] public int Value { get; set; } }
+    public partial class PERCENTAGETypeShape { [XmlText] public decimal Value { get; set; } }
     public partial class PINTypeShape { [XmlText] public string Value { get; set; } }
     public partial class STATETypeShape { [XmlText] public string Value { get; set; } }
     [XmlType(Namespace="http://xmlns.oracle.com/Enterprise/Tools/schemas/Create__CompIntfc__AES_BYPASS_LMS_CI.V1")]
