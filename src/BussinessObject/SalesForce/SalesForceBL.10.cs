@@ -624,7 +624,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 string CAMPUSLocation = request.Campus;
                 string Payment_DATE = string.Empty;
                 int count = 0;
-                foreach (ProductDetails objProduct in request.ProductDetails)
+                foreach (AdmissionProducdetailsANTHE objProduct in request.ProductDetails)
                 {
                     CAREER = objProduct.Career;
                     STREAM = objProduct.Stream;
@@ -725,7 +725,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 string CAMPUSLocation = request.Campus;
                 string Payment_DATE = string.Empty;
                 int count = 0;
-                foreach (ProductDetails objProduct in request.ProductDetails)
+                foreach (AdmissionProducdetailsANTHE objProduct in request.ProductDetails)
                 {
                     CAREER = objProduct.Career;
                     STREAM = objProduct.Stream;

@@ -159,9 +159,9 @@ namespace IxriDor.BussinessObject.SalesForce
                     {
                         ERP = PSID;
                     }
-                    response.EVTELIO_Data_processing_Error__c = "";
-                    response.EVTELIO_PSID_Generation_Status__c = ERPResponse;
-                    response.EVTELIO_PSID__c = ERP;
+                    response.AESL_Data_processing_Error__c = "";
+                    response.AESL_PSID_Generation_Status__c = ERPResponse;
+                    response.AESL_PSID__c = ERP;
                     status_Yes_OR_No = false;
                     if (!string.IsNullOrEmpty(ERP))
                     {
@@ -179,7 +179,7 @@ namespace IxriDor.BussinessObject.SalesForce
                         }
                     }
                     _dR.UpdateStatusInStaging(ERPResponse, null, batchId, recordId, ERP, status, ClassCourse, status_Yes_OR_No, Attempts, JsonConvert.SerializeObject(response));
-                    ThreadStart es = delegate { SendPSIDToSalesForce(response, recordId); };
+                    ThreadStart es = delegate { SendPSIDToSalesForce_CallBack(JsonConvert.SerializeObject(response), recordId); };
                     Thread t = new Thread(es);
                     t.Start();
 

@@ -18,7 +18,6 @@ namespace IxriDor.BussinessObject.SalesForce
     {
         #region Global OBJECT 
         private readonly IHitAPIManagerDR hits = new HitAPIManagerDR();
-        private readonly ISphereManagerDR _dR;
         private readonly SDataManager sphereDataManager = new SDataManager();
         #endregion
 

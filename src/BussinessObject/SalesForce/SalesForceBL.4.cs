@@ -48,7 +48,7 @@ namespace IxriDor.BussinessObject.SalesForce
                     // it is sent as DESCR20. An empty or null list sends an empty stage.
                     foreach (var item in QuoteList)
                     {
-                        Statuses1 = item.AESL_Stage;
+                        Statuses1 = item.EVTELIO_Stage;
                         Remarks1 = "";
                     }
 
@@ -69,8 +69,8 @@ namespace IxriDor.BussinessObject.SalesForce
                     {
                         LmsListPrice1 = Convert.ToDecimal(item.ListPrice == null ? "0" : item.ListPrice == "" ? "0" : item.ListPrice);
                         LmsDiscountPrice1 = Convert.ToDecimal(item.TotalPrice == null ? "0" : item.TotalPrice == "" ? "0" : item.TotalPrice);
-                        LmsBeforeDiscountedPrice1 = Convert.ToDecimal(item.AESL_Before_Discounted_Price == null ? "0" : item.AESL_Before_Discounted_Price == "" ? "0" : item.AESL_Before_Discounted_Price);
-                        LmsAfterDiscountedPrice1 = Convert.ToDecimal(item.AESL_After_Discounted_Price == null ? "0" : item.AESL_After_Discounted_Price == "" ? "0" : item.AESL_After_Discounted_Price);
+                        LmsBeforeDiscountedPrice1 = Convert.ToDecimal(item.EVTELIO_Before_Discounted_Price == null ? "0" : item.EVTELIO_Before_Discounted_Price == "" ? "0" : item.EVTELIO_Before_Discounted_Price);
+                        LmsAfterDiscountedPrice1 = Convert.ToDecimal(item.EVTELIO_After_Discounted_Price == null ? "0" : item.EVTELIO_After_Discounted_Price == "" ? "0" : item.EVTELIO_After_Discounted_Price);
                     }
 
                 }
@@ -201,7 +201,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 {
                     foreach (var item in QuoteList)
                     {
-                        Statuses = item.AESL_Stage;
+                        Statuses = item.EVTELIO_Stage;
                         Remarks = "";
                     }
 
@@ -217,8 +217,8 @@ namespace IxriDor.BussinessObject.SalesForce
                     {
                         LmsListPrice = Convert.ToDecimal(item.ListPrice == null ? "0" : item.ListPrice == "" ? "0" : item.ListPrice);
                         LmsDiscountPrice = Convert.ToDecimal(item.TotalPrice == null ? "0" : item.TotalPrice == "" ? "0" : item.TotalPrice);
-                        LmsBeforeDiscountedPrice = Convert.ToDecimal(item.AESL_Before_Discounted_Price == null ? "0" : item.AESL_Before_Discounted_Price == "" ? "0" : item.AESL_Before_Discounted_Price);
-                        LmsAfterDiscountedPrice = Convert.ToDecimal(item.AESL_After_Discounted_Price == null ? "0" : item.AESL_After_Discounted_Price == "" ? "0" : item.AESL_After_Discounted_Price);
+                        LmsBeforeDiscountedPrice = Convert.ToDecimal(item.EVTELIO_Before_Discounted_Price == null ? "0" : item.EVTELIO_Before_Discounted_Price == "" ? "0" : item.EVTELIO_Before_Discounted_Price);
+                        LmsAfterDiscountedPrice = Convert.ToDecimal(item.EVTELIO_After_Discounted_Price == null ? "0" : item.EVTELIO_After_Discounted_Price == "" ? "0" : item.EVTELIO_After_Discounted_Price);
                     }
 
                 }
@@ -241,13 +241,13 @@ namespace IxriDor.BussinessObject.SalesForce
                         // the current culture. Both steps run on the same thread, so the round
                         // trip normally holds, but a format mismatch would throw and be logged as
                         // an error.
-                        effectiveDate = item.AESL_Effective_Date.ToString();
-                        CatGoryidCode = item.AESL_CATEGORY;
-                        categoryidCode = item.AESL_CATEGORY_CD;
-                        Category2IdCode = item.AESL_Category_CD2;
+                        effectiveDate = item.EVTELIO_Effective_Date.ToString();
+                        CatGoryidCode = item.EVTELIO_CATEGORY;
+                        categoryidCode = item.EVTELIO_CATEGORY_CD;
+                        Category2IdCode = item.EVTELIO_Category_CD2;
                         // A null or empty percentage becomes 0; anything else that is not numeric
                         // throws.
-                        Percentage = Convert.ToDecimal(item.AESL_Percentage == null ? "0" : item.AESL_Percentage == "" ? "0" : item.AESL_Percentage);
+                        Percentage = Convert.ToDecimal(item.EVTELIO_Percentage == null ? "0" : item.EVTELIO_Percentage == "" ? "0" : item.EVTELIO_Percentage);
 
                         ob1[i] = new AES_QUOT_LN_SCLComplexTypeShape3();
                         ob1[i].AES_SFD_QOT_LN_NBR = new AES_SFD_QOT_LN_NBRTypeShape3() { Value = QuoteLineItem };
@@ -358,7 +358,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 {
                     foreach (var item in QuoteList)
                     {
-                        Statuses = item.AESL_Stage;
+                        Statuses = item.EVTELIO_Stage;
 
                     }
 

@@ -296,15 +296,15 @@ namespace IxriDor.BussinessObject.SalesForce
                     {
 
                         StudentAddressSF criteria = new StudentAddressSF();
-                        criteria.AESPL_Address_1__c = StudentAddress[i].Address1;
-                        criteria.AESPL_Address_2__c = StudentAddress[i].Address2;
-                        criteria.AESPL_Address_Type__c = StudentAddress[i].Address_Type;
-                        criteria.AESPL_Pincode__c = StudentAddress[i].Pincode;
-                        criteria.AESPL_Opportunity__c = dtfrmLMS.Rows[0]["SFOpportunityId"].ToString();
-                        criteria.AESPL_Student__c = dtfrmLMS.Rows[0]["SFAccountid"].ToString();
-                        criteria.AESPL_Country__c = mergedataLMS.Rows[0]["AES_SFDC_COUNTRY"].ToString();
-                        criteria.AESPL_State__c = mergedataLMS.Rows[0]["AES_SFDC_STATE_ID"].ToString();
-                        criteria.AESPL_City__c = mergedataLMS.Rows[0]["AES_SFDC_ID_CITY"].ToString();
+                        criteria.TORRERIO_Address_1__c = StudentAddress[i].Address1;
+                        criteria.TORRERIO_Address_2__c = StudentAddress[i].Address2;
+                        criteria.TORRERIO_Address_Type__c = StudentAddress[i].Address_Type;
+                        criteria.TORRERIO_Pincode__c = StudentAddress[i].Pincode;
+                        criteria.TORRERIO_Opportunity__c = dtfrmLMS.Rows[0]["SFOpportunityId"].ToString();
+                        criteria.TORRERIO_Student__c = dtfrmLMS.Rows[0]["SFAccountid"].ToString();
+                        criteria.TORRERIO_Country__c = mergedataLMS.Rows[0]["AES_SFDC_COUNTRY"].ToString();
+                        criteria.TORRERIO_State__c = mergedataLMS.Rows[0]["AES_SFDC_STATE_ID"].ToString();
+                        criteria.TORRERIO_City__c = mergedataLMS.Rows[0]["AES_SFDC_ID_CITY"].ToString();
                         Newmodel.Add(criteria);
                         
                         wfDr.InsertAddressData(sdid.ToString(), StudentAddress[i].Address1, StudentAddress[i].Address2, StudentAddress[i].Address_Type, StudentAddress[i].City, StudentAddress[i].State, StudentAddress[i].Country, StudentAddress[i].Pincode);

@@ -184,7 +184,7 @@ namespace IxriDor.BussinessObject.SalesForce
                             B_Unit = CAMPUS.Substring(0, 4).ToString();
                             Unit = CAMPUS.Substring(0, 3).ToString();
                         }
-                        var contact = PS.GenerateApplication(RECRUITMENT_CAT, RECRUIT_SUB_CAT, DESCRLONG, RECRUITER_ID, AcadPrgm, TermId, acad, B_Unit, BatchNo, Unit, PSID: PSID, CAMPUS: CAMPUS, ACAD_ORG: "EVTELIO1", AcadPlan: AcadPlan, SDID: SDIDs, CustomerType1: "Website", ACAD_CAREER: acad, USID: USIDs, CourseCode: "", CentreID: CentreID, ApplicationError: out AppErrorMsg, ACSTExamMode: ACSTExamMode, ACSTCenter: ACSTCenter);
+                        var contact = PS.GenerateApplication(RECRUITMENT_CAT, RECRUIT_SUB_CAT, DESCRLONG, RECRUITER_ID, AcadPrgm, TermId, acad, B_Unit, BatchNo, Unit, PSID, CAMPUS, "EVTELIO1", AcadPlan, SDIDs, "Website", acad, USIDs, "", CentreID, ref AppErrorMsg, ACSTExamMode, ACSTCenter);
                         returnApplication = contact;
                         returnAppilcationError = AppErrorMsg;
                     }

@@ -21,7 +21,7 @@ namespace IxriDor.BussinessObject.SalesForce
     /// stored for the configured user, log in when it is missing, build the endpoint from
     /// instance_url, send, and on "Unauthorised" log in and send once more.
     /// </summary>
-    public class SalesForceBL
+    public partial class SalesForceBL
     {
         /// <summary>
         /// Sends a lead JSON body to the Apex Lead endpoint and returns the mapped response text,
@@ -810,7 +810,7 @@ namespace IxriDor.BussinessObject.SalesForce
             sfcm = jSerializer.Deserialize<SFCampaign>(bodydata);
             sFCampaign.ActualCost = sfcm.ActualBudget;
             // The branch code is written into the branch actual budget custom field.
-            sFCampaign.EVTELIO_Branch_Actual_Budget__c =sfcm.BranchCode ;
+            sFCampaign.AESL_Branch_Actual_Budget__c =sfcm.BranchCode ;
             sFCampaign.Description =sfcm.Discription;
             sFCampaign.EndDate = sfcm.Enddate;
             // Only the exact string "True" sets IsActive; "true", "1", null or any other value
