@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using IxriDor;
 using System.Web.Script.Serialization;
-using IxriDor.Models;
-using IxriDor.Classes;
 
 namespace IxriDor.ViewModel
 {

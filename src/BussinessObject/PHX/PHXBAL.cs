@@ -1,5 +1,4 @@
 using IxriDor.DataRepository.SalesForce;
-using IxriDor.Model;
 using IxriDor.Util;
 using IxriDor.ViewModel;
 using Newtonsoft.Json;

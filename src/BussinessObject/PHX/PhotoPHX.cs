@@ -1,4 +1,3 @@
-using IxriDor.DataRepository.PHX;
 using System.Security.Cryptography;
 using System.Web;
 

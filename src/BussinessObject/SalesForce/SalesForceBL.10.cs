@@ -15,11 +15,10 @@ using System.Web.Script.Serialization;
 using IxriDor.AutehnticationViewModel;
 using IxriDor.BussinessObject.PHX;
 using IxriDor.DataRepository.LorrinexInteraUtil;
-using IxriDor.Models;
-using IxriDor.Util.PHX;
 using IxriDor.Util.SalesForce;
 using IxriDor.ViewModel;
-using IxriDor.ViewModel.LorrinexDigitalModel;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
+using Stream = System.IO.Stream;
 using Newtonsoft.Json;
 
 namespace IxriDor.BussinessObject.SalesForce

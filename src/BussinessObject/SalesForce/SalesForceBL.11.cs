@@ -1,17 +1,14 @@
 using IxriDor.AutehnticationViewModel;
 using IxriDor.DataRepository.LorrinexDigital;
 using IxriDor.DataRepository.LorrinexInteraUtil;
-using IxriDor.DataRepository.Anthe;
-using IxriDor.DataRepository.Portal;
 using IxriDor.DataRepository.SalesForce;
 using IxriDor.DataRepository.DorveFen;
-using IxriDor.DataRepository.UPCBC;
 using IxriDor.Util;
 using IxriDor.Util.PeopleSoft;
 using IxriDor.Util.SalesForce;
 using IxriDor.ViewModel;
-using IxriDor.ViewModel.LorrinexDigitalModel;
-using IxriDor.ViewModel.S3Bucket;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
+using Stream = System.IO.Stream;
 using IxriDor.App_Code.ApiUtil;
 using System;
 using System.Collections.Generic;
@@ -20,20 +17,12 @@ using System.Threading;
 using System.Web;
 using Newtonsoft.Json;
 using System.IO;
-using IxriDor.DataRepository.NEETUG;
-using IxriDor.Util.LSQConvertot;
 using System.Net.Http;
-using IxriDor.ViewModel.LSQleadship;
 using System.Web.UI;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Data;
 using Newtonsoft.Json.Linq;
-using IxriDor.ViewModel.LSQleadship.LSQUpdateWithoutUserReadmitProspectRequest;
-using IxriDor.ViewModel.LSQleadship.InquiryToDOSTReentryReq;
-using IxriDor.DataRepository.DOSTAzure;
-using static IxriDor.Util.DOST.DOSTUtility;
-using IxriDor.ViewModel.LSQleadship.LSQDOSTcampaigns;
 
 namespace IxriDor.BussinessObject.SalesForce
 {
@@ -162,6 +151,7 @@ namespace IxriDor.BussinessObject.SalesForce
                     response.AESL_Data_processing_Error__c = "";
                     response.AESL_PSID_Generation_Status__c = ERPResponse;
                     response.AESL_PSID__c = ERP;
+                    ReturnPSID = ERP;
                     status_Yes_OR_No = false;
                     if (!string.IsNullOrEmpty(ERP))
                     {

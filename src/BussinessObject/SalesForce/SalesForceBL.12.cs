@@ -1,14 +1,10 @@
-using IxriDor.DataRepository.Contracts;
-using IxriDor.ExceptionHandler;
 using IxriDor.Util;
-using IxriDor.Util.Helpers;
 using IxriDor.ViewModel;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Reflection;
-using IxriDor.DataRepository.Logic;
 using static IxriDor.BussinessObject.SalesForce.SalesForceConfig.ResponseMapping;
 using System.Web;
 

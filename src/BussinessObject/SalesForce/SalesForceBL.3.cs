@@ -5,7 +5,6 @@ using IxriDor.Util;
 using IxriDor.Util.SalesForce;
 using IxriDor.ViewModel;
 using Newtonsoft.Json;
-using Oracle.ManagedDataAccess.Client;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

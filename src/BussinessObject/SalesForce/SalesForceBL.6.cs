@@ -1,7 +1,6 @@
 namespace IxriDor.BussinessObject.SalesForce
 {
     using IxriDor.App_Code.ApiUtil;
-    using IxriDor.BussinessObject.ConfigServices;
     using IxriDor.DataRepository.LorrinexInteraUtil;
     using IxriDor.DataRepository.SalesForce;
     using IxriDor.Util;

@@ -1,6 +1,4 @@
-using IxriDor.BussinessObject.Util;
 using IxriDor.DataRepository.SalesForce;
-using IxriDor.Models;
 using IxriDor.Util;
 using IxriDor.Util.SalesForce;
 using IxriDor.ViewModel;

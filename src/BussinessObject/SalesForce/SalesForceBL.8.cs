@@ -9,23 +9,20 @@ using System.Web.Script.Serialization;
 using System.Runtime.Caching;
 using System.IO;
 using IxriDor.Util;
-using IxriDor.Email;
 using IxriDor.DataRepository;
 using IxriDor.BussinessObject;
 using IxriDor.DataRepository.SalesForce;
 using IxriDor.ViewModel;
 using IxriDor.DataRepository.LorrinexInteraUtil;
-using IxriDor.DataRepository.WhatsappApi;
-using IxriDor.ViewModel.LorrinexDigitalModel;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
+using Stream = System.IO.Stream;
 using IxriDor.AutehnticationViewModel;
 using IxriDor.App_Code.ApiUtil;
 using IxriDor.DataRepository.LorrinexDigital;
-using CCA.Util;
 using Newtonsoft.Json;
 using System.Web;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using Oracle.ManagedDataAccess.Client;
 
 namespace IxriDor.BussinessObject.SalesForce
 {

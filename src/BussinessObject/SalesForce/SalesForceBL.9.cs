@@ -7,13 +7,10 @@ using Newtonsoft.Json;
 using System.IO;
 using System.Configuration;
 using System.Web.Script.Serialization;
-using IxriDor.ViewModel.SalesForce;
 using IxriDor.DataRepository.LorrinexInteraUtil;
 using IxriDor.ViewModel;
 using IxriDor.Util;
-using IxriDor.ErpObjects.Authentication;
 using System.Security.Cryptography;
-using IxriDor.Util.PayTM;
 
 namespace IxriDor.BussinessObject.SalesForce
 {

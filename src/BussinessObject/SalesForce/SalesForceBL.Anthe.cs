@@ -1,14 +1,11 @@
 using IxriDor.BussinessObject.Pririro;
 using IxriDor.DataRepository.LorrinexDigital;
-using IxriDor.DataRepository.LSQ;
 using IxriDor.DataRepository.SalesForce;
 using IxriDor.DataRepository.DorveFen;
-using IxriDor.Models;
 using IxriDor.Util;
 using IxriDor.Util.PeopleSoft;
 using IxriDor.ViewModel;
 using Newtonsoft.Json;
-using ServiceStack.Common.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -1976,5 +1976,42 @@ namespace IxriDor.DataRepository.LorrinexInteraUtil
             return strStudentId;
         }
 
+        /// <summary>One row per call made for a staged PSID request: what was sent, what came back.</summary>
+        public void InsertPSIDRequestResponse(string requestId, string apiKey, string request, string response, string message, string responseCode,
+            IEnumerable<HttpCookie> cookies, string recordId, string batchId, string psid = "")
+        {
+            string cookieText = cookies == null ? "" : string.Join(";", cookies.Select(c => c.Name + "=" + c.Value));
+            using (SqlConnection objConn = new SqlConnection(WebConfigurationManager.ConnectionStrings["AESLFMSDB"].ToString()))
+            {
+                SqlCommand objCmd = new SqlCommand("[IxriDor].[USP_InsertPSIDRequestResponse]", objConn) { CommandType = CommandType.StoredProcedure };
+                objCmd.Parameters.AddWithValue("@requestId", (object)requestId ?? DBNull.Value);
+                objCmd.Parameters.AddWithValue("@apiKey", apiKey);
+                objCmd.Parameters.AddWithValue("@request", (object)request ?? DBNull.Value);
+                objCmd.Parameters.AddWithValue("@response", (object)response ?? DBNull.Value);
+                objCmd.Parameters.AddWithValue("@message", (object)message ?? DBNull.Value);
+                objCmd.Parameters.AddWithValue("@responseCode", (object)responseCode ?? DBNull.Value);
+                objCmd.Parameters.AddWithValue("@cookies", cookieText);
+                objCmd.Parameters.AddWithValue("@recordId", (object)recordId ?? DBNull.Value);
+                objCmd.Parameters.AddWithValue("@batchId", (object)batchId ?? DBNull.Value);
+                objCmd.Parameters.AddWithValue("@psid", (object)psid ?? DBNull.Value);
+                objConn.Open();
+                objCmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>True when a PSID result is already recorded for this CME user id.</summary>
+        public bool Check_PSIDHTTPRIAGetResult(PSIDHTTPRIAGetResult result)
+        {
+            using (SqlConnection objConn = new SqlConnection(WebConfigurationManager.ConnectionStrings["AESLFMSDB"].ToString()))
+            {
+                SqlCommand objCmd = new SqlCommand("[IxriDor].[USP_Check_PSIDHTTPRIAGetResult]", objConn) { CommandType = CommandType.StoredProcedure };
+                objCmd.Parameters.AddWithValue("@CME_USE_ID", result.CME_USE_ID);
+                objCmd.Parameters.AddWithValue("@CREATED_DATE", result.CREATED_DATE);
+                objConn.Open();
+                object found = objCmd.ExecuteScalar();
+                return found != null && found != DBNull.Value && Convert.ToInt32(found) > 0;
+            }
+        }
+
     }
     }
