@@ -7,6 +7,7 @@ using Newtonsoft.Json;
 using System.IO;
 using System.Configuration;
 using System.Web.Script.Serialization;
+using static IxriDor.ViewModel.SalesForce;
 using IxriDor.DataRepository.LorrinexInteraUtil;
 using IxriDor.ViewModel;
 using IxriDor.Util;
