@@ -19,12 +19,10 @@ using Stream = System.IO.Stream;
 using IxriDor.AutehnticationViewModel;
 using IxriDor.App_Code.ApiUtil;
 using IxriDor.DataRepository.LorrinexDigital;
-using CCA.Util;
 using Newtonsoft.Json;
 using System.Web;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using Oracle.ManagedDataAccess.Client;
 
 namespace IxriDor.BussinessObject.SalesForce
 {

@@ -6,7 +6,6 @@ using IxriDor.Util;
 using IxriDor.Util.PeopleSoft;
 using IxriDor.ViewModel;
 using Newtonsoft.Json;
-using ServiceStack.Common.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
