@@ -3,7 +3,8 @@
 // - "Data Source=host:port/database;User Id=u;Password=p" becomes Npgsql's connection string, with the search path
 //   "oracle,public,pg_catalog" so the Oracle-only functions of db/oracle/00_compat.sql come first;
 // - SQL text is sent as written; each :name placeholder becomes an Npgsql parameter (by name when BindByName is set,
-//   else by position, as Oracle binds); values go untyped so PostgreSQL converts them as Oracle would;
+//   else by position, as Oracle binds); values go untyped so PostgreSQL converts them as Oracle would, and an
+//   empty string goes as NULL (Oracle makes no difference between them);
 //   "ROWNUM = 1" (the only ROWNUM form the code uses) becomes "LIMIT 1";
 // - a stored procedure PROC or PKG.PROC is the PostgreSQL function proc or pkg.proc (schema pkg; names case-folded),
 //   called with its Input/InputOutput parameters (by position, or "name => value" when BindByName is set); its result
@@ -101,7 +102,7 @@ namespace Oracle.ManagedDataAccess.Client
 
         internal NpgsqlParameter ToPg(string name)
         {
-            object v = Value == null || Value is DBNull ? DBNull.Value
+            object v = Value == null || Value is DBNull || Value as string == "" ? DBNull.Value
                 : Cut(Value is DateTime d ? d.ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture)
                     : Convert.ToString(Value, CultureInfo.InvariantCulture));
             return new NpgsqlParameter(name, NpgsqlDbType.Unknown) { Value = v };
