@@ -1,5 +1,6 @@
 using System;
 using IxriDor.Util;
+using Authorization = IxriDor.Util.Authorization;
 using System.IO;
 using System.Reflection;
 using System.Net;

@@ -303,4 +303,6 @@ namespace IxriDor.BussinessObject.PaytmQR
         }
 
     }
+    /// <summary>The VAN request from the ERP: its body is signed and sent on as it came.</summary>
+    public class Root { public object body { get; set; } }
 }
