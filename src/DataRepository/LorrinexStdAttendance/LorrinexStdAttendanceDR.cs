@@ -53,6 +53,7 @@ namespace IxriDor.DataRepository.LorrinexStdAttendance
                         qry = "[dbo].[USP_Push_LorrinexStdAttFcmToken] '" + EscapeSql(toPush.stdAttFCMTokens[i].PSID) + "','" + EscapeSql(toPush.stdAttFCMTokens[i].FCMTOKEN) + "'";
                         object insertState = new ApiSqlFactory(ApiConnectionName.Get.AESLSTDDB).executeSql(qry, CommandType.Text, ConnectionCommandExecutionType.Get.Scalar);
                     }
+                    result = true;
                 }
                 else
                 {
