@@ -21,6 +21,7 @@ namespace IxriDor
             var hosts = new List<ServiceHost>
             {
                 Open(typeof(LorrinexSmsDLR), BaseUrl + "LorrinexSMSDLR.svc/", contract => ""),
+                Open(typeof(Service1), BaseUrl + "Service1.svc/", ContractAddress),
             };
             var stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };

@@ -29,7 +29,6 @@ using System.Data;
 using System.Web.Configuration;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using PaytmChecksum;
 namespace IxriDor
 {
     public class Service1 : IJustDial, IDorveFen, ISparkTG, ILorrinexUtility, ISalesForce, ILorrinexInteraUtilRest, ILorrinexInteraUtilSoap, ILorrinexDigital, IEducatorcom, ILorrinexCommon, IDaffodil, Iklt, ILt, ILorrinexStdAtt, ILorrinexSmsDLR, ILorrinexExternalResult, ITortemex, ILeadSquared, IJodo, IPayTM, IAce
