@@ -2172,7 +2172,7 @@ namespace IxriDor
             BussinessObject.Pririro.PririroBL obj = new BussinessObject.Pririro.PririroBL();
             if (CheckAcessToken(token))
             {
-                retValue = "";
+                retValue = obj.GetAllConcession(data);
 
 
             }
@@ -2562,7 +2562,7 @@ namespace IxriDor
             BussinessObject.Pririro.PririroBL obj = new BussinessObject.Pririro.PririroBL();
             if (CheckAcessToken(token))
             {
-                retValue = "";
+                retValue = obj.GetValidatePSID(data);
 
 
             }
@@ -2581,7 +2581,7 @@ namespace IxriDor
             BussinessObject.Pririro.PririroBL obj = new BussinessObject.Pririro.PririroBL();
             if (CheckAcessToken(token))
             {
-                retValue = ""; ;
+                retValue = obj.GetStdACSTScore(data); ;
 
 
             }
@@ -2703,7 +2703,7 @@ namespace IxriDor
             BussinessObject.Pririro.PririroBL obj = new BussinessObject.Pririro.PririroBL();
             if (CheckAcessToken(token))
             {
-                retValue = "";
+                retValue = obj.GetCourseFeesWithConcession(data);
 
 
             }
