@@ -1,17 +1,12 @@
 using IxriDor.App_Code.ApiUtil;
 using IxriDor.AutehnticationViewModel;
-using IxriDor.BussinessObject.IxroraAaccess.AccountPayment;
-using IxriDor.BussinessObject.ERP.AESLERP;
-using IxriDor.BussinessObject.OnlinePayment;
 using IxriDor.BussinessObject.SalesForce;
 using IxriDor.BussinessObject.DorveFen.DorveFenApi;
 using IxriDor.DataRepository.LorrinexDigital;
 using IxriDor.DataRepository.Pririro;
-using IxriDor.DataRepository.Timetable;
 using IxriDor.Util;
 using IxriDor.ViewModel;
-using IxriDor.ViewModel.LorrinexAccess;
-using IxriDor.ViewModel.LorrinexDigitalModel;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
 using IxriDor.ViewModel.PririroViewModels;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

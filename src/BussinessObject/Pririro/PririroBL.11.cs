@@ -8,9 +8,7 @@ using System.Reflection;
 using System.Text;
 using System.Web.Configuration;
 using IxriDor.App_Code.ApiUtil;
-using IxriDor.BussinessObject.IxroraSS;
 using IxriDor.BussinessObject.LearnTron;
-using IxriDor.BussinessObject.DorveFen.Ent;
 using IxriDor.BussinessObject.DorveFen.DorveFenApi;
 using IxriDor.DataRepository.Pririro;
 using IxriDor.Util;
@@ -22,13 +20,6 @@ namespace IxriDor.BussinessObject.Pririro
 {
     public partial class PririroBL
     {
-        #region"Declarations "
-        /// <summary>
-        /// Repository instance shared by every method of this class. Calls on one PririroBL
-        /// instance use the same PririroDR.
-        /// </summary>
-        public readonly PririroDR _kltdr = new PririroDR();
-        #endregion
 
         #region "List of functions"
 

@@ -1,4 +1,3 @@
-using IxriDor.BussinessObject.NodeModule;
 using IxriDor.DataRepository.Pririro;
 using IxriDor.Util;
 using IxriDor.ViewModel;
@@ -16,14 +15,13 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web.Script.Serialization;
 using IxriDor.DataRepository.LorrinexDigital;
-using IxriDor.ViewModel.LorrinexDigitalModel;
-using IxriDor.ViewModel.MeritnationViewModels.Meritnation;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
+using static IxriDor.ViewModel.MeritnationViewModels.Meritnation;
 using IxriDor.BussinessObject.Meritnation;
 using System.IO;
 using IxriDor.BussinessObject.LearnTron;
 using IxriDor.BussinessObject.DorveFen.DorveFenApi;
 using IxriDor.App_Code.ApiUtil;
-using VendorAPI.Mitevik;
 using Oracle.ManagedDataAccess.Client;
 
 namespace IxriDor.BussinessObject.Pririro

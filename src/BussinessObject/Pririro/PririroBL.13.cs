@@ -6,17 +6,10 @@ using System.Web;
 using System.Text;
 using IxriDor.Util;
 using IxriDor.DataRepository.DorveFen;
-using IxriDor.ViewModel.DorveFen;
 using IxriDor.ViewModel;
 using IxriDor.DataRepository.Pririro;
-using IxriDor.ViewModel.Pririro;
 using System.Reflection;
 using IxriDor.ViewModel.PririroViewModels;
-using IxriDor.ViewModel.Redis;
-using IxriDor.BussinessObject.Payment.Paytm;
-using IxriDor.BussinessObject.Payment.Lazypay;
-using IxriDor.ViewModel.Payment.Lazypay;
-using IxriDor.ViewModel.ExternalAPI.ZohoViewModels;
 namespace IxriDor.BussinessObject.Pririro
 {
     public partial class PririroBL

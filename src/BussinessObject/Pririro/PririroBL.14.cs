@@ -17,8 +17,6 @@ using IxriDor.ViewModel.PririroViewModels;
 using System.Configuration;
 using IxriDor.App_Code.ApiUtil;
 using System.Reflection;
-using MCPG.CCA.Util.SymmCrypt;
-using IxriDor.ViewModel.LmsViewModels;
 using Newtonsoft.Json;
 
 namespace IxriDor.BussinessObject.Pririro

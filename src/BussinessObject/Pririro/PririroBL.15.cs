@@ -1,7 +1,6 @@
 using IxriDor.App_Code.ApiUtil;
 using IxriDor.DataRepository.LorrinexDigital;
 using IxriDor.DataRepository.Pririro;
-using IxriDor.Models;
 using IxriDor.Util;
 using IxriDor.ViewModel.PririroViewModels;
 using Newtonsoft.Json;

@@ -15,10 +15,8 @@ using IxriDor.DataRepository.Pririro;
 
 namespace IxriDor.BussinessObject.Pririro
 {
-    public class PririroBL
+    public partial class PririroBL
     {
-        public readonly DataRepository.DorveFen.DorveFenDR _dr = new DataRepository.DorveFen.DorveFenDR();
-        public readonly PririroDR _kltdr = new PririroDR();
         /// <summary>
         /// Sends the leads to the gateway and records the returned CRM IDs against USID/SDID/PSID.
         /// Depending on the reply, it then creates or updates an opportunity, and it sends an

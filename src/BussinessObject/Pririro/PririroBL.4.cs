@@ -7,7 +7,7 @@ using IxriDor.DataRepository.DorveFen;
 using IxriDor.Util;
 using IxriDor.Util.PeopleSoft;
 using IxriDor.ViewModel;
-using IxriDor.ViewModel.LorrinexDigitalModel;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
 using IxriDor.ViewModel.PririroViewModels;
 using Newtonsoft.Json;
 using System;

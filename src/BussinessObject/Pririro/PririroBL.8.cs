@@ -10,9 +10,8 @@ using IxriDor.DataRepository.DorveFen;
 using IxriDor.Util;
 using IxriDor.ViewModel.PririroViewModels;
 using System.IO;
-using IxriDor.ViewModel.LorrinexDigitalModel;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
 using Newtonsoft.Json;
-using IxriDor.ViewModel.LorrinexLeapModels;
 using System.Net;
 using Newtonsoft.Json.Linq;
 using MCPG.CCA.Util;
@@ -23,11 +22,8 @@ using System.Configuration;
 
 namespace IxriDor.BussinessObject.Pririro
 {
-    public class PririroBL
+    public partial class PririroBL
     {
-        public ErpData _sa = new ErpData();
-        public readonly DorveFenDR _dr = new DorveFenDR();
-        public readonly PririroDR _kltdr = new PririroDR();
 
         /// <summary>
         /// Checks the access token, parses the JSON body and starts the save in the background.

@@ -6,7 +6,7 @@ using IxriDor.Util;
 using IxriDor.ViewModel;
 using IxriDor.ViewModel.PririroViewModels;
 using IxriDor.ViewModel.LearnTronViewModels;
-using IxriDor.ViewModel.MeritnationViewModels.Meritnation;
+using static IxriDor.ViewModel.MeritnationViewModels.Meritnation;
 using Newtonsoft.Json;
 using ServiceStack.Redis;
 using System;

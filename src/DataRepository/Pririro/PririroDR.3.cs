@@ -8,7 +8,7 @@ using System.Data.SqlClient;
 using System.Web.Configuration;
 using IxriDor.App_Code;
 using Newtonsoft.Json;
-using static IxriDor.AutehnticationViewModel;
+using IxriDor.AutehnticationViewModel;
 using IxriDor.ViewModel.PririroViewModels;
 using System.IO;
 using System.Reflection;
@@ -16,11 +16,10 @@ using IxriDor.Util;
 
 namespace IxriDor.DataRepository.Pririro
 {
-    public class PririroDR
+    public partial class PririroDR
        
     {
         #region SAVE_WEBSITE_TRANSACTION_STUDENT_UTM
-        private string sqlQryText;
 
 
         public object ExecuteSaveStudentTransactionWebsiteUTM(string FirstName, string LastName, string Mobile, string Email, string City, string State, string Source, string StrmCsrsMasterId,

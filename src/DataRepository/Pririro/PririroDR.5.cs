@@ -1,6 +1,4 @@
 using IxriDor.App_Code;
-using IxriDor.Dto;
-using IxriDor.Dto.Pririro;
 using IxriDor.Util;
 using MCPG.CCA.Util;
 using Newtonsoft.Json;

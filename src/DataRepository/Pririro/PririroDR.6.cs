@@ -12,13 +12,8 @@ using System.Runtime.Caching;
 
 namespace IxriDor.DataRepository.Pririro
 {
-    public class PririroDR
+    public partial class PririroDR
     {
-        /// <summary>
-        /// This field is shared by all methods of the instance and holds the name of the last
-        /// procedure started. The logging in each catch block reads it to record which call failed.
-        /// </summary>
-        private string sqlQryText;
 
         /// <summary>
         /// Looks up the active course record for a PSID in the ERP. Errors are logged and

@@ -1,7 +1,4 @@
 using IxriDor.Util;
-using IxriDor.DataRepository.Entities;
-using IxriDor.DataRepository.Entities.BackEnd;
-using IxriDor.DataRepository.Entities.MyLorrinex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,8 +10,6 @@ using System.Reflection;
 using Newtonsoft.Json;
 using System.Configuration;
 using System.Data.Common;
-using IxriDor.Models;
-using IxriDor.Models.MyLorrinex;
 using IxriDor.App_Code;
 using Oracle.ManagedDataAccess.Client;
 using System.ServiceModel;
@@ -26,6 +21,10 @@ namespace IxriDor.DataRepository.Pririro
     {
 
         private string sqlUSPName = string.Empty;
+        /// <summary>
+        /// This holds the last query text for the error log. It is an instance field, so calls
+        /// running at the same time on one instance can log each other's text.
+        /// </summary>
         private string sqlQryText = string.Empty;
 
         private readonly SqlConnection sqlCon = new ApiConnections(IxriDor.App_Code.ApiConnectionName.Get.AESLFMSDB).getSqlConnection();

@@ -11,8 +11,6 @@ using System.Threading;
 using System.Data.Objects;
 using IxriDor.App_Code;
 using IxriDor.Util;
-using IxriDor.AndroidViewModels;
-using IxriDor.ViewModel.LeadViewModels;
 using System.Configuration;
 using IxriDor.ViewModel.PririroViewModels;
 using System.Web.Configuration;
@@ -21,7 +19,6 @@ using IxriDor.ViewModel;
 using System.Reflection;
 using System.Linq;
 using System.Security.Cryptography;
-using IxriDor.ViewModel.LoginViewModel;
 
 
 namespace IxriDor.DataRepository.Pririro
@@ -29,11 +26,6 @@ namespace IxriDor.DataRepository.Pririro
     public partial class PririroDR
     {
         SqlCommand sqlCommand;
-        /// <summary>
-        /// This holds the last query text for the error log. It is an instance field, so calls
-        /// running at the same time on one instance can log each other's text.
-        /// </summary>
-        string sqlQryText;
         # region DemoSection
         public string GetCitySFDC(string City)
         {
