@@ -14,7 +14,7 @@ namespace IxriDor.BussinessObject.Meritnation
     public class MNFunction
     {
         public readonly string LearnTronAT = System.Configuration.ConfigurationManager.AppSettings["Learntron-Api-Token"].ToString();
-        public readonly Authorization _auth = null;
+        public readonly IxriDor.Util.Authorization _auth = null;
         /// <summary>
         /// Static, so a missing leantron_api_key setting fails type initialization on first use of
         /// the class.

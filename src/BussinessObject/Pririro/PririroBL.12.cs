@@ -16,6 +16,7 @@ using System.Threading;
 using System.Web.Script.Serialization;
 using IxriDor.DataRepository.LorrinexDigital;
 using static IxriDor.ViewModel.LorrinexDigitalModel;
+using Stream = System.IO.Stream;
 using static IxriDor.ViewModel.MeritnationViewModels.Meritnation;
 using IxriDor.BussinessObject.Meritnation;
 using System.IO;
@@ -286,7 +287,7 @@ namespace IxriDor.BussinessObject.Pririro
                     // and its exceptions are swallowed inside CreateOfflineMNUser.
                     ThreadStart objth = new ThreadStart(delegate ()
                     {                        
-                        this.CreateOfflineMNUser(mn.UserName, mn.SsoUsername, mn.PSID, mn.FirstName, mn.LastName, mn.Email, mn.ClassCourse, mn.Stream, mn.Mobile, mn.Gender, mn.FatherName, mn.MotherName, mn.DOB, mn.FatherMobile, mn.MotherMobile, mn.FatherEmail, mn.MotherEmail, mn.Pincode, mn.Status, mn.mnUid, mn.BranchCode, mn.BatchDate, mn.BatchTiming, mn.mnSku, mn.WebUid);
+                        this.CreateOfflineMNUser(mn.UserName, mn.SsoUsername, mn.PSID, mn.FirstName, mn.LastName, mn.Email, mn.ClassCourse, mn.Stream, mn.Mobile, mn.Gender, mn.FatherName, mn.MotherName, mn.DOB, mn.FatherMobile, mn.MotherMobile, mn.FatherEmail, mn.MotherEmail, mn.Pincode, mn.Status, mn.mnUid, mn.BranchCode, mn.ProductBatchDate, mn.ProductBatchTime, mn.mnSku, mn.WebUid);
                     });
                     Thread trd = new Thread(objth);
                     trd.Start();

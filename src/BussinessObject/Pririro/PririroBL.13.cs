@@ -6,7 +6,6 @@ using System.Web;
 using System.Text;
 using IxriDor.Util;
 using IxriDor.DataRepository.DorveFen;
-using IxriDor.ViewModel;
 using IxriDor.DataRepository.Pririro;
 using System.Reflection;
 using IxriDor.ViewModel.PririroViewModels;

@@ -281,12 +281,11 @@ namespace IxriDor.BussinessObject.Pririro
                                 }
                         }
 
-                        SalesForceDR sfDr = new SalesForceDR();
                         try
                         {
-                            string ExaminationDate = Convert.ToDateTime(lms.ExamDate).ToString("yyyyMMdd");
+                            DateTime ExaminationDate = Convert.ToDateTime(lms.ExamDate);
 
-                            examCode = sfDr.GetERPExamDateAndCode(campus, Course, lms.ProductDetails[i1].CenterId, lms.ProductDetails[i1].ClassCourse, lms.ProductDetails[i1].Term, lms.ProductDetails[i1].ProductId, ExaminationDate);
+                            examCode = _kltdr.GetERPExamDateAndCode(campus, Course, lms.ProductDetails[i1].CenterId, lms.ProductDetails[i1].ClassCourse, lms.ProductDetails[i1].Term, lms.ProductDetails[i1].ProductId, ExaminationDate);
                            
                         }
                         catch (Exception ex)

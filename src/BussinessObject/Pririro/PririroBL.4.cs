@@ -8,6 +8,7 @@ using IxriDor.Util;
 using IxriDor.Util.PeopleSoft;
 using IxriDor.ViewModel;
 using static IxriDor.ViewModel.LorrinexDigitalModel;
+using StudentAddressBySdid = IxriDor.ViewModel.LorrinexDigitalModel.StudentAddressBySdid;
 using IxriDor.ViewModel.PririroViewModels;
 using Newtonsoft.Json;
 using System;

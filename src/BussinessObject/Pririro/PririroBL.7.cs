@@ -11,6 +11,7 @@ using IxriDor.Util;
 using IxriDor.Util.PeopleSoft;
 using IxriDor.ViewModel;
 using static IxriDor.ViewModel.LorrinexDigitalModel;
+using Stream = System.IO.Stream;
 using static IxriDor.ViewModel.MeritnationViewModels.Meritnation;
 using Newtonsoft.Json;
 using Oracle.ManagedDataAccess.Client;

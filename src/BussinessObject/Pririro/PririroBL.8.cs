@@ -11,6 +11,9 @@ using IxriDor.Util;
 using IxriDor.ViewModel.PririroViewModels;
 using System.IO;
 using static IxriDor.ViewModel.LorrinexDigitalModel;
+using Stream = System.IO.Stream;
+using SLeadObject = IxriDor.ViewModel.LeadObjectSF;
+using SLbObject = IxriDor.ViewModel.LbObjectSF;
 using Newtonsoft.Json;
 using System.Net;
 using Newtonsoft.Json.Linq;
@@ -48,11 +51,13 @@ namespace IxriDor.BussinessObject.Pririro
                     ProfileUpdationRootObject objcls = JsonConvert.DeserializeObject<ProfileUpdationRootObject>(requestFromPost);
                     if (objcls != null)
                     {
-                        // The lambda captures objcls and reads its parts on the worker thread, so
-                        // the caller is answered before the profile is stored or sent to the CRM.
+                        // The first entry of each list is used (a missing one is answered as bad
+                        // data below); the save runs on a worker thread, so the caller is
+                        // answered before the profile is stored or sent to the CRM.
                         // The HTTP status returned here says nothing about whether the save
                         // succeeds.
-                        Thread trd = new Thread(() => SaveProfile(objcls.Profile.FirstName, objcls.Profile.LastName, objcls.Profile.Dob, objcls.Profile.Gender, objcls.Profile.FathersName, objcls.Profile.FatherOccupation, objcls.Profile.MothersName, objcls.Profile.MothersOccupation, objcls.Profile.Nationality, objcls.Profile.Category, objcls.Profile.BloodGroup, objcls.Profile.Address, objcls.Profile.State, objcls.Profile.City, objcls.Profile.Landmark, objcls.Profile.Pincode, objcls.Profile.SchoolCollegeNameAddress, objcls.Profile.MarksGradeObtained, objcls.Profile.EligibilityScholarship, objcls.Profile.IfAakashianPSID, objcls.Education.Promo, objcls.Education.Medium, objcls.Education.MockType, objcls.Education.RollNo, objcls.Contacts.USID, objcls.Contacts.SDID, objcls.Contacts.PSID, objcls.Contacts.Email, objcls.Contacts.Mobile, objcls.Contacts.CountryCode));
+                        Profile pf = objcls.Profile[0]; Education ed = objcls.Education[0]; Contact ct = objcls.Contacts[0]; MockTest mt = ed.MockTest != null && ed.MockTest.Count > 0 ? ed.MockTest[0] : new MockTest();
+                        Thread trd = new Thread(() => SaveProfile(pf.FirstName, pf.LastName, pf.Dob, pf.Gender, pf.FathersName, pf.FatherOccupation, pf.MothersName, pf.MothersOccupation, pf.Nationality, pf.Category, pf.BloodGroup, pf.Address, pf.State, pf.City, pf.Landmark, pf.Pincode, ed.SchoolCollegeNameAddress, ed.MarksGradeObtained, ed.EligibilityScholarship, ed.IfAakashianPSID, ed.Promo, ed.Medium, mt.MockType, mt.RollNo, ct.USID, ct.SDID, ct.PSID, ct.Email, ct.Mobile, ct.CountryCode));
                         trd.Start();
                     }
                     else

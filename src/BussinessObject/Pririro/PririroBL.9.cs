@@ -612,7 +612,7 @@ namespace IxriDor.BussinessObject.Pririro
         //Email address will be provided in input and it should output success True/False
         public string CheckUserExist(string AccessToken, string Email)
         {
-            if (!_kltdr.getStatusOfAccessTokenOrAccessIp(AccessToken))
+            if (!_kltdr.getStatusOfAccessTokenOrAccessIp(AccessToken, ""))
             {
                 return Authorization.GetUnauthorized();
             }

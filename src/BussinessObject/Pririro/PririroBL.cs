@@ -91,8 +91,8 @@ namespace IxriDor.BussinessObject.Pririro
                             {
                                 SaveStudentWebsiteUTM_Main(Params.FirstName, Params.LastName, Params.Mobile, Params.Email, Params.City, Params.State, Params.Source, "0", "", Params.InquiryStatus, Params.Remarks, Params.UtmSource, Params.UtmId,
                                       Params.UtmCampaign, Params.UtmMedium, Params.Gclid, Params.UtmOther1, Params.UtmOther2, Params.UtmOther3, System.Configuration.ConfigurationManager.AppSettings["ErpCourse"].ToString(),
-                                      System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.ClassStudying, Params.CourseId, Params.CenterCode,
-                                      Params.voucherID, Params.ResponseCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.source, Params.SignupType, Params.OTPVerified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.AESLLocation, Params.NeetMarks, Params.NeetRank, Params.AESL_UtmContent__c);
+                                      System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.strClass, Params.CourseId, Params.CenterCode,
+                                      Params.Voucherid, Params.ResponseInCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.Stream, Params.SignupType, Params.OTPverified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.EVTELIO_Location__c, Params.NeetMarks, Params.NeetRank, Params.EVTELIO_UtmContent__c);
                             }
                             );
                             objInsertThreadr.Start();
@@ -104,8 +104,8 @@ namespace IxriDor.BussinessObject.Pririro
                             {
                                 SaveStudentWebsiteUTM_Main(Params.FirstName, Params.LastName, Params.Mobile, Params.Email, Params.City, Params.State, Params.Source, "0", "", Params.InquiryStatus, Params.Remarks, Params.UtmSource, Params.UtmId,
                                      Params.UtmCampaign, Params.UtmMedium, Params.Gclid, Params.UtmOther1, Params.UtmOther2, Params.UtmOther3, System.Configuration.ConfigurationManager.AppSettings["ErpCourse"].ToString(),
-                                     System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.ClassStudying, Params.CourseId, Params.CenterCode,
-                                     Params.voucherID, Params.ResponseCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.source, Params.SignupType, Params.OTPVerified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.AESLLocation, Params.NeetMarks, Params.NeetRank, Params.AESL_UtmContent__c);
+                                     System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.strClass, Params.CourseId, Params.CenterCode,
+                                     Params.Voucherid, Params.ResponseInCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.Stream, Params.SignupType, Params.OTPverified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.EVTELIO_Location__c, Params.NeetMarks, Params.NeetRank, Params.EVTELIO_UtmContent__c);
                             }
                             );
                             objInsertThreadr.Start();
@@ -121,8 +121,8 @@ namespace IxriDor.BussinessObject.Pririro
                             {
                                 SaveStudentWebsiteUTM_Main(Params.FirstName, Params.LastName, Params.Mobile, Params.Email, Params.City, Params.State, Params.Source, "0", "", Params.InquiryStatus, Params.Remarks, Params.UtmSource, Params.UtmId,
                                       Params.UtmCampaign, Params.UtmMedium, Params.Gclid, Params.UtmOther1, Params.UtmOther2, Params.UtmOther3, System.Configuration.ConfigurationManager.AppSettings["ErpCourse"].ToString(),
-                                      System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.ClassStudying, Params.CourseId, Params.CenterCode,
-                                      Params.voucherID, Params.ResponseCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.source, Params.SignupType, Params.OTPVerified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.AESLLocation, Params.NeetMarks, Params.NeetRank, Params.AESL_UtmContent__c);
+                                      System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.strClass, Params.CourseId, Params.CenterCode,
+                                      Params.Voucherid, Params.ResponseInCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.Stream, Params.SignupType, Params.OTPverified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.EVTELIO_Location__c, Params.NeetMarks, Params.NeetRank, Params.EVTELIO_UtmContent__c);
                             }
                             );
                             objInsertThreadr.Start();
@@ -134,8 +134,8 @@ namespace IxriDor.BussinessObject.Pririro
                             {
                                 SaveStudentWebsiteUTM_Main(Params.FirstName, Params.LastName, Params.Mobile, Params.Email, Params.City, Params.State, Params.Source, "0", "", Params.InquiryStatus, Params.Remarks, Params.UtmSource, Params.UtmId,
                                      Params.UtmCampaign, Params.UtmMedium, Params.Gclid, Params.UtmOther1, Params.UtmOther2, Params.UtmOther3, System.Configuration.ConfigurationManager.AppSettings["ErpCourse"].ToString(),
-                                     System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.ClassStudying, Params.CourseId, Params.CenterCode,
-                                     Params.voucherID, Params.ResponseCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.source, Params.SignupType, Params.OTPVerified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.AESLLocation, Params.NeetMarks, Params.NeetRank, Params.AESL_UtmContent__c);
+                                     System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.strClass, Params.CourseId, Params.CenterCode,
+                                     Params.Voucherid, Params.ResponseInCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.Stream, Params.SignupType, Params.OTPverified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.EVTELIO_Location__c, Params.NeetMarks, Params.NeetRank, Params.EVTELIO_UtmContent__c);
                             }
                             );
                             objInsertThreadr.Start();

@@ -599,7 +599,7 @@ namespace IxriDor.DataRepository.Pririro
             try
             {
                 string cmdString = "select EXAM_TIME_CODE from PS_AES_EXM_MAP_VW where CAMPUS ='" + EscapeSqlText(campus) + "'  AND ACAD_CAREER ='" + EscapeSqlText(acadCareer) + "' and ACAD_GROUP = '" + EscapeSqlText(acadGroup) +
-                                   "' and AES_CLASS_CD='" + EscapeSqlText(courseClass) + "' and STRM='" + EscapeSqlText(Term) + "' and CRSE_ID='" + EscapeSqlText(courseID) + "' and EXAM_DT =TO_DATE('" + examDate.ToShortDateString() + "', 'DD-MM-YYYY') and ROWNUM ='1'";
+                                   "' and AES_CLASS_CD='" + EscapeSqlText(courseClass) + "' and STRM='" + EscapeSqlText(Term) + "' and CRSE_ID='" + EscapeSqlText(courseID) + "' and EXAM_DT =TO_DATE('" + examDate.ToString("dd-MM-yyyy") + "', 'DD-MM-YYYY') and ROWNUM ='1'";
 
                 string data = new ApiSqlFactory(ApiConnectionName.Get.OrcaleDB).executeOracle(cmdString);
                 dt = data;

@@ -15,7 +15,6 @@ using System.Configuration;
 using IxriDor.ViewModel.PririroViewModels;
 using System.Web.Configuration;
 using System.Security.Cryptography;
-using IxriDor.ViewModel;
 using System.Reflection;
 using System.Linq;
 using System.Security.Cryptography;
