@@ -227,6 +227,9 @@ namespace IxriDor.BussinessObject.Pririro
                     long lgSDID = Convert.ToInt64(SDID);
                     _dr.AddUTMS(lgSDID, UtmId, UtmSource, UtmCampaign, UtmMedium, Gclid, Webfrom);
                 }
+                // The two callbacks of SaveStudentWebsiteUTM_Main: to the voucher callback URL, or to the caller's own link.
+                void thread1() { ResponseByCallBack(Voucherid, USID, SDID, ResponseInCallBackURLLink); }
+                void thread2() { ResponseByCallBackGeneric(ResponseCallID, USID, SDID, "", ResponseInCallBackURLLink); }
                 try
                 {
                     if (ResponseInCallBackURL)
@@ -521,7 +524,7 @@ namespace IxriDor.BussinessObject.Pririro
                 string data = JsonConvert.SerializeObject(lmsByPassModel);
                 resultmaillogin = new SalesForceBL().CallLMSByPassAPI(data);
 
-                InsertStatus = lorrinexDigitalDR.InsertLMSByPassLogs(RequestType, data, resultmaillogin);
+                lorrinexDigitalDR.InsertLMSByPassLogs(RequestType, data, resultmaillogin);
             }
             catch (Exception ex)
             {

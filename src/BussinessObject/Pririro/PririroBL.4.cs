@@ -607,7 +607,7 @@ namespace IxriDor.BussinessObject.Pririro
 
                     if (Payment_Mode.ToLower() != "offline" && RequestType == "Pre")
                     {
-                        String strTrnResult = SaveTransaction("1", FirstName, LastName,
+                        String strTrnResult = SaveTransactionWithLMSByPass("1", FirstName, LastName,
                               Email, lstProduct[j].ProductVoucherId, lstProduct[j].AfterDiscountPrice, Transaction_Id,
                               "", "", Payment_Vendor, USID, "", sdid, CenterId, ClassCourse, ERP_ProductId, TermId, "", "", "", Payment_Date);
                     }

@@ -601,7 +601,7 @@ namespace IxriDor.BussinessObject.Pririro
                     if (((Payment_Mode.ToLower() != "offline") && (RequestType == "Pre")))
                     {
                         // Calling Transactions 
-                        String TransactionResponse = SaveTransaction("1", FirstName, LastName, Email, objproduct[i].ProductVoucherId, objproduct[i].AfterDiscountPrice,
+                        String TransactionResponse = SaveTransactionWithLMSByPass("1", FirstName, LastName, Email, objproduct[i].ProductVoucherId, objproduct[i].AfterDiscountPrice,
                             Transaction_Id, "", "", Payment_Vendor, USID, "", SD_ID, Center_Id, classcourse, ProductId, sterm, "", "", "", Payment_Date);
                     }
 

@@ -268,7 +268,7 @@ namespace IxriDor.BussinessObject.Pririro
 
                         }
 
-                        string strUidSid = obj.GetUSIDSDIDFromSF(FirstName, LastName, Mobile, "", "", TermId, CentreID, ErpCourse);
+                        string strUidSid = obj.GetUSIDSDIDFromSF(FirstName, LastName, Mobile, "", "", TermId, CentreID, ErpCourse, "");
                         if (strUidSid.Contains("@"))
                         {
                             string[] sd = strUidSid.Split('@');

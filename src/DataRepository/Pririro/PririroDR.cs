@@ -734,7 +734,7 @@ namespace IxriDor.DataRepository.Pririro
                 VoucherID = VoucherID,
                 PSID = PSID,
             };
-            ThreadStart threadStart = delegate { UpdateReceiptData(vd.VoucherID, vd.PSID); };
+            ThreadStart threadStart = delegate { UpdateReceiptdata(vd.VoucherID, vd.PSID); };
             // The thread runs at lowest priority and is not marked as background, so a running
             // update keeps the process alive. Exceptions inside it are not caught by this method,
             // and the caller returns before it finishes.
