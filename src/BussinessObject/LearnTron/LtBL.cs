@@ -1,6 +1,6 @@
 using System;
 using IxriDor.Util;
-using IxriDor.BussinessObject.Crown;
+using Authorization = IxriDor.Util.Authorization;
 using System.IO;
 using System.Reflection;
 using System.Net;

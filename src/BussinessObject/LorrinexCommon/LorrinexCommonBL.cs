@@ -11,13 +11,11 @@ using Newtonsoft.Json;
 using IxriDor.Util;
 using System.Data;
 using IxriDor.App_Code.ApiUtil;
-using IxriDor.SalesForceIntegration;
-using IxriDor.ViewModel.LorrinexCommonModel;
+using static IxriDor.ViewModel.LorrinexCommonModel;
 using IxriDor.DataRepository.SalesForce;
 using IxriDor.DataRepository.LorrinexInteraUtil;
-using IxriDor.LMS;
+using IxriDor.LMS_Service;
 using IxriDor.ERPUpdateBioGraphical;
-using IxriDor.DataRepository.AntheUniversalLead;
 using System.IO;
 using System.Globalization;
 using System.Net;
@@ -672,7 +670,7 @@ namespace IxriDor.BussinessObject.LorrinexCommon
             string logParameter = "";
             try
             {
-                string url = "http://lms-callback.example/ajax/lms_update.php?";
+                string url = System.Configuration.ConfigurationManager.AppSettings["LmsCallbackHost"] + "ajax/lms_update.php?";
                 string key = "YOUR_CALLBACK_KEY";
                 try
                 {

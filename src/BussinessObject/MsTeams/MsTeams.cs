@@ -3,13 +3,11 @@ using IxriDor.App_Code.ApiUtil;
 using IxriDor.DataRepository.BFL;
 using IxriDor.DataRepository.MsTeams;
 using IxriDor.DataRepository.SalesForce;
-using IxriDor.DataRepository.Swayam;
 using IxriDor.Util;
 using IxriDor.Util.MsTeams;
 using IxriDor.ViewModel;
-using IxriDor.ViewModel.ESB;
 using IxriDor.ViewModel.MsTeams;
-using IxriDor.ViewModel.SalesForce;
+using static IxriDor.ViewModel.SalesForce;
 using CCA.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -599,7 +597,7 @@ namespace IxriDor.BussinessObject.MsTeams
                                 if (o1["id"] != null)
                                 {
                                     System.Threading.ThreadStart issh = null;
-                                    url = "https://graph.microsoft.com/v1.0/teams/" + o1["id"] + "/channels";
+                                    url = System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/teams/" + o1["id"] + "/channels";
                                     methodtype = "POST";
                                     contenttype = "application/json";
                                     authorisation = "Bearer " + lres.access_token;
@@ -656,7 +654,7 @@ namespace IxriDor.BussinessObject.MsTeams
                                     if (o1["id"] != null)
                                     {
                                         System.Threading.ThreadStart issh = null;
-                                        url = "https://graph.microsoft.com/v1.0/teams/" + o1["id"] + "/channels";
+                                        url = System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/teams/" + o1["id"] + "/channels";
                                         methodtype = "POST";
                                         contenttype = "application/json";
                                         authorisation = "Bearer " + lres.access_token;
@@ -716,7 +714,7 @@ namespace IxriDor.BussinessObject.MsTeams
                                 if (o1["id"] != null)
                                 {
                                     System.Threading.ThreadStart issh = null;
-                                    url = "https://graph.microsoft.com/v1.0/teams/" + o1["id"] + "/channels";
+                                    url = System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/teams/" + o1["id"] + "/channels";
                                     methodtype = "POST";
                                     contenttype = "application/json";
                                     authorisation = "Bearer " + lres.access_token;
@@ -849,7 +847,7 @@ namespace IxriDor.BussinessObject.MsTeams
                 WebOperationContext cc = System.ServiceModel.Web.WebOperationContext.Current;
                 var requestHeader = cc.IncomingRequest;
                 string TeamsId = requestHeader.Headers["TeamId"];
-                url = "https://graph.microsoft.com/v1.0/teams/" + TeamsId + "/channels";
+                url = System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/teams/" + TeamsId + "/channels";
                 methodtype = "POST";
                 contenttype = "application/json";
                 authorisation = "Bearer " + lres.access_token;
@@ -1518,7 +1516,7 @@ namespace IxriDor.BussinessObject.MsTeams
                 WebOperationContext cc = System.ServiceModel.Web.WebOperationContext.Current;
                 var requestHeader = cc.IncomingRequest;
                 string MsStream = requestHeader.Headers["UserId"];
-                url= "https://graph.microsoft.com/v1.0/communications/callRecords/"+ MsStream+ "?$expand=sessions($expand=segments)";
+                url= System.Configuration.ConfigurationManager.AppSettings["GraphHost"] + "v1.0/communications/callRecords/"+ MsStream+ "?$expand=sessions($expand=segments)";
                 methodtype = "GET";
                 authorisation = "Bearer " + lres.access_token;
                 if (lres.access_token != "")

@@ -17,7 +17,6 @@ using SLbObject = IxriDor.ViewModel.LbObjectSF;
 using Newtonsoft.Json;
 using System.Net;
 using Newtonsoft.Json.Linq;
-using MCPG.CCA.Util;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using IxriDor.BussinessObject.SalesForce;

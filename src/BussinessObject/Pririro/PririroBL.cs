@@ -31,7 +31,6 @@ using static IxriDor.ViewModel.LorrinexDigitalModel;
 using System.Security.Cryptography;
 using System.Runtime.Remoting.Messaging;
 using System.Threading;
-using MCPG.CCA.Util;
 namespace IxriDor.BussinessObject.Pririro
 {
     public partial class PririroBL
@@ -416,7 +415,7 @@ namespace IxriDor.BussinessObject.Pririro
         {
             try
             {
-                string url = "http://203.0.113.63/anthe/ajax/lms_update.php?";
+                string url = ConfigurationManager.AppSettings["AntheLeadCallbackHost"] + "anthe/ajax/lms_update.php?";
                 string securitykey = "CALLBACK_SECURITY_KEY";
                 try
                 {

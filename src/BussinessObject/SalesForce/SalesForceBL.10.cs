@@ -15,11 +15,10 @@ using System.Web.Script.Serialization;
 using IxriDor.AutehnticationViewModel;
 using IxriDor.BussinessObject.PHX;
 using IxriDor.DataRepository.LorrinexInteraUtil;
-using IxriDor.Models;
-using IxriDor.Util.PHX;
 using IxriDor.Util.SalesForce;
 using IxriDor.ViewModel;
-using IxriDor.ViewModel.LorrinexDigitalModel;
+using static IxriDor.ViewModel.LorrinexDigitalModel;
+using Stream = System.IO.Stream;
 using Newtonsoft.Json;
 
 namespace IxriDor.BussinessObject.SalesForce
@@ -624,7 +623,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 string CAMPUSLocation = request.Campus;
                 string Payment_DATE = string.Empty;
                 int count = 0;
-                foreach (ProductDetails objProduct in request.ProductDetails)
+                foreach (AdmissionProducdetailsANTHE objProduct in request.ProductDetails)
                 {
                     CAREER = objProduct.Career;
                     STREAM = objProduct.Stream;
@@ -725,7 +724,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 string CAMPUSLocation = request.Campus;
                 string Payment_DATE = string.Empty;
                 int count = 0;
-                foreach (ProductDetails objProduct in request.ProductDetails)
+                foreach (AdmissionProducdetailsANTHE objProduct in request.ProductDetails)
                 {
                     CAREER = objProduct.Career;
                     STREAM = objProduct.Stream;

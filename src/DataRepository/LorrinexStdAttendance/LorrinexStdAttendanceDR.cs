@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Xml.Linq;
 using System.Net.Http;
-using IxriDor.ViewModel.LorrinexStdAttModel;
+using static IxriDor.ViewModel.LorrinexStdAttModel;
 using IxriDor.ViewModel;
 using Oracle.ManagedDataAccess.Client;
 using System.Web.Configuration;
@@ -53,6 +53,7 @@ namespace IxriDor.DataRepository.LorrinexStdAttendance
                         qry = "[dbo].[USP_Push_LorrinexStdAttFcmToken] '" + EscapeSql(toPush.stdAttFCMTokens[i].PSID) + "','" + EscapeSql(toPush.stdAttFCMTokens[i].FCMTOKEN) + "'";
                         object insertState = new ApiSqlFactory(ApiConnectionName.Get.AESLSTDDB).executeSql(qry, CommandType.Text, ConnectionCommandExecutionType.Get.Scalar);
                     }
+                    result = true;
                 }
                 else
                 {
