@@ -98,14 +98,22 @@ namespace IxriDor.BussinessObject.Pririro
                 return HttpCodeResponse.GetStatusbyComStatus(-1, "");
             try
             {
+                ProductRootObject req = JsonConvert.DeserializeObject<ProductRootObject>(Data);
                 string strResp = CallMethodBasicAuth(getVendorURL(Data, "MitevikProductCreationApi", MethodBase.GetCurrentMethod().Name), Data, "ProductCreation");
                 if (strResp.Contains("Unprocessable Entity") || strResp.Contains("Failed"))
                     return HttpCodeResponse.GetStatusbyComStatus(0, strResp);
-                ProductRootObject req = JsonConvert.DeserializeObject<ProductRootObject>(Data);
-                ProductCreationResponseRootObject res = JsonConvert.DeserializeObject<ProductCreationResponseRootObject>(strResp);
-                string parentId = res?.product_id != null && res.product_id.Count > 0 ? res.product_id[0].value.ToString() : "";
-                foreach (var variation in res?.variations ?? new List<Variation>())
-                    ExLog.SaveJsonRequest(req?.erp_sku?.value, "Mitevik", Data, variation.target_id.ToString(), parentId);
+                try
+                {
+                    ProductCreationResponseRootObject res = JsonConvert.DeserializeObject<ProductCreationResponseRootObject>(strResp);
+                    string parentId = res?.product_id != null && res.product_id.Count > 0 ? res.product_id[0].value.ToString() : "";
+                    foreach (var variation in res?.variations ?? new List<Variation>())
+                        ExLog.SaveJsonRequest(req?.erp_sku?.value, "Mitevik", Data, variation.target_id.ToString(), parentId);
+                }
+                catch (Exception ex)
+                {
+                    // The product exists at the website; only the kept request is missing.
+                    ExLog.SaveExLog(GetType().Name + "_" + MethodBase.GetCurrentMethod().Name, ex, strResp);
+                }
                 return HttpCodeResponse.GetStatusbyComStatus(1, strResp);
             }
             catch (Exception ex)
