@@ -32,7 +32,7 @@ namespace IxriDor.BussinessObject.Pririro
                 result = _kltdr.UpdateTransectionStatus(req.USID, req.SDID, req.VoucherID, req.PaymentID, req.PaymentStatus, req.PaymentSource, transDate);
                 string status = (req.PaymentStatus ?? "").ToLower();
                 if (!result.Contains("failed") && (req.PSID ?? "").Length == 11 && (status == "success" || status == "money settled" || status == "settlement in process") && _kltdr.GetmasterSetup(req.VoucherID) == "Y")
-                    _kltdr.UpdateReceiptdataold(req.VoucherID, req.PSID);
+                    _kltdr.UpdateReceiptdata(req.VoucherID, req.PSID);
             }
             catch (Exception ex)
             {
