@@ -14,7 +14,7 @@ using IxriDor.App_Code.ApiUtil;
 using static IxriDor.ViewModel.LorrinexCommonModel;
 using IxriDor.DataRepository.SalesForce;
 using IxriDor.DataRepository.LorrinexInteraUtil;
-using IxriDor.LMS;
+using IxriDor.LMS_Service;
 using IxriDor.ERPUpdateBioGraphical;
 using System.IO;
 using System.Globalization;
