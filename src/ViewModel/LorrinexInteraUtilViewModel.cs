@@ -15,9 +15,16 @@ namespace IxriDor.ViewModel
         public string AccessToken { get; set; }
 
         /// <summary>
-        /// School is a type in the IxriDor namespace; this list can be null when no data was set.
+        /// This list can be null when no data was set.
         /// </summary>
-        public List<IxriDor.School> data { get; set; }
+        public List<School> data { get; set; }
+    }
+    public class NotificationRequest
+    {
+        public string Source { get; set; }
+        public string RefrenceId { get; set; }
+        /// <summary>Any JSON; it is serialized again as the queue message body.</summary>
+        public object Request { get; set; }
     }
     public class StudentMapping
     {

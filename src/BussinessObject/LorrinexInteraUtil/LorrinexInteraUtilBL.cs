@@ -429,7 +429,7 @@ namespace IxriDor.BussinessObject.LorrinexInteraUtil
                         DataTable dtc = dv.ToTable();
                         if (dtc.Rows.Count > 0)
                         {
-                           response =  dr.SaveTransactionNewonlinePaytm(UserID, FirstName, LastName, Email, VoucherID, TransactionAmount, dtc.Rows[0]["CENTERID"].ToString(), CourseName, PaymentSource, regno, dtc.Rows[0]["USID"].ToString(), Installment_Detail, PSEMPID, dtc.Rows[0]["TERM"].ToString(), dtc.Rows[0]["CASHIER_OFFICE"].ToString(), dtc.Rows[0]["SECTIONROLL"].ToString(), Courseid);
+                           response =  dr.SaveTransactionNewonlinePaytm(UserID, FirstName, LastName, Email, VoucherID, TransactionAmount, dtc.Rows[0]["CENTERID"].ToString(), CourseName, PaymentSource, regno, dtc.Rows[0]["USID"].ToString(), Installment_Detail, PSEMPID, dtc.Rows[0]["TERM"].ToString(), CashierOfficer: dtc.Rows[0]["CASHIER_OFFICE"].ToString(), Installment_Types: dtc.Rows[0]["SECTIONROLL"].ToString(), Courseid: Courseid);
                         }
                         else
                         {

@@ -10,6 +10,25 @@ namespace IxriDor.DataRepository.BFL
         string sqlQryText = string.Empty;
         SqlConnection sqlCon = new ApiConnections(ApiConnectionName.Get.AESLFMSDB).getSqlConnection();
         SqlCommand sqlCommand;
-  
+
+        /// <summary>
+        /// The partner token that BFLAuthentication.login stored under the BFLusername setting; "" when none.
+        /// </summary>
+        public string GetAccessToken(string AuthorisedUser)
+        {
+            try
+            {
+                sqlCommand = new SqlCommand("[SF].[Sp_Get_Tbl_Authentication]", sqlCon) { CommandType = System.Data.CommandType.StoredProcedure };
+                sqlCommand.Parameters.AddWithValue("@AuthorisedUser", AuthorisedUser ?? "");
+                var dt = new System.Data.DataTable();
+                new SqlDataAdapter(sqlCommand).Fill(dt);
+                return dt.Rows.Count > 0 ? dt.Rows[0]["AccessToken"].ToString() : "";
+            }
+            catch (System.Exception ex)
+            {
+                IxriDor.Util.ExLog.SaveExLog("BFLDr_GetAccessToken", ex, AuthorisedUser);
+                return "";
+            }
+        }
     }
 }

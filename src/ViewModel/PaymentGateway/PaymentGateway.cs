@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace IxriDor.ViewModel.PaymentGateway
 {
     public class PaymentGateway
@@ -42,4 +44,57 @@ namespace IxriDor.ViewModel.PaymentGateway
         public PaytmBody body { get; set; }
     }
 
+    public class GetGatewayAccess
+    {
+        public string Token { get; set; }
+        public string PaymentGateWay { get; set; }
+        public string GateWayKey { get; set; }
+        public string GateWayUrl { get; set; }
+        public string MerchantId { get; set; }
+        public string GatewayOrder { get; set; }
+    }
+
+    public class GatewayStatus
+    {
+        public string PaymentGateway { get; set; }
+        public string Response { get; set; }
+        public string TransactionId { get; set; }
+        public string TransactionDate { get; set; }
+        public string TransactionStatus { get; set; }
+        public string VoucherId { get; set; }
+        public string LastStatusDate { get; set; }
+    }
+
+    public class HDFCResponse
+    {
+        public HDFCOrderStatus Order_Status_Result { get; set; }
+    }
+
+    public class HDFCOrderStatus
+    {
+        public string error_desc { get; set; }
+        public string reference_no { get; set; }
+        public string order_date_time { get; set; }
+        public string order_status_date_time { get; set; }
+        public string order_status { get; set; }
+    }
+
+    public class PayuReponse
+    {
+        public string status { get; set; }
+        public string message { get; set; }
+        public List<PayuResult> result { get; set; }
+    }
+
+    public class PayuResult
+    {
+        public PayuPostBackParam postBackParam { get; set; }
+    }
+
+    public class PayuPostBackParam
+    {
+        public string txnid { get; set; }
+        public string createdOn { get; set; }
+        public string status { get; set; }
+    }
 }
