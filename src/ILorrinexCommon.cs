@@ -11,14 +11,9 @@ using System.Data.Entity;
 using System.Web;
 using System.IO;
 using ServiceStack.Redis;
-using Redis.Data;
 using System.Net.Mail;
 using IxriDor.ViewModel;
-using com.wpisoft.www;
-using MCPG.CCA.Util;
 using System.Runtime.Caching;
-using com.wpisoft.sis;
-using wpisoft.api.file;
 
 namespace IxriDor
 {

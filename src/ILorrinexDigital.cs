@@ -10,12 +10,9 @@ using System.Data.Entity;
 using System.Web;
 using System.IO;
 using ServiceStack.Redis;
-using Redis.Data;
 using System.Net.Mail;
 using IxriDor.ViewModel;
-using MCPG.CCA.Util;
 using System.Runtime.Caching;
-using wpisoft.api.file;
 
 namespace IxriDor
 {

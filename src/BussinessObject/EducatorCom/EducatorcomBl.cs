@@ -5,7 +5,6 @@ using System.Web.SessionState;
 using System.IO;
 using System.Text;
 using System.Configuration;
-using MCPG.CCA.Util;
 using Newtonsoft.Json;
 using IxriDor.ViewModel;
 using System.Data;

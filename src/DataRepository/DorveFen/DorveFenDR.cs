@@ -4,7 +4,6 @@ using IxriDor.DataRepository.SalesForce;
 using IxriDor.ViewModel;
 using static IxriDor.ViewModel.LorrinexDigitalModel;
 using StudentAddressBySdid = IxriDor.ViewModel.LorrinexDigitalModel.StudentAddressBySdid;
-using ServiceStack.Data;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -1,4 +1,5 @@
 using IxriDor.BussinessObject.LearnTron;
+using IxriDor.BussinessObject.WizIq;
 using IxriDor.Util;
 using IxriDor.ViewModel;
 using IxriDor.ViewModel.WizIq;
@@ -287,9 +288,9 @@ namespace IxriDor.BussinessObject.DorveFen.DorveFenApi
             string _API_URL = string.Empty;
             _AuthToken = AuthenticationToken.AuthenticationToken_GET(TB_API_NAME.UpdatePSID.ToString(), PostMessage);
             _API_URL = URLUtils.GetAuthenticatedUrl(UpdatePSID, "POST");
-            PSIDActivate updatePSIDrequest = new PSIDActivate();
-            updatePSIDrequest.psid = Psid;
-            updatePSIDrequest.uid = Uid;
+            PSIDACTIVATE updatePSIDrequest = new PSIDACTIVATE();
+            updatePSIDrequest.PSID = Psid;
+            updatePSIDrequest.UID = Uid;
             Object findata = GetData_POST(_API_URL, _AuthToken, updatePSIDrequest, "updatePSID");
             return Newtonsoft.Json.JsonConvert.SerializeObject(findata);
         }
@@ -697,7 +698,7 @@ namespace IxriDor.BussinessObject.DorveFen.DorveFenApi
                     case "learntron":
                         {
                             LearntronFunction learntronFunction = new LearntronFunction();
-                            var jsonResult = learntronFunction.getAuthenticatedUrlForUser(Email);
+                            dynamic jsonResult = learntronFunction.getAuthenticatedUrlForUser(Email);
                             try
                             {
                                 redirect_url = jsonResult.url;

@@ -1,0 +1,5 @@
+namespace IxriDor.ViewModel.WizIq
+{
+    // Base of StudentClass; no caller reads a member of its own.
+    public class DateTimeModel { }
+}
