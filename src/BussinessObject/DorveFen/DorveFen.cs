@@ -488,7 +488,7 @@ namespace IxriDor.BussinessObject.DorveFen {
                 string utmStatus = "Website";
                 if (!string.IsNullOrWhiteSpace(FirstName) && (!string.IsNullOrWhiteSpace(Mobile))) {
                     errrmsg = dorveFenDR.SaveStudentDetailByStrmCrs(FirstName, LastName, Mobile, Email, City, State, Convert.ToInt32(Source), Convert.ToInt32(StrmCsrsMasterId), CentreID, InquiryStatus,
-                      Remarks, utmStatus, out USID, out SDID, strClass, TermId,CourseId,UID, GPS, state,city, pincode);
+                      Remarks, utmStatus, ref USID, ref SDID, strClass, TermId,CourseId,UID, GPS, state,city, pincode);
                 }
                 try {
                     if (SDID.Length > 3) {
@@ -794,54 +794,54 @@ namespace IxriDor.BussinessObject.DorveFen {
                 OppObj.CloseDate = Convert.ToDateTime(DateTime.Now.AddDays(4)).ToString("yyyy-MM-dd");
             }
             OppObj.Amount = null;
-            OppObj.EVTELIO_Actual_Amount__c = null;
+            OppObj.AESL_Actual_Amount__c = null;
             OppObj.StageName = "Engaged";
-            OppObj.EVTELIO_Subdisposition__c = null;
+            OppObj.AESL_Subdisposition__c = null;
             if (kl[0].EVTELIO_Next_Follow_up_date__c == "" || kl[0].EVTELIO_Next_Follow_up_date__c == null) {
-                OppObj.EVTELIO_Next_Follow_up_date__c = Convert.ToDateTime(DateTime.Now).ToString("yyyy-MM-dd");
+                OppObj.AESL_Next_Follow_up_date__c = Convert.ToDateTime(DateTime.Now).ToString("yyyy-MM-dd");
             }
             else {
-                OppObj.EVTELIO_Next_Follow_up_date__c = Convert.ToDateTime(kl[0].EVTELIO_Next_Follow_up_date__c).ToString("yyyy-MM-dd");
+                OppObj.AESL_Next_Follow_up_date__c = Convert.ToDateTime(kl[0].EVTELIO_Next_Follow_up_date__c).ToString("yyyy-MM-dd");
             }
-            OppObj.EVTELIO_Opportunity_Type__c = null;
+            OppObj.AESL_Opportunity_Type__c = null;
             OppObj.AccountId = SalesfoceAccountId;
 
-            OppObj.EVTELIO_Payment_Mode__c = kl[0].EVTELIO_Payment_Mode__c;
-            OppObj.EVTELIO_Instalment_Tenure__c = kl[0].EVTELIO_Instalment_Tenure__c;
-            OppObj.EVTELIO_Transaction_ID__c = kl[0].EVTELIO_Transaction_ID__c;
-            OppObj.EVTELIO_Payment_Date__c = kl[0].EVTELIO_Payment_Date__c;
-            OppObj.EVTELIO_Payment_Type__c = kl[0].EVTELIO_Payment_Type__c;
-            OppObj.EVTELIO_Installment_Number__c = "0";
-            OppObj.EVTELIO_Transaction_Amount__c = kl[0].EVTELIO_Transaction_Amount__c;
-            OppObj.EVTELIO_Payment_Vendor__c = kl[0].EVTELIO_Payment_Vendor__c;
-            OppObj.EVTELIO_Transaction_Status__c = kl[0].EVTELIO_Transaction_Status__c;
-            OppObj.EVTELIO_PS_Created_By__c = "Website";
-            OppObj.EVTELIO_PS_Modified_By__c = null;
-            OppObj.EVTELIO_PS_Created_Date__c = Convert.ToDateTime(kl[0].EVTELIO_Next_Follow_up_date__c).ToString("yyyy-MM-dd");
-            OppObj.EVTELIO_PS_Modified_Date__c = null;
-            OppObj.EVTELIO_SDID__c = kl[0].EVTELIO_SDID__c;
-            OppObj.EVTELIO_Lead_Type__c = kl[0].EVTELIO_Lead_Type__c;
-            OppObj.EVTELIO_Stream__c = kl[0].EVTELIO_Stream__c;
-            OppObj.EVTELIO_Course_LK__c = kl[0].EVTELIO_Course__c;
-            OppObj.EVTELIO_Branch_LK__c = kl[0].EVTELIO_Branch__c;
-            OppObj.EVTELIO_Level__c = kl[0].EVTELIO_Level__c;
-            OppObj.EVTELIO_School_Name__c = kl[0].EVTELIO_School_Name__c;
-            OppObj.EVTELIO_Class_LKP__c = kl[0].EVTELIO_Class_LKP__c;
+            OppObj.AESL_Payment_Mode__c = kl[0].EVTELIO_Payment_Mode__c;
+            OppObj.AESL_Instalment_Tenure__c = kl[0].EVTELIO_Instalment_Tenure__c;
+            OppObj.AESL_Transaction_ID__c = kl[0].EVTELIO_Transaction_ID__c;
+            OppObj.AESL_Payment_Date__c = kl[0].EVTELIO_Payment_Date__c;
+            OppObj.AESL_Payment_Type__c = kl[0].EVTELIO_Payment_Type__c;
+            OppObj.AESL_Installment_Number__c = "0";
+            OppObj.AESL_Transaction_Amount__c = kl[0].EVTELIO_Transaction_Amount__c;
+            OppObj.AESL_Payment_Vendor__c = kl[0].EVTELIO_Payment_Vendor__c;
+            OppObj.AESL_Transaction_Status__c = kl[0].EVTELIO_Transaction_Status__c;
+            OppObj.AESL_PS_Created_By__c = "Website";
+            OppObj.AESL_PS_Modified_By__c = null;
+            OppObj.AESL_PS_Created_Date__c = Convert.ToDateTime(kl[0].EVTELIO_Next_Follow_up_date__c).ToString("yyyy-MM-dd");
+            OppObj.AESL_PS_Modified_Date__c = null;
+            OppObj.AESL_SDID__c = kl[0].EVTELIO_SDID__c;
+            OppObj.AESL_Lead_Type__c = kl[0].EVTELIO_Lead_Type__c;
+            OppObj.AESL_Stream__c = kl[0].EVTELIO_Stream__c;
+            OppObj.AESL_Course_LK__c = kl[0].EVTELIO_Course__c;
+            OppObj.AESL_Branch_LK__c = kl[0].EVTELIO_Branch__c;
+            OppObj.AESL_Level__c = kl[0].EVTELIO_Level__c;
+            OppObj.AESL_School_Name__c = kl[0].EVTELIO_School_Name__c;
+            OppObj.AESL_Class_LKP__c = kl[0].EVTELIO_Class_LKP__c;
             OppObj.CampaignId = kl[0].EVTELIO_Campaign_Id__c;
             OppObj.LeadSource = kl[0].LeadSource;
-            OppObj.EVTELIO_Source__c = kl[0].EVTELIO_Source__c;
-            OppObj.EVTELIO_Lead_Priority__c = kl[0].EVTELIO_Lead_Priority__c;
-            OppObj.TORRERIO_UID__c = kl[0].TORRERIO_UID__c;
-            OppObj.EVTELIO_TB_GPS_Location__c = kl[0].EVTELIO_TB_GPS_Location__c;
-            OppObj.EVTELIO_TB_State__c = kl[0].EVTELIO_TB_State__c;
-            OppObj.EVTELIO_TB_City__c = kl[0].EVTELIO_TB_City__c;
-            OppObj.EVTELIO_TB_Pincode__c = kl[0].EVTELIO_TB_Pincode__c;
-            OppObj.EVTELIO_Course_Type_Interested_In__c = kl[0].EVTELIO_Course_type_interested_in__c;
+            OppObj.AESL_Source__c = kl[0].EVTELIO_Source__c;
+            OppObj.AESL_Lead_Priority__c = kl[0].EVTELIO_Lead_Priority__c;
+            OppObj.AESPL_UID__c = kl[0].TORRERIO_UID__c;
+            OppObj.AESL_TB_GPS_Location__c = kl[0].EVTELIO_TB_GPS_Location__c;
+            OppObj.AESL_TB_State__c = kl[0].EVTELIO_TB_State__c;
+            OppObj.AESL_TB_City__c = kl[0].EVTELIO_TB_City__c;
+            OppObj.AESL_TB_Pincode__c = kl[0].EVTELIO_TB_Pincode__c;
+            OppObj.AESL_Course_Type_Interested_In__c = kl[0].EVTELIO_Course_type_interested_in__c;
             OppObj.Loss_Reason__c = null;
-            OppObj.TORRERIO_Selling_Branch_LK__c = kl[0].TORRERIO_Selling_Branch_LK__c;
-            OppObj.TORRERIO_Batch_date__c = kl[0].TORRERIO_Batch_date__c == "" ? null : kl[0].TORRERIO_Batch_date__c;
-            OppObj.TORRERIO_Batch_Time_From__c = kl[0].TORRERIO_Batch_Time_From__c;
-            OppObj.TORRERIO_Batch_Time_To__c = kl[0].TORRERIO_Batch_Time_To__c;
+            OppObj.AESPL_Selling_Branch_LK__c = kl[0].TORRERIO_Selling_Branch_LK__c;
+            OppObj.AESPL_Batch_date__c = kl[0].TORRERIO_Batch_date__c == "" ? null : kl[0].TORRERIO_Batch_date__c;
+            OppObj.AESPL_Batch_Time_From__c = kl[0].TORRERIO_Batch_Time_From__c;
+            OppObj.AESPL_Batch_Time_To__c = kl[0].TORRERIO_Batch_Time_To__c;
             return OppObj;
         }
 
@@ -878,7 +878,7 @@ namespace IxriDor.BussinessObject.DorveFen {
                         str = "DUPLICATE_VALUE:" + DuplicateSFID.Replace("\\", string.Empty).Replace("\"", "").Replace("}", "").Replace("{", "").Replace(".", "").Trim(); ;
                         string DupSFID = str.Split(':')[1].ToString();
                         UpdateOpportunity updateOpp = new UpdateOpportunity();
-                        updateOpp = UpdateOpportunityObjectModel(kl[0].EVTELIO_Next_Follow_up_date__c, DupSFID, kl[0].EVTELIO_School_Name__c, kl[0].EVTELIO_Class_LKP__c, "", kl[0].LeadSource, "", "", kl[0].EVTELIO_PS_Created_By__c);
+                        updateOpp = UpdateOpportunityObjectModel(kl[0].AESL_Next_Follow_up_date__c, DupSFID, kl[0].AESL_School_Name__c, kl[0].AESL_Class_LKP__c, "", kl[0].LeadSource, "", "", kl[0].AESL_PS_Created_By__c);
                         List<UpdateOpportunity> ulist = new List<UpdateOpportunity>();
                         ulist.Add(updateOpp);
                         string ress = SaleforceOpportunityUpdate(ulist, Convert.ToInt64(SDID));
