@@ -18,7 +18,8 @@ namespace IxriDor.DataRepository.BFL
         {
             try
             {
-                sqlCommand = new SqlCommand("[SF].[Sp_Get_Tbl_Authentication]", sqlCon) { CommandType = System.Data.CommandType.StoredProcedure };
+                // Positional, as SalesForceDR.GetAuthorisedData calls the same procedure.
+                sqlCommand = new SqlCommand("exec [SF].[Sp_Get_Tbl_Authentication] @AuthorisedUser", sqlCon);
                 sqlCommand.Parameters.AddWithValue("@AuthorisedUser", AuthorisedUser ?? "");
                 var dt = new System.Data.DataTable();
                 new SqlDataAdapter(sqlCommand).Fill(dt);
