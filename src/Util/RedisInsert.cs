@@ -1,4 +1,4 @@
-using Redis.Data;
+using IxriDor.BussinessObject.ExternalResult;
 using ServiceStack.Redis;
 using System;
 using System.Web;
@@ -7,10 +7,10 @@ namespace IxriDor.Util
 {
     public class RedisInsert
     {
-        public RedisClass _redis;
+        public RedisClassService _redis;
         public RedisInsert()
         {
-            _redis = new RedisClass();
+            _redis = new RedisClassService();
         }
 
         public void RedissData(string USID, string Mobile, string Moile, string FirstName, string LastName, string CentreID, string Createdby, string VoucherID, string SDID)

@@ -1,18 +1,10 @@
-using IxriDor.Activitylog;
-using IxriDor.API.Controllers;
-using IxriDor.API.Providers;
 using IxriDor.App_Code;
 using IxriDor.App_Code.ApiUtil;
-using IxriDor.BussinessLogic.BulkUpload.Util;
-using IxriDor.BussinessObject.OnlineExamCommand;
 using IxriDor.DataRepository;
 using IxriDor.DataRepository.ExternalResult;
-using IxriDor.DataRepository.OnlineExam;
-using IxriDor.Models;
 using IxriDor.Util;
 using IxriDor.ViewModel;
-using IxriDor.ViewModel.ExternalResultModel;
-using IxriDor.ViewModel.OnlineExam;
+using static IxriDor.ViewModel.ExternalResultModel;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
@@ -34,7 +26,7 @@ namespace IxriDor.BussinessObject.ExternalResult
     /// Handles external result intake, score processing calls, ERP master fetches, and sync or
     /// delete calls to the external result cache.
     /// </summary>
-    public class ExternalResultBL
+    public partial class ExternalResultBL
     {
         /// <summary>
         /// Counts retries of the external sync call for this instance.

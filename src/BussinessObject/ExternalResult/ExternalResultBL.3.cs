@@ -11,10 +11,9 @@ using Amazon;
 using Amazon.Runtime;
 using Amazon.SQS;
 using Amazon.SQS.Model;
-using MCPG.CCA.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 
 namespace IxriDor.BussinessObject.ExternalResult
 {
@@ -243,7 +242,7 @@ namespace IxriDor.BussinessObject.ExternalResult
                     
                     // The score call runs on its own thread, so "success" is returned before the
                     // call finishes and whatever it returns is not seen here.
-                    Thservice = () => GetCallExternalResultProcess(URL);
+                    Thservice = () => CallScoreTool(URL);
                     Thread th = new Thread(Thservice);
                     th.Start();
 

@@ -8,7 +8,7 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Text;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 using System.IO;
 
 namespace IxriDor.BussinessObject.ExternalResult
@@ -272,15 +272,6 @@ namespace IxriDor.BussinessObject.ExternalResult
                 return text;
             }
             return text.Replace(accessToken, "***");
-        }
-
-        /// <summary>
-        /// Doubles single quotes for use inside a quoted SQL literal. For example, O'Brien becomes
-        /// O''Brien. Null stays null.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
 
         /// <summary>

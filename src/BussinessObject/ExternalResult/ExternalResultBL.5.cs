@@ -1,5 +1,5 @@
 using IxriDor.DataRepository.ExternalResult;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -667,7 +667,7 @@ namespace IxriDor.BussinessObject.ExternalResult
 
                     query = string.Format("EXEC {0} '{1}','{2}'", QuoteProcedureName(entityName), (testRecId ?? "").Replace("'", "''"), (examStreamClass ?? "").Replace("'", "''"));
                     SPResultDS = objectDr.ExecuteQueryBulk_EXT(query);
-                    ExternalResultModel.ResultNewModel reqData = GenerateResultDataForRedis(SPResultDS, prefix, accessToken, keyVal, testRecId);
+                    ExternalResultSyncJson reqData = GenerateResultDataForRedis(SPResultDS, prefix, accessToken, keyVal, testRecId);
                     ExternalResultSyncJson resultJSONData = new ExternalResultSyncJson();
 
                     var redisBatchSize = int.Parse(WebConfigurationManager.AppSettings["RedisThreadBatchSize"].ToString());
@@ -782,6 +782,41 @@ namespace IxriDor.BussinessObject.ExternalResult
             }
             return string.Join(".", parts);
         }
+
+        // Redis writers that SyncDataAllRestAntheV2 starts on their own threads. The "All" forms write every
+        // generated entry (the first argument is null there), the "New" forms one batch; RedisClassService
+        // records the keys written and logs and swallows failures, so nothing is thrown on the thread.
+        private void WorkerThreadSubmitAllPerformanceData(Dictionary<string, string> keyValData, string host, RedisClassService redisService, string prefix, string keyVal, string testRecId, ExternalPerformanceDataSyncModel allData)
+        {
+            keyValData = keyValData ?? new Dictionary<string, string>();
+            foreach (var item in allData.PerformanceData) keyValData[item.key] = item.data;
+            redisService.SaveDataInRedisV2(host, keyValData, prefix, testRecId);
+        }
+
+        private void WorkerThreadSubmitNewPerformanceData(string host, RedisClassService redisService, string prefix, string keyVal, string testRecId, ExternalPerformanceDataSyncModel allData, Dictionary<string, string> keyValData)
+            => redisService.SaveDataInRedisV2(host, keyValData, prefix, testRecId);
+
+        private void WorkerThreadSubmitAllScoreData(string host, RedisClassService redisService, string prefix, string keyVal, string testRecId, Dictionary<string, string> keyValData)
+            => redisService.SaveDataInRedisV2(host, keyValData, prefix, testRecId);
+
+        private void WorkerThreadSubmitNewScoreData(string host, RedisClassService redisService, string prefix, string keyVal, string testRecId, Dictionary<string, string> keyValData)
+            => redisService.SaveDataInRedisV2(host, keyValData, prefix, testRecId);
+
+        private void WorkerThreadSubmitAllDifficultyData(Dictionary<string, string> keyValData, string host, RedisClassService redisService, string prefix, string keyVal, string testRecId, List<ExternalDifficultyDataModel> allData)
+        {
+            keyValData = keyValData ?? new Dictionary<string, string>();
+            foreach (var item in allData) keyValData[item.key] = item.data;
+            redisService.SaveDataInRedisV2(host, keyValData, prefix, testRecId);
+        }
+
+        private void WorkerThreadSubmitNewDifficultyData(List<ExternalDifficultyDataModel> allData, string host, RedisClassService redisService, string prefix, string keyVal, string testRecId, Dictionary<string, string> keyValData)
+            => redisService.SaveDataInRedisV2(host, keyValData, prefix, testRecId);
+
+        private void WorkerThreadResultData(ExternalResultSyncJson reqData, string host, RedisClassService redisService, string prefix, string keyVal, string testRecId)
+            => redisService.SyncResultInRedis(host, reqData.json_data, keyVal, prefix, testRecId);
+
+        private void WorkerThreadSubmitNewResultData(ExternalResultSyncJson reqData, string host, RedisClassService redisService, string prefix, string keyVal, string testRecId, List<StudentResultModel> newBatch)
+            => redisService.SyncResultInRedis(host, newBatch, keyVal, prefix, testRecId);
 
         /// <summary>
         /// Get Redis Test keys count

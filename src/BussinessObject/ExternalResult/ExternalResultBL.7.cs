@@ -11,20 +11,14 @@ using System.Web.Configuration;
 using Amazon;
 using Amazon.SQS;
 using Amazon.SQS.Model;
-using IxriDor.BussinessObject.UserManage;
-using IxriDor.BussinessObject.Utility;
-using IxriDor.DataRepository.Test;
 using IxriDor.Util;
 using Newtonsoft.Json;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 using IxriDor.DataRepository.ExternalResult;
 using IxriDor.BussinessObject.SalesForce;
 using ServiceStack.Redis;
 using Amazon.Runtime;
 using ServiceStack;
-using IxriDor.Models.ExternalResult;
-using IxriDor.Models.ContentManagement;
-using MCPG.CCA.Util;
 
 namespace IxriDor.BussinessObject.ExternalResult
 {

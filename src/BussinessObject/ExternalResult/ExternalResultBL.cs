@@ -6,7 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Web;
 using IxriDor.DataRepository.ExternalResult;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 using Newtonsoft.Json;
 using System.Text;
 
@@ -19,7 +19,6 @@ namespace IxriDor.BussinessObject.ExternalResult
   public partial class ExternalResultBL
     {
         public int ResultWebAPILoginCount = 0;
-        public int ResultSyncRetryCount = 0;
         ExternalResultDr _edr;
         public ExternalResultBL()
         {

@@ -1,6 +1,6 @@
 using IxriDor.DataRepository.ExternalResult;
 using IxriDor.Util;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 using Newtonsoft.Json;
 using ServiceStack.Redis;
 using ServiceStack.Redis.Generic;

@@ -6,7 +6,7 @@ using System.Web;
 using System.Configuration;
 using Newtonsoft.Json;
 using IxriDor.DataRepository.TORTEMEX;
-using IxriDor.ViewModel.TORTEMEX.TortemexViewModel;
+using static IxriDor.ViewModel.TORTEMEX.TortemexViewModel;
 
 
 namespace IxriDor.BussinessObject.TORTEMEX

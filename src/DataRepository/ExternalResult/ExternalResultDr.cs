@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using IxriDor.App_Code;
-using IxriDor.ViewModel.ExternalResultModel;
+using static IxriDor.ViewModel.ExternalResultModel;
 using System.Configuration;
 using Oracle.ManagedDataAccess.Client;
 using System.Web.Configuration;

@@ -1,15 +1,10 @@
 using IxriDor.Util;
-using IxriDor.DataRepository.Entities;
-using IxriDor.DataRepository.Entities.BackEnd;
-using IxriDor.DataRepository.Entities.MyLorrinex;
 using System;
 using System.Data;
 using System.Data.Objects;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
 using System.Data.Common;
-using IxriDor.Models;
-using IxriDor.Models.MyLorrinex;
 using System.Web.Configuration;
 using IxriDor.App_Code;
 

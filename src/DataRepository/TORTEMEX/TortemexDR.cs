@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web;
 using System.Net.Http;
-using IxriDor.ViewModel.Daffodil;
 using IxriDor.ViewModel;
 using System.Data.OleDb;
 using System.Xml.Serialization;

@@ -84,28 +84,28 @@ namespace IxriDor.ViewModel.LeadSquared
 
         public class LMSResultModel
         {
-            public string EVTELIO_AdmFee__c { get; set; }
-            public string EVTELIO_CashAward_Classroom_Course_Type_E__c { get; set; }
-            public string EVTELIO_CashAward_Digital_Course_Type_F__c { get; set; }
-            public string EVTELIO_CenterCode__c { get; set; }
-            public string EVTELIO_CentreName__c { get; set; }
-            public string EVTELIO_Class__c { get; set; }
-            public string EVTELIO_ClassOpted__c { get; set; }
-            public string EVTELIO_Date_of_Exam__c { get; set; }
-            public string EVTELIO_DisplayRemarks__c { get; set; }
-            public string EVTELIO_DOB__c { get; set; }
-            public string EVTELIO_Eligible_Scholarship__c { get; set; }
+            public string AESL_AdmFee__c { get; set; }
+            public string AESL_CashAward_Classroom_Course_Type_E__c { get; set; }
+            public string AESL_CashAward_Digital_Course_Type_F__c { get; set; }
+            public string AESL_CenterCode__c { get; set; }
+            public string AESL_CentreName__c { get; set; }
+            public string AESL_Class__c { get; set; }
+            public string AESL_ClassOpted__c { get; set; }
+            public string AESL_Date_of_Exam__c { get; set; }
+            public string AESL_DisplayRemarks__c { get; set; }
+            public string AESL_DOB__c { get; set; }
+            public string AESL_Eligible_Scholarship__c { get; set; }
             public string GFName__c { get; set; }
-            public string EVTELIO_Name__c { get; set; }
-            public string EVTELIO_Percentage__c { get; set; }
-            public string EVTELIO_PSID__c { get; set; }
-            public string EVTELIO_RegFee__c { get; set; }
-            public string EVTELIO_RollNo__c { get; set; }
-            public string EVTELIO_Stream_Class__c { get; set; }
-            public string EVTELIO_StreamRank__c { get; set; }
-            public string EVTELIO_Technology_Examination_Fee__c { get; set; }
-            public string EVTELIO_TestRecId__c { get; set; }
-            public string EVTELIO_TuitionFee__c { get; set; }
+            public string AESL_Name__c { get; set; }
+            public string AESL_Percentage__c { get; set; }
+            public string AESL_PSID__c { get; set; }
+            public string AESL_RegFee__c { get; set; }
+            public string AESL_RollNo__c { get; set; }
+            public string AESL_Stream_Class__c { get; set; }
+            public string AESL_StreamRank__c { get; set; }
+            public string AESL_Technology_Examination_Fee__c { get; set; }
+            public string AESL_TestRecId__c { get; set; }
+            public string AESL_TuitionFee__c { get; set; }
             public string Type__c { get; set; }
             public string MobileNumber { get; set; }
         }

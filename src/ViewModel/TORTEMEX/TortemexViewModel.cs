@@ -1,4 +1,3 @@
-using MCPG.CCA.Util.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Web;
