@@ -26,7 +26,7 @@ namespace IxriDor.BussinessObject.ExternalResult
     /// Handles external result intake, score processing calls, ERP master fetches, and sync or
     /// delete calls to the external result cache.
     /// </summary>
-    public class ExternalResultBL
+    public partial class ExternalResultBL
     {
         /// <summary>
         /// Counts retries of the external sync call for this instance.

@@ -19,7 +19,6 @@ namespace IxriDor.BussinessObject.ExternalResult
   public partial class ExternalResultBL
     {
         public int ResultWebAPILoginCount = 0;
-        public int ResultSyncRetryCount = 0;
         ExternalResultDr _edr;
         public ExternalResultBL()
         {
