@@ -275,15 +275,6 @@ namespace IxriDor.BussinessObject.ExternalResult
         }
 
         /// <summary>
-        /// Doubles single quotes for use inside a quoted SQL literal. For example, O'Brien becomes
-        /// O''Brien. Null stays null.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// Brackets each dot-separated part of an object name. A part already in brackets is
         /// unwrapped first, so quoting is not applied twice. For example, "dbo.[My]]Proc]" becomes
         /// "[dbo].[My]]Proc]" and "a.b" becomes "[a].[b]". The split happens on every dot,

@@ -19,7 +19,6 @@ using IxriDor.BussinessObject.SalesForce;
 using ServiceStack.Redis;
 using Amazon.Runtime;
 using ServiceStack;
-using MCPG.CCA.Util;
 
 namespace IxriDor.BussinessObject.ExternalResult
 {

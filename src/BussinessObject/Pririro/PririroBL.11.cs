@@ -20,13 +20,6 @@ namespace IxriDor.BussinessObject.Pririro
 {
     public partial class PririroBL
     {
-        #region"Declarations "
-        /// <summary>
-        /// Repository instance shared by every method of this class. Calls on one PririroBL
-        /// instance use the same PririroDR.
-        /// </summary>
-        public readonly PririroDR _kltdr = new PririroDR();
-        #endregion
 
         #region "List of functions"
 

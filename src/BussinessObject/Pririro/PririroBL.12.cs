@@ -23,7 +23,6 @@ using System.IO;
 using IxriDor.BussinessObject.LearnTron;
 using IxriDor.BussinessObject.DorveFen.DorveFenApi;
 using IxriDor.App_Code.ApiUtil;
-using VendorAPI.Mitevik;
 using Oracle.ManagedDataAccess.Client;
 
 namespace IxriDor.BussinessObject.Pririro
@@ -288,7 +287,7 @@ namespace IxriDor.BussinessObject.Pririro
                     // and its exceptions are swallowed inside CreateOfflineMNUser.
                     ThreadStart objth = new ThreadStart(delegate ()
                     {                        
-                        this.CreateOfflineMNUser(mn.UserName, mn.SsoUsername, mn.PSID, mn.FirstName, mn.LastName, mn.Email, mn.ClassCourse, mn.Stream, mn.Mobile, mn.Gender, mn.FatherName, mn.MotherName, mn.DOB, mn.FatherMobile, mn.MotherMobile, mn.FatherEmail, mn.MotherEmail, mn.Pincode, mn.Status, mn.mnUid, mn.BranchCode, mn.BatchDate, mn.BatchTiming, mn.mnSku, mn.WebUid);
+                        this.CreateOfflineMNUser(mn.UserName, mn.SsoUsername, mn.PSID, mn.FirstName, mn.LastName, mn.Email, mn.ClassCourse, mn.Stream, mn.Mobile, mn.Gender, mn.FatherName, mn.MotherName, mn.DOB, mn.FatherMobile, mn.MotherMobile, mn.FatherEmail, mn.MotherEmail, mn.Pincode, mn.Status, mn.mnUid, mn.BranchCode, mn.ProductBatchDate, mn.ProductBatchTime, mn.mnSku, mn.WebUid);
                     });
                     Thread trd = new Thread(objth);
                     trd.Start();

@@ -15,7 +15,6 @@ using Stream = System.IO.Stream;
 using static IxriDor.ViewModel.MeritnationViewModels.Meritnation;
 using Newtonsoft.Json;
 using Oracle.ManagedDataAccess.Client;
-using PaytmChecksum;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Data.Entity;

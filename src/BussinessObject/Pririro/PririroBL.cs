@@ -13,18 +13,15 @@ using IxriDor.DataRepository.DorveFen;
 using IxriDor.DataRepository.SalesForce;
 using IxriDor.BussinessObject.SalesForce;
 using IxriDor.ViewModel.PririroViewModels;
-using MCPG.CCA.Gateway;
 using System.IO;
 using System.Reflection;
 using System.Web.SessionState;
-using PaytmChecksum;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Linq;
 using System.Net;
 using System.Net.Http.Headers;
 using IxriDor.Util;
-using Monitoring.Library;
 using IxriDor.DataRepository.LorrinexDigital;
 using IxriDor.ViewModel;
 using System.Security.Policy;
@@ -34,7 +31,6 @@ using static IxriDor.ViewModel.LorrinexDigitalModel;
 using System.Security.Cryptography;
 using System.Runtime.Remoting.Messaging;
 using System.Threading;
-using MCPG.CCA.Util;
 namespace IxriDor.BussinessObject.Pririro
 {
     public partial class PririroBL
@@ -94,8 +90,8 @@ namespace IxriDor.BussinessObject.Pririro
                             {
                                 SaveStudentWebsiteUTM_Main(Params.FirstName, Params.LastName, Params.Mobile, Params.Email, Params.City, Params.State, Params.Source, "0", "", Params.InquiryStatus, Params.Remarks, Params.UtmSource, Params.UtmId,
                                       Params.UtmCampaign, Params.UtmMedium, Params.Gclid, Params.UtmOther1, Params.UtmOther2, Params.UtmOther3, System.Configuration.ConfigurationManager.AppSettings["ErpCourse"].ToString(),
-                                      System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.ClassStudying, Params.CourseId, Params.CenterCode,
-                                      Params.voucherID, Params.ResponseCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.source, Params.SignupType, Params.OTPVerified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.AESLLocation, Params.NeetMarks, Params.NeetRank, Params.AESL_UtmContent__c);
+                                      System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.strClass, Params.CourseId, Params.CenterCode,
+                                      Params.Voucherid, Params.ResponseInCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.Stream, Params.SignupType, Params.OTPverified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.EVTELIO_Location__c, Params.NeetMarks, Params.NeetRank, Params.EVTELIO_UtmContent__c);
                             }
                             );
                             objInsertThreadr.Start();
@@ -107,8 +103,8 @@ namespace IxriDor.BussinessObject.Pririro
                             {
                                 SaveStudentWebsiteUTM_Main(Params.FirstName, Params.LastName, Params.Mobile, Params.Email, Params.City, Params.State, Params.Source, "0", "", Params.InquiryStatus, Params.Remarks, Params.UtmSource, Params.UtmId,
                                      Params.UtmCampaign, Params.UtmMedium, Params.Gclid, Params.UtmOther1, Params.UtmOther2, Params.UtmOther3, System.Configuration.ConfigurationManager.AppSettings["ErpCourse"].ToString(),
-                                     System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.ClassStudying, Params.CourseId, Params.CenterCode,
-                                     Params.voucherID, Params.ResponseCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.source, Params.SignupType, Params.OTPVerified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.AESLLocation, Params.NeetMarks, Params.NeetRank, Params.AESL_UtmContent__c);
+                                     System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.strClass, Params.CourseId, Params.CenterCode,
+                                     Params.Voucherid, Params.ResponseInCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.Stream, Params.SignupType, Params.OTPverified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.EVTELIO_Location__c, Params.NeetMarks, Params.NeetRank, Params.EVTELIO_UtmContent__c);
                             }
                             );
                             objInsertThreadr.Start();
@@ -124,8 +120,8 @@ namespace IxriDor.BussinessObject.Pririro
                             {
                                 SaveStudentWebsiteUTM_Main(Params.FirstName, Params.LastName, Params.Mobile, Params.Email, Params.City, Params.State, Params.Source, "0", "", Params.InquiryStatus, Params.Remarks, Params.UtmSource, Params.UtmId,
                                       Params.UtmCampaign, Params.UtmMedium, Params.Gclid, Params.UtmOther1, Params.UtmOther2, Params.UtmOther3, System.Configuration.ConfigurationManager.AppSettings["ErpCourse"].ToString(),
-                                      System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.ClassStudying, Params.CourseId, Params.CenterCode,
-                                      Params.voucherID, Params.ResponseCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.source, Params.SignupType, Params.OTPVerified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.AESLLocation, Params.NeetMarks, Params.NeetRank, Params.AESL_UtmContent__c);
+                                      System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.strClass, Params.CourseId, Params.CenterCode,
+                                      Params.Voucherid, Params.ResponseInCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.Stream, Params.SignupType, Params.OTPverified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.EVTELIO_Location__c, Params.NeetMarks, Params.NeetRank, Params.EVTELIO_UtmContent__c);
                             }
                             );
                             objInsertThreadr.Start();
@@ -137,8 +133,8 @@ namespace IxriDor.BussinessObject.Pririro
                             {
                                 SaveStudentWebsiteUTM_Main(Params.FirstName, Params.LastName, Params.Mobile, Params.Email, Params.City, Params.State, Params.Source, "0", "", Params.InquiryStatus, Params.Remarks, Params.UtmSource, Params.UtmId,
                                      Params.UtmCampaign, Params.UtmMedium, Params.Gclid, Params.UtmOther1, Params.UtmOther2, Params.UtmOther3, System.Configuration.ConfigurationManager.AppSettings["ErpCourse"].ToString(),
-                                     System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.ClassStudying, Params.CourseId, Params.CenterCode,
-                                     Params.voucherID, Params.ResponseCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.source, Params.SignupType, Params.OTPVerified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.AESLLocation, Params.NeetMarks, Params.NeetRank, Params.AESL_UtmContent__c);
+                                     System.Configuration.ConfigurationManager.AppSettings["TermId"].ToString(), Params.LeadPriority, "IL Manual", Params.DOB, Params.Campaign, Params.ResponseInCallBackURL, Params.strClass, Params.CourseId, Params.CenterCode,
+                                     Params.Voucherid, Params.ResponseInCallBackURLLink, Params.ResponseCallID, Params.WebMessage, Params.Stream, Params.SignupType, Params.OTPverified, Params.FatherName, Params.PinCode, Params.WebEngageId, Params.CountryCode, Params.WhatsAppFlag, Params.EVTELIO_Location__c, Params.NeetMarks, Params.NeetRank, Params.EVTELIO_UtmContent__c);
                             }
                             );
                             objInsertThreadr.Start();
@@ -271,7 +267,7 @@ namespace IxriDor.BussinessObject.Pririro
 
                         }
 
-                        string strUidSid = obj.GetUSIDSDIDFromSF(FirstName, LastName, Mobile, "", "", TermId, CentreID, ErpCourse);
+                        string strUidSid = obj.GetUSIDSDIDFromSF(FirstName, LastName, Mobile, "", "", TermId, CentreID, ErpCourse, "");
                         if (strUidSid.Contains("@"))
                         {
                             string[] sd = strUidSid.Split('@');

@@ -1,5 +1,5 @@
 #region Include Namespace
-using IxriDor.App_Code; using System; using System.Collections.Generic; using System.Linq; using System.Text; using System.Threading.Tasks; using System.Data; using MCPG.CCA.Util;
+using IxriDor.App_Code; using System; using System.Collections.Generic; using System.Linq; using System.Text; using System.Threading.Tasks; using System.Data;
 #endregion
 namespace IxriDor.DataRepository.Pririro
 {

@@ -1,6 +1,5 @@
 using IxriDor.App_Code;
 using IxriDor.Util;
-using MCPG.CCA.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Oracle.ManagedDataAccess.Client;

@@ -21,6 +21,10 @@ namespace IxriDor.DataRepository.Pririro
     {
 
         private string sqlUSPName = string.Empty;
+        /// <summary>
+        /// This holds the last query text for the error log. It is an instance field, so calls
+        /// running at the same time on one instance can log each other's text.
+        /// </summary>
         private string sqlQryText = string.Empty;
 
         private readonly SqlConnection sqlCon = new ApiConnections(IxriDor.App_Code.ApiConnectionName.Get.AESLFMSDB).getSqlConnection();

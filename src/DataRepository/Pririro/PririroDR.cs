@@ -15,7 +15,6 @@ using System.Configuration;
 using IxriDor.ViewModel.PririroViewModels;
 using System.Web.Configuration;
 using System.Security.Cryptography;
-using IxriDor.ViewModel;
 using System.Reflection;
 using System.Linq;
 using System.Security.Cryptography;
@@ -26,11 +25,6 @@ namespace IxriDor.DataRepository.Pririro
     public partial class PririroDR
     {
         SqlCommand sqlCommand;
-        /// <summary>
-        /// This holds the last query text for the error log. It is an instance field, so calls
-        /// running at the same time on one instance can log each other's text.
-        /// </summary>
-        string sqlQryText;
         # region DemoSection
         public string GetCitySFDC(string City)
         {
@@ -740,7 +734,7 @@ namespace IxriDor.DataRepository.Pririro
                 VoucherID = VoucherID,
                 PSID = PSID,
             };
-            ThreadStart threadStart = delegate { UpdateReceiptData(vd.VoucherID, vd.PSID); };
+            ThreadStart threadStart = delegate { UpdateReceiptdata(vd.VoucherID, vd.PSID); };
             // The thread runs at lowest priority and is not marked as background, so a running
             // update keeps the process alive. Exceptions inside it are not caught by this method,
             // and the caller returns before it finishes.
