@@ -166,7 +166,6 @@ namespace IxriDor.ViewModel
         public List<OpportunityResponseErroObject> Error { get; set; }
     }
 
-
-
-
+    /// <summary>A per-record error of a composite answer; no caller reads its fields.</summary>
+    public class OpportunityResponseErroObject { }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
+using static IxriDor.ViewModel.ExternalResultModel;
 
 namespace IxriDor.ViewModel
 {
