@@ -13,13 +13,15 @@ namespace IxriDor.Tests
             $"sMessageId={id}&sMobileNo=9000000001&sStatus={status}&sDlrErrCode=000&sSender=LRNX&dtSubmit=2026-12-01 10:00:00" +
             "&dtDone=2026-12-01 10:00:05&iCostPerSms=0.12&iCharge=1&sDlrErrExp=NA&iMCCMNC=40410&iMessageCount=1";
 
-        [Fact]
-        public void StoresTheReportAndUpdatesItsStatus()
+        [Theory]
+        [InlineData("LorrinexSMSDLR.svc/PushROneSMSDLRStatus")]
+        [InlineData("Service1.svc/api/LorrinexSmsDLR/PushROneSMSDLRStatus")]
+        public void StoresTheReportAndUpdatesItsStatus(string path)
         {
             var id = "T" + Guid.NewGuid().ToString("N").Substring(0, 12);
-            var first = Hosts.Post("LorrinexSMSDLR.svc/PushROneSMSDLRStatus", Report(id, "SUBMITD"), Form);
+            var first = Hosts.Post(path, Report(id, "SUBMITD"), Form);
             Assert.Equal((200, "200"), first);
-            var second = Hosts.Post("LorrinexSMSDLR.svc/PushROneSMSDLRStatus", Report(id, "DELIVRD"), Form);
+            var second = Hosts.Post(path, Report(id, "DELIVRD"), Form);
             Assert.Equal((200, "200"), second);
             Assert.Equal(2, Hosts.Rows("select * from dbo.tbl_sms_dlr where smessageid = @id", ("id", id)).Count);
             var status = Hosts.Rows("select status from dbo.tbl_sms_status where message_id = @id", ("id", id)).Single();
