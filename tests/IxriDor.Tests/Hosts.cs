@@ -29,6 +29,20 @@ namespace IxriDor.Tests
             return ((int)response.StatusCode, response.Content.ReadAsStringAsync().Result);
         }
 
+        /// <summary>The AccessToken header Service1 checks: AccessToken_Mitevik encrypted with the program's own Encrypter.</summary>
+        public static Dictionary<string, string> MitevikHeader(string token = null) => new Dictionary<string, string>
+        {
+            ["AccessToken"] = Util.Encrypter.Encrypt(token ?? System.Configuration.ConfigurationManager.AppSettings["AccessToken_Mitevik"], true)
+        };
+
+        /// <summary>A new active row in the token table that IxriDor.GetStatusOfAccessTokenOrAccessIp reads.</summary>
+        public static string SeedToken()
+        {
+            var token = "tok-" + Guid.NewGuid().ToString("N");
+            Rows("insert into ixridor.tbl_accesstoken (accesstoken, vendor) values (@t, 'tests') returning id", ("t", token));
+            return token;
+        }
+
         /// <summary>Rows of a query, each as column name to value.</summary>
         public static List<Dictionary<string, object>> Rows(string sql, params (string, object)[] args)
         {
