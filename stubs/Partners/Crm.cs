@@ -155,7 +155,7 @@ public static class Crm
         try { return JsonNode.Parse(Journal.Body(r)); } catch { return null; }
     }
 
-    static string Insert(State s, string type, JsonObject o)
+    internal static string Insert(State s, string type, JsonObject o)
     {
         var fields = new JsonObject();
         foreach (var f in o) if (f.Key != "attributes") fields[f.Key] = f.Value?.DeepClone();

@@ -33,6 +33,7 @@ app.MapDelete("/_received", () => { j.Clear(); return Results.NoContent(); });
 app.MapFallback((HttpRequest r) => Results.Json(new { error = "no stand-in route", method = r.Method, path = r.Path.Value }, statusCode: 404));
 
 Crm.Map(app, j);
+CrmApex.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
 

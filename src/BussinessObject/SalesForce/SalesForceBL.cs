@@ -117,9 +117,8 @@ namespace IxriDor.BussinessObject.SalesForce
             SalesForceDR objDR = new SalesForceDR();
 
             string filePath = "E:\\working project\\Working project latest\\IxriDor_Build\\IxriDor with Automation\\bin\\SF_Bulk_Anthe21092017_173541.json";
-            string bodydata = "";
-            // When the file is absent the body stays empty, and the empty body is still logged,
-            // sent and recorded.
+            string bodydata = data;
+            // When the file is absent the caller's body is logged, sent and recorded.
             if (File.Exists(filePath))
             {
                 bodydata = File.ReadAllText(filePath);

@@ -137,9 +137,10 @@ namespace IxriDor.Util.SalesForce
 
                     using (var s = webRequest.GetResponse() as System.Net.HttpWebResponse)
                     {
-                        // 200, 201 and 202 are all treated as success. Any other status that
-                        // reaches this point leaves result empty unless it is 401.
-                        if (s.StatusCode == System.Net.HttpStatusCode.OK || s.StatusCode == System.Net.HttpStatusCode.Created || s.StatusCode == System.Net.HttpStatusCode.Accepted)
+                        // 200, 201, 202 and 204 (a PATCH's answer) are treated as success; 204 has no body,
+                        // so its status text is the result. Any other status leaves result empty unless it is 401.
+                        if (s.StatusCode == System.Net.HttpStatusCode.NoContent) result = s.StatusCode.ToString();
+                        else if (s.StatusCode == System.Net.HttpStatusCode.OK || s.StatusCode == System.Net.HttpStatusCode.Created || s.StatusCode == System.Net.HttpStatusCode.Accepted)
                         using (var reader = new System.IO.StreamReader(s.GetResponseStream()))
                         {
                             var responseBody = reader.ReadToEnd();
