@@ -11,7 +11,7 @@ create table if not exists sf.tbl_authentication (
     created_on timestamp not null default localtimestamp);
 
 drop function if exists sf.sp_insert_tbl_authentication;
-create function sf.sp_insert_tbl_authentication(accesstoken text, instanceurl text, authoriseduser text)
+create function sf.sp_insert_tbl_authentication(accesstoken text default null, instanceurl text default null, authoriseduser text default null)
 returns boolean language plpgsql as $$
 begin
     insert into sf.tbl_authentication (authoriseduser, accesstoken, instanceurl) values (authoriseduser, accesstoken, instanceurl);
@@ -20,7 +20,7 @@ end $$;
 
 -- [SF].Sp_Get_Tbl_Authentication 'user': the user's latest token (AccessToken, InstanceUrl); no row when none is stored.
 drop function if exists sf.sp_get_tbl_authentication;
-create function sf.sp_get_tbl_authentication(authoriseduser text)
+create function sf.sp_get_tbl_authentication(authoriseduser text default null)
 returns table ("AccessToken" text, "InstanceUrl" text) language plpgsql as $$
 begin
     return query select a.accesstoken, a.instanceurl::text from sf.tbl_authentication a
@@ -35,8 +35,7 @@ create table if not exists ixridor.tbl_anthe_api_log (
     created_on timestamp not null default localtimestamp);
 
 drop function if exists ixridor.usp_anthe_api_log;
-create function ixridor.usp_anthe_api_log(sfrequest text default null, sfresponse text default null, erprequest text default null,
-    erpresponse text default null, sfusid text default null, sfleadid text default null, methodname text default null)
+create function ixridor.usp_anthe_api_log(sfrequest text default null, sfresponse text default null, erprequest text default null, erpresponse text default null, sfusid text default null, sfleadid text default null, methodname text default null)
 returns bigint language plpgsql as $$
 declare n bigint;
 begin
@@ -54,7 +53,7 @@ create table if not exists sf.tbl_student_id_mapping_master (
 
 -- [SF].[USP_Insert_Tbl_Student_ID_Mapping_Master_Bulk] usid, sdid, psid, lead, account, opportunity: a row per CRM bulk answer record.
 drop function if exists sf.usp_insert_tbl_student_id_mapping_master_bulk;
-create function sf.usp_insert_tbl_student_id_mapping_master_bulk(usid text, sdid text, psid text, leadid text, accountid text, opportunity text)
+create function sf.usp_insert_tbl_student_id_mapping_master_bulk(usid text default null, sdid text default null, psid text default null, leadid text default null, accountid text default null, opportunity text default null)
 returns bigint language plpgsql as $$
 declare n bigint;
 begin
@@ -68,9 +67,24 @@ create table if not exists sf.tbl_anthebulkinsertlog (
     id bigserial primary key, response text, request text, created_on timestamp not null default localtimestamp);
 
 drop function if exists sf.sp_inserttbl_anthebulkinsertlog;
-create function sf.sp_inserttbl_anthebulkinsertlog(response text, request text)
+create function sf.sp_inserttbl_anthebulkinsertlog(response text default null, request text default null)
 returns boolean language plpgsql as $$
 begin
     insert into sf.tbl_anthebulkinsertlog (response, request) values (response, request);
     return true;
+end $$;
+
+-- SF.Sp_Insert_Remarks: a CRM remark on an LMS student (SDID); returns the new remark id.
+create table if not exists sf.tbl_remarks (
+    id bigserial primary key, sdid varchar(50), remarks text, followup timestamp, createdby varchar(100),
+    createddate timestamp, previnquirytype varchar(100), responsetype varchar(100), created_on timestamp not null default localtimestamp);
+
+drop function if exists sf.sp_insert_remarks;
+create function sf.sp_insert_remarks(sdid text default null, remarks text default null, followup timestamp default null, createdby text default null, createddate timestamp default null, previnquirytype text default null, responsetype text default null)
+returns bigint language plpgsql as $$
+declare n bigint;
+begin
+    insert into sf.tbl_remarks (sdid, remarks, followup, createdby, createddate, previnquirytype, responsetype)
+    values (sdid, remarks, followup, createdby, createddate, previnquirytype, responsetype) returning id into n;
+    return n;
 end $$;

@@ -1659,7 +1659,7 @@ namespace IxriDor.DataRepository.SalesForce
 
             catch (Exception Exc)
             {
-                return "";
+                return 0;
             }
             finally
             {
