@@ -88,3 +88,21 @@ begin
     values (sdid, remarks, followup, createdby, createddate, previnquirytype, responsetype) returning id into n;
     return n;
 end $$;
+
+-- Sf.Sp_OpportunitywithApplication: the CRM opportunity made for an ERP application.
+create table if not exists sf.tbl_opportunity_application (
+    id bigserial primary key, opportunityid varchar(50), application varchar(50), applicationplan varchar(50), applicationprgm varchar(50),
+    courseid varchar(50), term varchar(20), centerid varchar(50), createdby varchar(100), status varchar(10),
+    created_on timestamp not null default localtimestamp);
+
+drop function if exists sf.sp_opportunitywithapplication;
+create function sf.sp_opportunitywithapplication(opportunityid text default null, application text default null, applicationplan text default null,
+    applicationprgm text default null, courseid text default null, term text default null, centerid text default null, createdby text default null,
+    status text default null)
+returns bigint language plpgsql as $$
+declare n bigint;
+begin
+    insert into sf.tbl_opportunity_application (opportunityid, application, applicationplan, applicationprgm, courseid, term, centerid, createdby, status)
+    values ($1, $2, $3, $4, $5, $6, $7, $8, $9) returning id into n;
+    return n;
+end $$;

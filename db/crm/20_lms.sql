@@ -39,3 +39,29 @@ begin
     insert into lms.tbl_school values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15);
     message := 'Inserted';
 end $$;
+
+-- LMS lead sources (campaigns); [SF].Sp_InsertCampaignBySaleForce adds or updates the CRM campaign and returns its source id.
+create table if not exists lms.tbl_source (
+    sourceid serial primary key, sourcename varchar(300), sourcetypeid varchar(20), createdsource varchar(50), isactive varchar(10),
+    salesforceid varchar(50) unique, createddate varchar(50), status varchar(50), type varchar(100), budget varchar(50),
+    actualbudget varchar(50), parentid varchar(50), startdate varchar(50), enddate varchar(50), discription text,
+    branchmanagerplan varchar(200), updated_on timestamp);
+
+drop function if exists sf.sp_insertcampaignbysaleforce;
+create function sf.sp_insertcampaignbysaleforce(sourcename text default null, sourcetypeid text default null, createdsource text default null,
+    isactive text default null, salesforceid text default null, createddate text default null, status text default null, type text default null,
+    budget text default null, actualbudget text default null, parentid text default null, startdate text default null, enddate text default null,
+    discription text default null, updateflag text default null, branchmanagerplan text default null)
+returns integer language plpgsql as $$
+declare n integer;
+begin
+    insert into lms.tbl_source (sourcename, sourcetypeid, createdsource, isactive, salesforceid, createddate, status, type, budget,
+        actualbudget, parentid, startdate, enddate, discription, branchmanagerplan)
+    values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $16)
+    on conflict on constraint tbl_source_salesforceid_key do update set sourcename = excluded.sourcename, sourcetypeid = excluded.sourcetypeid,
+        createdsource = excluded.createdsource, isactive = excluded.isactive, status = excluded.status, type = excluded.type,
+        budget = excluded.budget, actualbudget = excluded.actualbudget, parentid = excluded.parentid, startdate = excluded.startdate,
+        enddate = excluded.enddate, discription = excluded.discription, branchmanagerplan = excluded.branchmanagerplan, updated_on = localtimestamp
+    returning sourceid into n;
+    return n;
+end $$;

@@ -205,5 +205,37 @@ namespace IxriDor.Tests
             Assert.Equal("Failed", (string)JObject.Parse(Sf("GetDocStatusERP", doc + "\"A2\"}"))["Result"]);
             Assert.Contains("401", Sf("GetAdmissionApproval", "{\"AccessToken\":\"wrong\",\"BU\":\"x\",\"Concesssion\":\"1\"}"));
         }
+            [Fact]
+        public void CampaignsFromTheCrmBecomeLmsSources()
+        {
+            var token = Hosts.SeedToken(); var a = "701" + Uid; var b = "701" + Uid;
+            string Post(string records) => Sf("InsertCampaignBySF", $"{{\"AccessToken\":\"{token}\",\"records\":[{records}]}}");
+            var answer = JArray.Parse(Post($"{{\"SourceName\":\"A\",\"Salesforceid\":\"{a}\",\"Status\":\"Planned\"}},{{\"SourceName\":\"B\",\"Salesforceid\":\"{b}\"}}"));
+            Assert.Equal(new[] { "Success", "Success" }, answer.Select(r => (string)r["Message"]));
+            var again = JArray.Parse(Post($"{{\"SourceName\":\"A2\",\"Salesforceid\":\"{a}\"}}"));
+            Assert.Equal((string)answer[0]["Sourceid"], (string)again[0]["Sourceid"]);
+            var rows = Hosts.Rows("select sourceid, sourcename from lms.tbl_source where salesforceid = any(@s) order by sourceid", ("s", new[] { a, b }));
+            Assert.Equal(new[] { "A2", "B" }, rows.Select(r => (string)r["sourcename"]));
+            Assert.Equal((string)answer[1]["Sourceid"], rows[1]["sourceid"].ToString());
+            Assert.Contains("401", Sf("InsertCampaignBySF", "{\"AccessToken\":\"wrong\",\"records\":[]}"));
+        }
+
+        [Fact]
+        public void ErpOpportunitiesReachTheCrmAndCrmErrorsRaiseAHelpDeskTicket()
+        {
+            var n = Uid;
+            string Opp(string refId, string name, string app) => $"{{\"attributes\":{{\"type\":\"Opportunity\"{refId}}},\"Name\":\"{name}\",\"PSID\":\"P{n}\",\"Term\":\"2601\",\"BusinessUnit\":\"BU1\",\"Application\":\"{app}\"}}";
+            var ids = TreeIds(Sf("InsertOpportunityByERP", $"{{\"records\":[{Opp(",\"referenceId\":\"ErpOpportunity" + n + "a\"", "A" + n, "")},{Opp(",\"referenceId\":\"ErpOpportunity" + n + "b\"", "B" + n, "")}]}}"));
+            Assert.Equal(new[] { "A" + n, "B" + n }, ids.Select(id => (string)Record("Opportunity", id)["Name"]));
+            Assert.StartsWith("Error@", Sf("InsertOpportunityByERP", $"{{\"records\":[{Opp("", "C" + n, "APP" + n)}]}}"));
+            var tickets = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=helpdesk").Result).Select(e => (string)e["body"]).Where(b => b.Contains("SaveTicket") && b.Contains("P" + n));
+            Assert.Contains("APP" + n, Assert.Single(tickets));
+            var soap = Hosts.Post("Service1.svc/soap", "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><InsertOpportunityByERPSoap xmlns=\"http://tempuri.org/\"><data>" +
+                System.Security.SecurityElement.Escape($"{{\"records\":[{Opp(",\"referenceId\":\"ErpOpportunity" + n + "s\"", "S" + n, "APS" + n)}]}}") + "</data></InsertOpportunityByERPSoap></s:Body></s:Envelope>",
+                "text/xml", new Dictionary<string, string> { ["SOAPAction"] = "\"http://tempuri.org/ILorrinexInteraUtilSoap/InsertOpportunityByERPSoap\"" }).Body;
+            var oppId = (string)Hosts.Rows("select opportunityid from sf.tbl_opportunity_application where application = @a", ("a", "APS" + n)).Single()["opportunityid"];
+            Assert.Contains(oppId, soap);
+            Assert.Equal("S" + n, (string)Record("Opportunity", oppId)["Name"]);
+        }
     }
 }
