@@ -2,8 +2,8 @@
 // call: Lead, upsertAccount, SFNonSFUser, StudentAddress, updateStudentInfo, UpdateProfile, UpdateStudentDetails,
 // ANTHERegistration. Each item of the body (an object, an array or {"records":[...]}) is kept as a CRM record
 // of the service's object type (Crm's record store): an item with the Id of a kept record updates it, any
-// other item creates one. The answer is one {id, success, errors, sfdc_<type>_id of a new record} per item
-// (an array for an array body).
+// other item creates one. The answer is one {id, success, errors, sfdc_<type>_id of a new record, the item's own
+// us_id / sfdc_sdid when it has them} per item (an array for an array body).
 using System.Text.Json.Nodes;
 
 public static class CrmApex
@@ -42,7 +42,9 @@ public static class CrmApex
                         answers.Add(Answer(id, null, null));
                     }
                     else if (id != null) answers.Add(Answer(null, "NOT_FOUND", "No record with Id " + id));
-                    else { var a2 = Answer(Crm.Insert(s, type, o), null, null); a2["sfdc_" + type.ToLowerInvariant() + "_id"] = a2["id"].ToString(); answers.Add(a2); }
+                    else { var a2 = Answer(Crm.Insert(s, type, o), null, null); a2["sfdc_" + type.ToLowerInvariant() + "_id"] = a2["id"].ToString();
+                        foreach (var k in new[] { "us_id", "sfdc_sdid" }) if (o[k] != null) a2[k] = o[k].DeepClone();
+                        answers.Add(a2); }
                 }
             }
             return Results.Json(items == null ? answers[0] : answers);

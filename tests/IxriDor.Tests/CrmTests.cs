@@ -237,5 +237,23 @@ namespace IxriDor.Tests
             Assert.Contains(oppId, soap);
             Assert.Equal("S" + n, (string)Record("Opportunity", oppId)["Name"]);
         }
+            [Fact]
+        public void AntheRegistrationsSyncToTheCrmAndTheCallbackIsStored()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            Hosts.Rows("insert into anthe.tbl_anthe_sfdc_sync (voucherid, us_id, sfdc_sdid, first_name) values ('Va' || @n, 'Ua' || @n, 'Da' || @n, 'Asha'), ('Vb' || @n, 'Ub' || @n, 'Db' || @n, 'Ravi')", ("n", n));
+            var (status, body) = Hosts.Get($"Service1.svc/api/SF/AntheDataSyncSFDC?accessToken={token}&voucherId=Va{n},Vb{n}");
+            Assert.Equal((200, "\"success\""), (status, body));
+            var rows = Hosts.Rows("select syncstatus, sfresponse from anthe.tbl_anthe_sfdc_sync where voucherid in ('Va' || @n, 'Vb' || @n) order by id", ("n", n));
+            Assert.All(rows, r => Assert.Equal((short)1, r["syncstatus"]));
+            var map = Hosts.Rows("select usid, sdid, sfleadid from sf.tbl_student_id_mapping_master where usid in ('Ua' || @n, 'Ub' || @n) order by usid", ("n", n));
+            Assert.Equal(new[] { "Da" + n, "Db" + n }, map.Select(m => (string)m["sdid"]));
+            Assert.Equal("Asha", (string)Record("Lead", (string)map[0]["sfleadid"])["first_name"]);
+            Assert.Equal((200, "\"failed\""), Hosts.Get($"Service1.svc/api/SF/AntheDataSyncSFDC?accessToken=wrong&voucherId=Va{n}"));
+            var back = JArray.Parse(Sf("AntherDataSyncCallBackSFDC", $"[{{\"us_id\":\"Ua{n}\",\"sfdc_lead_id\":\"00Q{n}\",\"status\":\"Registered\"}},{{\"us_id\":\"Ub{n}\",\"status\":\"Duplicate\"}}]"));
+            Assert.Equal(new[] { "Registered", "Duplicate" }, back.Select(r => (string)r["callback_status"]));
+            Assert.Equal("00Q" + n, Hosts.Rows("select sfdc_lead_id from anthe.tbl_anthe_sfdc_sync where us_id = 'Ua' || @n", ("n", n)).Single()["sfdc_lead_id"]);
+            Assert.Contains("405", Sf("AntherDataSyncCallBackSFDC", "{\"status\":\"none\"}"));
+        }
     }
 }

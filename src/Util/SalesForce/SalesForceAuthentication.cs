@@ -374,11 +374,11 @@ namespace IxriDor.Util.SalesForce
                                         }
                                         else if (kl.Contains("sfdc_sdid"))
                                         {
-                                            source_prn_no = kl.Split(':')[1].ToString().Replace("\\", string.Empty).Replace("\"", "").Trim();
+                                            us_id = kl.Split(':')[1].ToString().Replace("\\", string.Empty).Replace("\"", "").Trim();
                                         }
                                         else if (kl.Contains("sfdc_psid_id"))
                                         {
-                                            source_prn_no = kl.Split(':')[1].ToString().Replace("\\", string.Empty).Replace("\"", "").Trim();
+                                            sfdc_psid_id = kl.Split(':')[1].ToString().Replace("\\", string.Empty).Replace("\"", "").Trim();
                                         }
                                     }
                                     // This runs once per record in the reply, so a bulk reply of N
