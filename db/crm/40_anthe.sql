@@ -48,3 +48,54 @@ begin
     end loop;
     if not found_any then raise exception 'no known us_id in the callback'; end if;
 end $$;
+
+-- Staged ANTHE post orders waiting for their PSID, and the CRM callback of each ([IxriDor].[USP_*PSID*Staging*]).
+create table if not exists ixridor.tbl_psid_generation_staging (
+    id bigserial primary key, batchid varchar(50), recordid varchar(50), rollno varchar(50), usid varchar(50), request text,
+    psid varchar(50), psidstatus int, response text, erpresponse text, sfrequest text, sfresponse text,
+    callbackapiispicked boolean not null default false, callbackapistatus int, created_on timestamp not null default localtimestamp, updated_on timestamp);
+
+create table if not exists ixridor.tbl_psid_generation_errorlog (
+    id bigserial primary key, request text, erpresponse text, methodname varchar(300), recordid varchar(50), rollno varchar(50),
+    usid varchar(50), batchid varchar(50), created_on timestamp not null default localtimestamp);
+
+drop function if exists ixridor.usp_insertpsidgenerationrequest;
+create function ixridor.usp_insertpsidgenerationrequest(request text default null, recordid text default null, rollno text default null,
+    usid text default null, batchid text default null)
+returns bigint language plpgsql as $$
+declare n bigint;
+begin
+    insert into ixridor.tbl_psid_generation_staging (request, recordid, rollno, usid, batchid) values ($1, $2, $3, $4, $5) returning id into n;
+    return n;
+end $$;
+
+drop function if exists ixridor.usp_getpostorderrequestfromstaging;
+create function ixridor.usp_getpostorderrequestfromstaging(batchid text default null, recordid text default null)
+returns text language plpgsql as $$
+begin
+    return (select s.request from ixridor.tbl_psid_generation_staging s where s.batchid = $1 and s.recordid = $2 order by s.id desc limit 1);
+end $$;
+
+drop function if exists ixridor.usp_getsfrequestcallbackapistaging;
+create function ixridor.usp_getsfrequestcallbackapistaging(batchid text default null, recordid text default null)
+returns text language plpgsql as $$
+begin
+    return (select s.sfrequest from ixridor.tbl_psid_generation_staging s where s.batchid = $1 and s.recordid = $2 order by s.id desc limit 1);
+end $$;
+
+drop function if exists ixridor.usp_updatestatusinsfcallbackapistaging;
+create function ixridor.usp_updatestatusinsfcallbackapistaging(callbackapiispicked boolean default null, callbackapistatus int default null,
+    sfresponse text default null, batchid text default null, recordid text default null)
+returns void language plpgsql as $$
+begin
+    update ixridor.tbl_psid_generation_staging s set callbackapiispicked = $1, callbackapistatus = $2, sfresponse = $3, updated_on = localtimestamp
+    where s.batchid = $4 and s.recordid = $5;
+end $$;
+
+drop function if exists ixridor.usp_insertpsidgenerationerrorlog;
+create function ixridor.usp_insertpsidgenerationerrorlog(request text default null, erpresponse text default null, methodname text default null,
+    recordid text default null, rollno text default null, usid text default null, batchid text default null)
+returns void language plpgsql as $$
+begin
+    insert into ixridor.tbl_psid_generation_errorlog (request, erpresponse, methodname, recordid, rollno, usid, batchid) values ($1, $2, $3, $4, $5, $6, $7);
+end $$;

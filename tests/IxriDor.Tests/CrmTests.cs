@@ -255,5 +255,27 @@ namespace IxriDor.Tests
             Assert.Equal("00Q" + n, Hosts.Rows("select sfdc_lead_id from anthe.tbl_anthe_sfdc_sync where us_id = 'Ua' || @n", ("n", n)).Single()["sfdc_lead_id"]);
             Assert.Contains("405", Sf("AntherDataSyncCallBackSFDC", "{\"status\":\"none\"}"));
         }
+            [Fact]
+        public void StagedAntheOrdersAreKeptAndTheirPsidIsPatchedIntoTheCrm()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            var staged = Sf("PostOrderForAntheCallBackPSID", $"{{\"AccessToken\":\"{token}\",\"USID\":\"U{n}\",\"VoucherId\":\"V{n}\",\"SFDC_ER_Id\":\"ER{n}\",\"RollNo\":\"R{n}\",\"ProductDetails\":[{{\"Career\":\"SCH\"}}]}}");
+            var batch = System.Text.RegularExpressions.Regex.Match(staged, "batchId : ([0-9a-f-]{36})").Groups[1].Value;
+            var row = Hosts.Rows("select recordid, rollno, request from ixridor.tbl_psid_generation_staging where batchid = @b and usid = @u", ("b", batch), ("u", "U" + n)).Single();
+            Assert.Equal(("ER" + n, "R" + n), ((string)row["recordid"], (string)row["rollno"]));
+            Assert.Contains("401", Sf("PostOrderForAntheCallBackPSID", "{\"AccessToken\":\"wrong\",\"ProductDetails\":[]}"));
+            // The PSID step (ERP) leaves the CRM's answer in the staged row; here it is written as that step would.
+            Sf("InsertLead", "[]"); // the program renews the stored CRM token if the CRM no longer knows it
+            var request = new HttpRequestMessage(HttpMethod.Post, Partners + "crm/services/data/v55.0/sobjects/EVTELIO_Exam_Registration__c") { Content = new StringContent("{\"Name\":\"ER\"}", System.Text.Encoding.UTF8, "application/json") };
+            request.Headers.TryAddWithoutValidation("Authorization", "Bearer " + StoredToken());
+            var er = (string)JObject.Parse(http.SendAsync(request).Result.Content.ReadAsStringAsync().Result)["id"];
+            Hosts.Rows("insert into ixridor.tbl_psid_generation_staging (batchid, recordid, usid, sfrequest) values (@b, @r, 'U', @s), (@b, 'a0HMissing', 'U', '{}') returning id",
+                ("b", "B" + n), ("r", er), ("s", $"{{\"AESL_PSID__c\":\"P{n}\"}}"));
+            Assert.Equal("Success", Sf("POSTSFCallBackAPIStaging", $"{{\"BatchId\":\"B{n}\",\"RecordId\":\"{er}\"}}"));
+            Assert.Equal("Success", Sf("POSTSFCallBackAPIStaging", $"{{\"BatchId\":\"B{n}\",\"RecordId\":\"a0HMissing\"}}"));
+            Assert.Equal("P" + n, (string)Record("EVTELIO_Exam_Registration__c", er)["AESL_PSID__c"]);
+            var status = Hosts.Rows("select callbackapistatus from ixridor.tbl_psid_generation_staging where batchid = @b order by id", ("b", "B" + n));
+            Assert.Equal(new object[] { 1, 3 }, status.Select(r => r["callbackapistatus"]));
+        }
     }
 }
