@@ -277,5 +277,19 @@ namespace IxriDor.Tests
             var status = Hosts.Rows("select callbackapistatus from ixridor.tbl_psid_generation_staging where batchid = @b order by id", ("b", "B" + n));
             Assert.Equal(new object[] { 1, 3 }, status.Select(r => r["callbackapistatus"]));
         }
+            /// <summary>Needs the score tool's stand-in (stubs/Partners/Educatorcom.cs, the api/AE jobs' branch).</summary>
+        [Fact]
+        public void ExamsAndResultsComeFromTheScoreTool()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            foreach (var (roll, marks) in new[] { ("R1" + n, 150), ("R2" + n, 240) })
+                http.PostAsync(Partners + "ScoretoolAPI/exam", new StringContent($"{{\"PSID\":\"P{n}\",\"ExamType\":\"ANTHE\",\"ExamName\":\"Anthe {n}\",\"TestRecid\":\"T{n}\",\"Rollno\":\"{roll}\",\"Marks\":{marks},\"MaxMarks\":300}}",
+                    System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+            var exams = JArray.Parse(Hosts.Post("Service1.svc/api/SF/GetExam", $"{{\"AccessToken\":\"{token}\",\"PSID\":\"P{n}\",\"ExamType\":\"ANTHE\"}}", "application/json").Body);
+            Assert.Equal(new[] { "R1" + n, "R2" + n }, exams.Select(e => (string)e["rollno"]));
+            var result = JObject.Parse(Hosts.Post("Service1.svc/api/SF/GetExamResult", $"{{\"AccessToken\":\"{token}\",\"TestRecid\":\"T{n}\",\"Rollno\":\"R1{n}\"}}", "application/json").Body);
+            Assert.Equal(("50%", 2), ((string)result["percentage"], (int)result["rank"]));
+            Assert.Contains("401", Hosts.Post("Service1.svc/api/SF/GetExam", "{\"AccessToken\":\"wrong\",\"PSID\":\"x\"}", "application/json").Body);
+        }
     }
 }
