@@ -291,5 +291,22 @@ namespace IxriDor.Tests
             Assert.Equal(("50%", 2), ((string)result["percentage"], (int)result["rank"]));
             Assert.Contains("401", Hosts.Post("Service1.svc/api/SF/GetExam", "{\"AccessToken\":\"wrong\",\"PSID\":\"x\"}", "application/json").Body);
         }
+            [Fact]
+        public void AdmissionFormsAreCreatedAndUpdatedInTheErp()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            string Form(string app, string opp, string status, string pdf) => $"{{\"AccessToken\":\"{token}\",\"EMPLID\":\"P{n}\",\"AES_LMS_ID\":\"U{n}\",\"ADM_APPL_NBR\":\"{app}{n}\",\"AES_SFDC_OPPR_ID\":\"{opp}{n}\",\"AES_FORM_STATUS\":\"{status}\",\"AES_S3_PDF_PATH\":\"{pdf}\"}}";
+            int seen = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erp").Result).Count;
+            Assert.Equal("{\"notification\":{\"Value\":1}}", Sf("AdmissionForm", Form("A", "O", "D", "")));
+            Assert.Equal("{\"notification\":{\"Value\":1}}", Sf("AdmissionForm", Form("A", "O", "S", "s3://a.pdf")));
+            Assert.Contains("notification", Sf("AdmissionFormBulk", "[" + Form("B", "Q", "D", "s3://b.pdf") + "]"));
+            var ops = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erp").Result).Skip(seen).Select(e => (string)e["body"]).Where(b => b.Contains("P" + n)).ToList();
+            Assert.Equal(new[] { "Get", "Create", "Get", "Updatedata", "Get", "Update" }, ops.Select(b => System.Text.RegularExpressions.Regex.Match(b, "<(\\w+)__CompIntfc").Groups[1].Value));
+            Assert.Contains(">S<", ops[3]);
+            var get = http.PostAsync(Partners + "erp/CI_AES_ONLINE_PG_CI", new StringContent("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><Get__CompIntfc__AES_ONLINE_PG_CI " +
+                $"xmlns=\"http://xmlns.oracle.com/Enterprise/Tools/schemas/Get__CompIntfc__AES_ONLINE_PG_CI.V1\"><EMPLID>P{n}</EMPLID></Get__CompIntfc__AES_ONLINE_PG_CI></s:Body></s:Envelope>", System.Text.Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
+            Assert.Equal(new[] { "A" + n, "B" + n }, System.Text.RegularExpressions.Regex.Matches(get, "<ADM_APPL_NBR>(\\w+)<").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value));
+            Assert.Contains("401", Sf("AdmissionForm", Form("C", "R", "D", "").Replace(token, "wrong")));
+        }
     }
 }
