@@ -308,5 +308,28 @@ namespace IxriDor.Tests
             Assert.Equal(new[] { "A" + n, "B" + n }, System.Text.RegularExpressions.Regex.Matches(get, "<ADM_APPL_NBR>(\\w+)<").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value));
             Assert.Contains("401", Sf("AdmissionForm", Form("C", "R", "D", "").Replace(token, "wrong")));
         }
+            [Fact]
+        public void CrmLeadsAreSavedAsLmsStudents()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            Hosts.Rows("insert into ps_aes_sfdc_acgr_v values ('SOE', 'str' || @n); insert into ps_aes_sfdc_trm_vw values ('2601', 'trm' || @n);" +
+                "insert into ps_aes_sfdc_stat_t values (@n, 'KA', 'st' || @n); insert into ps_aes_sfdc_crse_v values ('C' || @n, 'D' || @n, 'crs' || @n);" +
+                "insert into ps_aes_sfdc_car_vw values ('RCC', 'car' || @n); insert into ps_aes_sfdc_bu_vw values ('AESL' || substr(@n, 1, 3), '042KA', 'bu' || @n);" +
+                "insert into ps_aes_sfdc_schl_v values ('School', 'S1', 'sch' || @n); insert into dbo.tbl_crsheadtype values (1, 'Regular Classroom');" +
+                "insert into sf.erpcourseattributemapping values (5, 'D' || @n); insert into lms.tbl_classstudying values ('XI', 'cls' || @n)", ("n", n));
+            string Lead(string name, string lead, string sdid = "") => $"{{\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"9{new Random().Next(100000000, 999999999)}\",\"State\":\"st{n}\"," +
+                $"\"StreamID\":\"str{n}\",\"CourseHeadTypeID\":\"car{n}\",\"CourseCode\":\"crs{n}\",\"Term\":\"trm{n}\",\"CampusIDPara\":\"bu{n}\",\"SchoolName\":\"sch{n}\"," +
+                $"\"ALMSCreatedBy\":\"crm\",\"DOB\":\"2010-05-01\",\"FollowUpDate\":\"2026-12-20\",\"ClassCrsCode\":\"cls{n}\",\"SFLeadId\":\"{lead}\",\"SdIDPara\":\"{sdid}\"}}";
+            var saved = JArray.Parse(Sf("SaveStudent", $"{{\"AccessToken\":\"{token}\",\"Data\":[{Lead("Asha", "QA" + n)},{Lead("Ravi", "QB" + n)}]}}"));
+            var rows = Hosts.Rows("select usid, sdid::text as sdid, state, center, crscode, term, coursetypeid, stream from sf.tbl_lead_student where sfleadid in ('QA' || @n, 'QB' || @n) order by sdid", ("n", n));
+            Assert.Equal(rows.Select(r => ((string)r["usid"], (string)r["sdid"])), saved.Select(r => ((string)r["USID"], (string)r["SDID"])));
+            Assert.All(rows, r => Assert.Equal(("KA", substr(n), "C" + n, "2601", "5", "2"), ((string)r["state"], (string)r["center"], (string)r["crscode"], (string)r["term"], (string)r["coursetypeid"], (string)r["stream"])));
+            var again = JArray.Parse(Sf("SaveStudent", $"{{\"AccessToken\":\"{token}\",\"Data\":[{Lead("Asha Rao", "QA" + n, (string)rows[0]["sdid"])}]}}"));
+            Assert.Equal((string)rows[0]["usid"], (string)again[0]["USID"]);
+            Assert.Equal("Asha Rao", Hosts.Rows("select firstname from sf.tbl_lead_student where sdid::text = @s", ("s", (string)rows[0]["sdid"])).Single()["firstname"]);
+            Assert.Contains("401", Sf("SaveStudent", "{\"AccessToken\":\"wrong\",\"Data\":[]}"));
+        }
+
+        static string substr(string n) => n.Substring(0, 3);
     }
 }
