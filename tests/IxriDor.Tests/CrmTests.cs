@@ -71,6 +71,7 @@ namespace IxriDor.Tests
             var ids = JArray.Parse(Sf("InsertLead", $"[{{\"LastName\":\"{a}\"}},{{\"LastName\":\"{b}\"}}]")).Select(x => (string)x["id"]).ToList();
             Assert.Equal(new[] { a, b }, ids.Select(id => (string)Record("Lead", id)["LastName"]));
             Assert.Contains("JSON_PARSER_ERROR", Sf("InsertLead", "{not json"));
+            Assert.Contains("JSON_PARSER_ERROR", Sf("InsertAccount", "{not json"));
 
             string Soap(string op, string data) => Hosts.Post("Service1.svc/soap",
                 $"<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><{op} xmlns=\"http://tempuri.org/\"><data>{System.Security.SecurityElement.Escape(data)}</data></{op}></s:Body></s:Envelope>",

@@ -235,6 +235,7 @@ namespace IxriDor.Util.SalesForce
                                         result = leadresponse;
                                         break;
                                     case SalesForceConfig.ResponseMapping.Get.Account:
+                                        result = responseBody.ToString();
                                         break;
                                     case SalesForceConfig.ResponseMapping.Get.Opportunity:
                                         var Opportunityresponse = responseBody.ToString();
@@ -269,7 +270,7 @@ namespace IxriDor.Util.SalesForce
                     }
                 }
                 // The error path logs whatever result the switch produced. That can be an empty
-                // string, for example for Account.
+                // string, for example for a kind the switch does not list.
                 if (SalesForceConfig.ResponseMapping.Get.GenricHit != responseresult)
                     ObjPREDR.Insert_ANTHE_Log(result, "", "", "", "", "", "InsertOpportunityForERPSoap");
             }
