@@ -47,7 +47,7 @@ namespace IxriDor.DataRepository.LorrinexDigital
             {
                 string qryText = "[SF].[Sp_LMS_SFDC_NID_Master] '" + EscapeSqlValue(Term) + "','" + EscapeSqlValue(CenterId) + "','" + EscapeSqlValue(CourseId) + "','" + EscapeSqlValue(Class) + "','" + EscapeSqlValue(Stream) + "'";
                 object obj = new ApiSqlFactory(ApiConnectionName.Get.AESLFMSDB).executeSql(qryText, CommandType.Text, ConnectionCommandExecutionType.Get.NonQuery);
-                outFlag = true;
+                outFlag = obj != null;
             }
             catch (Exception ex)
             {
