@@ -35,6 +35,9 @@ app.MapFallback((HttpRequest r) => Results.Json(new { error = "no stand-in route
 Crm.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
+Payments.Map(app, j);
+LeadCallback.Map(app, j);
+ErpSoap.Map(app, j);
 
 app.Run();
 

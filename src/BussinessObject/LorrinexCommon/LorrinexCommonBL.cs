@@ -1324,7 +1324,7 @@ namespace IxriDor.BussinessObject.LorrinexCommon
             string merchantKey;
             JavaScriptSerializer js = new JavaScriptSerializer();
             string jsonData = System.Text.Encoding.UTF8.GetString(arrbyte);
-            merchantKey = "YOUR_PAYTM_MERCHANT_KEY";
+            merchantKey = System.Configuration.ConfigurationManager.AppSettings["PAYTM_MERCHANT_KEY"];
             try
             {
                 retStatus = Paytm.Checksum.generateSignature(jsonData, merchantKey);
