@@ -2707,6 +2707,8 @@ namespace IxriDor
 
 
             }
+            else
+                return GetUnauthorized();
             return retValue;
         }
         #endregion
