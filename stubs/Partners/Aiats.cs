@@ -18,7 +18,7 @@ public static class Aiats
             if (string.IsNullOrEmpty(psid) || string.IsNullOrEmpty(test)) return Results.Json(new { status = "error", message = "PSID and TestCode are required" }, statusCode: 400);
             string roll;
             lock (s) if (!s.Rolls.TryGetValue(psid + "|" + test, out roll)) s.Rolls[psid + "|" + test] = roll = test + (++s.Seq).ToString("D6");
-            return Results.Json(new { PSID = psid, TestCode = test, RollNo = roll, Status = "Issued" });
+            return Results.Json(new JsonObject { ["PSID"] = psid, ["TestCode"] = test, ["RollNo"] = roll, ["Status"] = "Issued" });
         });
     }
 }
