@@ -36,6 +36,7 @@ Crm.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
 Aiats.Map(app, j);
+ErpSoap.Map(app, j);
 
 app.Run();
 

@@ -15,7 +15,7 @@ namespace IxriDor.Tests
         static readonly Random R = new Random();
 
         static string Num(int digits) => string.Concat(Enumerable.Range(0, digits).Select(_ => R.Next(10)));
-        static string Psid() => "T" + Num(9);
+        static string Psid() => "T" + Num(10);
         static void Exec(string sql, params object[] a) => Hosts.Rows(sql, a.Select((v, i) => ("p" + i, v ?? DBNull.Value)).ToArray());
         static List<Dictionary<string, object>> Rows(string sql, params object[] a) => Hosts.Rows(sql, a.Select((v, i) => ("p" + i, v)).ToArray());
 
@@ -217,6 +217,39 @@ namespace IxriDor.Tests
             Assert.StartsWith("AIATS2", (string)card["RollNo"]);
             Assert.Equal((string)card["RollNo"], (string)JObject.Parse(Post("GetAIATSAdmitCard", new { PSID = psid, TestCode = "AIATS2" }))["RollNo"]);
             Assert.Contains(psid, Received("aiats"));
+        }
+
+        [Fact] // 21
+        public void SaveTransactionNewOnlineWritesTheHeaderAndItsItemsInOneTransaction()
+        {
+            string psid = Student(), v1 = "V" + Num(12), v2 = "V" + Num(12);
+            object Tran(string v, string items) => new { UserID = "web", FirstName = "Asha", LastName = "", Email = "a@students.example", VoucherID = v,
+                TransactionAmount = "5750", centerid = "C01", CourseName = "Two year", Source = "Website", regno = "R1", usid = "U1",
+                Installment_Detail = "INST1", PSEMPID = psid, STRM = "2610", Courseid = "100200", Cashierofficer = "CO1", itemTypes = items };
+            Assert.Equal("success", Post("SaveTransactionNewOnline", Tran(v1, "TUITION-5000,BOOK-750")));
+            var head = Rows("select id, last_name, tran_amount from sysadm.ps_aks_online_tran where voucherid = @p0", v1).Single();
+            Assert.Equal((".", 5750m), ((string)head["last_name"], (decimal)head["tran_amount"]));
+            Assert.Equal(new[] { 5000m, 750m }, Rows("select amount from sysadm.ps_aks_online_tran_inst where ot_id = @p0 order by id", head["id"]).Select(r => (decimal)r["amount"]));
+            Assert.Equal("error", Post("SaveTransactionNewOnline", Tran(v2, "TUITION5000")));   // an item without its amount: nothing stays
+            Assert.Empty(Rows("select 1 from sysadm.ps_aks_online_tran where voucherid = @p0", v2));
+        }
+
+        [Fact] // 22
+        public void UpdateTransStatusOutstandingRecordsTheStatusAndRaisesTheErpReceipt()
+        {
+            string psid = Student(), v = "V" + Num(12), centre = "C" + Num(6);
+            Exec("insert into sysadm.ps_aes_master_stup values (@p0, 'Y')", centre);
+            Exec("insert into sysadm.ps_aks_online_tran (voucherid, emplid, centerid, tran_amount) values (@p0, @p1, @p2, 5000)", v, psid, centre);
+            object Status(string voucher) => new { USID = "U1", SDID = "S1", VoucherID = voucher, PaymentID = "PAY" + v, PaymentStatus = "Success", PaymentSource = "Website", PSID = "" };
+            Assert.Equal("Success", Post("UpdateTransStatus_Outsatnding", Status(v)));
+            var t = Rows("select status, transaction_id from sysadm.ps_aks_online_tran where voucherid = @p0", v).Single();
+            Assert.Equal(("Success", "PAY" + v), ((string)t["status"], (string)t["transaction_id"]));
+            List<Dictionary<string, object>> log = null;
+            for (int i = 0; i < 40 && (log == null || log.Count == 0); i++, System.Threading.Thread.Sleep(500))
+                log = Rows("select log from dbo.tbl_voucher_log where voucherid = @p0 and paymentstatus = 'CI_AES_RT_RECEIPT_CI_C_UpdateTransStatus_Outsatnding'", v);
+            Assert.Contains("\"Value\":1", (string)log.Single()["log"]);
+            Assert.Contains(psid, Received("erp"));
+            Assert.Equal("Failed", Post("UpdateTransStatus_Outsatnding", Status("V-none-" + v)));
         }
 
         static string Received(string partner) => new System.Net.WebClient().DownloadString("http://127.0.0.1:8090/_received?partner=" + partner);
