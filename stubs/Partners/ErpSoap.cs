@@ -1,17 +1,18 @@
-// Stands in for the ERP's component-interface SOAP services (App.config ERP_CI_*_URL, http://127.0.0.1:8090/erp/<CI>),
-// as the generated proxies call them (SOAP 1.1, document/literal, bare): the body's element
-// <Create|Get|Find|Updatedata>__CompIntfc__<NAME> names the method; its leaf elements are the record's fields.
-// Records are kept per component interface. Create needs an EMPLID and keeps (or merges) the record, answering
-// notification 1 and detail/<NAME>/EMPLID; Get answers the record whose fields equal every field sent; Updatedata
-// merges into a student the ERP knows (an EMPLID held by any interface). A miss is a SOAP fault whose detail says
-// "No rows exist for the specified keys." (in the 5th child of the Message element with type "Error").
-// A new record starts from the interface's default row where one is listed (refund form: blank text, zero amounts,
-// today's dates), as a component's new row does.
+// Stands in for the ERP's SOAP component interfaces (App.config ERP_CI_*_URL -> http://127.0.0.1:8090/erp/<CI>), which
+// the generated proxies call (SOAP 1.1, document/literal, bare; e.g. CI_AES_RT_RECEIPT_CI_C sends
+// Create__CompIntfc__AES_RT_RECEIPT_CI): the body's element <Create|Get|Find|Updatedata>__CompIntfc__<NAME> names the
+// method; its leaf elements are the record's fields. Records are kept per component interface.
+// Create needs an EMPLID and keeps (or merges) the record, answering <RequestElement>Response in the request's namespace
+// with notification 1 and a detail holding the request's own values, the id issued for the record and <NAME>/EMPLID.
+// Get/Find answer the record whose fields equal every field sent; Updatedata merges into a student the ERP knows (an
+// EMPLID held by any interface). A miss is a SOAP fault whose detail says "No rows exist for the specified keys."
+// (in the 5th child of the Message element with type "Error"). A new record starts from the interface's default row
+// where one is listed (refund form: blank text, zero amounts, today's dates), as a component's new row does.
 using System.Xml.Linq;
 
 public static class ErpSoap
 {
-    public class State { public readonly Dictionary<string, List<Dictionary<string, string>>> Records = new(); }
+    public class State { public readonly Dictionary<string, List<Dictionary<string, string>>> Records = new(); public int Seq = 5000; }
 
     static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
     static readonly Dictionary<string, string[]> Defaults = new()
@@ -57,7 +58,8 @@ public static class ErpSoap
                                 rec[d.TrimStart('#', '0')] = d[0] == '#' ? DateTime.Today.ToString("yyyy-MM-dd") : d[0] == '0' ? "0" : "";
                         }
                         foreach (var f in fields) rec[f.Key] = f.Value;
-                        return Xml(Answer(new XElement(ns + "notification", 1), new XElement(ns + "detail", new XElement(ns + parts[1], new XElement(ns + "EMPLID", emplid)))));
+                        return Xml(Answer(new XElement(ns + "notification", 1), new XElement(ns + "detail", op.Elements().Select(e => new XElement(ns + e.Name.LocalName, e.Value.Trim())),
+                            new XElement(ns + "ID", ++s.Seq), new XElement(ns + parts[1], new XElement(ns + "EMPLID", emplid)))));
                     case "Get":
                     case "Find":
                         var hit = list.FirstOrDefault(x => fields.All(f => x.GetValueOrDefault(f.Key) == f.Value));

@@ -37,6 +37,7 @@ Sms.Map(app, j);
 ShortUrl.Map(app, j);
 Payments.Map(app, j);
 LeadCallback.Map(app, j);
+Aiats.Map(app, j);
 ErpSoap.Map(app, j);
 
 app.Run();
