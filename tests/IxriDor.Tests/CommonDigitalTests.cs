@@ -46,9 +46,12 @@ namespace IxriDor.Tests
         {
             string a = Id("B"), b = Id("B"), q = $"&FirstName=Asha&LastName=Rao&Addres={E("12 MG Road")}&City=Delhi&State=DL&Mobile=9876543210&AadharNo=123412341234&PinCode=110001&Email={E("a@x.in")}";
             Assert.Equal("Success", Call(AC + $"UpdateBioGraphical?AccessToken={Token}&PSID={a}" + q));
-            Assert.Equal("Success", Call(AC + $"UpdateBioGraphicalNEST?AccessToken={Token}&PSID={b}" + q + "&ExamDate=2027-01-15&MotherName=Sita&Gender=F&RollNo=R100&Percentage=91.5"));
+            var longAddress = new string('A', 60) + " " + new string('B', 60) + " " + new string('C', 30);   // split over ADDRESS1..3
+            Assert.Equal("Success", Call(AC + $"UpdateBioGraphicalNEST?AccessToken={Token}&PSID={b}" + q.Replace(E("12 MG Road"), E(longAddress)) + "&ExamDate=2027-01-15&MotherName=Sita&Gender=F&RollNo=R100&Percentage=91.5"));
+            var nest = ErpRecord("CI_AES_BIO_NEST_CI", b);
+            Assert.Equal(longAddress, (string)nest["ADDRESS1"] + nest["ADDRESS2"] + nest["ADDRESS3"]);
             Assert.Equal("12 MG Road", (string)ErpRecord("CI_AES_BIO_DATA_CI", a)["ADDRESS1"]);
-            Assert.Equal(("R100", "91.5"), ((string)ErpRecord("CI_AES_BIO_NEST_CI", b)["AES_EXT_ROLL_NO"], (string)ErpRecord("CI_AES_BIO_NEST_CI", b)["PERCENTAGE"]));
+            Assert.Equal(("R100", "91.5"), ((string)nest["AES_EXT_ROLL_NO"], (string)nest["PERCENTAGE"]));
             string Update(string psid, string rec) => Call(AC + "ERPUpdateBioGraphical", JsonConvert.SerializeObject(new { AccessToken = Token, PSID = psid, FirstName = "Asha", LastName = "Rao",
                 Addres = "14 MG Road", City = "Delhi", State = "DL", Mobile = "9876543210", Email = "a@x.in", recordId = rec, BirthDate = "2010-05-01", Percentage = "88", Grade = "A" }));
             Assert.Equal("[{\"recordId\":\"r1\",\"Status\":\"Success\"}]", Update(a, "r1"));

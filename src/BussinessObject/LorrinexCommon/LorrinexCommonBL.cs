@@ -126,11 +126,11 @@ namespace IxriDor.BussinessObject.LorrinexCommon
                 string strAddress4 = "";
                 string addressline = !string.IsNullOrWhiteSpace(Addres) ? Addres.Trim() : "";
                 string strsplitAddress = addressline;
-                if ((strsplitAddress.Length > 55) && (strsplitAddress.Length < 109))
+                if (strsplitAddress.Length > 55)
                 {
-                    strAddress2 = strsplitAddress.Substring(54, strsplitAddress.Length - 54); }
-                if ((strsplitAddress.Length > 110) && (strsplitAddress.Length < 160)) {
-                    strAddress3 = strsplitAddress.Substring(109, strsplitAddress.Length - 109); }
+                    strAddress2 = strsplitAddress.Substring(54, Math.Min(55, strsplitAddress.Length - 54)); }
+                if (strsplitAddress.Length > 109) {
+                    strAddress3 = strsplitAddress.Substring(109, Math.Min(50, strsplitAddress.Length - 109)); }
                 if (strsplitAddress.Length > 159) {
                     strAddress4 = strsplitAddress.Substring(159, strsplitAddress.Length - 159); }
                 if (strsplitAddress.Length > 55) {
@@ -204,11 +204,11 @@ namespace IxriDor.BussinessObject.LorrinexCommon
                 string strAddress4 = "";
                 string addressline = !string.IsNullOrWhiteSpace(Addres) ? Addres.Trim() : "";
                 string strsplitAddress = addressline;
-                if ((strsplitAddress.Length > 55) && (strsplitAddress.Length < 109))
+                if (strsplitAddress.Length > 55)
                 {
-                    strAddress2 = strsplitAddress.Substring(54, strsplitAddress.Length - 54); }
-                if ((strsplitAddress.Length > 110) && (strsplitAddress.Length < 160)) {
-                    strAddress3 = strsplitAddress.Substring(109, strsplitAddress.Length - 109); }
+                    strAddress2 = strsplitAddress.Substring(54, Math.Min(55, strsplitAddress.Length - 54)); }
+                if (strsplitAddress.Length > 109) {
+                    strAddress3 = strsplitAddress.Substring(109, Math.Min(50, strsplitAddress.Length - 109)); }
                 if (strsplitAddress.Length > 159) {
                     strAddress4 = strsplitAddress.Substring(159, strsplitAddress.Length - 159); }
                 if (strsplitAddress.Length > 55) {
@@ -525,7 +525,7 @@ namespace IxriDor.BussinessObject.LorrinexCommon
                 }
                 if ((strAdLen.Length) > 110)
                 {
-                    if ((strAdLen.Length) > 159)
+                    if ((strAdLen.Length) > 163)
                     {
                         strAddress3 = strAdLen.Substring(109, 55);
                     }
