@@ -17,6 +17,7 @@ public static class Payments
         public long Seq = DateTime.UtcNow.Ticks / 10000000;
     }
 
+    static readonly System.Text.Json.JsonSerializerOptions Relaxed = new() { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
     static JsonObject Parse(HttpRequest r) { try { return JsonNode.Parse(Journal.Body(r)) as JsonObject; } catch { return null; } }
     static IResult DigioError(int status, string code, string message) => Results.Json(new { code, message }, statusCode: status);
 
@@ -92,7 +93,7 @@ public static class Payments
             var b = Parse(r);
             if (b?["body"] is not JsonObject body) return null;
             using var h = new HMACSHA256(Encoding.UTF8.GetBytes(key));
-            var sig = Convert.ToBase64String(h.ComputeHash(Encoding.UTF8.GetBytes(body.ToJsonString())));
+            var sig = Convert.ToBase64String(h.ComputeHash(Encoding.UTF8.GetBytes(body.ToJsonString(Relaxed))));
             return b["head"]?["signature"]?.ToString() == sig ? body : null;
         }
 

@@ -140,7 +140,7 @@ namespace IxriDor.Tests
         public void C10_PaytmQrAndStatusSignedByPaytmCheckSum()
         {
             var h = Hosts.MitevikHeader();
-            string order = Id("ORD-", 16), body = "{\"mid\":\"LORRIN01\",\"orderId\":\"" + order + "\",\"amount\":\"1500.00\",\"businessType\":\"UPI_QR_CODE\"}";
+            string order = Id("ORD-", 16), body = "{\"mid\":\"LORRIN01\",\"orderId\":\"" + order + "\",\"amount\":\"1500.00\",\"businessType\":\"UPI_QR_CODE\",\"comment\":\"Fee ₹1500\"}";   // non-ASCII: sent by UTF-8 byte count
             string Signed(string b) => "{\"body\":" + b + ",\"head\":{\"signature\":\"" + Call(AC + "PaytmCheckSum", b) + "\"}}";
             var qr = JObject.Parse(Call(AC + "CreateQRCodePaytm", Signed(body), h))["body"];
             Assert.Equal(("SUCCESS", order), ((string)qr["resultInfo"]["resultStatus"], (string)qr["orderId"]));

@@ -1260,7 +1260,7 @@ namespace IxriDor.BussinessObject.LorrinexCommon
                 {
                     WebRequest.Method = "Post";
                     WebRequest.ContentType = "application/json";
-                    WebRequest.ContentLength = data.Length;
+                    WebRequest.ContentLength = Encoding.UTF8.GetByteCount(data);
                     var streamwri = new StreamWriter(WebRequest.GetRequestStream());
                     string strData = data.ToString();
                     streamwri.Write(strData);
