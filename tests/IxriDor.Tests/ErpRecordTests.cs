@@ -252,6 +252,29 @@ namespace IxriDor.Tests
             Assert.Equal("Failed", Post("UpdateTransStatus_Outsatnding", Status("V-none-" + v)));
         }
 
+        [Fact] // 32, 33
+        public void ProvisionalAdmissionsAndTheirPickUpAreRecorded()
+        {
+            string p1 = "PMR" + Num(9), p2 = "PMR" + Num(9), psid = Student();
+            object Prov(string pmr) => new { SfId = "SF" + pmr, CenterId = "C01", Term = "2610", CrsCode = "100200", Name = "Kiran", State = "Delhi", City = "Delhi",
+                Address = "Main Road", Stream = "Medical", Email = "k@students.example", PMRNo = pmr, Paymode = "Cheque", PayModeNo = "CH1", PayDate = "2026-12-01",
+                BankName = "Bank", Amount = "5000", Foc = "N", Psid = psid, Usid = "U1", CreatedBy = "epmr", DepositeDate = "2026-12-02", PMRType = "1",
+                PaidStudentNo = "1", FreeStudentNo = "0", SDID = "S1", MobileNo = "9" + Num(9), SecurityDeposit = "N", CashierOffice = "CO1",
+                PaymentDetail = new[] { new { PayMode = "Cheque", PayModeNo = "CH1", PayModeDate = "2026-12-01", BankName = "Bank", Amount = "3000", TransId = "T1", VoucherID = "V1", TransStatus = "Success" },
+                                        new { PayMode = "Cash", PayModeNo = "", PayModeDate = "2026-12-01", BankName = "", Amount = "2000", TransId = "T2", VoucherID = "V2", TransStatus = "Success" } } };
+            var answer = JArray.Parse(Post("PushProvisionalData", new[] { Prov(p1), Prov(p2), Prov(p1) }));
+            Assert.Equal(new[] { "200", "200", "409" }, answer.Select(a => (string)a["ResponseCode"]));
+            Assert.Equal("SF" + p1, (string)answer[0]["SFId"]);
+            var id = Rows("select id from sysadm.ps_aks_provisional where pmrno = @p0 and emplid = @p1", p1, psid).Single()["id"];
+            Assert.Equal(new[] { 3000, 2000 }, Rows("select amount from sysadm.ps_aks_provisional_pay where pmrid = @p0 order by id", id).Select(r => (int)r["amount"]));
+
+            object Pickup(string pmr) => new { PMRNO = pmr, Remarks = "Picked up at centre", Status = "Approved", CreatedBy = "caller1", CallDuration = "120",
+                StartTime = "10:00", EndTime = "10:02", ApprovalDateTime = "2026-12-03 10:02" };
+            Assert.Equal("\"success\"", Post("PushPickUpConfirmation", new[] { Pickup(p1), Pickup(p2) }));
+            Assert.Equal(2, Rows("select 1 from sysadm.ps_aks_provisional where pmrno in (@p0, @p1) and pickup_flag = 'Approved'", p1, p2).Count);
+            Assert.StartsWith("\"Failed", Post("PushPickUpConfirmation", new[] { Pickup("PMR-none-" + p1) }));
+        }
+
         static string Received(string partner) => new System.Net.WebClient().DownloadString("http://127.0.0.1:8090/_received?partner=" + partner);
 
         [Fact] // 36

@@ -253,6 +253,7 @@ namespace IxriDor.DataRepository.Pririro
                     cmd.Parameters.Add(param22);
                     OracleParameter param23 = new OracleParameter("RtnPMRno", OracleDbType.Varchar2, "", ParameterDirection.InputOutput);
                     OracleParameter param24 = new OracleParameter("RtnProvisionalId", OracleDbType.Int32, 0, ParameterDirection.InputOutput);
+                    cmd.Parameters.Add(param23);
                     cmd.Parameters.Add(param24);
                     OracleParameter param25 = new OracleParameter("Centerid", OracleDbType.Varchar2, prData.CenterId, ParameterDirection.Input);
                     OracleParameter param26 = new OracleParameter("Term", OracleDbType.Int32, Term, ParameterDirection.Input);
