@@ -63,7 +63,8 @@ namespace IxriDor.Tests
             var all = Arr(Post("GetAllConcession", new { PSID = psid, BU = bu, AcadCareer = "UGRD", Term = "2610", Course_ID = "100200", SubCategory = "FAMILY" }));
             Assert.Equal("SIBLING", (string)all.Single()["CATEGORY"]);
             Assert.Contains("InvalidInput", Post("GetConcCatWeb", new { PSID = psid, BU = bu }));
-            Assert.NotEmpty(Rows("select 1 from ixridor.tbl_website_api_log where apitype = 'GetConcCatWeb' and request like @p0", "%" + psid + "%"));
+            // request and answer, both under the operation's own name
+            Assert.Equal(2, Rows("select 1 from ixridor.tbl_website_api_log where apitype = 'GetAllConcession' and request like @p0", "%" + psid + "%").Count);
         }
 
         [Fact] // 37

@@ -119,7 +119,7 @@ namespace IxriDor.BussinessObject.Pririro
 
                 }
 
-                ExLog.InsertAPILog("GetConcExAakashian", "Website", dataResult, result, "");
+                ExLog.InsertAPILog("GetAllConcession", "Website", dataResult, result, "");
                 return result;
             }
             catch (Exception exIns)

@@ -677,10 +677,7 @@ namespace IxriDor.DataRepository.Pririro
                 StatusincertAPILog = "Failed: " + ex.Message.ToString();
                 ExLog.SaveExLog(GetType().Name + "_" + MethodBase.GetCurrentMethod().Name, ex, sp);
             }
-            // This call is logged under the same name as GetConcExAakashianERP, so log entries
-            // from the two methods share that label and can only be told apart through the
-            // exception log, which uses the real method name.
-            ExLog.InsertAPILog("GetConcExAakashianERP", "Website", PSID, StatusincertAPILog, "");
+            ExLog.InsertAPILog("GetAllConcessionERP", "Website", PSID, StatusincertAPILog, "");
             return dtConcExAA;
         }
 
