@@ -218,6 +218,7 @@ namespace IxriDor.Tests
             Assert.StartsWith("AIATS2", (string)card["RollNo"]);
             Assert.Equal((string)card["RollNo"], (string)JObject.Parse(Post("GetAIATSAdmitCard", new { PSID = psid, TestCode = "AIATS2" }))["RollNo"]);
             Assert.Contains(psid, Received("aiats"));
+            Assert.StartsWith("Failed", Post("GetAIATSAdmitCard", new { PSID = psid }));   // the portal refuses a request without its test
         }
 
         [Fact] // 21
