@@ -35,6 +35,11 @@ app.MapFallback((HttpRequest r) => Results.Json(new { error = "no stand-in route
 Crm.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
+Zoho.Map(app, j);
+Daffodil.Map(app, j);
+LearnTron.Map(app, j);
+ErpRest.Map(app, j);
+FaceReco.Map(app, j);
 
 app.Run();
 

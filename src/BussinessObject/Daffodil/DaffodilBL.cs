@@ -19,7 +19,7 @@ namespace IxriDor.BussinessObject.Daffodil
     {
         /// <summary>
         /// Status 1 means the reply reported success, 2 means any other reply, and 3 means an
-        /// exception. If the data layer returns null, the result is "failed" and no status is
+        /// exception. If the data layer returns null or no row, the result is "failed" and no status is
         /// written.
         /// </summary>
         internal string AntheDataSync(string accessToken, string voucherIds)
@@ -30,7 +30,7 @@ namespace IxriDor.BussinessObject.Daffodil
             try
             {
                 dtAntheData = new DaffodilDR().AntheDataSync(accessToken, voucherIds);
-                if (dtAntheData != null)
+                if (dtAntheData is System.Data.DataTable found && found.Rows.Count > 0)
                 {
                     System.Data.DataTable dataTable = (System.Data.DataTable)dtAntheData;
                     string dataTableToJson = DataTableToJson(dataTable).Replace(@"\", "").Replace(@"""u003c""", @"{""").Replace(@"""u003e""", @"""}");

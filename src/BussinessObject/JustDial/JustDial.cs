@@ -22,6 +22,7 @@ namespace IxriDor.BussinessObject.JustDial
             XmlDocument xDoc = new XmlDocument();
             xDoc.XmlResolver = null;
             xDoc.Load(response.GetResponseStream());
+            response.Close();
             string path = "response/result";
             XmlNodeList nodes = xDoc.SelectNodes(path);
             int flag = 0;
