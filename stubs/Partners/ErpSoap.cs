@@ -1,4 +1,4 @@
-// Stands in for the ERP's SOAP component interfaces (App.config ERP_CI_*_URL -> /erp/<interface>), which the generated
+// Stands in for the ERP's SOAP component interfaces (App.config ERP_CI_*_URL -> /erpci/<interface>), which the generated
 // proxies in src/WebReference call (e.g. CI_AES_RT_RECEIPT_CI_C: Create__CompIntfc__AES_RT_RECEIPT_CI, document/literal).
 // It answers <RequestElement>Response in the request's namespace with <notification>1</notification> when the request
 // carries an EMPLID (0 otherwise) and <detail> holding the request's own values plus the id it issued for the record.
@@ -10,9 +10,9 @@ public static class ErpSoap
 
     public static void Map(WebApplication app, Journal j)
     {
-        var s = j.State<State>("erp");
+        var s = j.State<State>("erpci");
         XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/";
-        app.MapPost("/erp/{ci}", (string ci, HttpRequest r) =>
+        app.MapPost("/erpci/{ci}", (string ci, HttpRequest r) =>
         {
             XElement req;
             try { req = XDocument.Parse(Journal.Body(r)).Root.Element(soap + "Body").Elements().First(); }

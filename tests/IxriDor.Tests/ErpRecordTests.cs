@@ -250,7 +250,7 @@ namespace IxriDor.Tests
             for (int i = 0; i < 40 && (log == null || log.Count == 0); i++, System.Threading.Thread.Sleep(500))
                 log = Rows("select log from dbo.tbl_voucher_log where voucherid = @p0 and paymentstatus = 'CI_AES_RT_RECEIPT_CI_C_UpdateTransStatus_Outsatnding'", v);
             Assert.Contains("\"Value\":1", (string)log.Single()["log"]);
-            Assert.Contains(psid, Received("erp"));
+            Assert.Contains(psid, Received("erpci"));
             Assert.Equal("Failed", Post("UpdateTransStatus_Outsatnding", Status("V-none-" + v)));
         }
 
