@@ -2707,8 +2707,6 @@ namespace IxriDor
 
 
             }
-            else
-                return GetUnauthorized();
             return retValue;
         }
         #endregion

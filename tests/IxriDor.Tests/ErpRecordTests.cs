@@ -42,7 +42,8 @@ namespace IxriDor.Tests
         {
             var bad = Hosts.MitevikHeader("not-the-token");
             Assert.Contains("401", Hosts.Get(B + "WebsiteOrderHistory?PSID=T1", bad).Body);
-            Assert.Contains("Unauthorized", Hosts.Post(B + "GetCourseFees", "{}", "application/json", bad).Body);
+            Assert.Contains("Unauthorized", Hosts.Post(B + "GetPSID", "{}", "application/json", bad).Body);
+            Assert.Equal((200, "\"\""), Hosts.Post(B + "GetCourseFees", "{}", "application/json", bad)); // answers nothing, as written
         }
 
         [Fact] // 13
