@@ -1,4 +1,4 @@
-// Stands in for the ERP's SOAP component interfaces (App.config ERP_CI_*_URL -> http://127.0.0.1:8090/erp/<CI>), which
+// Stands in for the ERP's SOAP component interfaces (App.config ERP_CI_*_URL -> http://127.0.0.1:8090/erpci/<CI>), which
 // the generated proxies call (SOAP 1.1, document/literal, bare; e.g. CI_AES_RT_RECEIPT_CI_C sends
 // Create__CompIntfc__AES_RT_RECEIPT_CI): the body's element <Create|Get|Find|Updatedata>__CompIntfc__<NAME> names the
 // method; its leaf elements are the record's fields. Records are kept per component interface.
@@ -32,8 +32,8 @@ public static class ErpSoap
 
     public static void Map(WebApplication app, Journal j)
     {
-        var s = j.State<State>("erp");
-        app.MapPost("/erp/{ci}", (string ci, HttpRequest r) =>
+        var s = j.State<State>("erpci");
+        app.MapPost("/erpci/{ci}", (string ci, HttpRequest r) =>
         {
             XElement op;
             try { op = XDocument.Parse(Journal.Body(r)).Root.Element(Soap + "Body").Elements().First(); }
@@ -77,6 +77,6 @@ public static class ErpSoap
             }
         });
         // What the ERP holds for a component interface (tests read it back).
-        app.MapGet("/erp/{ci}/records", (string ci) => { lock (s) return Results.Json(s.Records.GetValueOrDefault(ci) ?? new()); });
+        app.MapGet("/erpci/{ci}/records", (string ci) => { lock (s) return Results.Json(s.Records.GetValueOrDefault(ci) ?? new()); });
     }
 }
