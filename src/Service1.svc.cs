@@ -225,7 +225,7 @@ namespace IxriDor
         {
             string accessToken = "Dorvefenaccestoken";
             DateTime now = DateTime.Now;
-            return new DorveFen().getRCC(accessToken, now.ToString("dd/MM/yyyy"));
+            return new DorveFen().getRCC(accessToken, now.ToString("yyyy-MM-dd"));
         }
         public string saveStudent(string accessToken, string firstName, string lastName, string mobile, string emailId, string city, string state, string source, string streamId, string courseHeadTypeId, string courseId, string centerId)
         {

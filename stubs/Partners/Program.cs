@@ -35,6 +35,9 @@ app.MapFallback((HttpRequest r) => Results.Json(new { error = "no stand-in route
 Crm.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
+DorveFen.Map(app, j);
+Lms.Map(app, j);
+Educatorcom.Map(app, j);
 
 app.Run();
 

@@ -106,9 +106,6 @@ namespace IxriDor.DataRepository.DorveFen
             DataTable dt = new DataTable();
             try
             {
-                // The incoming date argument is always replaced here, so every call queries the
-                // same receipt day whatever the caller passes.
-                date = "2017-03-07";
                 string[] d1 = date.Split('-');
                 string dt1 = d1[0];
                 string dt2 = d1[1];

@@ -342,10 +342,6 @@ namespace IxriDor.BussinessObject.DorveFen.DorveFenApi
                     while (count > 0)
                     {
                         string str = new string(chunk, 0, count);
-                        if (statusCode1 == 200)
-                        {
-                            str = "Success";
-                        }
                         responsestring += str;
                         count = streamReader.Read(chunk, 0, 256);
                     }
@@ -770,7 +766,7 @@ namespace IxriDor.BussinessObject.DorveFen.DorveFenApi
             _API_URL = URLUtils.GetAuthenticatedUrl(LOGIN, "POST");
 
             Tuple<string, int> findata = GetData_POST_CREATUSER(_API_URL, _AuthToken, parameters);
-            return "";
+            return Util.HttpCodeResponse.CustomResponseWithCode(findata.Item2.ToString(), findata.Item1);
         }
 
         public static string MapUserSSO(string Uid, string SSO_Username)
