@@ -47,3 +47,94 @@ begin
     return query select e.examtype, e.examname, e.examdate, e.rollno, e.testrecid
                  from ixridor.tbl_educatorcom_exam e where e.psid = $1 order by e.examdate, e.id;
 end $$;
+
+-- iTutor app leads (ItutorAppSaveLead / ItutorAppSaveLeadNew). Schemas sf, lms, dbo.
+create schema if not exists sf;
+create schema if not exists lms;
+create schema if not exists dbo;
+
+-- App SKU -> LMS/CRM course mapping ([SF].[SP_GetLMS_SFDC_MappedData] 'Nid','SubType','SubId'; _New 'SKU').
+create table if not exists sf.tbl_itutor_sku_mapping (
+    id serial primary key, lms_sku_nid varchar(20), subscription_type varchar(50), subscription_id varchar(20), sku varchar(100),
+    lms_sfdc_centerid varchar(10), lms_sfdc_class varchar(20), lms_sfdc_courseid varchar(20), lms_sfdc_priority varchar(10),
+    lms_sfdc_stream varchar(50), lms_sfdc_strmcrsid varchar(10), lms_sfdc_term varchar(10));
+
+create or replace function sf.sp_getlms_sfdc_mappeddata(nid text, subtype text, subid text)
+returns setof sf.tbl_itutor_sku_mapping language plpgsql as $$
+begin
+    return query select * from sf.tbl_itutor_sku_mapping m
+                 where m.lms_sku_nid = $1 and m.subscription_type = $2 and m.subscription_id = $3 order by m.id limit 1;
+end $$;
+
+create or replace function sf.sp_getlms_sfdc_mappeddata_new(sku text)
+returns setof sf.tbl_itutor_sku_mapping language plpgsql as $$
+begin
+    return query select * from sf.tbl_itutor_sku_mapping m where m.sku = $1 order by m.id limit 1;
+end $$;
+
+-- LMS stream-course master (lms.tbl_StreamCrsMaster) and course heads (tbl_CrsHeadType).
+create table if not exists lms.tbl_streamcrsmaster (id int primary key, streamid int, coursetypeid int, courseheadtypeid int);
+create table if not exists lms.tbl_crsheadtype (crsheadtypeid int primary key, crsheadname varchar(50));
+
+-- LMS inquiries: [LMS].[InsertLMSRecordAPI] saves the student and its inquiry, @USID/@SDID/@CampusID/@Return_Message out.
+-- A mobile already on file gives that student's ids back.
+create sequence if not exists lms.seq_usid start 100000001;
+create sequence if not exists lms.seq_sdid start 500000001;
+create table if not exists lms.tbl_student (
+    usid varchar(12) primary key, sdid varchar(12) unique, firstname varchar(100), lastname varchar(100), mobile varchar(20), email varchar(200),
+    city varchar(100), state varchar(50), source varchar(20), stream varchar(10), courseheadtypeid varchar(10), coursetypeid varchar(10),
+    center varchar(10), classstudying varchar(50), inquirystatus varchar(50), term varchar(10), courseid varchar(20), uid varchar(30),
+    gps_location varchar(100), statetb varchar(50), citytb varchar(50), pincode varchar(20), createdby varchar(100),
+    created_on timestamp not null default localtimestamp);
+
+drop function if exists lms.insertlmsrecordapi;
+create function lms.insertlmsrecordapi(inquirytypeid text default null, source text default null, firstname text default null,
+    lastname text default null, dob text default null, gender text default null, gfname text default null, goccupation text default null,
+    mothername text default null, address text default null, city text default null, state text default null, phone text default null,
+    email text default null, mobile text default null, aflag text default null, createdby text default null, category text default null,
+    phoneother text default null, schoolname text default null, lastpercentage text default null, lastgrade text default null,
+    classstudying text default null, imagefilepath text default null, parentsalutation text default null, edusession text default null,
+    ipaddress text default null, almscreatedby text default null, stream text default null, courseheadtypeid text default null,
+    coursetypeid text default null, center text default null, inquirytype text default null, inquirydate text default null,
+    inquirystatus text default null, acstscholarshippercentage text default null, concpercentageoffered text default null,
+    mktperson text default null, regdone text default null, remarks text default null, followupdate text default null,
+    utmsource text default null, term text default null, courseid text default null, uid text default null,
+    gps_location text default null, statetb text default null, citytb text default null, pincode text default null,
+    out usid text, out sdid text, out campusid text, out return_message text)
+language plpgsql as $$
+declare s lms.tbl_student;
+begin
+    if coalesce(firstname, '') = '' or coalesce(mobile, '') = '' then
+        return_message := 'First Name and Mobile are mandatory'; return;
+    end if;
+    select * into s from lms.tbl_student t where t.mobile = insertlmsrecordapi.mobile order by t.created_on limit 1;
+    if found then
+        usid := s.usid; sdid := s.sdid; campusid := s.center; return_message := 'Student already exists'; return;
+    end if;
+    usid := nextval('lms.seq_usid')::text; sdid := nextval('lms.seq_sdid')::text; campusid := center;
+    insert into lms.tbl_student values (usid, sdid, firstname, lastname, mobile, email, city, state, source, stream, courseheadtypeid,
+        coursetypeid, center, classstudying, inquirystatus, term, courseid, uid, gps_location, statetb, citytb, pincode, createdby);
+    return_message := 'Record saved successfully';
+end $$;
+
+-- [LMS].[AddUTMS]: the campaign tags of an inquiry.
+create table if not exists lms.tbl_utms (
+    id bigserial primary key, sdid bigint, utmid varchar(200), utmsource varchar(200), utmcampaign varchar(200), utmmedium varchar(200),
+    gclid varchar(200), createdby varchar(100), created_on timestamp not null default localtimestamp);
+
+create or replace function lms.addutms(sdid bigint, utmid text default null, utmsource text default null, utmcampaign text default null,
+    utmmedium text default null, gclid text default null, createdby text default null)
+returns void language plpgsql as $$
+begin
+    insert into lms.tbl_utms (sdid, utmid, utmsource, utmcampaign, utmmedium, gclid, createdby) values ($1, $2, $3, $4, $5, $6, $7);
+end $$;
+
+-- SP_insertiTutorAppSaveLeadNewLog @RequestString, @ResponseString, @Exception.
+create table if not exists dbo.tbl_itutorappsaveleadnew_log (
+    id bigserial primary key, requeststring text, responsestring text, exception text, created_on timestamp not null default localtimestamp);
+
+create or replace function dbo.sp_insertitutorappsaveleadnewlog(requeststring text default null, responsestring text default null, exception text default null)
+returns void language plpgsql as $$
+begin
+    insert into dbo.tbl_itutorappsaveleadnew_log (requeststring, responsestring, exception) values ($1, $2, $3);
+end $$;

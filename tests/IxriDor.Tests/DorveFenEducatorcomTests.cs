@@ -51,6 +51,29 @@ namespace IxriDor.Tests
         }
 
         [Fact]
+        public void ItutorAppSaveLeadAndSaveLeadNewSaveTheLeadAtTheLms()
+        {
+            int nid = new Random().Next(100000, 999999);
+            string token = Hosts.SeedToken(), sku = "ITUT-" + U(), m1 = Mobile(), m2 = Mobile();
+            Hosts.Rows("insert into lms.tbl_streamcrsmaster values (158, 1, 12, 4) on conflict do nothing returning id");
+            Hosts.Rows("insert into sf.tbl_itutor_sku_mapping (lms_sku_nid, subscription_type, subscription_id, sku, lms_sfdc_centerid, lms_sfdc_class, lms_sfdc_courseid, lms_sfdc_priority, lms_sfdc_strmcrsid, lms_sfdc_term) " +
+                "values (@n, 'Monthly', '11', @s, '007', 'XI', '667877', '1', '158', '2026') returning id", ("n", nid.ToString()), ("s", sku));
+            string Lead(string path, string mobile, string first, string extra) => Hosts.Post(TB + path,
+                $"{{\"UID\":{nid},\"FirstName\":\"{first}\",\"LastName\":\"Rao\",\"Mobile\":{mobile},\"Email\":\"a@x.in\",\"SKUID\":{nid},\"SubScriptionID\":11,\"CourseType\":\"Monthly\",\"AccessToken\":\"{token}\",\"state\":\"RJ\"{extra}}}", Json).Body;
+            var first = Parse(Lead("ItutorAppSaveLead", m1, "Asha", ""));
+            var second = Parse(Lead("ItutorAppSaveLeadNew", m2, "Ravi Kumar", $",\"SKU\":\"{sku}\",\"Source\":\"Lorrinex iTutor Android registration\""));
+            foreach (var (answer, mobile, source) in new[] { (first, m1, "3202"), (second, m2, "3203") })
+            {
+                Assert.Equal("200", (string)answer["StatusCode"]);
+                var row = Hosts.Rows("select sdid, source, coursetypeid, classstudying from lms.tbl_student where mobile = @m", ("m", mobile)).Single();
+                Assert.Equal(((string)answer["SDID"], source, "158", "XI"), ((string)row["sdid"], (string)row["source"], (string)row["coursetypeid"], (string)row["classstudying"]));
+                Assert.Single(Hosts.Rows("select 1 from lms.tbl_utms where sdid = @s", ("s", long.Parse((string)answer["SDID"]))));
+            }
+            Assert.Equal("success", (string)Hosts.Rows("select exception from dbo.tbl_itutorappsaveleadnew_log where requeststring like @m", ("m", $"%{m2}%")).Single()["exception"]);
+            Assert.Contains("Mobile Number should be 10 digit", (string)Parse(Lead("ItutorAppSaveLead", "98222", "Asha", ""))["Message"]);
+        }
+
+        [Fact]
         public void ItutorForgetPasswordTextsTheLinkToTheStudentsMobile()
         {
             string psid = "F" + U(), token = Hosts.SeedToken(), mobile = Mobile(), url = "http://app.example/reset/" + U();
