@@ -82,6 +82,7 @@ namespace IxriDor.Tests
             Assert.Equal((mobile.Substring(0, 2) + "******" + mobile.Substring(8), "200"), ((string)answer["Mobile"], (string)answer["StatusCode"]));
             Assert.Contains(Received("sms"), e => ((string)e["query"]).Contains(mobile) && ((string)e["query"]).Contains(Q(url)));
             Assert.Contains("11 digit", Hosts.Post(TB + "ItutorForgetPassword", $"{{\"PSID\":\"{psid}0\",\"Url\":\"{url}\",\"AccessToken\":\"{token}\"}}", Json).Body);
+            Assert.Equal("Invalid data or datatype in JSON", (string)Parse(Hosts.Post(TB + "ItutorForgetPassword", "{\"PSID\":", Json).Body)["Message"]);
         }
 
         // A DorveFen user made through CreateUser (HDR+DB token); its answer.

@@ -213,7 +213,7 @@ namespace IxriDor.BussinessObject.DorveFen {
                 result = HttpCodeResponse.GetStatusbyComStatus((int)ComServiceStatus.InvalidDataOrDataType, "");
                 IxriDor.AutehnticationViewModel.Response errResult = new IxriDor.AutehnticationViewModel.Response();
                 errResult = JsonConvert.DeserializeObject<IxriDor.AutehnticationViewModel.Response>(result);
-                itutorForgetResponse.PSID = itutorForgetRequest.PSID.ToString();
+                itutorForgetResponse.PSID = itutorForgetRequest.PSID;
                 itutorForgetResponse.Mobile = null;
                 itutorForgetResponse.Email = null;
                 itutorForgetResponse.StatusCode = errResult.ResponseCode.ToString();
@@ -228,7 +228,7 @@ namespace IxriDor.BussinessObject.DorveFen {
                     result = HttpCodeResponse.GetStatusbyComStatus((int)ComServiceStatus.Unauthorized, "");
                     IxriDor.AutehnticationViewModel.Response errResult = new IxriDor.AutehnticationViewModel.Response();
                     errResult = JsonConvert.DeserializeObject<IxriDor.AutehnticationViewModel.Response>(result);
-                    itutorForgetResponse.PSID = itutorForgetRequest.PSID.ToString();
+                    itutorForgetResponse.PSID = itutorForgetRequest.PSID;
                     itutorForgetResponse.Mobile = null;
                     itutorForgetResponse.Email = null;
                     itutorForgetResponse.StatusCode = errResult.ResponseCode.ToString();
@@ -334,7 +334,7 @@ namespace IxriDor.BussinessObject.DorveFen {
                 result = HttpCodeResponse.Failed(ex.Message);
                 IxriDor.AutehnticationViewModel.Response errResult1 = new IxriDor.AutehnticationViewModel.Response();
                 errResult1 = JsonConvert.DeserializeObject<IxriDor.AutehnticationViewModel.Response>(result);
-                itutorForgetResponse.PSID = itutorForgetRequest.PSID.ToString();
+                itutorForgetResponse.PSID = itutorForgetRequest.PSID;
                 itutorForgetResponse.Mobile = null;
                 itutorForgetResponse.Email = null;
                 itutorForgetResponse.StatusCode = errResult1.ResponseCode.ToString();
