@@ -138,3 +138,9 @@ returns void language plpgsql as $$
 begin
     insert into dbo.tbl_itutorappsaveleadnew_log (requeststring, responsestring, exception) values ($1, $2, $3);
 end $$;
+
+-- Platform users made through CreateUser (SqlBulkCopy into IxriDor.Users, DorveFenPush.cs SaveUser; its column
+-- mappings match names case-sensitively, hence the quoted names).
+create table if not exists ixridor.users (
+    id bigserial primary key, "Name" varchar(200), "Email" varchar(200), "Password" varchar(200), "Phone" varchar(20), "Class" varchar(50),
+    "Stream" varchar(50), "Groups" varchar(200), "UID" varchar(30), "LoginVia" varchar(30), created_on timestamp not null default localtimestamp);

@@ -112,6 +112,8 @@ namespace IxriDor.Tests
             Assert.Contains(Received("DOMAIN"), e => (string)e["path"] == "/DOMAIN/api/createuser" && ((string)e["body"]).Contains(name));
             var log = Hosts.Rows("select request, response from ixridor.tbl_website_api_log where apitype = 'CreateUser' and request like @n", ("n", $"%{name}%")).Single();
             Assert.DoesNotContain("pw-" + name, (string)log["request"]);
+            var saved = Hosts.Rows("select \"UID\" as uid, \"LoginVia\" as loginvia from ixridor.users where \"Name\" = @n", ("n", name)).Single();
+            Assert.Equal((uid, "email"), ((string)saved["uid"], (string)saved["loginvia"]));
             Assert.Equal(401, (int)Parse(Hosts.Post(TB + "CreateUser", "{}", Json, Hosts.MitevikHeader("wrong" + token)).Body)["ResponseCode"]);
         }
 

@@ -106,6 +106,7 @@ namespace IxriDor.BussinessObject.DorveFen.DorveFenApi
                     drUser["StateCode"] = users.statecode;
                     drUser["CentreCode"] = users.centrecode;
                     dtUser.Rows.Add(drUser);
+                    save.SaveUserToDataBase(dtUser);
                 }
             }
 
