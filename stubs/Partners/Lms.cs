@@ -1,6 +1,6 @@
 // Stands in for the LMS WCF service (App.config client endpoint LMSServices, basicHttpBinding, SOAP 1.1 at
 // /lms/LMSServices.svc, contract LMS_Service.ILMSServices, namespace http://tempuri.org/): the operations the
-// code calls, SaveStudent (registers a student: USID and SDID issued, a mobile is one student) and
+// code calls, SaveStudent (registers a student: USID n and SDID "SD"+n issued, a mobile is one student) and
 // UpdateTransStatus (a voucher's payment status for a student's USID/SDID). Students are kept in memory.
 using System.Xml.Linq;
 
