@@ -144,3 +144,35 @@ end $$;
 create table if not exists ixridor.users (
     id bigserial primary key, "Name" varchar(200), "Email" varchar(200), "Password" varchar(200), "Phone" varchar(20), "Class" varchar(50),
     "Stream" varchar(50), "Groups" varchar(200), "UID" varchar(30), "LoginVia" varchar(30), created_on timestamp not null default localtimestamp);
+
+-- The lead's CRM side (the thread SaveStudentSalesForce): ERP value of an LMS inquiry status
+-- ([SF].[USP_GetErpValueOFInquiryStatus] 'status'), the inquiry's ERP course mapping ([SF].[USP_StudentMapingWithErpService])
+-- and the CRM lead call log ([SF].USP_InsertSaleForceLeadLog).
+create table if not exists sf.tbl_inquirystatus_map (lms_status varchar(50) primary key, erp_status varchar(50));
+
+create or replace function sf.usp_geterpvalueofinquirystatus(lmsstatus text)
+returns text language plpgsql as $$
+begin
+    return (select m.erp_status from sf.tbl_inquirystatus_map m where m.lms_status = $1);
+end $$;
+
+create table if not exists sf.tbl_student_erp_mapping (
+    id bigserial primary key, sdid bigint, courseid varchar(20), term varchar(10), createdby varchar(100), campus varchar(10),
+    campaignid varchar(50), classcourse varchar(50), created_on timestamp not null default localtimestamp);
+
+create or replace function sf.usp_studentmapingwitherpservice(sdid bigint, courseid text default null, term text default null,
+    createdby text default null, campus text default null, campaignid text default null, classcourse text default null)
+returns void language plpgsql as $$
+begin
+    insert into sf.tbl_student_erp_mapping (sdid, courseid, term, createdby, campus, campaignid, classcourse) values ($1, $2, $3, $4, $5, $6, $7);
+end $$;
+
+create table if not exists sf.tbl_saleforce_lead_log (
+    id bigserial primary key, sdid bigint, requeststring text, responsestring text, createdby varchar(100),
+    created_on timestamp not null default localtimestamp);
+
+create or replace function sf.usp_insertsaleforceleadlog(sdid bigint, requeststring text default null, responsestring text default null, createdby text default null)
+returns void language plpgsql as $$
+begin
+    insert into sf.tbl_saleforce_lead_log (sdid, requeststring, responsestring, createdby) values ($1, $2, $3, $4);
+end $$;

@@ -67,7 +67,14 @@ namespace IxriDor.Tests
                 Assert.Equal("200", (string)answer["StatusCode"]);
                 var row = Hosts.Rows("select sdid, source, coursetypeid, classstudying from lms.tbl_student where mobile = @m", ("m", mobile)).Single();
                 Assert.Equal(((string)answer["SDID"], source, "158", "XI"), ((string)row["sdid"], (string)row["source"], (string)row["coursetypeid"], (string)row["classstudying"]));
-                Assert.Single(Hosts.Rows("select 1 from lms.tbl_utms where sdid = @s", ("s", long.Parse((string)answer["SDID"]))));
+                var sdid = long.Parse((string)answer["SDID"]);
+                Assert.Single(Hosts.Rows("select 1 from lms.tbl_utms where sdid = @s", ("s", sdid)));
+                // The CRM side runs on its own thread: its ERP course mapping and the lead it sent (logged with the CRM's answer).
+                var until = DateTime.Now.AddSeconds(60);
+                while (Hosts.Rows("select 1 from sf.tbl_saleforce_lead_log where sdid = @s", ("s", sdid)).Count == 0 && DateTime.Now < until) System.Threading.Thread.Sleep(500);
+                var lead = JObject.Parse((string)Hosts.Rows("select requeststring from sf.tbl_saleforce_lead_log where sdid = @s", ("s", sdid)).Single()["requeststring"])["records"][0];
+                Assert.Equal((mobile, (string)row["sdid"]), ((string)lead["EVTELIO_Primary_Mobile_Number__c"], (string)lead["EVTELIO_SDID__c"]));
+                Assert.Single(Hosts.Rows("select 1 from sf.tbl_student_erp_mapping where sdid = @s and courseid = '667877'", ("s", sdid)));
             }
             Assert.Equal("success", (string)Hosts.Rows("select exception from dbo.tbl_itutorappsaveleadnew_log where requeststring like @m", ("m", $"%{m2}%")).Single()["exception"]);
             Assert.Contains("Mobile Number should be 10 digit", (string)Parse(Lead("ItutorAppSaveLead", "98222", "Asha", ""))["Message"]);

@@ -621,8 +621,8 @@ namespace IxriDor.DataRepository.DorveFen
         }
 
         /// <summary>
-        /// Passes the status as a quoted literal in command text, even though the command type is
-        /// StoredProcedure. Any failure, including a null scalar, returns "New".
+        /// Passes the status as a quoted literal in command text. Any failure, including a null
+        /// scalar, returns "New".
         /// </summary>
         public string GetInquiryStatus(string LMSstatus)
         {
@@ -630,7 +630,7 @@ namespace IxriDor.DataRepository.DorveFen
             try
             {
                 string sqlQryText = "[SF].[USP_GetErpValueOFInquiryStatus] '" + EscapeSqlLiteral(LMSstatus) + "'";
-                var r4 = new ApiSqlFactory(ApiConnectionName.Get.AESLFMSDB).executeSql(sqlQryText, CommandType.StoredProcedure, ConnectionCommandExecutionType.Get.Scalar);
+                var r4 = new ApiSqlFactory(ApiConnectionName.Get.AESLFMSDB).executeSql(sqlQryText, CommandType.Text, ConnectionCommandExecutionType.Get.Scalar);
                 status = r4.ToString();
             }
             catch (Exception ex)
