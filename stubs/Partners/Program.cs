@@ -44,6 +44,9 @@ ErpRest.Map(app, j);
 FaceReco.Map(app, j);
 Aiats.Map(app, j);
 ErpSoap.Map(app, j);
+DorveFen.Map(app, j);
+Lms.Map(app, j);
+Educatorcom.Map(app, j);
 
 app.Run();
 

@@ -106,9 +106,6 @@ namespace IxriDor.DataRepository.DorveFen
             DataTable dt = new DataTable();
             try
             {
-                // The incoming date argument is always replaced here, so every call queries the
-                // same receipt day whatever the caller passes.
-                date = "2017-03-07";
                 string[] d1 = date.Split('-');
                 string dt1 = d1[0];
                 string dt2 = d1[1];
@@ -624,8 +621,8 @@ namespace IxriDor.DataRepository.DorveFen
         }
 
         /// <summary>
-        /// Passes the status as a quoted literal in command text, even though the command type is
-        /// StoredProcedure. Any failure, including a null scalar, returns "New".
+        /// Passes the status as a quoted literal in command text. Any failure, including a null
+        /// scalar, returns "New".
         /// </summary>
         public string GetInquiryStatus(string LMSstatus)
         {
@@ -633,7 +630,7 @@ namespace IxriDor.DataRepository.DorveFen
             try
             {
                 string sqlQryText = "[SF].[USP_GetErpValueOFInquiryStatus] '" + EscapeSqlLiteral(LMSstatus) + "'";
-                var r4 = new ApiSqlFactory(ApiConnectionName.Get.AESLFMSDB).executeSql(sqlQryText, CommandType.StoredProcedure, ConnectionCommandExecutionType.Get.Scalar);
+                var r4 = new ApiSqlFactory(ApiConnectionName.Get.AESLFMSDB).executeSql(sqlQryText, CommandType.Text, ConnectionCommandExecutionType.Get.Scalar);
                 status = r4.ToString();
             }
             catch (Exception ex)
