@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Loads the database schema (db/*.sql, sorted) into PostgreSQL, creating the role and database when missing.
+# Loads the database schema into PostgreSQL (db/*.sql first, then each area's db/*/*.sql, sorted), creating the role and database when missing.
 # Settings: PGHOST (127.0.0.1), PGPORT (5432), DB_NAME / DB_USER / DB_PASSWORD (ixridor).
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -15,7 +15,7 @@ SQL
 select format('create database %I owner %I', :'d', :'u') where not exists (select 1 from pg_database where datname = :'d') \gexec
 SQL
 fi
-for f in $(find db -name '*.sql' | sort); do
+for f in $(ls db/*.sql; ls db/*/*.sql | sort); do
     PGPASSWORD=$DB_PASSWORD psql -v ON_ERROR_STOP=1 -q -U "$DB_USER" -d "$DB_NAME" -f "$f"
 done
 echo "db: loaded $(find db -name '*.sql' | wc -l) files into $DB_NAME"
