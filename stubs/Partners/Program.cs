@@ -38,6 +38,18 @@ HelpDesk.Map(app, j);
 ErpAdmissionForm.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
+Payments.Map(app, j);
+LeadCallback.Map(app, j);
+Zoho.Map(app, j);
+Daffodil.Map(app, j);
+LearnTron.Map(app, j);
+ErpRest.Map(app, j);
+FaceReco.Map(app, j);
+Aiats.Map(app, j);
+ErpSoap.Map(app, j);
+DorveFen.Map(app, j);
+Lms.Map(app, j);
+Educatorcom.Map(app, j);
 
 app.Run();
 
