@@ -35,7 +35,6 @@ app.MapFallback((HttpRequest r) => Results.Json(new { error = "no stand-in route
 Crm.Map(app, j);
 CrmApex.Map(app, j);
 HelpDesk.Map(app, j);
-ErpAdmissionForm.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
 Payments.Map(app, j);

@@ -278,7 +278,6 @@ namespace IxriDor.Tests
             var status = Hosts.Rows("select callbackapistatus from ixridor.tbl_psid_generation_staging where batchid = @b order by id", ("b", "B" + n));
             Assert.Equal(new object[] { 1, 3 }, status.Select(r => r["callbackapistatus"]));
         }
-            /// <summary>Needs the score tool's stand-in (stubs/Partners/Educatorcom.cs, the api/AE jobs' branch).</summary>
         [Fact]
         public void ExamsAndResultsComeFromTheScoreTool()
         {
@@ -296,20 +295,19 @@ namespace IxriDor.Tests
         public void AdmissionFormsAreCreatedAndUpdatedInTheErp()
         {
             var n = Uid; var token = Hosts.SeedToken();
-            string Form(string app, string opp, string status, string pdf) => $"{{\"AccessToken\":\"{token}\",\"EMPLID\":\"P{n}\",\"AES_LMS_ID\":\"U{n}\",\"ADM_APPL_NBR\":\"{app}{n}\",\"AES_SFDC_OPPR_ID\":\"{opp}{n}\",\"AES_FORM_STATUS\":\"{status}\",\"AES_S3_PDF_PATH\":\"{pdf}\"}}";
-            int seen = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erp").Result).Count;
-            Assert.Equal("{\"notification\":{\"Value\":1}}", Sf("AdmissionForm", Form("A", "O", "D", "")));
-            Assert.Equal("{\"notification\":{\"Value\":1}}", Sf("AdmissionForm", Form("A", "O", "S", "s3://a.pdf")));
-            Assert.Contains("notification", Sf("AdmissionFormBulk", "[" + Form("B", "Q", "D", "s3://b.pdf") + "]"));
-            var ops = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erp").Result).Skip(seen).Select(e => (string)e["body"]).Where(b => b.Contains("P" + n)).ToList();
-            Assert.Equal(new[] { "Get", "Create", "Get", "Updatedata", "Get", "Update" }, ops.Select(b => System.Text.RegularExpressions.Regex.Match(b, "<(\\w+)__CompIntfc").Groups[1].Value));
-            Assert.Contains(">S<", ops[3]);
-            var get = http.PostAsync(Partners + "erp/CI_AES_ONLINE_PG_CI", new StringContent("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><Get__CompIntfc__AES_ONLINE_PG_CI " +
-                $"xmlns=\"http://xmlns.oracle.com/Enterprise/Tools/schemas/Get__CompIntfc__AES_ONLINE_PG_CI.V1\"><EMPLID>P{n}</EMPLID></Get__CompIntfc__AES_ONLINE_PG_CI></s:Body></s:Envelope>", System.Text.Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
-            Assert.Equal(new[] { "A" + n, "B" + n }, System.Text.RegularExpressions.Regex.Matches(get, "<ADM_APPL_NBR>(\\w+)<").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value));
-            Assert.Contains("401", Sf("AdmissionForm", Form("C", "R", "D", "").Replace(token, "wrong")));
+            string Form(string student, string status, string pdf) => $"{{\"AccessToken\":\"{token}\",\"EMPLID\":\"P{n}{student}\",\"AES_LMS_ID\":\"U{n}\",\"ADM_APPL_NBR\":\"A{n}{student}\",\"AES_SFDC_OPPR_ID\":\"O{n}\",\"AES_FORM_STATUS\":\"{status}\",\"AES_S3_PDF_PATH\":\"{pdf}\"}}";
+            int seen = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erpci").Result).Count;
+            Assert.Contains("\"notification\":{\"Value\":1}", Sf("AdmissionForm", Form("a", "D", "")));
+            Assert.Equal("{\"notification\":{\"Value\":1}}", Sf("AdmissionForm", Form("a", "S", "s3://a.pdf")));
+            Assert.Contains("notification", Sf("AdmissionFormBulk", "[" + Form("b", "D", "") + "]"));
+            var ops = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erpci").Result).Skip(seen).Select(e => (string)e["body"]).Where(b => b.Contains("P" + n)).ToList();
+            Assert.Equal(new[] { "Get", "Create", "Get", "Updatedata", "Get", "Create" }, ops.Select(b => System.Text.RegularExpressions.Regex.Match(b, "<(\\w+)__CompIntfc").Groups[1].Value));
+            var erp = JArray.Parse(http.GetStringAsync(Partners + "erpci/CI_AES_ONLINE_PG_CI/records").Result).Where(r => ((string)r["EMPLID"] ?? "").StartsWith("P" + n)).ToList();
+            Assert.Equal(new[] { ("A" + n + "a", "S"), ("A" + n + "b", "D") }, erp.Select(r => ((string)r["ADM_APPL_NBR"], (string)r["AES_FORM_STATUS"])));
+            Assert.Contains("401", Sf("AdmissionForm", Form("c", "D", "").Replace(token, "wrong")));
         }
-            [Fact]
+
+        [Fact]
         public void CrmLeadsAreSavedAsLmsStudents()
         {
             var n = Uid; var token = Hosts.SeedToken();
@@ -322,7 +320,7 @@ namespace IxriDor.Tests
                 $"\"StreamID\":\"str{n}\",\"CourseHeadTypeID\":\"car{n}\",\"CourseCode\":\"crs{n}\",\"Term\":\"trm{n}\",\"CampusIDPara\":\"bu{n}\",\"SchoolName\":\"sch{n}\"," +
                 $"\"ALMSCreatedBy\":\"crm\",\"DOB\":\"2010-05-01\",\"FollowUpDate\":\"2026-12-20\",\"ClassCrsCode\":\"cls{n}\",\"SFLeadId\":\"{lead}\",\"SdIDPara\":\"{sdid}\"}}";
             var saved = JArray.Parse(Sf("SaveStudent", $"{{\"AccessToken\":\"{token}\",\"Data\":[{Lead("Asha", "QA" + n)},{Lead("Ravi", "QB" + n)}]}}"));
-            var rows = Hosts.Rows("select usid, sdid::text as sdid, state, center, crscode, term, coursetypeid, stream from sf.tbl_lead_student where sfleadid in ('QA' || @n, 'QB' || @n) order by sdid", ("n", n));
+            var rows = Hosts.Rows("select sdid as id, usid, sdid::text as sdid, state, center, crscode, term, coursetypeid, stream from sf.tbl_lead_student where sfleadid in ('QA' || @n, 'QB' || @n) order by id", ("n", n));
             Assert.Equal(rows.Select(r => ((string)r["usid"], (string)r["sdid"])), saved.Select(r => ((string)r["USID"], (string)r["SDID"])));
             Assert.All(rows, r => Assert.Equal(("KA", substr(n), "C" + n, "2601", "5", "2"), ((string)r["state"], (string)r["center"], (string)r["crscode"], (string)r["term"], (string)r["coursetypeid"], (string)r["stream"])));
             var again = JArray.Parse(Sf("SaveStudent", $"{{\"AccessToken\":\"{token}\",\"Data\":[{Lead("Asha Rao", "QA" + n, (string)rows[0]["sdid"])}]}}"));
