@@ -364,7 +364,7 @@ namespace IxriDor.BussinessObject.LorrinexInteraUtil
                     // set the object with request
                     responseString = thirdparty.SendSMSNotification(request, source);
                     // returning the response from data layer
-                    dr.InsertAPILog(source, sJsonContent, responseString, refid, "S");
+                    dr.InsertAPILog(source, sJsonContent, responseString, refid, responseString == "" || responseString.StartsWith("Failed") ? "F" : "S");
                     return responseString;
                 }
             }

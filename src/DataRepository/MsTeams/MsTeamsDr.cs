@@ -106,7 +106,7 @@ namespace IxriDor.DataRepository.MsTeams
                 sqlQryText = "update [IxriDor].[Tbl_SubscriptionsMsTeams] set ExpirationDateTime='"+ EscapeSql(expirationDateTime) + "' where SubscriptionsId='"+ EscapeSql(subscriptionId) + "'";
                 object methodResult = new ApiSqlFactory(ApiConnectionName.Get.AESLFMSDB).executeSql(sqlQryText, CommandType.Text, ConnectionCommandExecutionType.Get.Scalar);
 
-                return methodResult.ToString();
+                return Convert.ToString(methodResult);
             }
             catch (Exception ex)
             {
@@ -128,7 +128,7 @@ namespace IxriDor.DataRepository.MsTeams
                 sqlQryText = "update [IxriDor].[Tbl_SubscriptionsMsTeams] set SubscriptionsId='"+ EscapeSql(subscriptionId) + "' ,ExpirationDateTime='"+ EscapeSql(expirationDateTime) + "' where APIType='"+ EscapeSql(APIType) + "'";
                 object methodResult = new ApiSqlFactory(ApiConnectionName.Get.AESLFMSDB).executeSql(sqlQryText, CommandType.Text, ConnectionCommandExecutionType.Get.Scalar);
 
-                return methodResult.ToString();
+                return Convert.ToString(methodResult);
             }
             catch (Exception ex)
             {

@@ -1,0 +1,59 @@
+-- Utility area (issue 19): the tables and procedures of the api/LorrinexInteraUtilRest, /soap and
+-- api/LorrinexUtility jobs, in PostgreSQL's dialect (procedure [Schema].[Proc] = function schema.proc).
+create schema if not exists dbo;
+create schema if not exists ixridor;
+
+-- AWS SQS credentials and queue per notification source ([dbo].[USP_GetAWSSQSCredentials] 'Source').
+create table if not exists dbo.tbl_awssqscredentials (
+    id serial primary key,
+    source varchar(100) not null,
+    accesskey varchar(200),
+    secretkey varchar(200),
+    awsqueueendpoint varchar(500),
+    queuename varchar(200),
+    isactive boolean not null default true);
+
+drop function if exists dbo.usp_getawssqscredentials;
+create function dbo.usp_getawssqscredentials(source text)
+returns table (accesskey varchar, secretkey varchar, awsqueueendpoint varchar, queuename varchar) language plpgsql as $$
+begin
+    return query select c.accesskey, c.secretkey, c.awsqueueendpoint, c.queuename from dbo.tbl_awssqscredentials c
+        where c.source = $1 and c.isactive order by c.id desc limit 1;
+end $$;
+
+-- Every notification request and what the queue answered ([IxriDor].Sp_Notification_log, positional).
+create table if not exists ixridor.tbl_notification_log (
+    id bigserial primary key,
+    source varchar(100),
+    request text,
+    response text,
+    status varchar(10),
+    refrenceid varchar(200),
+    created_on timestamp not null default localtimestamp);
+
+drop function if exists ixridor.sp_notification_log;
+create function ixridor.sp_notification_log(source text, request text, response text, status text, refrenceid text)
+returns void language plpgsql as $$
+begin
+    insert into ixridor.tbl_notification_log (source, request, response, status, refrenceid) values ($1, $2, $3, $4, $5);
+end $$;
+
+-- Graph request bodies and channel lists kept by name (select Subject ... where Stream = ...):
+-- 'AssignLicense' (licence to give a new user), 'CreateTeamsJson' (team settings for a new group's
+-- team), and per stream the comma-separated channels a new group's team gets.
+create table if not exists ixridor.tbl_msteams_stream (
+    stream varchar(100) primary key,
+    subject text not null);
+insert into ixridor.tbl_msteams_stream (stream, subject) values
+    ('AssignLicense', '{"addLicenses":[{"disabledPlans":[],"skuId":"314c4481-f395-4525-be8b-2ec4bb1e9d91"}],"removeLicenses":[]}'),
+    ('CreateTeamsJson', '{"memberSettings":{"allowCreateUpdateChannels":false},"messagingSettings":{"allowUserEditMessages":true,"allowUserDeleteMessages":false},"funSettings":{"allowGiphy":true,"giphyContentRating":"strict"}}'),
+    ('JEE', 'Physics,Chemistry,Mathematics'),
+    ('NEET', 'Physics,Chemistry,Biology')
+on conflict (stream) do nothing;
+
+-- The Graph call-record subscription (one row per APIType; SubscriptionsId empty until created).
+create table if not exists ixridor.tbl_subscriptionsmsteams (
+    apitype varchar(100) primary key,
+    subscriptionsid varchar(100),
+    expirationdatetime varchar(50));
+insert into ixridor.tbl_subscriptionsmsteams (apitype) values ('Subscriptions') on conflict (apitype) do nothing;
