@@ -37,6 +37,7 @@ CrmApex.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
 Graph.Map(app, j);
+Bfl.Map(app, j);
 
 app.Run();
 

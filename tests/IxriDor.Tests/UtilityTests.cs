@@ -204,5 +204,21 @@ namespace IxriDor.Tests
             Assert.Single(got["sessions"][0]["segments"]);
             Assert.Contains("NotFound", Rest("GetCommunicationCallrecord", "", ("UserId", "nope")));
         }
+        [Fact]
+        public void BflLeadsGoWithAFreshTokenAndInboundCallsAreRelayed()
+        {
+            Hosts.Rows("insert into sf.tbl_authentication (authoriseduser, accesstoken, instanceurl) values ('dev-BFLusername', @t, 'r') returning id", ("t", "stale-" + Uid));
+            int seen = Received("bfl").Count;
+            var m = "98" + Uid.Substring(0, 8);
+            var first = JObject.Parse(Rest("BFLLeadManagement", $"{{\"name\":\"Kiran\",\"mobile\":\"{m}\"}}"));
+            var second = JObject.Parse(Rest("BFLLeadManagement", $"[{{\"mobile\":\"{m}1\"}},{{\"mobile\":\"{m}2\"}}]"));
+            Assert.Equal(("success", 2), ((string)second["status"], (int)second["count"]));
+            Assert.NotEqual((string)first["referenceId"], (string)second["referenceId"]);
+            Assert.Contains("error", Rest("BFLLeadManagement", "not json"));
+            Assert.StartsWith("IA", (string)JObject.Parse(Rest("BFLInboundOne", $"{{\"callId\":\"{m}\"}}"))["referenceId"]);
+            Assert.StartsWith("IB", (string)JObject.Parse(Rest("BFLInboundTwo", $"{{\"callId\":\"{m}\"}}"))["referenceId"]);
+            Assert.Equal(new[] { "POST /bfl/lead", "POST /bfl/oauth2/token", "POST /bfl/lead", "POST /bfl/lead", "POST /bfl/lead", "POST /bfl/inboundone", "POST /bfl/inboundtwo" }, Calls("bfl", seen));
+            Assert.Equal(5, Hosts.Rows("select id from ixridor.tbl_website_api_log where vendor = 'BFL' and request like @m", ("m", "%" + m + "%")).Count);
+        }
     }
 }
