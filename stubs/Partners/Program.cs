@@ -38,6 +38,10 @@ Sms.Map(app, j);
 ShortUrl.Map(app, j);
 Graph.Map(app, j);
 Bfl.Map(app, j);
+Payments.Map(app, j);
+LeadCallback.Map(app, j);
+Aiats.Map(app, j);
+ErpSoap.Map(app, j);
 
 app.Run();
 
