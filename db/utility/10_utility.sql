@@ -57,3 +57,19 @@ create table if not exists ixridor.tbl_subscriptionsmsteams (
     subscriptionsid varchar(100),
     expirationdatetime varchar(50));
 insert into ixridor.tbl_subscriptionsmsteams (apitype) values ('Subscriptions') on conflict (apitype) do nothing;
+
+-- ERP (Oracle) PS_AES_FEE_OUTSTAND_PSID_MOB(PSID, P_RESULT): per course with fees outstanding, the row the mobile
+-- payment is saved against: CRSEVALUE (course), CENTERID and CASHIER_OFFICE (business unit), USID (the LMS id of
+-- the student's latest online transaction, if any), TERM, and SECTIONROLL, the outstanding items as 'TYPE-AMOUNT,...'.
+-- Tables sysadm.ps_aes_stdnt_fee / ps_aks_online_tran come with the ERP payment files (db/erp).
+create schema if not exists oracle;
+drop function if exists oracle.ps_aes_fee_outstand_psid_mob;
+create function oracle.ps_aes_fee_outstand_psid_mob(psid text)
+returns table (crsevalue varchar, centerid varchar, usid varchar, term varchar, cashier_office varchar, sectionroll text) language plpgsql as $$
+begin
+    return query select f.crse_id, f.business_unit,
+            (select t.usid from sysadm.ps_aks_online_tran t where t.emplid = f.emplid and t.usid <> '' order by t.id desc limit 1),
+            f.strm, f.business_unit, string_agg(f.item_type || '-' || (f.amount - f.paid)::text, ',' order by f.orig_due_date)
+        from sysadm.ps_aes_stdnt_fee f where f.emplid = $1 and f.amount > f.paid
+        group by f.emplid, f.crse_id, f.business_unit, f.strm;
+end $$;

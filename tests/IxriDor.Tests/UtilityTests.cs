@@ -220,5 +220,53 @@ namespace IxriDor.Tests
             Assert.Equal(new[] { "POST /bfl/lead", "POST /bfl/oauth2/token", "POST /bfl/lead", "POST /bfl/lead", "POST /bfl/lead", "POST /bfl/inboundone", "POST /bfl/inboundtwo" }, Calls("bfl", seen));
             Assert.Equal(5, Hosts.Rows("select id from ixridor.tbl_website_api_log where vendor = 'BFL' and request like @m", ("m", "%" + m + "%")).Count);
         }
+        /// <summary>A student of the ERP (11-character PSID) with two outstanding instalments of one course at a centre whose receipts are raised online.</summary>
+        static string ErpStudent(string centre)
+        {
+            var psid = "T" + Math.Abs(Guid.NewGuid().GetHashCode()).ToString("D10").Substring(0, 10);
+            Hosts.Rows("insert into sysadm.ps_aes_stdnt_fee (emplid, business_unit, crse_id, strm, item_type, descr, orig_due_date, amount, paid) values " +
+                "(@p, @c, '191551', '2610', 'INST1', 'Instalment', '2026-06-01', 5000, 2000), (@p, @c, '191551', '2610', 'INST2', 'Instalment', '2026-09-01', 5000, 0) returning emplid", ("p", psid), ("c", centre));
+            Hosts.Rows("insert into sysadm.ps_aes_master_stup values (@c, 'Y') returning centerid", ("c", centre));
+            return psid;
+        }
+
+        [Fact]
+        public void OutstandingFeesComeFromTheErp()
+        {
+            var psid = ErpStudent("C" + Uid.Substring(0, 6));
+            var rows = JArray.Parse(Soap("GetoutstandingfromERPMobile", $"<AccessToken>x</AccessToken><PSID>{psid}</PSID>"));
+            Assert.Equal(new[] { ("INST1", 3000m), ("INST2", 5000m) }, rows.Select(r => ((string)r["ITEM_TYPE"], (decimal)r["OUTSTANDING"])));
+            Assert.Equal("No data", Soap("GetoutstandingfromERPMobile", "<AccessToken>x</AccessToken><PSID>T0000000000</PSID>"));
+        }
+
+        [Fact]
+        public void MobilePaymentsAreSavedInTheErpThenSettledWithAReceipt()
+        {
+            var centre = "C" + Uid.Substring(0, 6);
+            var psid = ErpStudent(centre);
+            var token = Hosts.SeedToken();
+            string Save(string voucher, string course) => Soap("SaveTransactionNewonlineMobile", $"<AccessToken>{token}</AccessToken><UserID>u1</UserID><FirstName>Ravi</FirstName>" +
+                $"<LastName></LastName><Email>r@x.in</Email><VoucherID>{voucher}</VoucherID><TransactionAmount>8000</TransactionAmount><centerid></centerid><CourseName>JEE</CourseName>" +
+                $"<Source>Paytm</Source><regno>R1</regno><usid>U1</usid><Installment_Detail>INST1,INST2</Installment_Detail><PSEMPID>{psid}</PSEMPID><STRM></STRM><Courseid>{course}</Courseid>");
+            var v = new[] { "V" + Uid, "V" + Uid };
+            Assert.Equal("success", Save(v[0], "191551"));
+            Assert.Equal("success", Save(v[1], "191551"));
+            Assert.Equal("No Record Found", Save("V" + Uid, "999"));
+            Assert.Contains("401", Soap("SaveTransactionNewonlineMobile", $"<AccessToken>wrong</AccessToken><VoucherID>x</VoucherID><PSEMPID>{psid}</PSEMPID>"));
+            var items = Hosts.Rows("select t.centerid, t.last_name, i.item_type, i.cashier_office, i.amount from sysadm.ps_aks_online_tran t join sysadm.ps_aks_online_tran_inst i on i.ot_id = t.id where t.voucherid = @v order by i.id", ("v", v[0]));
+            Assert.Equal(new[] { (centre, ".", "INST1", centre, 3000m), (centre, ".", "INST2", centre, 5000m) },
+                items.Select(r => ((string)r["centerid"], (string)r["last_name"], (string)r["item_type"], (string)r["cashier_office"], (decimal)r["amount"])));
+
+            string Update(string voucher, string status) => Soap("UpdateTransStatusMobile", $"<AccessToken>{token}</AccessToken><USID>U1</USID><SDID>S1</SDID>" +
+                $"<VoucherID>{voucher}</VoucherID><PaymentID>P{voucher}</PaymentID><PaymentStatus>{status}</PaymentStatus><PaymentSource>Paytm</PaymentSource><PSID></PSID>");
+            Assert.Equal("Success", Update(v[0], "Money Settled"));
+            Assert.Equal(psid, Update(v[1], "Pending"));
+            Assert.Equal("Failed", Update("V" + Uid, "Money Settled"));
+            Assert.Equal(new[] { ("Money Settled", "P" + v[0]), ("Pending", "P" + v[1]) }, v.Select(x => Hosts.Rows("select status, transaction_id from sysadm.ps_aks_online_tran where voucherid = @v", ("v", x)).Single())
+                .Select(r => ((string)r["status"], (string)r["transaction_id"])));
+            // The receipt goes to the ERP on a background thread.
+            WaitFor(() => Received("erp").Any(e => ((string)e["body"]).Contains(v[0])), 30);
+            Assert.DoesNotContain(Received("erp"), e => ((string)e["body"]).Contains(v[1]));
+        }
     }
 }
