@@ -73,3 +73,25 @@ begin
         from sysadm.ps_aes_stdnt_fee f where f.emplid = $1 and f.amount > f.paid
         group by f.emplid, f.crse_id, f.business_unit, f.strm;
 end $$;
+
+-- LMS fee vouchers and the receipt number the ERP raised for each ([LMS].[Sp_UpdateReceiptNumber]
+-- @Voucherid, @PSID, @ReceiptNumber: the number of vouchers given the receipt, 0 when none matches).
+create schema if not exists lms;
+create table if not exists lms.tbl_fee_voucher (
+    voucherid varchar(50) primary key,
+    psid varchar(20) not null,
+    amount numeric(12, 2),
+    receiptnumber varchar(50),
+    receipt_on timestamp,
+    created_on timestamp not null default localtimestamp);
+
+drop function if exists lms.sp_updatereceiptnumber;
+create function lms.sp_updatereceiptnumber(voucherid text, psid text, receiptnumber text)
+returns integer language plpgsql as $$
+declare n integer;
+begin
+    if coalesce(receiptnumber, '') = '' then raise exception 'ReceiptNumber is required'; end if;
+    update lms.tbl_fee_voucher v set receiptnumber = $3, receipt_on = localtimestamp where v.voucherid = $1 and v.psid = $2;
+    get diagnostics n = row_count;
+    return n;
+end $$;

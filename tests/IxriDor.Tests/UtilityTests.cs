@@ -240,7 +240,7 @@ namespace IxriDor.Tests
         }
 
         [Fact]
-        public void MobilePaymentsAreSavedInTheErpThenSettledWithAReceipt()
+        public void MobilePaymentsAreSavedInTheErpSettledWithAReceiptAndRefunded()
         {
             var centre = "C" + Uid.Substring(0, 6);
             var psid = ErpStudent(centre);
@@ -267,6 +267,25 @@ namespace IxriDor.Tests
             // The receipt goes to the ERP on a background thread.
             WaitFor(() => Received("erp").Any(e => ((string)e["body"]).Contains(v[0])), 30);
             Assert.DoesNotContain(Received("erp"), e => ((string)e["body"]).Contains(v[1]));
+
+            // The web refund of that payment updates the student's refund form in the ERP.
+            string Refund(string emplid, string rq) => Soap("WebToErpRefund", $"<BUSINESS_UNIT>{centre}</BUSINESS_UNIT><EMPLID>{emplid}</EMPLID><CASHIER_OFFICE>{centre}</CASHIER_OFFICE>" +
+                $"<CAMPUS>C1</CAMPUS><STRM>2610</STRM><CRSE_ID>191551</CRSE_ID><CRSE_OFFER_NBR>1</CRSE_OFFER_NBR><AES_WEB_RFND_RQNUM>{rq}</AES_WEB_RFND_RQNUM><AES_WB_RFND_STATUS>A</AES_WB_RFND_STATUS>");
+            Assert.Equal("Success", Refund(psid, "71"));
+            Assert.Equal("failed", Refund("T0000000000", "72"));
+            Assert.Contains(Received("erp"), e => (string)e["path"] == "/erp/CI_AES_RFND_FORM_CMP_CI_V" && ((string)e["body"]).Contains($"<EMPLID>{psid}</EMPLID>"));
+        }
+
+        [Fact]
+        public void AutoReceiptNumbersReachTheLmsVouchers()
+        {
+            var v = new[] { "V" + Uid, "V" + Uid };
+            foreach (var x in v) Hosts.Rows("insert into lms.tbl_fee_voucher (voucherid, psid, amount) values (@v, 'T1234567890', 5000) returning voucherid", ("v", x));
+            Assert.Equal("1", Soap("UpdateAutoReceipt", $"<Voucherid>{v[0]}</Voucherid><Psid>T1234567890</Psid><ReceiptNumber>R{v[0]}</ReceiptNumber>"));
+            Assert.Equal("1", Soap("UpdateAutoReceipt", $"<Voucherid>{v[1]}</Voucherid><Psid>T1234567890</Psid><ReceiptNumber>R{v[1]}</ReceiptNumber>"));
+            Assert.Equal("0", Soap("UpdateAutoReceipt", $"<Voucherid>{v[0]}</Voucherid><Psid>T0000000000</Psid><ReceiptNumber>X</ReceiptNumber>"));
+            Assert.Equal("", Soap("UpdateAutoReceipt", $"<Voucherid>{v[1]}</Voucherid><Psid>T1234567890</Psid><ReceiptNumber></ReceiptNumber>"));
+            Assert.Equal(v.Select(x => "R" + x), v.Select(x => (string)Hosts.Rows("select receiptnumber from lms.tbl_fee_voucher where voucherid = @v", ("v", x)).Single()["receiptnumber"]));
         }
     }
 }
