@@ -95,3 +95,18 @@ begin
     get diagnostics n = row_count;
     return n;
 end $$;
+
+-- Exam time codes of the score tool that the ERP takes ([ARMS].[USP_GetExamTimeCodeForERP]): the active ones.
+create schema if not exists arms;
+create table if not exists arms.tbl_examtimecode (
+    examtimecode varchar(50) primary key,
+    examname varchar(200),
+    examdate date,
+    isactive boolean not null default true);
+
+drop function if exists arms.usp_getexamtimecodeforerp;
+create function arms.usp_getexamtimecodeforerp()
+returns table (examtimecode varchar) language plpgsql as $$
+begin
+    return query select e.examtimecode from arms.tbl_examtimecode e where e.isactive order by e.examdate, e.examtimecode;
+end $$;

@@ -287,5 +287,18 @@ namespace IxriDor.Tests
             Assert.Equal("", Soap("UpdateAutoReceipt", $"<Voucherid>{v[1]}</Voucherid><Psid>T1234567890</Psid><ReceiptNumber></ReceiptNumber>"));
             Assert.Equal(v.Select(x => "R" + x), v.Select(x => (string)Hosts.Rows("select receiptnumber from lms.tbl_fee_voucher where voucherid = @v", ("v", x)).Single()["receiptnumber"]));
         }
+        [Fact]
+        public void ActiveExamTimeCodesGoToTheErp()
+        {
+            var codes = new[] { "ETC" + Uid, "ETC" + Uid, "ETC" + Uid };
+            for (int i = 0; i < 3; i++)
+                Hosts.Rows("insert into arms.tbl_examtimecode (examtimecode, examname, examdate, isactive) values (@c, 'Test', '2026-12-01', @a) returning examtimecode", ("c", codes[i]), ("a", i < 2));
+            var (status, body) = Hosts.Get("Service1.svc/api/LorrinexInteraUtilRest/getExamTimeCodeFromScoreTool?accessToken=x");
+            var got = JArray.Parse(body).Select(x => (string)x["ExamTimeCode"]).ToList();
+            Assert.Equal(200, status);
+            Assert.Contains(codes[0], got);
+            Assert.Contains(codes[1], got);
+            Assert.DoesNotContain(codes[2], got);
+        }
     }
 }
