@@ -42,6 +42,9 @@ Payments.Map(app, j);
 LeadCallback.Map(app, j);
 Aiats.Map(app, j);
 ErpSoap.Map(app, j);
+DorveFen.Map(app, j);
+Lms.Map(app, j);
+Educatorcom.Map(app, j);
 
 app.Run();
 
