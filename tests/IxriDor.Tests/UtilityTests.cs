@@ -300,5 +300,41 @@ namespace IxriDor.Tests
             Assert.Contains(codes[1], got);
             Assert.DoesNotContain(codes[2], got);
         }
+        [Fact]
+        public void StudentEnquiriesAreSavedInTheLms()
+        {
+            string Save(string first, string mobile) => (string)JToken.Parse(Hosts.Get("Service1.svc/api/LorrinexInteraUtilRest/saveStudentIntera?accessToken=x&firstName=" + first +
+                $"&lastName=Rao&mobile={mobile}&emailId=a@x.in&city=Kota&state=RJ&source=web&streamId=1&courseHeadTypeId=2&courseId=3&centerId=C1&NeedResponse=true").Body);
+            var n = Math.Abs(Guid.NewGuid().GetHashCode()) % 100000000;
+            var m = new[] { $"9{n:D8}0", $"9{n:D8}1" };
+            int seen = Received("lms").Count;
+            var usids = m.Select(x => (string)JObject.Parse(Save("Asha", x))["ResponseMessage"]).ToList();
+            Assert.All(usids, u => Assert.Matches("^[0-9]+$", u));
+            Assert.NotEqual(usids[0], usids[1]);
+            Assert.Contains("different student", Save("Bina", m[0]));
+            Assert.StartsWith("Invalid data", Save("Asha", "12"));
+            Assert.Contains($"<Mobile>{m[1]}</Mobile>", (string)Received("lms").Skip(seen).ElementAt(1)["body"]);
+        }
+
+        [Fact]
+        public void ErpDataIsPushedToTheCrm()
+        {
+            string Push(string json) => (string)JToken.Parse(Hosts.Post("Service1.svc/api/LorrinexUtility/PushDataErpSf", json, "application/json", Hosts.MitevikHeader()).Body);
+            var names = new[] { "School " + Uid, "School " + Uid };
+            string Body(string verb, string url, JObject payload) => new JObject { ["methodType"] = verb, ["url"] = "/services/data/v51.0/sobjects/Account/" + url, ["payload"] = payload.ToString() }.ToString();
+            var ids = names.Select(n => (string)JObject.Parse(Push(Body("post", "", new JObject { ["Name"] = n })))["id"]).ToList();
+            Assert.Equal("NoContent", Push(Body("patch", ids[1], new JObject { ["Phone"] = "12345" })));
+            Assert.Contains("NOT_FOUND", Push(Body("patch", "001NOPE", new JObject())));
+            var token = (string)Hosts.Rows("select accesstoken from sf.tbl_authentication where authoriseduser = 'dev-username' order by id desc limit 1").Single()["accesstoken"];
+            JObject Account(string id)
+            {
+                var request = new HttpRequestMessage(HttpMethod.Get, $"{Partners}crm/services/data/v51.0/sobjects/Account/{id}");
+                request.Headers.TryAddWithoutValidation("Authorization", "Bearer " + token);
+                return JObject.Parse(http.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+            }
+            Assert.Equal(names, ids.Select(i => (string)Account(i)["Name"]));
+            Assert.Equal("12345", (string)Account(ids[1])["Phone"]);
+            Assert.Contains("401", Hosts.Post("Service1.svc/api/LorrinexUtility/PushDataErpSf", "{}", "application/json", new Dictionary<string, string> { ["AccessToken"] = "x" }).Body);
+        }
     }
 }
