@@ -711,7 +711,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 foreach (ERPOpportunityObject row in Obj)
                 {
                     attributesObj.Clear();
-                    erpOpportunity.Clear();
+                    erpOpp = new SFOpportunityObject();
 
                     attributesObj.Add(row.attributes);
                     //storing fro sending mail
