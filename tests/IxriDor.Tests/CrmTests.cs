@@ -205,5 +205,108 @@ namespace IxriDor.Tests
             Assert.Equal("Failed", (string)JObject.Parse(Sf("GetDocStatusERP", doc + "\"A2\"}"))["Result"]);
             Assert.Contains("401", Sf("GetAdmissionApproval", "{\"AccessToken\":\"wrong\",\"BU\":\"x\",\"Concesssion\":\"1\"}"));
         }
+            [Fact]
+        public void CampaignsFromTheCrmBecomeLmsSources()
+        {
+            var token = Hosts.SeedToken(); var a = "701" + Uid; var b = "701" + Uid;
+            string Post(string records) => Sf("InsertCampaignBySF", $"{{\"AccessToken\":\"{token}\",\"records\":[{records}]}}");
+            var answer = JArray.Parse(Post($"{{\"SourceName\":\"A\",\"Salesforceid\":\"{a}\",\"Status\":\"Planned\"}},{{\"SourceName\":\"B\",\"Salesforceid\":\"{b}\"}}"));
+            Assert.Equal(new[] { "Success", "Success" }, answer.Select(r => (string)r["Message"]));
+            var again = JArray.Parse(Post($"{{\"SourceName\":\"A2\",\"Salesforceid\":\"{a}\"}}"));
+            Assert.Equal((string)answer[0]["Sourceid"], (string)again[0]["Sourceid"]);
+            var rows = Hosts.Rows("select sourceid, sourcename from lms.tbl_source where salesforceid = any(@s) order by sourceid", ("s", new[] { a, b }));
+            Assert.Equal(new[] { "A2", "B" }, rows.Select(r => (string)r["sourcename"]));
+            Assert.Equal((string)answer[1]["Sourceid"], rows[1]["sourceid"].ToString());
+            Assert.Contains("401", Sf("InsertCampaignBySF", "{\"AccessToken\":\"wrong\",\"records\":[]}"));
+        }
+
+        [Fact]
+        public void ErpOpportunitiesReachTheCrmAndCrmErrorsRaiseAHelpDeskTicket()
+        {
+            var n = Uid;
+            string Opp(string refId, string name, string app) => $"{{\"attributes\":{{\"type\":\"Opportunity\"{refId}}},\"Name\":\"{name}\",\"PSID\":\"P{n}\",\"Term\":\"2601\",\"BusinessUnit\":\"BU1\",\"Application\":\"{app}\"}}";
+            var ids = TreeIds(Sf("InsertOpportunityByERP", $"{{\"records\":[{Opp(",\"referenceId\":\"ErpOpportunity" + n + "a\"", "A" + n, "")},{Opp(",\"referenceId\":\"ErpOpportunity" + n + "b\"", "B" + n, "")}]}}"));
+            Assert.Equal(new[] { "A" + n, "B" + n }, ids.Select(id => (string)Record("Opportunity", id)["Name"]));
+            Assert.StartsWith("Error@", Sf("InsertOpportunityByERP", $"{{\"records\":[{Opp("", "C" + n, "APP" + n)}]}}"));
+            var tickets = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=helpdesk").Result).Select(e => (string)e["body"]).Where(b => b.Contains("SaveTicket") && b.Contains("P" + n));
+            Assert.Contains("APP" + n, Assert.Single(tickets));
+            var soap = Hosts.Post("Service1.svc/soap", "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><InsertOpportunityByERPSoap xmlns=\"http://tempuri.org/\"><data>" +
+                System.Security.SecurityElement.Escape($"{{\"records\":[{Opp(",\"referenceId\":\"ErpOpportunity" + n + "s\"", "S" + n, "APS" + n)}]}}") + "</data></InsertOpportunityByERPSoap></s:Body></s:Envelope>",
+                "text/xml", new Dictionary<string, string> { ["SOAPAction"] = "\"http://tempuri.org/ILorrinexInteraUtilSoap/InsertOpportunityByERPSoap\"" }).Body;
+            var oppId = (string)Hosts.Rows("select opportunityid from sf.tbl_opportunity_application where application = @a", ("a", "APS" + n)).Single()["opportunityid"];
+            Assert.Contains(oppId, soap);
+            Assert.Equal("S" + n, (string)Record("Opportunity", oppId)["Name"]);
+        }
+            [Fact]
+        public void AntheRegistrationsSyncToTheCrmAndTheCallbackIsStored()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            Hosts.Rows("insert into anthe.tbl_anthe_sfdc_sync (voucherid, us_id, sfdc_sdid, first_name) values ('Va' || @n, 'Ua' || @n, 'Da' || @n, 'Asha'), ('Vb' || @n, 'Ub' || @n, 'Db' || @n, 'Ravi')", ("n", n));
+            var (status, body) = Hosts.Get($"Service1.svc/api/SF/AntheDataSyncSFDC?accessToken={token}&voucherId=Va{n},Vb{n}");
+            Assert.Equal((200, "\"success\""), (status, body));
+            var rows = Hosts.Rows("select syncstatus, sfresponse from anthe.tbl_anthe_sfdc_sync where voucherid in ('Va' || @n, 'Vb' || @n) order by id", ("n", n));
+            Assert.All(rows, r => Assert.Equal((short)1, r["syncstatus"]));
+            var map = Hosts.Rows("select usid, sdid, sfleadid from sf.tbl_student_id_mapping_master where usid in ('Ua' || @n, 'Ub' || @n) order by usid", ("n", n));
+            Assert.Equal(new[] { "Da" + n, "Db" + n }, map.Select(m => (string)m["sdid"]));
+            Assert.Equal("Asha", (string)Record("Lead", (string)map[0]["sfleadid"])["first_name"]);
+            Assert.Equal((200, "\"failed\""), Hosts.Get($"Service1.svc/api/SF/AntheDataSyncSFDC?accessToken=wrong&voucherId=Va{n}"));
+            var back = JArray.Parse(Sf("AntherDataSyncCallBackSFDC", $"[{{\"us_id\":\"Ua{n}\",\"sfdc_lead_id\":\"00Q{n}\",\"status\":\"Registered\"}},{{\"us_id\":\"Ub{n}\",\"status\":\"Duplicate\"}}]"));
+            Assert.Equal(new[] { "Registered", "Duplicate" }, back.Select(r => (string)r["callback_status"]));
+            Assert.Equal("00Q" + n, Hosts.Rows("select sfdc_lead_id from anthe.tbl_anthe_sfdc_sync where us_id = 'Ua' || @n", ("n", n)).Single()["sfdc_lead_id"]);
+            Assert.Contains("405", Sf("AntherDataSyncCallBackSFDC", "{\"status\":\"none\"}"));
+        }
+            [Fact]
+        public void StagedAntheOrdersAreKeptAndTheirPsidIsPatchedIntoTheCrm()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            var staged = Sf("PostOrderForAntheCallBackPSID", $"{{\"AccessToken\":\"{token}\",\"USID\":\"U{n}\",\"VoucherId\":\"V{n}\",\"SFDC_ER_Id\":\"ER{n}\",\"RollNo\":\"R{n}\",\"ProductDetails\":[{{\"Career\":\"SCH\"}}]}}");
+            var batch = System.Text.RegularExpressions.Regex.Match(staged, "batchId : ([0-9a-f-]{36})").Groups[1].Value;
+            var row = Hosts.Rows("select recordid, rollno, request from ixridor.tbl_psid_generation_staging where batchid = @b and usid = @u", ("b", batch), ("u", "U" + n)).Single();
+            Assert.Equal(("ER" + n, "R" + n), ((string)row["recordid"], (string)row["rollno"]));
+            Assert.Contains("401", Sf("PostOrderForAntheCallBackPSID", "{\"AccessToken\":\"wrong\",\"ProductDetails\":[]}"));
+            // The PSID step (ERP) leaves the CRM's answer in the staged row; here it is written as that step would.
+            Sf("InsertLead", "[]"); // the program renews the stored CRM token if the CRM no longer knows it
+            var request = new HttpRequestMessage(HttpMethod.Post, Partners + "crm/services/data/v55.0/sobjects/EVTELIO_Exam_Registration__c") { Content = new StringContent("{\"Name\":\"ER\"}", System.Text.Encoding.UTF8, "application/json") };
+            request.Headers.TryAddWithoutValidation("Authorization", "Bearer " + StoredToken());
+            var er = (string)JObject.Parse(http.SendAsync(request).Result.Content.ReadAsStringAsync().Result)["id"];
+            Hosts.Rows("insert into ixridor.tbl_psid_generation_staging (batchid, recordid, usid, sfrequest) values (@b, @r, 'U', @s), (@b, 'a0HMissing', 'U', '{}') returning id",
+                ("b", "B" + n), ("r", er), ("s", $"{{\"AESL_PSID__c\":\"P{n}\"}}"));
+            Assert.Equal("Success", Sf("POSTSFCallBackAPIStaging", $"{{\"BatchId\":\"B{n}\",\"RecordId\":\"{er}\"}}"));
+            Assert.Equal("Success", Sf("POSTSFCallBackAPIStaging", $"{{\"BatchId\":\"B{n}\",\"RecordId\":\"a0HMissing\"}}"));
+            Assert.Equal("P" + n, (string)Record("EVTELIO_Exam_Registration__c", er)["AESL_PSID__c"]);
+            var status = Hosts.Rows("select callbackapistatus from ixridor.tbl_psid_generation_staging where batchid = @b order by id", ("b", "B" + n));
+            Assert.Equal(new object[] { 1, 3 }, status.Select(r => r["callbackapistatus"]));
+        }
+            /// <summary>Needs the score tool's stand-in (stubs/Partners/Educatorcom.cs, the api/AE jobs' branch).</summary>
+        [Fact]
+        public void ExamsAndResultsComeFromTheScoreTool()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            foreach (var (roll, marks) in new[] { ("R1" + n, 150), ("R2" + n, 240) })
+                http.PostAsync(Partners + "ScoretoolAPI/exam", new StringContent($"{{\"PSID\":\"P{n}\",\"ExamType\":\"ANTHE\",\"ExamName\":\"Anthe {n}\",\"TestRecid\":\"T{n}\",\"Rollno\":\"{roll}\",\"Marks\":{marks},\"MaxMarks\":300}}",
+                    System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+            var exams = JArray.Parse(Hosts.Post("Service1.svc/api/SF/GetExam", $"{{\"AccessToken\":\"{token}\",\"PSID\":\"P{n}\",\"ExamType\":\"ANTHE\"}}", "application/json").Body);
+            Assert.Equal(new[] { "R1" + n, "R2" + n }, exams.Select(e => (string)e["rollno"]));
+            var result = JObject.Parse(Hosts.Post("Service1.svc/api/SF/GetExamResult", $"{{\"AccessToken\":\"{token}\",\"TestRecid\":\"T{n}\",\"Rollno\":\"R1{n}\"}}", "application/json").Body);
+            Assert.Equal(("50%", 2), ((string)result["percentage"], (int)result["rank"]));
+            Assert.Contains("401", Hosts.Post("Service1.svc/api/SF/GetExam", "{\"AccessToken\":\"wrong\",\"PSID\":\"x\"}", "application/json").Body);
+        }
+            [Fact]
+        public void AdmissionFormsAreCreatedAndUpdatedInTheErp()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            string Form(string app, string opp, string status, string pdf) => $"{{\"AccessToken\":\"{token}\",\"EMPLID\":\"P{n}\",\"AES_LMS_ID\":\"U{n}\",\"ADM_APPL_NBR\":\"{app}{n}\",\"AES_SFDC_OPPR_ID\":\"{opp}{n}\",\"AES_FORM_STATUS\":\"{status}\",\"AES_S3_PDF_PATH\":\"{pdf}\"}}";
+            int seen = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erp").Result).Count;
+            Assert.Equal("{\"notification\":{\"Value\":1}}", Sf("AdmissionForm", Form("A", "O", "D", "")));
+            Assert.Equal("{\"notification\":{\"Value\":1}}", Sf("AdmissionForm", Form("A", "O", "S", "s3://a.pdf")));
+            Assert.Contains("notification", Sf("AdmissionFormBulk", "[" + Form("B", "Q", "D", "s3://b.pdf") + "]"));
+            var ops = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erp").Result).Skip(seen).Select(e => (string)e["body"]).Where(b => b.Contains("P" + n)).ToList();
+            Assert.Equal(new[] { "Get", "Create", "Get", "Updatedata", "Get", "Update" }, ops.Select(b => System.Text.RegularExpressions.Regex.Match(b, "<(\\w+)__CompIntfc").Groups[1].Value));
+            Assert.Contains(">S<", ops[3]);
+            var get = http.PostAsync(Partners + "erp/CI_AES_ONLINE_PG_CI", new StringContent("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><Get__CompIntfc__AES_ONLINE_PG_CI " +
+                $"xmlns=\"http://xmlns.oracle.com/Enterprise/Tools/schemas/Get__CompIntfc__AES_ONLINE_PG_CI.V1\"><EMPLID>P{n}</EMPLID></Get__CompIntfc__AES_ONLINE_PG_CI></s:Body></s:Envelope>", System.Text.Encoding.UTF8, "text/xml")).Result.Content.ReadAsStringAsync().Result;
+            Assert.Equal(new[] { "A" + n, "B" + n }, System.Text.RegularExpressions.Regex.Matches(get, "<ADM_APPL_NBR>(\\w+)<").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value));
+            Assert.Contains("401", Sf("AdmissionForm", Form("C", "R", "D", "").Replace(token, "wrong")));
+        }
     }
 }
