@@ -19,7 +19,7 @@ public static class ErpAdmissionForm
 
     public static void Map(WebApplication app, Journal j)
     {
-        var s = j.State<State>("erp");
+        var s = j.State<State>("erp-admission");
         app.MapPost("/erp/CI_AES_ONLINE_PG_CI", (HttpRequest r) =>
         {
             XElement op;
