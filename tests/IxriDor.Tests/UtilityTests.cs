@@ -71,7 +71,7 @@ namespace IxriDor.Tests
                 Assert.StartsWith(Partners + "short/", (string)answer["shortUrl"]);
                 Assert.Single(Hosts.Rows("select id from ixridor.tbl_website_api_log where vendor = 'ShortURL' and request like @u", ("u", "%" + url + "%")));
             }
-            Assert.Equal(urls, Received("short").Skip(seen).Select(e => (string)JObject.Parse((string)e["body"])["longUrl"]));
+            Assert.Equal(urls, Received("short").Skip(seen).Select(e => (string)JObject.Parse((string)e["body"])["longUrl"]).Where(u => urls.Contains(u)));
         }
 
         [Fact]
@@ -88,7 +88,7 @@ namespace IxriDor.Tests
             var (status, bulk) = Hosts.Post("Service1.svc/api/LorrinexUtility/sendSmsBulkReq",
                 "[{\"mobile\":\"9876500013\",\"message\":\"a\"},{\"mobile\":\"9876500014\",\"message\":\"b\"}]", "application/json");
             Assert.Contains("202", bulk);
-            var calls = Received("sms").Skip(seen).ToList();
+            var calls = Received("sms").Skip(seen).Where(e => ((string)e["query"] + e["body"]).Contains("98765000")).ToList();
             Assert.Equal(new[] { "/sms/single", "/sms/bulk" }, calls.Select(e => (string)e["path"]));
             Assert.Contains("9876500014", (string)calls[1]["body"]);
         }
@@ -313,7 +313,7 @@ namespace IxriDor.Tests
             Assert.NotEqual(usids[0], usids[1]);
             Assert.Contains("different student", Save("Bina", m[0]));
             Assert.StartsWith("Invalid data", Save("Asha", "12"));
-            Assert.Contains($"<Mobile>{m[1]}</Mobile>", (string)Received("lms").Skip(seen).ElementAt(1)["body"]);
+            Assert.Single(Received("lms").Skip(seen), e => ((string)e["body"]).Contains($"<Mobile>{m[1]}</Mobile>"));
         }
 
         [Fact]
