@@ -37,6 +37,8 @@ CrmApex.Map(app, j);
 HelpDesk.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
+Graph.Map(app, j);
+Bfl.Map(app, j);
 Payments.Map(app, j);
 LeadCallback.Map(app, j);
 Zoho.Map(app, j);
