@@ -265,15 +265,15 @@ namespace IxriDor.Tests
             Assert.Equal(new[] { ("Money Settled", "P" + v[0]), ("Pending", "P" + v[1]) }, v.Select(x => Hosts.Rows("select status, transaction_id from sysadm.ps_aks_online_tran where voucherid = @v", ("v", x)).Single())
                 .Select(r => ((string)r["status"], (string)r["transaction_id"])));
             // The receipt goes to the ERP on a background thread.
-            WaitFor(() => Received("erp").Any(e => ((string)e["body"]).Contains(v[0])), 30);
-            Assert.DoesNotContain(Received("erp"), e => ((string)e["body"]).Contains(v[1]));
+            WaitFor(() => Received("erpci").Any(e => ((string)e["body"]).Contains(v[0])), 30);
+            Assert.DoesNotContain(Received("erpci"), e => ((string)e["body"]).Contains(v[1]));
 
             // The web refund of that payment updates the student's refund form in the ERP.
             string Refund(string emplid, string rq) => Soap("WebToErpRefund", $"<BUSINESS_UNIT>{centre}</BUSINESS_UNIT><EMPLID>{emplid}</EMPLID><CASHIER_OFFICE>{centre}</CASHIER_OFFICE>" +
                 $"<CAMPUS>C1</CAMPUS><STRM>2610</STRM><CRSE_ID>191551</CRSE_ID><CRSE_OFFER_NBR>1</CRSE_OFFER_NBR><AES_WEB_RFND_RQNUM>{rq}</AES_WEB_RFND_RQNUM><AES_WB_RFND_STATUS>A</AES_WB_RFND_STATUS>");
             Assert.Equal("Success", Refund(psid, "71"));
             Assert.Equal("failed", Refund("T0000000000", "72"));
-            Assert.Contains(Received("erp"), e => (string)e["path"] == "/erp/CI_AES_RFND_FORM_CMP_CI_V" && ((string)e["body"]).Contains($"<EMPLID>{psid}</EMPLID>"));
+            Assert.Contains(Received("erpci"), e => (string)e["path"] == "/erpci/CI_AES_RFND_FORM_CMP_CI_V" && ((string)e["body"]).Contains($"<EMPLID>{psid}</EMPLID>"));
         }
 
         [Fact]
