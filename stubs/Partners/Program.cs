@@ -35,6 +35,7 @@ app.MapFallback((HttpRequest r) => Results.Json(new { error = "no stand-in route
 Crm.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
+ScoreTool.Map(app, j);
 
 app.Run();
 

@@ -7,6 +7,7 @@ using System.Text;
 class TdsType
 {
     public byte T; public int Len; public byte Prec, Scale; public byte[] Coll; public bool Fixed;
+    public List<TdsType> Cols; // a table-valued parameter's columns (0xF3); its value goes to PostgreSQL as a JSON array of rows
     public bool Plp => T == 0xF1 || (T is 0xE7 or 0xA7 or 0xA5 or 0xEF or 0xAF or 0xAD && Len == 0xFFFF);
     public bool IsText => T is 0x22 or 0x23 or 0x63;
     public bool IsString => T is 0xE7 or 0xA7 or 0xEF or 0xAF or 0x23 or 0x63 or 0xF1;
@@ -34,6 +35,11 @@ class TdsType
             case 0x63: case 0x23: ty.Len = r.I32(); ty.Coll = r.Bytes(5); break;
             case 0x22: ty.Len = r.I32(); break;
             case 0xF1: if (r.U8() == 1) { r.BStr(); r.BStr(); r.UsStr(); } break;
+            case 0xF3:
+                r.BStr(); r.BStr(); r.BStr(); ty.Cols = new();
+                for (int n = r.U16(), i = 0; n != 0xFFFF && i < n; i++) { r.I32(); r.U16(); ty.Cols.Add(Read(r)); r.BStr(); }
+                for (byte tok; (tok = r.U8()) != 0;) r.Bytes(r.U16() * (tok == 0x10 ? 3 : 2)); // order / unique hints
+                break;
             default: throw new TdsError($"TDS type 0x{t:X2} is not supported by the SQL Server stand-in");
         }
         return ty;
@@ -56,6 +62,7 @@ class TdsType
     // Reads one value in this type; inRow: text/ntext/image carry a text pointer in ROW tokens.
     public object ReadValue(R r, bool inRow)
     {
+        if (T == 0xF3) { var rows = new List<object[]>(); while (r.U8() == 1) rows.Add(Cols.Select(c => c.ReadValue(r, false)).ToArray()); return System.Text.Json.JsonSerializer.Serialize(rows); }
         if (Fixed) return Decode(r.Bytes(Len));
         byte[] b;
         if (Plp) b = r.Plp();
