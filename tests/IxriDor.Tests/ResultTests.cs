@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Amazon.SQS;
+using Amazon.SQS.Model;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace IxriDor.Tests
+{
+    /// <summary>Result processing (api/AR), LeadSquared (api/LSQ) and TORTEMEX (api/LS) jobs over HTTP.</summary>
+    public class ResultTests
+    {
+        const string AR = "Service1.svc/api/AR/";
+        static readonly AmazonSQSClient sqs = new AmazonSQSClient("AKIDTEST", "secret",
+            new AmazonSQSConfig { ServiceURL = Environment.GetEnvironmentVariable("AWS_ENDPOINT_URL_SQS") ?? "http://127.0.0.1:5000" });
+
+        /// <summary>A new FIFO queue in moto_server, made the result queue (LMS/Result) the jobs look up.</summary>
+        static string NewQueue()
+        {
+            var name = "results-" + Guid.NewGuid().ToString("N") + ".fifo";
+            var url = sqs.CreateQueue(new CreateQueueRequest(name) { Attributes = { ["FifoQueue"] = "true", ["ContentBasedDeduplication"] = "true" } }).QueueUrl;
+            Hosts.Rows("insert into arms.tbl_awssqsqueue (queuetype, subqueuetype, accesskey, secretkey, awsqueueendpoint, queuename) values ('LMS', 'Result', 'AKIDTEST', 'secret', @u, @n) returning id", ("u", url), ("n", name));
+            return url;
+        }
+
+        static int Waiting(string url)
+        {
+            var a = sqs.GetQueueAttributes(url, new List<string> { "All" });
+            return a.ApproximateNumberOfMessages + a.ApproximateNumberOfMessagesNotVisible;
+        }
+
+        static bool WaitFor(Func<bool> done, int seconds = 30)
+        {
+            for (var end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(300)) if (done()) return true;
+            return done();
+        }
+
+        /// <summary>The operation's answer: a JSON string WCF serialised once more.</summary>
+        static string Answer((int Status, string Body) r) { Assert.Equal(200, r.Status); return JsonConvert.DeserializeObject<string>(r.Body); }
+
+        static string Raw(string tid, string roll) => JsonConvert.SerializeObject(new
+        {
+            ExamUniqueID = tid, RollNo = roll, UserName = "user" + roll, Title = "Mock test", StartTime = "2026-12-01T10:00:00",
+            EndTime = "2026-12-01T11:00:00", DOB = "2010-01-02", ExamDate = "2026-12-01", AttemptedQuestionsSequence = "1:A,2:B"
+        });
+
+        const string Ok = "{\"ResponseCode\":200,\"ResponseMessage\":\"Accepted\"}";
+
+        [Fact]
+        public void InsertMessageSendsTheResultToTheQueue()
+        {
+            var url = NewQueue(); var tid = "T" + Guid.NewGuid().ToString("N");
+            Assert.Equal(Ok, Answer(Hosts.Post(AR + "InsertMessageInExternalSQSQueue", "{\"MessageGroupId\":\"g1\",\"Data\":" + Raw(tid, "R1") + "}", "application/json", Hosts.MitevikHeader())));
+            Assert.Equal(Ok, Answer(Hosts.Post(AR + "InsertMessageInExternalSQSQueueV2", "{\"Data\":" + Raw(tid, "R2") + "}", "application/json", Hosts.MitevikHeader())));
+            Assert.Contains("401", Answer(Hosts.Post(AR + "InsertMessageInExternalSQSQueue", "{\"Data\":" + Raw(tid, "R3") + "}", "application/json", Hosts.MitevikHeader("wrong"))));
+
+            var got = sqs.ReceiveMessage(new ReceiveMessageRequest(url) { MaxNumberOfMessages = 10, AttributeNames = { "MessageGroupId" } }).Messages;
+            Assert.Equal(new[] { "R1", "R2" }, got.Select(m => (string)JObject.Parse(m.Body)["RollNo"]).OrderBy(x => x));
+            Assert.All(got, m => Assert.Equal(tid, (string)JObject.Parse(m.Body)["ExamUniqueID"]));
+            Assert.Equal(new[] { "ExternalResult", "g1" }, got.Select(m => m.Attributes["MessageGroupId"]).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void FetchStoresQueuedResultsStartsScoringAndDeletesThem()
+        {
+            var url = NewQueue(); var tid = "T" + Guid.NewGuid().ToString("N");
+            foreach (var roll in new[] { "R1", "R2" }) sqs.SendMessage(new SendMessageRequest(url, Raw(tid, roll)) { MessageGroupId = "g" });
+            Assert.Equal("{\"ResponseCode\":200,\"ResponseMessage\":\"Accepted\"}",
+                Answer(Hosts.Get(AR + "FetchProcessResultFromAWSSQS?ThreadCount=1&MaxMessages=10&waitTime=0&VisibilityTimeout=0.5&ThreadSleep=5&IsThreadAble=0&isDelete=1")));
+
+            var rows = Hosts.Rows("select rollno, batchid from arms.tbl_rawexternalresult where examuniqueid = @t order by rollno", ("t", tid));
+            Assert.Equal(new[] { "R1", "R2" }, rows.Select(r => r["rollno"]));
+            Assert.True(WaitFor(() => Waiting(url) == 0), "the handled messages were not deleted");
+            foreach (var r in rows) Assert.True(WaitFor(() => Partner("scoretool").Contains("BatchId=" + r["batchid"] + "&RollNumber=" + r["rollno"])), "score tool not called for " + r["rollno"]);
+        }
+
+        [Fact]
+        public void FetchV2StoresMarksAndDropsUnreadableMessages()
+        {
+            var url = NewQueue(); var tid = "T" + Guid.NewGuid().ToString("N");
+            foreach (var roll in new[] { "R1", "R2" })
+                sqs.SendMessage(new SendMessageRequest(url, JsonConvert.SerializeObject(new
+                {
+                    TestId = tid, RollNo = roll, Title = "Mock", StartTime = "2026-12-01T10:00:00", EndTime = "2026-12-01T11:00:00", TotalQuestions = 3,
+                    TotalScore = 12, UserScore = 8, Percentage = 66.67, Source = "vendor", ExamDate = "2026-12-01",
+                    SubjectMarks = new[] { new { Subject = "Maths", Marks = 8, totalMarks = 12, RightAnswer = "2", WrongAnswer = "1", BlankAnswer = "0", questionIds = "1,2,3" } },
+                    lodWiseMarks = new[] { new { TypeOfQuestion = "Easy", TotalNoOfQuestion = 3, Maximum = 12, YourScore = 8, Subject = "Maths", SetName = "A" } }
+                })) { MessageGroupId = "g" });
+            sqs.SendMessage(new SendMessageRequest(url, "{not json " + tid) { MessageGroupId = "g" });
+            Assert.Equal("{\"ResponseCode\":200,\"ResponseMessage\":\"Accepted\"}",
+                Answer(Hosts.Get(AR + "FetchProcessResultFromAWSSQSV2?ThreadCount=1&MaxMessages=10&waitTime=0&VisibilityTimeout=0.5&ThreadSleep=5&IsThreadAble=0&isDelete=1")));
+
+            Assert.Equal(new object[] { "R1", "R2" }, Hosts.Rows("select rollno from arms.tbl_externalsubjectwisedata where tid = @t and subject = 'Maths' and marks = 8 order by rollno", ("t", tid)).Select(r => r["rollno"]));
+            Assert.Equal(2, Hosts.Rows("select 1 from arms.tbl_externaldifficultydata where tid = @t", ("t", tid)).Count);
+            Assert.True(WaitFor(() => Hosts.Rows("select 1 from arms.tbl_externalresultmain where tid = @t and processed_on is not null", ("t", tid)).Count == 2), "results not processed");
+            Assert.Equal("Parsing Failed", Hosts.Rows("select remarks from arms.tbl_externalresultsqsmessages where body like @b", ("b", "{not json " + tid))[0]["remarks"]);
+            Assert.True(WaitFor(() => Waiting(url) == 0), "the handled messages were not deleted");
+        }
+
+        [Fact]
+        public void DeleteMessageRemovesItByReceiptHandle()
+        {
+            var url = NewQueue();
+            foreach (var roll in new[] { "R1", "R2" }) sqs.SendMessage(new SendMessageRequest(url, Raw("T", roll)) { MessageGroupId = roll });
+            var got = sqs.ReceiveMessage(new ReceiveMessageRequest(url) { MaxNumberOfMessages = 10, VisibilityTimeout = 600 }).Messages;
+            Assert.Equal(2, got.Count);
+            string Delete(string op, Message m) => Answer(Hosts.Post(AR + op, JsonConvert.SerializeObject(new { m.ReceiptHandle, m.MessageId }), "application/json", Hosts.MitevikHeader()));
+            Assert.Equal("success", Delete("DeleteMessageFromExternalAWSSQSQueue", got[0]));
+            Assert.Equal("success", Delete("DeleteMessageFromExternalAWSSQSQueueV2", got[1]));
+            Assert.Equal(0, Waiting(url));
+            Assert.Equal("ReceiptHandleIsInvalid", Delete("DeleteMessageFromExternalAWSSQSQueue", new Message { ReceiptHandle = "no-such-handle", MessageId = "x" }));
+        }
+
+        [Fact]
+        public void AttributesDescribeTheResultQueue()
+        {
+            var url = NewQueue();
+            foreach (var roll in new[] { "R1", "R2" }) sqs.SendMessage(new SendMessageRequest(url, Raw("T", roll)) { MessageGroupId = roll });
+            foreach (var op in new[] { "GetExternalAWSSQSAttributes", "GetExternalAWSSQSAttributesV2" })
+            {
+                var a = JObject.Parse(Answer(Hosts.Get(AR + op)));
+                Assert.EndsWith(url.Split('/').Last(), (string)a["QueueARN"]);
+                Assert.Equal(2, (int)a["ApproximateNumberOfMessages"]);
+            }
+        }
+
+        static string Partner(string name) => new System.Net.WebClient().DownloadString(PartnerRoot + "_received?partner=" + name);
+        static string PartnerRoot => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
+    }
+}
