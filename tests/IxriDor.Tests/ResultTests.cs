@@ -127,6 +127,63 @@ namespace IxriDor.Tests
             }
         }
 
+        static StackExchange.Redis.IDatabase Redis => redis.Value.GetDatabase();
+        static readonly Lazy<StackExchange.Redis.ConnectionMultiplexer> redis = new Lazy<StackExchange.Redis.ConnectionMultiplexer>(() => StackExchange.Redis.ConnectionMultiplexer.Connect("127.0.0.1:6379,allowAdmin=true"));
+        const string ResultEntity = "%5BAnthe%5D.%5BUSP_GetResultDataForRedis%5D";
+
+        /// <summary>Two published results of a new test, roll numbers unique to this run.</summary>
+        static (string TestRecId, string Roll) SeedResults()
+        {
+            var t = "TR" + Guid.NewGuid().ToString("N"); var roll = "R" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            Hosts.Rows("insert into anthe.tbl_antheresult (testrecid, srno, centername, rollno, name, fname, dob, rank, displayremarks, staterank, psid, templatedatahtml, classstudying, status) values " +
+                "(@t, 1, 'Centre A', @r || '1', 'Asha', 'Ravi', '2010-01-02', 1, 'Qualified', 3, 'PS1', '<b>1</b>', '10', 'Pass'), (@t, 2, 'Centre A', @r || '2', 'Bina', 'Om', '2010-03-04', 2, 'Qualified', 5, 'PS2', '<b>2</b>', '10', 'Pass') returning srno", ("t", t), ("r", roll));
+            return (t, roll);
+        }
+
+        static string SyncV2(string t) => Answer(Hosts.Get(AR + "SyncDataAllRestAntheV2?accessToken=x&prefix=Result&keyVal=rollno&entityName=" + ResultEntity + "&testRecId=" + t + "&queryType=R&examStreamClass="));
+
+        [Fact]
+        public void SyncV2CachesEachResultInRedisAndRecordsTheKeys()
+        {
+            var (t, roll) = SeedResults();
+            Assert.Equal("success", SyncV2(t));
+            var keys = new[] { "Result" + roll + "1_2010/01/02", "Result" + roll + "2_2010/03/04" };
+            Assert.True(WaitFor(() => keys.All(k => Redis.KeyExists(k))), "the worker thread did not write the keys");
+            var cached = JObject.Parse(Redis.ListRange(keys[1], 0, -1).Single());
+            Assert.Equal(("Bina", 2.0, "Qualified"), ((string)cached["Name"], (double)cached["Rank"], (string)cached["DisplayRemarks"]));
+            Assert.True(WaitFor(() => Hosts.Rows("select rediskey from anthe.tbl_antheresultrediskeys where testrecid = @t", ("t", t)).Count == 2));
+            Assert.Equal(keys, Hosts.Rows("select rediskey from anthe.tbl_antheresultrediskeys where testrecid = @t and prefix = 'Result' order by rediskey", ("t", t)).Select(r => (string)r["rediskey"]));
+        }
+
+        [Fact]
+        public void DeleteV2RemovesTheRecordedKeys()
+        {
+            foreach (var op in new[] { "DeleteKeyFromRedisRestAntheV2", "DeleteKeyFromRedisRestAntheV2_MultiThread" })
+            {
+                var (t, roll) = SeedResults(); SyncV2(t);
+                Assert.True(WaitFor(() => Hosts.Rows("select 1 from anthe.tbl_antheresultrediskeys where testrecid = @t", ("t", t)).Count == 2));
+                Assert.Contains("401", Answer(Hosts.Post(AR + op + "?accessToken=x&TestRecId=" + t + "&prefix=Result", "", "application/json", Hosts.MitevikHeader("wrong"))));
+                Assert.True(Redis.KeyExists("Result" + roll + "1_2010/01/02"));
+                Assert.Equal("success", Answer(Hosts.Post(AR + op + "?accessToken=x&TestRecId=" + t + "&prefix=Result", "", "application/json", Hosts.MitevikHeader())));
+                Assert.False(Redis.KeyExists("Result" + roll + "1_2010/01/02") || Redis.KeyExists("Result" + roll + "2_2010/03/04"), op);
+                Assert.Equal(op.EndsWith("MultiThread") ? 0 : 2, Hosts.Rows("select 1 from anthe.tbl_antheresultrediskeys where testrecid = @t", ("t", t)).Count);
+            }
+        }
+
+        [Fact]
+        public void CountV2ReportsTheCachedKeys()
+        {
+            var (t, roll) = SeedResults(); SyncV2(t);
+            Assert.True(WaitFor(() => Hosts.Rows("select 1 from anthe.tbl_antheresultrediskeys where testrecid = @t", ("t", t)).Count == 2));
+            var q = "accessToken=x&pattern=Result" + roll + "*&testrecid=" + t + "&prefix=Result";
+            Assert.Equal((200, "2"), Hosts.Get(AR + "GetRedisKeysPatternCountRestV2?accessToken=x&Pattern=Result" + roll + "*"));
+            Assert.Equal((200, "2"), Hosts.Get(AR + "GetRedisKeysCountByTestRecIdV2?" + q));
+            Assert.Equal((200, "2"), Hosts.Get(AR + "GetRedisKeysCountByTestRecIdV2_Test?host=127.0.0.1:6379&" + q));
+            Redis.KeyDelete("Result" + roll + "1_2010/01/02");
+            Assert.Equal((200, "1"), Hosts.Get(AR + "GetRedisKeysCountByTestRecIdV2?" + q));
+            Assert.Equal((200, "0"), Hosts.Get(AR + "GetRedisKeysCountByTestRecIdV2?accessToken=x&pattern=Result" + roll + "*&testrecid=" + t + "&prefix=Other"));
+        }
+
         static string Partner(string name) => new System.Net.WebClient().DownloadString(PartnerRoot + "_received?partner=" + name);
         static string PartnerRoot => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
     }

@@ -238,7 +238,8 @@ namespace IxriDor.BussinessObject.ExternalResult
                                 keyBatch.Add(dtKeys.Rows[j * batchsize + i]["DBKey"].ToString());
 
                             }
-                            Thread obj = new Thread(() => redisService.DeleteKeyFromRedisV2(host, keyBatch));
+                            var batch = keyBatch; // each thread keeps its own batch; a failure is logged by the service and must not end the host
+                            Thread obj = new Thread(() => { try { redisService.DeleteKeyFromRedisV2(host, batch); } catch { } });
                             obj.Start();
                             Thread.Sleep(100);
 
@@ -252,7 +253,7 @@ namespace IxriDor.BussinessObject.ExternalResult
                                         keyBatch.Add(dtKeys.Rows[(j + 1) * batchsize + i]["DBKey"].ToString());
 
                                     }
-                                    tsProcess = new ThreadStart(() => redisService.DeleteKeyFromRedisV2(host, keyBatch));
+                                    tsProcess = new ThreadStart(() => { try { redisService.DeleteKeyFromRedisV2(host, keyBatch); } catch { } });
                                     Thread obj1 = new Thread(tsProcess);
                                     obj1.Start();
                                     Thread.Sleep(100);

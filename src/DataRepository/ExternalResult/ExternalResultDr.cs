@@ -1883,7 +1883,7 @@ namespace IxriDor.DataRepository.ExternalResult
         #region Temp Changes-22-09-2020
         public DataTable GetRedisKeysForDeleteV2(String testrecid, string prefix)
         {
-            String connectionString = "server=192.168.0.153;database=AESLFMSDB;uid=dbuser;password=YOUR_DB_PASSWORD;";
+            String connectionString = WebConfigurationManager.ConnectionStrings["AESLFMSDB"].ToString();
             DataTable dt = new DataTable();
             try
             {
