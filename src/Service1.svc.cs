@@ -2361,10 +2361,7 @@ namespace IxriDor
             if (CheckAcessToken(token))
             {
                 ExternalResultBL objExResultBL = new ExternalResultBL();
-                objExResultBL.FetchRawResultDataFromWeb(rollnumber, testid);
-
-
-                return "success";
+                return objExResultBL.FetchRawResultDataFromWeb(rollnumber, testid);
             }
             else
                 return GetUnauthorized();

@@ -36,6 +36,7 @@ Crm.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
 ScoreTool.Map(app, j);
+ResultWeb.Map(app, j);
 
 app.Run();
 

@@ -184,6 +184,46 @@ namespace IxriDor.Tests
             Assert.Equal((200, "0"), Hosts.Get(AR + "GetRedisKeysCountByTestRecIdV2?accessToken=x&pattern=Result" + roll + "*&testrecid=" + t + "&prefix=Other"));
         }
 
+        /// <summary>An attempt the results website takes from a student; returns its userTestId.</summary>
+        static long Attempt(string roll, int testId, DateTime date, object result = null)
+        {
+            using (var c = new System.Net.WebClient())
+            {
+                c.Headers["Content-Type"] = "application/json";
+                return (long)JObject.Parse(c.UploadString(PartnerRoot + "resultweb/attempts", JsonConvert.SerializeObject(new { rollNumber = roll, testId, examDate = date.ToString("yyyy-MM-dd"), result })))["userTestId"];
+            }
+        }
+
+        [Fact]
+        public void RosterOfAnExamDateIsImportedFromTheWebsite()
+        {
+            var date = new DateTime(2040, 1, 1).AddDays(new Random().Next(20000)); var roll = "W" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            var ids = new[] { Attempt(roll + "1", 55, date), Attempt(roll + "2", 56, date) };
+            Assert.Equal("success: 2 records", Answer(Hosts.Post(AR + "FetchRollNumberTestIdForExamDate?examDate=" + date.ToString("yyyy-MM-dd"), "", "application/json", Hosts.MitevikHeader())));
+            var rows = Hosts.Rows("select rollnumber, usertestid, testid, examdate from arms.tbl_examdatafromwebsite where rollnumber like @r order by rollnumber", ("r", roll + "%"));
+            Assert.Equal(new object[] { ids[0], 55, date, ids[1], 56, date }, rows.SelectMany(r => new[] { r["usertestid"], r["testid"], r["examdate"] }));
+            Assert.Equal("failed", Answer(Hosts.Post(AR + "FetchRollNumberTestIdForExamDate?examDate=not-a-date", "", "application/json", Hosts.MitevikHeader())));
+        }
+
+        [Fact]
+        public void RawResultIsFetchedFromTheWebsiteAndPushedToTheScoreTool()
+        {
+            var roll = "W" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            var ids = new[] { Attempt(roll + "1", 57, DateTime.Today, new { answers = "1:A,2:C" }), Attempt(roll + "2", 57, DateTime.Today, new { answers = "1:B" }) };
+            var raw = JObject.Parse(Answer(Hosts.Post(AR + "FetchRawResultDataFromWeb?rollnumber=" + ids[0] + "&testid=57", "", "application/json", Hosts.MitevikHeader())));
+            Assert.Equal(("1:A,2:C", roll + "1"), ((string)raw["answers"], (string)raw["rollNumber"]));
+            foreach (var id in ids)
+            {
+                var scored = JObject.Parse(Answer(Hosts.Post(AR + "FetchPushResultFromWebToScoreTool", JsonConvert.SerializeObject(new { usertestid = id.ToString(), testid = "57" }), "application/json", Hosts.MitevikHeader())));
+                Assert.Equal(("accepted", id), ((string)scored["status"], (long)scored["userTestId"]));
+            }
+            var token = (string)Hosts.Rows("select accesstoken from arms.tbl_resultwebapiaccesstoken where apitype = 'ResultWebAPI' order by id desc limit 1")[0]["accesstoken"];
+            var pushed = JArray.Parse(Partner("resultweb")).Where(e => (string)e["path"] == "/resultweb/scoretool/results" && ((string)e["body"]).Contains(roll)).ToList();
+            Assert.Equal(2, pushed.Count);
+            Assert.All(pushed, e => Assert.Equal(token, (string)e["headers"]["Authorization"]));
+            Assert.Equal("failed", Answer(Hosts.Post(AR + "FetchPushResultFromWebToScoreTool", "{\"usertestid\":\"\",\"testid\":\"57\"}", "application/json", Hosts.MitevikHeader())));
+        }
+
         static string Partner(string name) => new System.Net.WebClient().DownloadString(PartnerRoot + "_received?partner=" + name);
         static string PartnerRoot => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
     }
