@@ -37,6 +37,7 @@ Sms.Map(app, j);
 ShortUrl.Map(app, j);
 ScoreTool.Map(app, j);
 ResultWeb.Map(app, j);
+ResultCache.Map(app, j);
 
 app.Run();
 

@@ -184,6 +184,36 @@ namespace IxriDor.Tests
             Assert.Equal((200, "0"), Hosts.Get(AR + "GetRedisKeysCountByTestRecIdV2?accessToken=x&pattern=Result" + roll + "*&testrecid=" + t + "&prefix=Other"));
         }
 
+        static string Sync(string op, string t, string token = "tok") => Answer(Hosts.Get(AR + op + "?accessToken=" + token + "&prefix=Result&keyVal=rollno&entityName=" + ResultEntity + "&testRecId=" + t + "&queryType=R&examStreamClass="));
+
+        [Fact]
+        public void SyncThroughTheResultCacheApiCachesTheResults()
+        {
+            var (t, roll) = SeedResults();
+            var v1 = JObject.Parse(JObject.Parse(Sync("SyncDataAllRest", t))["SyncDataAllRest_JsonResult"].ToString());
+            Assert.Equal((true, 2), ((bool)v1["isSuccess"], (int)v1["count"]));
+            Assert.Equal("Asha", (string)JObject.Parse(Redis.ListRange(roll + "1_2010/01/02", 0, -1).Single())["Name"]);
+            Assert.Equal("success", Sync("SyncDataAllRestAnthe", t));
+            Assert.Equal(new[] { "Result" + roll + "1_2010/01/02", "Result" + roll + "2_2010/03/04" }, Hosts.Rows("select rediskey from anthe.tbl_antheresultrediskeys where testrecid = @t order by rediskey", ("t", t)).Select(r => (string)r["rediskey"]));
+            Assert.True(Redis.KeyExists("Result" + roll + "2_2010/03/04"));
+            var (t2, roll2) = SeedResults();
+            Assert.Equal("success", Sync("SyncDataAllRestAnthe", t2, ""));
+            Assert.False(Redis.KeyExists("Result" + roll2 + "1_2010/01/02"), "the cache API refuses a call without its token");
+            Assert.Empty(Hosts.Rows("select 1 from anthe.tbl_antheresultrediskeys where testrecid = @t", ("t", t2)));
+        }
+
+        [Fact]
+        public void CountAndDeleteThroughTheResultCacheApi()
+        {
+            var (t, roll) = SeedResults(); Sync("SyncDataAllRest", t); Sync("SyncDataAllRestAnthe", t);
+            Assert.Equal((200, "4"), Hosts.Get(AR + "GetRedisKeysPatternCountRest?accessToken=tok&Pattern=*" + roll + "*"));
+            Assert.Equal((200, "2"), Hosts.Get(AR + "GetRedisKeysCountByTestRecId?accessToken=tok&pattern=Result" + roll + "*&testrecid=" + t + "&prefix=Result"));
+            Assert.Equal("success", Answer(Hosts.Post(AR + "DeleteKeyFromRedisRestAnthe?accessToken=tok&TestRecId=" + t + "&prefix=Result", "", "application/json", Hosts.MitevikHeader())));
+            Assert.Equal((200, "2"), Hosts.Get(AR + "GetRedisKeysPatternCountRest?accessToken=tok&Pattern=*" + roll + "*"));
+            Assert.Equal("{\"DeleteKeyFromRedis_ExtResult\":1}", Answer(Hosts.Post(AR + "DeleteKeyFromRedisRest?accessToken=tok&TID=" + t + "&rollno=" + roll + "1&dob=2010-01-02", "", "application/json", Hosts.MitevikHeader())));
+            Assert.Equal(new[] { roll + "2_2010/03/04" }, Redis.Multiplexer.GetServer("127.0.0.1:6379").Keys(pattern: "*" + roll + "*").Select(k => (string)k));
+        }
+
         /// <summary>An attempt the results website takes from a student; returns its userTestId.</summary>
         static long Attempt(string roll, int testId, DateTime date, object result = null)
         {
