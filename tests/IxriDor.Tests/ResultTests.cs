@@ -101,6 +101,31 @@ namespace IxriDor.Tests
         }
 
         [Fact]
+        public void RawResultsArePushedStoredAndScored()
+        {
+            var tid = "T" + Guid.NewGuid().ToString("N");
+            Assert.Equal(Ok, Answer(Hosts.Post(AR + "PushRawExternalResult", Raw(tid, "R1"), "application/json", Hosts.MitevikHeader())));
+            Assert.Equal(Ok, Answer(Hosts.Post(AR + "PushRawExternalResult", Raw(tid, "R2"), "application/json", Hosts.MitevikHeader())));
+            Assert.Equal(Ok, Answer(Hosts.Post(AR + "PushRawExternalResult", Raw(tid, "R2"), "application/json", Hosts.MitevikHeader())));
+            var rows = Hosts.Rows("select rollno, batchid, dob from arms.tbl_rawexternalresult where examuniqueid = @t order by rollno", ("t", tid));
+            Assert.Equal(new object[] { "R1", "R2" }, rows.Select(r => r["rollno"]));
+            foreach (var r in rows) Assert.True(WaitFor(() => Partner("scoretool").Contains("BatchId=" + r["batchid"] + "&RollNumber=" + r["rollno"])), "score tool not called for " + r["rollno"]);
+            Assert.Equal("{\"ResponseCode\":405,\"ResponseMessage\":\"InvalidInput\"}", Answer(Hosts.Post(AR + "PushRawExternalResult", "{not json", "application/json", Hosts.MitevikHeader())));
+
+            var tid2 = "T" + Guid.NewGuid().ToString("N");
+            foreach (var roll in new[] { "R1", "R2" })
+                Assert.Equal("success", Answer(Hosts.Post(AR + "ProcessExternalResultNew", JsonConvert.SerializeObject(new
+                {
+                    TestId = tid2, RollNo = roll, Title = "Mock", StartTime = "2026-12-01T10:00:00", EndTime = "2026-12-01T11:00:00", TotalQuestions = 3, TotalScore = 12,
+                    UserScore = 9, Percentage = 75, Source = "vendor", SubjectMarks = new[] { new { Subject = "Physics", Marks = 9, totalMarks = 12, RightAnswer = "3" } },
+                    lodWiseMarks = new[] { new { TypeOfQuestion = "Hard", TotalNoOfQuestion = 3, Maximum = 12, YourScore = 9, Subject = "Physics" } }
+                }), "application/json", Hosts.MitevikHeader())));
+            Assert.True(WaitFor(() => Hosts.Rows("select 1 from arms.tbl_externalresultmain where tid = @t and userscore = 9 and processed_on is not null", ("t", tid2)).Count == 2));
+            Assert.Equal(2, Hosts.Rows("select 1 from arms.tbl_externalsubjectwisedata where tid = @t and subject = 'Physics' and rightanswer = 3", ("t", tid2)).Count);
+            Assert.Equal("parseError", Answer(Hosts.Post(AR + "ProcessExternalResultNew", "{not json", "application/json", Hosts.MitevikHeader())));
+        }
+
+        [Fact]
         public void DeleteMessageRemovesItByReceiptHandle()
         {
             var url = NewQueue();
