@@ -101,6 +101,26 @@ namespace IxriDor.Tests
         }
 
         [Fact]
+        public void BulkResultsAreLoadedAndScoredPerSection()
+        {
+            var tid = "T" + Guid.NewGuid().ToString("N");
+            Hosts.Rows("insert into arms.tbl_externaltestpattern values (@t, 1, 1, 3, 11, 1, 4, 1), (@t, 1, 4, 6, 12, 2, 4, 1) returning tid", ("t", tid));
+            var body = JsonConvert.SerializeObject(new { Result = new object[] {
+                new { TID = tid, RollNo = "R1", StartTime = "2026-12-01T10:00:00", EndTime = "2026-12-01T11:00:00", TotalQuestions = 6, CorrectQuestions = "1,2,5", IncorrectQuestions = "3", SkippedQuestions = "4,6", UserScore = 11, PhysicsScore = 7 },
+                new { TID = tid, RollNo = "R2", StartTime = "2026-12-01T10:00:00", EndTime = "2026-12-01T11:00:00", TotalQuestions = 6, CorrectQuestions = "4,5,6", IncorrectQuestions = "", SkippedQuestions = "1,2,3" } } });
+            Assert.Equal("{\"ResponseCode\":200,\"ResponseMessage\":\"Accepted\"}", Answer(Hosts.Post(AR + "PushExternalResultTB", body, "application/json", Hosts.MitevikHeader())));
+            var rows = Hosts.Rows("select \"RollNo\", \"UserScore\", \"BatchId\", processed_on from arms.externalresults where \"TID\" = @t order by \"RollNo\"", ("t", tid));
+            Assert.Equal(new object[] { "R1", "R2" }, rows.Select(r => r["RollNo"]));
+            Assert.Equal(11m, rows[0]["UserScore"]);
+            Assert.All(rows, r => Assert.NotNull(r["processed_on"]));
+            Assert.Single(rows.Select(r => r["BatchId"]).Distinct());
+            var marks = Hosts.Rows("select rollno, subjectid, rightanswer, wronganswer, blankanswer, marks from arms.tbl_testrecorddetails where tid = @t order by rollno, subjectid", ("t", tid));
+            Assert.Equal(new object[] { "R1", 11, "1,2", "3", "", 7m, "R1", 12, "5", "", "4,6", 4m, "R2", 11, "", "", "1,2,3", 0m, "R2", 12, "4,5,6", "", "", 12m },
+                marks.SelectMany(m => new[] { m["rollno"], m["subjectid"], m["rightanswer"], m["wronganswer"], m["blankanswer"], m["marks"] }));
+            Assert.Equal("{\"ResponseCode\":405,\"ResponseMessage\":\"InvalidInput\"}", Answer(Hosts.Post(AR + "PushExternalResultTB", "{\"Result\":", "application/json", Hosts.MitevikHeader())));
+        }
+
+        [Fact]
         public void RawResultsArePushedStoredAndScored()
         {
             var tid = "T" + Guid.NewGuid().ToString("N");
