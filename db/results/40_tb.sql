@@ -47,3 +47,51 @@ returns void language plpgsql as $$
 begin
     insert into arms.tbl_testrecorddetails (tid, rollno, subjectid, rightanswer, wronganswer, blankanswer, marks) values ($7, $2, $1, $3, $4, $5, $6);
 end $$;
+
+
+-- Results pulled from the test vendor's quiz report ([ARMS].[InsertExternalResultTB_Bulk] takes the table-valued @dt,
+-- the columns of ARMS.ExternalResults in order and then the vendor's sync time, as a JSON array of rows).
+drop function if exists arms.insertexternalresulttb_bulk;
+create function arms.insertexternalresulttb_bulk(dt jsonb)
+returns void language plpgsql as $$
+begin
+    insert into arms.externalresults ("TID", "Title", "Groups", "PSID", "UserName", "RollNo", "Email", "CenterCode", "StateCode", "Firstname", "Phone",
+        "StartTime", "EndTime", "TimeTaken", "TotalQuestions", "TotalCorrectQuestions", "CorrectQuestions",
+        "TotalIncorrectQuestions", "IncorrectQuestions", "TotalSkippedQuestions", "SkippedQuestions", "TotalScore", "UserScore",
+        "Percentage", "Percentile", "Rank", "ReferenceRank", "PhysicsScore", "ChemistryScore", "BotanyScore", "ZoologyScore",
+        "BiologyScore", "MathematicsScore", "SocialScienceScore", "ScienceScore", "MATScore", "AchieversSectionScore",
+        "AstronomyScore", "LogicalAndQuantitativeReasoningScore", "EnglishLanguageScore", "EverydayMathematicsScore",
+        "MathematicalReasoningScore", "LogicalReasoningScore", "AptitudeAndLogicalThinkingScore", "GeneralKnowledgeScore",
+        "EnglishScore", "LanguageComprehensiveTestScore", "ScholasticAptitudeTestScore", "STTestTypeId", "STTestCodeNo",
+        "STMasterName", "STCenterCode", "STExamDate", "STTestRecId", "Source", "Lastname", "Tcountid", "BatchId")
+    select e->>0, e->>1, e->>2, e->>3, e->>4, e->>5, e->>6, e->>7, e->>8, e->>9, e->>10, nullif(e->>11, '')::timestamp,
+        nullif(e->>12, '')::timestamp, e->>13, nullif(e->>14, '')::int, nullif(e->>15, '')::int, e->>16, e->>17, e->>18, e->>19,
+        e->>20, nullif(e->>21, '')::numeric(18,2), nullif(e->>22, '')::numeric(18,2), nullif(e->>23, '')::numeric(18,2),
+        nullif(e->>24, '')::numeric(18,2), nullif(e->>25, '')::int, nullif(e->>26, '')::int, nullif(e->>27, '')::numeric(18,2),
+        nullif(e->>28, '')::numeric(18,2), nullif(e->>29, '')::numeric(18,2), nullif(e->>30, '')::numeric(18,2), nullif(e->>31,
+        '')::numeric(18,2), nullif(e->>32, '')::numeric(18,2), nullif(e->>33, '')::numeric(18,2), nullif(e->>34,
+        '')::numeric(18,2), nullif(e->>35, '')::numeric(18,2), nullif(e->>36, '')::numeric(18,2), nullif(e->>37,
+        '')::numeric(18,2), nullif(e->>38, '')::numeric(18,2), nullif(e->>39, '')::numeric(18,2), nullif(e->>40,
+        '')::numeric(18,2), nullif(e->>41, '')::numeric(18,2), nullif(e->>42, '')::numeric(18,2), nullif(e->>43,
+        '')::numeric(18,2), nullif(e->>44, '')::numeric(18,2), nullif(e->>45, '')::numeric(18,2), nullif(e->>46,
+        '')::numeric(18,2), nullif(e->>47, '')::numeric(18,2), nullif(e->>48, '')::int, e->>49, e->>50, e->>51, nullif(e->>52,
+        '')::timestamp, nullif(e->>53, '')::bigint, e->>54, e->>55, nullif(e->>56, '')::int, e->>57
+    from jsonb_array_elements($1) e;
+end $$;
+
+-- The quiz-report calls and their failures ([ARMS].[InsertTBResultAPIExceptionLogs], [ARMS].[InsertTBResultAPITransactionLogs]).
+create table if not exists arms.tbl_tbresultapilogs (
+    id bigserial primary key, kind varchar(20), nid varchar(100), timespan varchar(50), methodname varchar(200), request text,
+    response text, created_on timestamp not null default localtimestamp);
+drop function if exists arms.inserttbresultapiexceptionlogs;
+create function arms.inserttbresultapiexceptionlogs(nid text, timespan text, methodname text, request text default null, response text default null)
+returns void language plpgsql as $$
+begin
+    insert into arms.tbl_tbresultapilogs (kind, nid, timespan, methodname, request, response) values ('exception', $1, $2, $3, $4, $5);
+end $$;
+drop function if exists arms.inserttbresultapitransactionlogs;
+create function arms.inserttbresultapitransactionlogs(nid text, timespan text, methodname text, request text default null, response text default null)
+returns void language plpgsql as $$
+begin
+    insert into arms.tbl_tbresultapilogs (kind, nid, timespan, methodname, request, response) values ('transaction', $1, $2, $3, $4, $5);
+end $$;

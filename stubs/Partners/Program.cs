@@ -38,6 +38,7 @@ ShortUrl.Map(app, j);
 ScoreTool.Map(app, j);
 ResultWeb.Map(app, j);
 ResultCache.Map(app, j);
+TestBook.Map(app, j);
 
 app.Run();
 
