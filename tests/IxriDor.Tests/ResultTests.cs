@@ -278,6 +278,24 @@ namespace IxriDor.Tests
             Assert.Equal(new[] { roll + "2_2010/03/04" }, Redis.Multiplexer.GetServer("127.0.0.1:6379").Keys(pattern: "*" + roll + "*").Select(k => (string)k));
         }
 
+        [Fact]
+        public void ExamRegistrationsFromTheLeadPlatformAreStored()
+        {
+            var pa = Guid.NewGuid().ToString("N");
+            string Push(object er) => Answer(Hosts.Post(AR + "PushERDataToScoretool", JsonConvert.SerializeObject(er), "application/json", Hosts.MitevikHeader()));
+            foreach (var n in new[] { "1", "2" })
+            {
+                var answer = Push(new Dictionary<string, string> { ["ProspectActivityId"] = pa + n, ["ProspectId"] = "p" + n, ["mx_EVTELIO_PS_ID"] = "PS" + n,
+                    ["mx_Custom_5~mx_CustomObject_24"] = "R" + n, ["mx_Custom_3~mx_CustomObject_17"] = "Student " + n, ["mx_Custom_2~mx_CustomObject_26"] = "2026-12-01" });
+                var requestId = answer.Split(new[] { "RequestId : " }, StringSplitOptions.None)[1].TrimEnd('"', '}');
+                Assert.StartsWith("{\"ResponseCode\":200", answer);
+                Assert.Equal("Request Accepted", Hosts.Rows("select status from arms.tbl_lsqerdatarequestlogs where requestid = @r", ("r", requestId)).Single()["status"]);
+            }
+            Assert.Equal(new object[] { "R1", "Student 1", "PS1", "R2", "Student 2", "PS2" },
+                Hosts.Rows("select rollnumber, name, psid from arms.tbl_examregistrationfromlsq where prospectactivityid like @p order by prospectactivityid", ("p", pa + "%")).SelectMany(r => r.Values));
+            Assert.Equal("{\"ResponseCode\":501,\"ResponseMessage\":\"Failed\"}", Push(new { ProspectId = "p3" }));
+        }
+
         /// <summary>An attempt the results website takes from a student; returns its userTestId.</summary>
         static long Attempt(string roll, int testId, DateTime date, object result = null)
         {
