@@ -39,6 +39,7 @@ ScoreTool.Map(app, j);
 ResultWeb.Map(app, j);
 ResultCache.Map(app, j);
 TestBook.Map(app, j);
+LeadSquared.Map(app, j);
 
 app.Run();
 

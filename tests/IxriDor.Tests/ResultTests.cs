@@ -296,6 +296,55 @@ namespace IxriDor.Tests
             Assert.Equal("{\"ResponseCode\":501,\"ResponseMessage\":\"Failed\"}", Push(new { ProspectId = "p3" }));
         }
 
+        /// <summary>A lead on the lead platform stand-in with this phone number; returns its ProspectID.</summary>
+        static string Lead(string phone)
+        {
+            using (var c = new System.Net.WebClient())
+            {
+                c.Headers["Content-Type"] = "application/json";
+                return (string)JObject.Parse(c.UploadString(PartnerRoot + "lsq/v2/LeadManagement.svc/Lead.Create?accessKey=k&secretKey=s", "[{\"Attribute\":\"Phone\",\"Value\":\"" + phone + "\"}]"))["Message"]["Id"];
+            }
+        }
+
+        [Fact]
+        public void ResultsArePushedToTheLeadPlatformAndCounted()
+        {
+            var (t, roll) = SeedResults(); var lead = Lead("9" + new Random().Next(100000000, 999999999));
+            Hosts.Post(AR + "PushERDataToScoretool", JsonConvert.SerializeObject(new Dictionary<string, string> { ["ProspectActivityId"] = "er-" + t, ["ProspectId"] = lead, ["mx_Custom_5~mx_CustomObject_24"] = roll + "1" }), "application/json", Hosts.MitevikHeader());
+            string Push() => Answer(Hosts.Post("Service1.svc/api/LSQ/PushResultToLS", JsonConvert.SerializeObject(new { TestRecId = t }), "application/json", Hosts.MitevikHeader()));
+            Assert.Equal("{\"ResponseCode\":200,\"ResponseMessage\":\"Request Completed\"}", Push());
+            var pushed = Hosts.Rows("select rollnumber, activityid, message, isupdated from arms.tbl_lsqresultpush where testrecid = @t", ("t", t));
+            Assert.Equal(new object[] { roll + "1", "Success", false }, new[] { pushed.Single()["rollnumber"], pushed[0]["message"], pushed[0]["isupdated"] });
+            var created = JArray.Parse(Partner("lsq")).Last(e => (string)e["path"] == "/lsq/v2/OpportunityActivity.svc/Create");
+            var body = JObject.Parse((string)created["body"]);
+            Assert.Equal((lead, "er-" + t, 211), ((string)body["RelatedProspectId"], (string)body["RelatedOpportunityId"], (int)body["ActivityEvent"]));
+            Assert.Contains(body["Fields"], f => (string)f["SchemaName"] == "mx_Custom_28" && (string)f["Value"] == t);
+            Hosts.Rows("update anthe.tbl_antheresult set displayremarks = 'Revised' where testrecid = @t returning srno", ("t", t));
+            Assert.Equal("{\"ResponseCode\":200,\"ResponseMessage\":\"Request Completed\"}", Push());
+            Assert.Equal(true, Hosts.Rows("select isupdated from arms.tbl_lsqresultpush where testrecid = @t", ("t", t)).Single()["isupdated"]);
+            Assert.Contains("Revised", (string)JArray.Parse(Partner("lsq")).Last(e => (string)e["path"] == "/lsq/v2/OpportunityActivity.svc/Update")["body"]);
+            Assert.Equal("1", Answer(Hosts.Get("Service1.svc/api/LSQ/GetResultCountFromLSQ?testRecId=" + t)));
+            Assert.Equal("0", Answer(Hosts.Get("Service1.svc/api/LSQ/GetResultCountFromLSQ?testRecId=none-" + t)));
+            Assert.Contains("401", Answer(Hosts.Post("Service1.svc/api/LSQ/PushResultToLS", "{}", "application/json", Hosts.MitevikHeader("wrong"))));
+        }
+
+        [Fact]
+        public void ScholarshipResultBecomesALeadActivity()
+        {
+            var phone = "9" + new Random().Next(100000000, 999999999); var lead = Lead(phone);
+            string Call(string mobile, string psid) => JsonConvert.DeserializeObject<string>(Answer(Hosts.Get("Service1.svc/api/LS/UpdateScholarshipResultInLS?MobileNumber=" + mobile + "&PSID=" + psid +
+                "&Type=Scholar&Eligible_Scholarship=Yes&Percentage=90&Centre_Name=Kota&Concession_Information=50&Display_Remarks=Qualified&Stream_Rank=4")));
+            foreach (var psid in new[] { "PS" + phone + "a", "PS" + phone + "b" })
+            {
+                var answer = JObject.Parse(Call(phone, psid));
+                Assert.Equal("Success", (string)answer["Status"]);
+                var sent = JArray.Parse(Partner("lsq")).Last(e => (string)e["path"] == "/lsq/v2/ProspectActivity.svc/Create");
+                Assert.Equal((lead, 212), ((string)JObject.Parse((string)sent["body"])["RelatedProspectId"], (int)JObject.Parse((string)sent["body"])["ActivityEvent"]));
+                Assert.Contains(psid, (string)sent["body"]);
+            }
+            Assert.Equal("Error", (string)JObject.Parse(Call("1" + phone, "PSX"))["Status"]);
+        }
+
         /// <summary>An attempt the results website takes from a student; returns its userTestId.</summary>
         static long Attempt(string roll, int testId, DateTime date, object result = null)
         {

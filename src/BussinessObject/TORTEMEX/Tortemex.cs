@@ -169,6 +169,7 @@ namespace IxriDor.BussinessObject.TORTEMEX
                             responseText = sr.ReadToEnd();
                         }
                     }
+                    responsestr = responseText; // the platform's refusal, not "success"
                     _dr.InsertTortemexLsApiLogs("UpdateScholarshipResultInLS", RemoveKeysFromURL(APIBaseURL) + "-" + json, responseText);
                 }
             }
