@@ -101,6 +101,44 @@ namespace IxriDor.Tests
         }
 
         [Fact]
+        public void ExamMasterIsMadeFromTheErp()
+        {
+            var e = "E" + Guid.NewGuid().ToString("N").Substring(0, 8); var date = new DateTime(2030, 1, 1).AddDays(new Random().Next(14000)); var d = date.ToString("yyyy-MM-dd"); // the ERP query reads the year as two digits
+            Hosts.Rows(@"insert into oracle.ps_campus_tbl values ('KOT01', 'Kota Centre', 'A', 'LKOT'); insert into oracle.ps_location_tbl values ('LKOT', 'RJ', 'IND', 'A');
+                insert into oracle.ps_state_tbl values ('RJ', 'IND', 'Rajasthan'); insert into oracle.ps_crse_catalog values (@e, 'Anthe Class 10');
+                insert into oracle.ps_crse_offer values (@e, 'KOT01', 'ANTHE', 'SOM');
+                insert into oracle.ps_aes_itemexam1 values (@e || '1', @e, 'ABKOT', '2610', @d::date, '10', @e || 'R1'), (@e || '2', @e, 'ABKOT', '2610', @d::date, '10', @e || 'R2');
+                insert into oracle.ps_aes_person_tbl values (@e || '1', 'Ravi', 'Sita', null, 'GEN', 91.5, 'O+', null), (@e || '2', 'Om', 'Gita', null, 'OBC', 88, 'A+', null);
+                insert into oracle.ps_names values (@e || '1', 'Asha', 'K', '2026-01-01'), (@e || '2', 'Bina', 'M', '2026-01-01');
+                insert into oracle.ps_person values (@e || '1', '2010-01-02', 'Kota'), (@e || '2', '2010-03-04', 'Kota');
+                insert into oracle.ps_pers_nid values (@e || '1', '9000000011', 'Y'), (@e || '2', '9000000012', 'Y');
+                insert into oracle.ps_email_addresses values (@e || '1', 'asha@example.com', 'Y');
+                insert into arms.tbl_externaltestmaster values (@e || 'T1', @d::date, 'KOT01', 'ANTHE', '2610', 'm', 'ERP', '1', 'ANTHE', '2026', '10'), (@e || 'T2', @d::date, 'KOT01', 'ANTHE', '2610', 'm', 'ERP', '1', 'ANTHE', '2026', '10');
+                select 1", ("e", e), ("d", d));
+            List<Dictionary<string, object>> Master(string tid) => Hosts.Rows("select \"MASTERNAME\", \"ROLLNO\", \"NAME\", \"GFNAME\", \"EMAIL\", \"CENTRENAME\", \"Examdate\" from arms.masterdetails where \"TID\" = @t order by \"ROLLNO\"", ("t", tid));
+            string Get(string op) => Answer(Hosts.Get(AR + op));
+            const string Accepted = "{\"ResponseCode\":200,\"ResponseMessage\":\"Accepted\"}";
+
+            Assert.Equal(Accepted, Get("CreateMasterDetails?TID=" + e + "T1&RollNumber="));
+            var rows = Master(e + "T1");
+            Assert.Equal(new object[] { e + "R1", "Asha K", "Ravi", "asha@example.com", "Kota Centre", date, e + "R2", "Bina M", "Om", null, "Kota Centre", date },
+                rows.SelectMany(r => new[] { r["ROLLNO"], r["NAME"], r["GFNAME"], r["EMAIL"], r["CENTRENAME"], r["Examdate"] }));
+            Assert.Equal("ANTHE_SOM_888_10_2610_" + date.ToString("ddMMyyyy") + "_" + e + "T1", rows[0]["MASTERNAME"]);
+
+            Hosts.Rows("update oracle.ps_email_addresses set email_addr = 'asha.new@example.com' where emplid = @e || '1'; update arms.masterdetails set \"GFNAME\" = 'dummy' where \"ROLLNO\" = @e || 'R2'; select 1", ("e", e));
+            Assert.Equal(Accepted, Get("CreateMasterDetails?TID=" + e + "T1&RollNumber=" + e + "R1"));
+            Assert.Equal(Accepted, Get("UpdateDummyMasterFromERPExt?examdate=" + d + "&MasterName=x&TID=" + e + "T1&rollno=" + e + "R2"));
+            rows = Master(e + "T1");
+            Assert.Equal(new object[] { "asha.new@example.com", "Om" }, new[] { rows[0]["EMAIL"], rows[1]["GFNAME"] });
+
+            Assert.Equal(Accepted, Get("FetchMasterFromERP_TB?examdate=" + d + "&TID=" + e + "T2&RollNo="));
+            Assert.Equal(Accepted, Get("CreateMasterDetailsV2?fromDate=" + d + "&campus=KOT01&examType=ANTHE&term=2610&masterName=x&masterFrom=ERP&stream=1&erptype=ANTHE&session=2026&Class=10&TID=" + e + "T3"));
+            foreach (var tid in new[] { e + "T2", e + "T3" }) Assert.Equal(new object[] { e + "R1", e + "R2" }, Master(tid).Select(r => r["ROLLNO"]));
+            Assert.Equal(Accepted, Get("CreateMasterDetails?TID=" + e + "T9&RollNumber="));
+            Assert.Empty(Master(e + "T9"));
+        }
+
+        [Fact]
         public void BulkResultsAreLoadedAndScoredPerSection()
         {
             var tid = "T" + Guid.NewGuid().ToString("N");
