@@ -40,6 +40,7 @@ ResultWeb.Map(app, j);
 ResultCache.Map(app, j);
 TestBook.Map(app, j);
 LeadSquared.Map(app, j);
+ExamRegistration.Map(app, j);
 
 app.Run();
 

@@ -71,7 +71,7 @@ partial class Session
     // "[Schema].[Proc] 'a', @b, @c = 1 OUTPUT" (with or without EXEC) as one procedure call.
     bool TryProcCall(string sql, Dictionary<string, object> vars, W w)
     {
-        var toks = Regex.Matches(sql.Trim().TrimEnd(';'), @"\s*(?:(?<s>(?<!\w)N?'(?:[^']|'')*')|(?<n>-?\d+(?:\.\d+)?(?![\w.]))|(?<w>\[[^\]]+\]|[@#\w$]+)|(?<p>\S))")
+        var toks = Regex.Matches(sql.Trim().TrimEnd(';'), @"\s*(?:(?<s>(?:(?<!\w)N)?'(?:[^']|'')*')|(?<n>-?\d+(?:\.\d+)?(?![\w.]))|(?<w>\[[^\]]+\]|[@#\w$]+)|(?<p>\S))")
             .Select(t => (kind: t.Groups["s"].Success ? 's' : t.Groups["n"].Success ? 'n' : t.Groups["w"].Success ? 'w' : 'p', text: t.Value.Trim())).ToList();
         int i = 0; bool exec = false;
         (char kind, string text) At(int k) => k < toks.Count ? toks[k] : ('e', "");

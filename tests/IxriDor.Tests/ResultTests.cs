@@ -139,6 +139,36 @@ namespace IxriDor.Tests
         }
 
         [Fact]
+        public void CrmExamRegistrationsReachTheMastersAndResults()
+        {
+            var r = "SF" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            using (var c = new System.Net.WebClient())
+            {
+                c.Headers["Content-Type"] = "application/x-www-form-urlencoded";
+                var token = (string)JObject.Parse(c.UploadString(PartnerRoot + "crm/services/oauth2/token", "grant_type=password&client_id=tests&username=tests&password=p"))["access_token"];
+                foreach (var n in new[] { "1", "2" })
+                {
+                    c.Headers["Content-Type"] = "application/json"; c.Headers["Authorization"] = "Bearer " + token;
+                    c.UploadString(PartnerRoot + "crm/services/data/v52.0/sobjects/EVTELIO_Exam_Registration__c", JsonConvert.SerializeObject(new Dictionary<string, string> {
+                        ["EVTELIO_Roll_No__c"] = r + n, ["NAME"] = "Student " + n, ["EVTELIO_Initial_Fathers_Name__c"] = "Father " + n, ["EVTELIO_Birth_Date__c"] = "2010-01-0" + n,
+                        ["EVTELIO_Date_of_Exam__c"] = "2026-11-15", ["EVTELIO_PSID__c"] = "PS" + n, ["EVTELIO_Branch_Code__c"] = "KOT01" }));
+                }
+            }
+            string Call(string op, params string[] rolls) => Answer(Hosts.Post(AR + op, JsonConvert.SerializeObject(rolls.Select(x => new { Rollno = x, Examdate = "" })), "application/json", Hosts.MitevikHeader()));
+            List<Dictionary<string, object>> Master() => Hosts.Rows("select \"ROLLNO\", \"NAME\", \"GFNAME\", \"PSID\", \"Examdate\", \"MasterFrom\" from arms.masterdetails where \"ROLLNO\" like @r order by 1, 6", ("r", r + "%"));
+            Assert.Equal("success", Call("CreateExternalMasterFromSF", r + "1", r + "2"));
+            Assert.Equal("success", Call("CreateExternalMasterFromSFAnthe", r + "1"));
+            Assert.Equal(new[] { r + "1 Student 1 Father 1 PS1 2026-11-15 SF", r + "1 Student 1 Father 1 PS1 2026-11-15 SF-Anthe", r + "2 Student 2 Father 2 PS2 2026-11-15 SF" },
+                Master().Select(m => string.Join(" ", m["ROLLNO"], m["NAME"], m["GFNAME"], m["PSID"], ((DateTime)m["Examdate"]).ToString("yyyy-MM-dd"), m["MasterFrom"])));
+            Hosts.Rows("update arms.masterdetails set \"NAME\" = 'dummy' where \"ROLLNO\" = @r || '2'; insert into arms.tbl_rawexternalresult (examuniqueid, rollno, firstname) values ('X', @r || '1', 'old'); select 1", ("r", r));
+            Assert.Equal("success", Call("UpdateDummyMasterFromSF", r + "2"));
+            Assert.Equal("Student 2", Master().Last()["NAME"]);
+            Assert.Equal("success", Call("UpdateExamDetailsFromSF", r + "1"));
+            Assert.Equal(new object[] { "Student 1", "PS1" }, Hosts.Rows("select firstname, psid from arms.tbl_rawexternalresult where rollno = @r || '1'", ("r", r)).Single().Values);
+            Assert.Equal("Master Data Not Found in SF", Call("CreateExternalMasterFromSF", "none" + r));
+        }
+
+        [Fact]
         public void BulkResultsAreLoadedAndScoredPerSection()
         {
             var tid = "T" + Guid.NewGuid().ToString("N");
