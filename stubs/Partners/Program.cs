@@ -41,6 +41,7 @@ ResultCache.Map(app, j);
 TestBook.Map(app, j);
 LeadSquared.Map(app, j);
 ExamRegistration.Map(app, j);
+AppRecords.Map(app, j);
 
 app.Run();
 

@@ -413,6 +413,30 @@ namespace IxriDor.Tests
             Assert.Equal("Error", (string)JObject.Parse(Call("1" + phone, "PSX"))["Status"]);
         }
 
+        [Fact]
+        public void ErpOrdersBecomeLeadActivitiesWithTheirSalesOfficer()
+        {
+            var order = "ORD" + Guid.NewGuid().ToString("N").Substring(0, 10); var phones = new[] { "8" + new Random().Next(100000000, 999999999), "7" + new Random().Next(100000000, 999999999) };
+            var leads = phones.Select(Lead).ToArray();
+            using (var c = new System.Net.WebClient())
+            {
+                c.Headers["Content-Type"] = "application/x-www-form-urlencoded";
+                var token = (string)JObject.Parse(c.UploadString(PartnerRoot + "crm/services/oauth2/token", "grant_type=password&client_id=tests&username=tests&password=p"))["access_token"];
+                c.Headers["Content-Type"] = "application/json"; c.Headers["Authorization"] = "Bearer " + token;
+                c.UploadString(PartnerRoot + "crm/services/data/v52.0/sobjects/EVTELIO_Application__c", "{\"EVTELIO_Order_ID__c\":\"" + order + "1\",\"MKPersonEmplID__c\":\"EMP42\"}");
+            }
+            var orders = new[] { new { StudentName = "Asha", OrderID = order + "1", PSID = "PS1", PhoneNumber = phones[0], FinalAmount = "1000" },
+                new { StudentName = "Bina", OrderID = order + "2", PSID = "PS2", PhoneNumber = phones[1], FinalAmount = "2000" },
+                new { StudentName = "Nobody", OrderID = order + "3", PSID = "PS3", PhoneNumber = "1" + phones[0], FinalAmount = "0" } };
+            Assert.Equal("success", Answer(Hosts.Post("Service1.svc/api/LS/PushOrderDataToLSFromERP", JsonConvert.SerializeObject(orders), "application/json", Hosts.MitevikHeader())));
+            var sent = JArray.Parse(Partner("lsq")).Where(e => (string)e["path"] == "/lsq/v2/ProspectActivity.svc/Create" && ((string)e["body"]).Contains(order)).Select(e => JObject.Parse((string)e["body"])).ToList();
+            Assert.Equal(leads, sent.Select(b => (string)b["RelatedProspectId"]));
+            Assert.All(sent, b => Assert.Equal(213, (int)b["ActivityEvent"]));
+            Assert.Contains(sent[0]["Fields"], f => (string)f["Value"] == "EMP42");
+            Assert.DoesNotContain(sent[1]["Fields"], f => (string)f["Value"] == "EMP42");
+            Assert.Equal("failed", Answer(Hosts.Post("Service1.svc/api/LS/PushOrderDataToLSFromERP", "not json", "application/json", Hosts.MitevikHeader())));
+        }
+
         /// <summary>An attempt the results website takes from a student; returns its userTestId.</summary>
         static long Attempt(string roll, int testId, DateTime date, object result = null)
         {
