@@ -472,8 +472,9 @@ namespace IxriDor.Tests
             }
             var token = (string)Hosts.Rows("select accesstoken from arms.tbl_resultwebapiaccesstoken where apitype = 'ResultWebAPI' order by id desc limit 1")[0]["accesstoken"];
             var pushed = JArray.Parse(Partner("resultweb")).Where(e => (string)e["path"] == "/resultweb/scoretool/results" && ((string)e["body"]).Contains(roll)).ToList();
-            Assert.Equal(2, pushed.Count);
-            Assert.All(pushed, e => Assert.Equal(token, (string)e["headers"]["Authorization"]));
+            // a token the score tool no longer knows (e.g. after its restart) is answered 500, and the job logs in again once
+            Assert.Equal(ids, pushed.Select(e => (long)JObject.Parse((string)e["body"])["userTestId"]).Distinct());
+            Assert.Equal(token, (string)pushed.Last()["headers"]["Authorization"]);
             Assert.Equal("failed", Answer(Hosts.Post(AR + "FetchPushResultFromWebToScoreTool", "{\"usertestid\":\"\",\"testid\":\"57\"}", "application/json", Hosts.MitevikHeader())));
         }
 
