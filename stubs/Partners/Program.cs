@@ -51,6 +51,13 @@ ErpSoap.Map(app, j);
 DorveFen.Map(app, j);
 Lms.Map(app, j);
 Educatorcom.Map(app, j);
+ScoreTool.Map(app, j);
+ResultWeb.Map(app, j);
+ResultCache.Map(app, j);
+TestBook.Map(app, j);
+LeadSquared.Map(app, j);
+ExamRegistration.Map(app, j);
+AppRecords.Map(app, j);
 
 app.Run();
 
