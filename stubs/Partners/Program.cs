@@ -35,6 +35,8 @@ app.MapFallback((HttpRequest r) => Results.Json(new { error = "no stand-in route
 Crm.Map(app, j);
 Sms.Map(app, j);
 ShortUrl.Map(app, j);
+Website.Map(app, j);
+Soais.Map(app, j);
 
 app.Run();
 
