@@ -1,0 +1,150 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace IxriDor.Tests
+{
+    /// <summary>Iklt (api/SetRest) website, admission and learning-platform jobs, called as the website calls them.</summary>
+    public class WebsiteTests
+    {
+        const string Api = "Service1.svc/api/SetRest/";
+        static string Partners => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
+        static string Id() => Guid.NewGuid().ToString("N").Substring(0, 10);
+
+        static JToken Post(string op, string body, string token = null)
+        {
+            var (status, text) = Hosts.Post(Api + op, body, "application/json", Hosts.MitevikHeader(token));
+            Assert.Equal(200, status);
+            return Answer(text);
+        }
+
+        static JToken Get(string op, string token = null)
+        {
+            var (status, text) = Hosts.Get(Api + op, Hosts.MitevikHeader(token));
+            Assert.Equal(200, status);
+            return Answer(text);
+        }
+
+        // The operations answer a JSON string; most strings hold JSON again.
+        static JToken Answer(string text)
+        {
+            var s = JToken.Parse(text).ToString();
+            try { return JToken.Parse(s); } catch { return s; }
+        }
+
+        /// <summary>What the partner stand-in received whose path or body contains the marker.</summary>
+        static JObject[] Received(string partner, string marker) =>
+            JArray.Parse(new System.Net.WebClient().DownloadString(Partners + "_received?partner=" + partner))
+                .Cast<JObject>().Where(e => ((string)e["path"] + e["query"] + e["body"]).Contains(marker)).ToArray();
+
+        static T Eventually<T>(Func<T> read, Func<T, bool> done, int seconds = 60)
+        {
+            var until = DateTime.UtcNow.AddSeconds(seconds);
+            T value;
+            while (!done(value = read()) && DateTime.UtcNow < until) Thread.Sleep(1000);
+            return value;
+        }
+
+        [Fact]
+        public void AWrongTokenIsRefused()
+        {
+            Assert.Equal(401, (int)Post("ConcessionMaster", "[{\"concession_code\":\"X\"}]", "wrong")["ResponseCode"]);
+            Assert.Equal(401, (int)Post("SetCountry", "{\"data\":[{\"CountryCode\":\"IN\"}]}", "wrong")["ResponseCode"]);
+        }
+
+        [Fact]
+        public void LookupListsAreReceivedAndLogged()
+        {
+            var m = Id();
+            var r = Post("SetCountry", "{\"data\":[{\"CountryCode\":\"IN\",\"CountryName\":\"" + m + "\"},{\"CountryCode\":\"NP\",\"CountryName\":\"Nepal\"}]}");
+            Assert.Equal("2 records received", (string)r["ResponseMessage"]);
+            Assert.Single(Hosts.Rows("select 1 from ixridor.tbl_lorrinexdigital_api_log where apitype = 'Country' and request like @m", ("m", "%" + m + "%")));
+            Assert.Equal(405, (int)Post("SetState", "{\"data\":[]}")["ResponseCode"]);
+
+            Hosts.Rows("insert into ixridor.tbl_classstudying_mapper (classcode, lmsclass) values (@c, 'XI') returning classcode", ("c", "K" + m));
+            var classes = JArray.Parse((string)Post("SetClass", "{\"data\":[{\"ClassCode\":\"K" + m + "\"},{\"ClassCode\":\"none\"}]}")["ResponseMessage"]);
+            Assert.Equal(new[] { "XI", null }, classes.Select(c => (string)c["LMSClass"]));
+        }
+
+        [Fact]
+        public void CoursesAreSavedAndALeadMapsToThem()
+        {
+            var c = "C" + Id();
+            var r = Post("SetCourse", "{\"data\":[{\"Term\":\"2401\",\"Centerid\":\"CN1\",\"Courseid\":\"" + c + "\",\"Stream\":\"MED\",\"Class\":\"XI\"}," +
+                "{\"Term\":\"2401\",\"Centerid\":\"CN2\",\"Courseid\":\"" + c + "\",\"Stream\":\"MED\",\"Class\":\"XI\"}]}");
+            Assert.Equal("2 of 2 courses saved", (string)r["ResponseMessage"]);
+            Assert.Equal(2, Hosts.Rows("select 1 from sf.tbl_lms_sfdc_nid_master where courseid = @c", ("c", c)).Count);
+
+            string Lead(string token, string mobile) => "{\"AccessToken\":\"" + token + "\",\"FirstName\":\"Asha\",\"Mobile\":\"" + mobile + "\",\"Email\":\"a@x.in\"," +
+                "\"CenterId\":\"CN1\",\"ProductID\":\"" + c + "\",\"Term\":\"2401\",\"CourseClass\":\"XI\",\"UID\":\"" + c + "\"}";
+            var token = Hosts.SeedToken();
+            var lead = Post("SetLead", Lead(token, "9876543210"));
+            Assert.Equal("1", (string)lead["StatusCode"]);
+            Assert.Equal(c, (string)JArray.Parse((string)lead["Message"])[0]["courseid"]);
+            Assert.Equal("4", (string)Post("SetLead", Lead(token, "98765"))["StatusCode"]);
+            Assert.Equal(401, (int)Post("SetLead", Lead("wrong", "9876543210"))["ResponseCode"]);
+        }
+
+        [Fact]
+        public void ProductsAreCreatedAndUpdatedAtTheWebsite()
+        {
+            var sku = "SKU" + Id();
+            var created = Post("ProductCreation", "{\"erp_sku\":{\"value\":\"" + sku + "\"},\"display_title\":{\"value\":\"Course A\"}}");
+            Assert.Equal(200, (int)created["ResponseCode"]);
+            var product = JObject.Parse((string)created["ResponseMessage"]);
+            var pid = (int)product["product_id"][0]["value"];
+            var kept = Hosts.Rows("select websku, parentid from ixridor.tbl_savejsonrequest where erpsku = @s", ("s", sku)).Single();
+            Assert.Equal(((string)product["variations"][0]["target_id"], pid.ToString()), ((string)kept["websku"], (string)kept["parentid"]));
+
+            var updated = Post("ProductUpdation", "{\"product_id\":{\"value\":" + pid + "},\"erp_sku\":{\"value\":\"" + sku + "\"},\"display_title\":{\"value\":\"Course B\"}}");
+            Assert.Equal("Course B", (string)JObject.Parse((string)updated["ResponseMessage"])["title"][0]["value"]);
+            Assert.Equal(2, Received("website", sku).Length);
+            Assert.Equal(501, (int)Post("ProductCreation", "{\"display_title\":{\"value\":\"no sku\"}}")["ResponseCode"]);
+        }
+
+        [Fact]
+        public void ConcessionsArePushedWithTheirCredentials()
+        {
+            var m = Id();
+            var r = Post("ConcessionMaster", "[{\"concession_code\":\"A" + m + "\",\"percent\":10},{\"concession_code\":\"B" + m + "\",\"percent\":20}]");
+            Assert.Equal(new[] { "A" + m, "B" + m }, JObject.Parse((string)r["ResponseMessage"])["saved"].Select(x => (string)x));
+            Post("ConcessionMasterTESTA", "[{\"concession_code\":\"T" + m + "\"}]");
+            var auth = Received("website", m).Select(e => (string)e["headers"]["Authorization"]).ToArray();
+            Assert.Equal(2, auth.Length);
+            Assert.NotEqual(auth[0], auth[1]);
+            Assert.Equal(501, (int)Post("ConcessionMaster", "[{\"percent\":10}]")["ResponseCode"]);
+        }
+
+        [Fact]
+        public void SsoFlagAndSkuMapGoToTheErp()
+        {
+            var m = Id();
+            Assert.Equal("S", (string)Get("WebSsoSyncErp?Psid=P" + m + "&CourseId=CRS1&SsoVerify=Y&Mobile=9876543210&Email=a@b.in")["status"]);
+            Assert.Equal("inserted SKU_MAP", (string)Get("InsertUpdateSkuErp?ParentId=101&MitevikSku=W" + m + "&TbSku=T1&CalrinixLiveId=L1")["message"]);
+            Assert.Equal("updated SKU_MAP", (string)Get("InsertUpdateSkuErp?ParentId=101&MitevikSku=W" + m + "&TbSku=T2&CalrinixLiveId=L1")["message"]);
+            Assert.Single(Received("soais", "UpdateSsoFlag/P" + m + "/CRS1/Y/9876543210/a@b.in"));
+            Assert.Contains("Failed", Get("WebSsoSyncErp?Psid=P" + m + "&CourseId=CRS1&SsoVerify=maybe&Mobile=1&Email=e").ToString());
+        }
+
+        [Fact]
+        public void UsersAndCourseMappingsGoToTheWebsite()
+        {
+            var m = Id();
+            Assert.Equal("cmsregister", (string)Post("CognitoUserMigration", "{\"email\":\"" + m + "@b.in\",\"psid\":\"1\"}")["kind"]);
+            Assert.Equal("coursemapping", (string)Post("OfflineCourseMapping", "[{\"psid\":\"P" + m + "\",\"course\":\"C1\"},{\"psid\":\"Q" + m + "\",\"course\":\"C2\"}]")["kind"]);
+            Assert.Equal(2, Received("website", m).Length);
+            Assert.Contains("Failed", Post("OfflineCourseMapping", "{\"course\":\"C1\"}").ToString());
+        }
+
+        [Fact]
+        public void NotificationsAreRelayedToEpmr()
+        {
+            var m = Id();
+            Assert.Equal("success", (string)Post("SendNotyToMobUserDevice", "{\"UserId\":\"" + m + "\",\"Message\":\"hi\"}")["status"]);
+            var got = Received("epmr", m).Single();
+            Assert.Equal("text/plain", (string)got["headers"]["Content-Type"]);
+        }
+    }
+}
