@@ -37,6 +37,8 @@ Sms.Map(app, j);
 ShortUrl.Map(app, j);
 Website.Map(app, j);
 Soais.Map(app, j);
+Meritnation.Map(app, j);
+CrmAdmission.Map(app, j);
 
 app.Run();
 

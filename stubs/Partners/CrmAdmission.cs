@@ -1,0 +1,31 @@
+// Stands in for the CRM's admission Apex REST services that the Iklt admission jobs call (bearer token from the
+// CRM stand-in's OAuth endpoint, records in its record store): GetAdmissionData/ answers the admission form
+// (record type AdmissionForm__c) whose PaymentLinkId the body names.
+using System.Text.Json.Nodes;
+
+public static class CrmAdmission
+{
+    public static void Map(WebApplication app, Journal j)
+    {
+        var s = j.State<Crm.State>("crm");
+        bool Authorized(HttpRequest r)
+        {
+            var a = r.Headers.Authorization.ToString();
+            lock (s) return a.StartsWith("Bearer ") && s.Tokens.ContainsKey(a[7..]);
+        }
+        IResult Error(int status, string code, string message) => Results.Json(new[] { new { message, errorCode = code } }, statusCode: status);
+
+        app.MapPost("/crm/services/apexrest/GetAdmissionData", (HttpRequest r) =>
+        {
+            if (!Authorized(r)) return Error(401, "INVALID_SESSION_ID", "Session expired or invalid");
+            string link;
+            try { link = JsonNode.Parse(Journal.Body(r))?["PaymentLinkId"]?.ToString(); } catch { return Error(400, "JSON_PARSER_ERROR", "The request body is not JSON"); }
+            if (string.IsNullOrEmpty(link)) return Error(400, "REQUIRED_FIELD_MISSING", "PaymentLinkId is required");
+            lock (s)
+            {
+                var form = s.Records.Values.FirstOrDefault(x => x.Type == "AdmissionForm__c" && x.Fields["PaymentLinkId"]?.ToString() == link);
+                return form.Fields == null ? Error(404, "NOT_FOUND", "No admission form for payment link " + link) : Results.Json(form.Fields);
+            }
+        });
+    }
+}
