@@ -146,5 +146,42 @@ namespace IxriDor.Tests
             var got = Received("epmr", m).Single();
             Assert.Equal("text/plain", (string)got["headers"]["Content-Type"]);
         }
+            static string PartnerPost(string path, string body, string contentType, string bearer = null)
+        {
+            using (var c = new System.Net.WebClient())
+            {
+                c.Headers["Content-Type"] = contentType;
+                if (bearer != null) c.Headers["Authorization"] = "Bearer " + bearer;
+                return c.UploadString(Partners + path, body);
+            }
+        }
+
+        [Fact]
+        public void AnOfflineUserIsCreatedAndSubscribedAtMnAndReportedToTheWebsite()
+        {
+            var m = Id();
+            var r = Post("OfflineJourneyPririro", "{\"UserName\":\"u" + m + "\",\"PSID\":\"P" + m + "\",\"FirstName\":\"Asha\",\"Email\":\"" + m + "@x.in\"," +
+                "\"Gender\":\"Female\",\"DOB\":\"2008-04-12T00:00:00\",\"BranchCode\":\"B1\",\"ProductBatchDate\":\"2026-12-20T00:00:00\",\"ProductBatchTime\":\"10:00\",\"mnSku\":\"MNSKU1\",\"WebUid\":\"W" + m + "\"}");
+            Assert.Equal(202, (int)r["ResponseCode"]);
+            var callback = Eventually(() => Received("website", "W" + m), a => a.Length > 0);
+            var sent = JArray.Parse((string)callback.Single()["body"])[0];
+            Assert.StartsWith("MN", (string)sent["mnUid"]);
+            Assert.StartsWith("SUB", (string)sent["subscriptionId"]);
+            Assert.Equal("F", (string)JObject.Parse((string)Received("mn", "u" + m).Single()["body"])["gender"]);
+            Assert.Equal("405", (string)Post("OfflineJourneyPririro", "{not json")["StatusCode"]);
+        }
+
+        [Fact]
+        public void AdmissionDataComesFromTheCrmFormOfThePaymentLink()
+        {
+            var link = "PL" + Id();
+            var token = (string)JObject.Parse(PartnerPost("crm/services/oauth2/token", "grant_type=password&client_id=t&username=tests&password=p", "application/x-www-form-urlencoded"))["access_token"];
+            PartnerPost("crm/services/data/v50.0/sobjects/AdmissionForm__c", "{\"PaymentLinkId\":\"" + link + "\",\"USID\":\"U1\",\"FirstName\":\"Asha\"," +
+                "\"ProductDetails\":[{\"SDID\":\"S1\",\"ProductId\":\"P1\"},{\"SDID\":\"S2\",\"ProductId\":\"P2\"}],\"Address\":[{\"City\":\"Delhi\"}]}", "application/json", token);
+            var form = Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"" + link + "\"}");
+            Assert.Equal(("U1", "Asha"), ((string)form["USID"], (string)form["FirstName"]));
+            Assert.Equal(new[] { "P1", "P2" }, form["ProductDetails"].Select(p => (string)p["ProductId"]));
+            Assert.Equal("", Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"none" + link + "\"}").ToString());
+        }
     }
 }
