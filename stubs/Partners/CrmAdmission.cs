@@ -1,6 +1,7 @@
 // Stands in for the CRM's admission Apex REST services that the Iklt admission jobs call (bearer token from the
 // CRM stand-in's OAuth endpoint, records in its record store): GetAdmissionData/ answers the admission form
-// (record type AdmissionForm__c) whose PaymentLinkId the body names.
+// (record type AdmissionForm__c) whose PaymentLinkId the body names; Profile writes each {Profile:[...]} entry's
+// fields onto the Account its AccountId names.
 using System.Text.Json.Nodes;
 
 public static class CrmAdmission
@@ -26,6 +27,24 @@ public static class CrmAdmission
                 var form = s.Records.Values.FirstOrDefault(x => x.Type == "AdmissionForm__c" && x.Fields["PaymentLinkId"]?.ToString() == link);
                 return form.Fields == null ? Error(404, "NOT_FOUND", "No admission form for payment link " + link) : Results.Json(form.Fields);
             }
+        });
+
+        app.MapPost("/crm/services/apexrest/Profile", (HttpRequest r) =>
+        {
+            if (!Authorized(r)) return Error(401, "INVALID_SESSION_ID", "Session expired or invalid");
+            JsonArray items;
+            try { items = JsonNode.Parse(Journal.Body(r))?["Profile"] as JsonArray; } catch { items = null; }
+            if (items == null) return Error(400, "JSON_PARSER_ERROR", "Profile list expected");
+            var answers = new JsonArray();
+            lock (s)
+                foreach (var p in items.OfType<JsonObject>())
+                {
+                    var id = p["AccountId"]?.ToString() ?? "";
+                    var ok = s.Records.TryGetValue(id, out var acc) && acc.Type == "Account";
+                    if (ok) foreach (var f in p) if (f.Key != "AccountId") acc.Fields[f.Key] = f.Value?.DeepClone();
+                    answers.Add(new JsonObject { ["id"] = id, ["success"] = ok, ["errors"] = ok ? new JsonArray() : new JsonArray(new JsonObject { ["statusCode"] = "NOT_FOUND", ["message"] = "No account " + id }) });
+                }
+            return Results.Json(answers);
         });
     }
 }

@@ -183,5 +183,23 @@ namespace IxriDor.Tests
             Assert.Equal(new[] { "P1", "P2" }, form["ProductDetails"].Select(p => (string)p["ProductId"]));
             Assert.Equal("", Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"none" + link + "\"}").ToString());
         }
+            [Fact]
+        public void AProfileIsSavedInTheLmsAndSentToTheStudentsCrmAccount()
+        {
+            var m = Id();
+            var token = (string)JObject.Parse(PartnerPost("crm/services/oauth2/token", "grant_type=password&client_id=t&username=tests&password=p", "application/x-www-form-urlencoded"))["access_token"];
+            var account = (string)JObject.Parse(PartnerPost("crm/services/data/v50.0/sobjects/Account", "{\"Name\":\"Asha\"}", "application/json", token))["id"];
+            Hosts.Rows("insert into sf.tbl_student_id_mapping_master (usid, sdid, sfaccountid, sfopportunityid) values (@u, 'S1', @a, '006X') returning id", ("u", "U" + m), ("a", account));
+            var r = Post("ProfileUpdation", "{\"Profile\":[{\"FirstName\":\"Asha\",\"LastName\":\"K\",\"Dob\":\"2008-04-12\",\"Gender\":\"F\",\"City\":\"Delhi\"}]," +
+                "\"Education\":[{\"SchoolCollegeNameAddress\":\"DPS\",\"MarksGradeObtained\":[{\"Class\":\"X\",\"GradePercentage\":\"91\"},{\"Class\":\"IX\",\"GradePercentage\":\"88\"}],\"MockTest\":[{\"MockType\":\"M1\",\"RollNo\":\"R" + m + "\"}]}]," +
+                "\"Contacts\":[{\"USID\":\"U" + m + "\",\"SDID\":\"S1\",\"Email\":\"a@x.in\",\"Mobile\":\"9876543210\",\"CountryCode\":\"IND\"}]}");
+            Assert.Equal(202, (int)r["ResponseCode"]);
+            var saved = Eventually(() => Hosts.Rows("select firstname, rollno, schoolname from ixridor.tbl_student_profile where usid = @u", ("u", "U" + m)), x => x.Count > 0).Single();
+            Assert.Equal(("Asha", "R" + m, "DPS"), ((string)saved["firstname"], (string)saved["rollno"], (string)saved["schoolname"]));
+            var sent = Eventually(() => Received("crm", "R" + m), a => a.Length > 0).First();
+            var profile = JObject.Parse((string)sent["body"])["Profile"].Single();
+            Assert.Equal((account, "91"), ((string)profile["AccountId"], (string)profile["GradePercentage"]));
+            Assert.Equal("Invalid data or datatype in JSON", (string)Post("ProfileUpdation", "{\"Profile\":[]}")["Message"]);
+        }
     }
 }
