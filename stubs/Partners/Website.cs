@@ -12,7 +12,7 @@ public static class Website
     {
         public readonly Dictionary<int, JsonObject> Products = new();
         public readonly Dictionary<string, JsonNode> Kept = new();   // kind/key -> last body
-        public int Seq = 100;
+        public int Seq = (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() % 10_000_000) * 10; // ids stay new across restarts
     }
 
     static bool Authorized(HttpRequest r)

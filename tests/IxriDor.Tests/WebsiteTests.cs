@@ -201,5 +201,22 @@ namespace IxriDor.Tests
             Assert.Equal((account, "91"), ((string)profile["AccountId"], (string)profile["GradePercentage"]));
             Assert.Equal("Invalid data or datatype in JSON", (string)Post("ProfileUpdation", "{\"Profile\":[]}")["Message"]);
         }
+            [Fact]
+        public void ABatchUpdateDescribesTheCourseInTheErpAndCreatesTheMnProduct()
+        {
+            var sku = "SKU" + Id();
+            var created = JObject.Parse((string)Post("ProductCreation", "{\"erp_sku\":{\"value\":\"" + sku + "\"},\"erp_title\":{\"value\":\"T " + sku + "\"}}")["ResponseMessage"]);
+            var pid = (string)created["product_id"][0]["value"];
+            var vid = (string)created["variations"][0]["target_id"];
+            var r = (JArray)Post("UpdateBatchMitevik", "{\"product_id\":{\"value\":\"" + pid + "\"},\"display_name\":{\"value\":\"Course " + sku + "\"},\"description\":{\"value\":\"d\"}," +
+                "\"delivery_platform\":{\"value\":\"LT,MN\"},\"mnSku\":{\"value\":\"MN" + sku + "\"},\"class\":{\"value\":\"XI\"},\"stream\":{\"value\":\"MED\"},\"status\":{\"value\":\"1\"}," +
+                "\"course_validity\":{\"start_date\":\"2026-12-01T00:00:00\",\"end_date\":\"2027-06-01T00:00:00\"},\"subjects_list\":{\"id\":[{\"id\":\"11\"},{\"id\":\"12\"}]}," +
+                "\"variations\":[{\"variation_id\":{\"value\":\"" + vid + "\"},\"erp_id\":{\"value\":\"100234\"},\"business_unit\":{\"value\":\"006\"},\"dorvefen_id\":{\"value\":\"TB1\"}}],\"live_course_details\":[]}");
+            Assert.Equal(("MN" + sku, vid), ((string)r[0]["mnSku"], (string)r[0]["WebSKU"]));
+            Assert.Single(Received("soais", "UpdateCourseDescSOAIS/100234/Course " + sku));
+            var mn = JObject.Parse((string)Received("mn", "MN" + sku).Single()["body"]);
+            Assert.Equal((sku, pid, "11,12"), ((string)mn["webSku"], (string)mn["websiteProductId"], (string)mn["subjectIds"]));
+            Assert.Equal(401, (int)Post("UpdateBatchMitevik", "{}", "wrong")["ResponseCode"]);
+        }
     }
 }

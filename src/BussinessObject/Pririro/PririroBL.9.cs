@@ -49,8 +49,8 @@ namespace IxriDor.BussinessObject.Pririro
                     VendorReqSKU = VariationID;
                     BuisnessUnit = ResObj.variations[v].business_unit.value;
                     string DorveFen_SKU = ResObj.variations[v].dorvefen_id.value;
-                    // Check ExLogger for Web Request with Trybyte Id Empty 
-                    string JsonDataRequest = ExLog.GetJsonRequest(VariationID);
+                    // The request ProductCreation kept under this variation (its WebSku) 
+                    string JsonDataRequest = ExLog.GetJsonRequest(VariationID, 1);
 
                     if (!string.IsNullOrEmpty(JsonDataRequest))
                     {
