@@ -218,5 +218,39 @@ namespace IxriDor.Tests
             Assert.Equal((sku, pid, "11,12"), ((string)mn["webSku"], (string)mn["websiteProductId"], (string)mn["subjectIds"]));
             Assert.Equal(401, (int)Post("UpdateBatchMitevik", "{}", "wrong")["ResponseCode"]);
         }
+            static string Transaction(string voucher, string usid) => "{\"FirstName\":\"Asha\",\"LastName\":\"K\",\"Mobile\":\"9876543210\",\"Email\":\"a@x.in\",\"VoucherID\":\"" + voucher +
+            "\",\"TransactionAmount\":\"1500\",\"USId\":\"" + usid + "\",\"SDId\":\"S1\",\"UtmSource\":\"google\",\"CourseId\":\"C1\",\"ItemType\":\"TUITION-1500\"}";
+
+        [Fact]
+        public void AWebsiteTransactionIsSavedAndItsPaymentStatusReachesErpAndLms()
+        {
+            var m = Id();
+            var saved = Post("SaveStudentTransactionWebsiteUTM", Transaction("V" + m, "U" + m));
+            Assert.StartsWith("Saved@", (string)saved["ResponseMessage"]);
+            var (status, text) = Hosts.Post(Api + "SaveStudentTransactionWebsiteUTM_Scheduler?AccessToken=" + System.Configuration.ConfigurationManager.AppSettings["AccessToken_Mitevik"] +
+                "&Data=" + Uri.EscapeDataString(Transaction("W" + m, "U" + m)), "", "application/json");
+            Assert.StartsWith("Saved@", (string)Answer(text)["ResponseMessage"]);
+            Assert.Equal(500, (int)Post("SaveStudentTransactionWebsiteUTM", Transaction("", "U" + m))["ResponseCode"]);
+            Assert.Equal(2, Hosts.Rows("select 1 from dbo.tbl_onlinetransaction where usid = @u and enquiry->>'utmsource' = 'google'", ("u", "U" + m)).Count);
+
+            string Status(string voucher) => "{\"USID\":\"U" + m + "\",\"SDID\":\"S1\",\"VoucherID\":\"" + voucher + "\",\"PaymentID\":\"pay_" + m + "\",\"PaymentStatus\":\"success\",\"PaymentSource\":\"PayTM\"}";
+            Assert.Equal("Success", Post("UpdateTransStatus", Status("V" + m)).ToString());
+            Assert.Equal("success", (string)Hosts.Rows("select transstatus from dbo.tbl_onlinetransaction where voucherid = @v", ("v", "V" + m)).Single()["transstatus"]);
+            Assert.Equal("pay_" + m, (string)Hosts.Rows("select paymentid from public.ps_aks_trans_status where voucherid = @v", ("v", "V" + m)).Single()["paymentid"]);
+            Assert.StartsWith("failed", Post("UpdateTransStatus", Status("X" + m)).ToString());
+            Assert.Empty(Hosts.Rows("select 1 from public.ps_aks_trans_status where voucherid = @v", ("v", "X" + m)));
+        }
+
+        [Fact]
+        public void APaymentStatusUpdatesTheDigitalOrderInErpAndLms()
+        {
+            var m = Id();
+            Hosts.Rows("insert into oracle.ps_aes_online_trans (voucherid, usid) values (@v, @u) returning id", ("v", "V" + m), ("u", "U" + m));
+            Hosts.Rows("insert into lms.tbl_digital_order (sdid, usid, voucherid) values (@s, @u, @v) returning sdid", ("s", "S" + m), ("u", "U" + m), ("v", "V" + m));
+            var r = Post("UpdatePaymentStatus", "{\"USID\":\"U" + m + "\",\"VoucherId\":\"V" + m + "\",\"TransactionId\":\"pay_" + m + "\",\"TransStatus\":\"success\",\"TransactionSource\":\"PayTM\"}");
+            Assert.Equal((200, "U" + m), ((int)r["ResponseCode"], (string)r["ResponseMessage"]));
+            Assert.Equal("success", (string)Hosts.Rows("select paymentstatus from lms.tbl_digital_order where voucherid = @v", ("v", "V" + m)).Single()["paymentstatus"]);
+            Assert.Equal(405, (int)Post("UpdatePaymentStatus", "{\"USID\":\"U" + m + "\"}")["ResponseCode"]);
+        }
     }
 }
