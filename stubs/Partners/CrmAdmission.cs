@@ -1,7 +1,8 @@
 // Stands in for the CRM's admission Apex REST services that the Iklt admission jobs call (bearer token from the
 // CRM stand-in's OAuth endpoint, records in its record store): GetAdmissionData/ answers the admission form
 // (record type AdmissionForm__c) whose PaymentLinkId the body names; Profile writes each {Profile:[...]} entry's
-// fields onto the Account its AccountId names.
+// fields onto the Account its AccountId names; GetUSIDSDIDFromSF answers the USID/SDID/PSID fields of the record whose
+// Mobile is the body's Mobile ("null" for each when there is none).
 using System.Text.Json.Nodes;
 
 public static class CrmAdmission
@@ -26,6 +27,19 @@ public static class CrmAdmission
             {
                 var form = s.Records.Values.FirstOrDefault(x => x.Type == "AdmissionForm__c" && x.Fields["PaymentLinkId"]?.ToString() == link);
                 return form.Fields == null ? Error(404, "NOT_FOUND", "No admission form for payment link " + link) : Results.Json(form.Fields);
+            }
+        });
+
+        app.MapPost("/crm/services/apexrest/GetUSIDSDIDFromSF", (HttpRequest r) =>
+        {
+            if (!Authorized(r)) return Error(401, "INVALID_SESSION_ID", "Session expired or invalid");
+            string mobile;
+            try { mobile = JsonNode.Parse(Journal.Body(r))?["Mobile"]?.ToString(); } catch { return Error(400, "JSON_PARSER_ERROR", "The request body is not JSON"); }
+            lock (s)
+            {
+                var f = s.Records.Values.Select(x => x.Fields).FirstOrDefault(x => !string.IsNullOrEmpty(mobile) && x["Mobile"]?.ToString() == mobile && x["SDID"] != null);
+                string V(string k) => f?[k]?.ToString() is { Length: > 0 } v ? v : "null";
+                return Results.Json(new { USID = V("USID"), SDID = V("SDID"), PSID = V("PSID") });
             }
         });
 

@@ -252,5 +252,25 @@ namespace IxriDor.Tests
             Assert.Equal("success", (string)Hosts.Rows("select paymentstatus from lms.tbl_digital_order where voucherid = @v", ("v", "V" + m)).Single()["paymentstatus"]);
             Assert.Equal(405, (int)Post("UpdatePaymentStatus", "{\"USID\":\"U" + m + "\"}")["ResponseCode"]);
         }
+            [Fact]
+        public void AWebsiteEnquiryBecomesAnLmsStudentWithItsUtmAndCallsBack()
+        {
+            var m = Id();
+            var mobile = "98" + Math.Abs(m.GetHashCode() % 100000000).ToString("D8");
+            var term = System.Configuration.ConfigurationManager.AppSettings["TermId"];
+            Hosts.Rows("insert into sysadm.ps_aes_sfdc_crse_v values (@t, 'DEL01', @c, 'MED', 'XI-MED', 'SOM') returning crse_id", ("t", term), ("c", "C" + m));
+            Hosts.Rows("insert into dbo.tbl_streamcrsmasterid values (77, 'MED', @t, 'Medical', 'XI-MED') on conflict do nothing returning 1", ("t", term));
+            string Lead(string first, string mob, bool callback) => "{\"FirstName\":\"" + first + "\",\"LastName\":\"R\",\"Mobile\":\"" + mob + "\",\"Email\":\"m@x.in\",\"City\":\"Delhi\"," +
+                "\"State\":\"DL\",\"Source\":\"1\",\"CourseId\":\"C" + m + "\",\"CenterCode\":\"DEL\",\"strClass\":\"XI\",\"UtmSource\":\"google\",\"UtmCampaign\":\"" + m + "\"," +
+                "\"ResponseInCallBackURL\":" + (callback ? "true" : "false") + ",\"Voucherid\":\"VL" + m + "\"}";
+            Assert.Equal(202, (int)Post("SaveStudentWebsiteUTM", Lead("Meena", mobile, true))["ResponseCode"]);
+            Assert.Equal(202, (int)Post("SaveStudentWebsiteUTM", Lead("Ravi", "97" + mobile.Substring(2), false))["ResponseCode"]);
+            var students = Eventually(() => Hosts.Rows("select usid, sdid, coursetypeid from lms.tbl_student where courseid = @c order by firstname", ("c", "C" + m)), x => x.Count == 2);
+            Assert.Equal(new[] { "77", "77" }, students.Select(x => (string)x["coursetypeid"]));
+            Assert.Equal(2, Eventually(() => Hosts.Rows("select 1 from lms.tbl_utms where utmcampaign = @m", ("m", m)), x => x.Count == 2).Count);
+            var callback = Eventually(() => Received("website", "VL" + m), a => a.Length > 0).Single();
+            Assert.Contains("luid=" + students[0]["usid"] + "&suid=" + students[0]["sdid"], (string)callback["query"]);
+            Assert.Equal(401, (int)Post("SaveStudentWebsiteUTM", Lead("X", mobile, false), "wrong")["ResponseCode"]);
+        }
     }
 }

@@ -95,7 +95,7 @@ namespace IxriDor.BussinessObject.Pririro
                             }
                             );
                             objInsertThreadr.Start();
-
+                            Response = IxriDor.Util.HttpCodeResponse.GetStatusbyComStatus(2, "Accepted");
                         }
                         else
                         {
@@ -125,7 +125,7 @@ namespace IxriDor.BussinessObject.Pririro
                             }
                             );
                             objInsertThreadr.Start();
-
+                            Response = IxriDor.Util.HttpCodeResponse.GetStatusbyComStatus(2, "Accepted");
                         }
                         else
                         {
