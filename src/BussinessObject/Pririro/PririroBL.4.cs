@@ -835,7 +835,7 @@ namespace IxriDor.BussinessObject.Pririro
                 SalesForceDR _objsalesforces = new SalesForceDR();
                 _objsalesforces.InsertBulkrecords(USID, ex.InnerException + "-" +
                     ex.Message.ToString() + ex.StackTrace, USID, "Error_" + AppType);
-                throw ex;
+                // Kept by InsertBulkrecords; this runs on a worker thread, where a throw would end the host.
 
             }
         }
