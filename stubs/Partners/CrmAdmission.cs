@@ -2,7 +2,8 @@
 // CRM stand-in's OAuth endpoint, records in its record store): GetAdmissionData/ answers the admission form
 // (record type AdmissionForm__c) whose PaymentLinkId the body names; Profile writes each {Profile:[...]} entry's
 // fields onto the Account its AccountId names; GetUSIDSDIDFromSF answers the USID/SDID/PSID fields of the record whose
-// Mobile is the body's Mobile ("null" for each when there is none).
+// Mobile is the body's Mobile ("null" for each when there is none); AdmissionAPIIW keeps an admission form (the Account, an
+// Opportunity per product, the form under its Paymnent_Link_Id) and answers [{us_id, success, message, account_id, product_details}].
 using System.Text.Json.Nodes;
 
 public static class CrmAdmission
@@ -40,6 +41,26 @@ public static class CrmAdmission
                 var f = s.Records.Values.Select(x => x.Fields).FirstOrDefault(x => !string.IsNullOrEmpty(mobile) && x["Mobile"]?.ToString() == mobile && x["SDID"] != null);
                 string V(string k) => f?[k]?.ToString() is { Length: > 0 } v ? v : "null";
                 return Results.Json(new { USID = V("USID"), SDID = V("SDID"), PSID = V("PSID") });
+            }
+        });
+
+        app.MapPost("/crm/services/apexrest/AdmissionAPIIW", (HttpRequest r) =>
+        {
+            if (!Authorized(r)) return Error(401, "INVALID_SESSION_ID", "Session expired or invalid");
+            JsonObject form;
+            try { form = JsonNode.Parse(Journal.Body(r)) as JsonObject; } catch { form = null; }
+            var usid = form?["USID"]?.ToString() ?? "";
+            var products = (form?["ProductDetails"] as JsonArray)?.OfType<JsonObject>().ToList();
+            if (usid == "" || products == null || products.Count == 0 || products.Any(p => string.IsNullOrEmpty(p["SDID"]?.ToString())))
+                return Results.Json(new[] { new { us_id = usid, success = false, message = "USID and a SDID for every product are required", account_id = (string)null } });
+            lock (s)
+            {
+                var account = s.Records.FirstOrDefault(x => x.Value.Type == "Account" && x.Value.Fields["USID"]?.ToString() == usid).Key;
+                if (account == null) account = Crm.Insert(s, "Account", new JsonObject { ["USID"] = usid, ["FirstName"] = form["FirstName"]?.ToString(), ["LastName"] = form["LastName"]?.ToString(), ["Mobile"] = form["Mobile"]?.ToString() });
+                var details = products.Select(p => new { sd_id = p["SDID"].ToString(), opportunity_id = Crm.Insert(s, "Opportunity", new JsonObject { ["AccountId"] = account, ["SDID"] = p["SDID"].ToString(), ["ProductId"] = p["ProductId"]?.ToString() }), message = "Success" }).ToList();
+                var kept = (JsonObject)form.DeepClone(); kept["PaymentLinkId"] = form["Paymnent_Link_Id"]?.ToString(); kept["AccountId"] = account;
+                Crm.Insert(s, "AdmissionForm__c", kept);
+                return Results.Json(new[] { new { us_id = usid, success = true, message = "Success", account_id = account, product_details = details } });
             }
         });
 

@@ -6,7 +6,7 @@ using System.Text;
 // One TDS type as TYPE_INFO describes it: T is the (nullable) type byte, Len its length / max length.
 class TdsType
 {
-    public byte T; public int Len; public byte Prec, Scale; public byte[] Coll; public bool Fixed;
+    public byte T; public int Len; public byte Prec, Scale; public byte[] Coll; public bool Fixed; public List<TdsType> Cols;
     public bool Plp => T == 0xF1 || (T is 0xE7 or 0xA7 or 0xA5 or 0xEF or 0xAF or 0xAD && Len == 0xFFFF);
     public bool IsText => T is 0x22 or 0x23 or 0x63;
     public bool IsString => T is 0xE7 or 0xA7 or 0xEF or 0xAF or 0x23 or 0x63 or 0xF1;
@@ -34,6 +34,12 @@ class TdsType
             case 0x63: case 0x23: ty.Len = r.I32(); ty.Coll = r.Bytes(5); break;
             case 0x22: ty.Len = r.I32(); break;
             case 0xF1: if (r.U8() == 1) { r.BStr(); r.BStr(); r.UsStr(); } break;
+            case 0xF3: // table-valued parameter: type name, column metadata (names are empty), optional tokens up to 0x00
+                r.BStr(); r.BStr(); r.BStr(); ty.Cols = new();
+                int nc = r.U16(); if (nc == 0xFFFF) nc = 0;
+                for (int i = 0; i < nc; i++) { r.I32(); r.U16(); ty.Cols.Add(Read(r)); r.BStr(); }
+                for (byte tok; (tok = r.U8()) != 0;) { int n = r.U16(); r.Bytes(tok == 0x11 ? n * 2 : n * 3); }
+                break;
             default: throw new TdsError($"TDS type 0x{t:X2} is not supported by the SQL Server stand-in");
         }
         return ty;
@@ -57,6 +63,12 @@ class TdsType
     public object ReadValue(R r, bool inRow)
     {
         if (Fixed) return Decode(r.Bytes(Len));
+        if (T == 0xF3) // rows as a JSON array of arrays, in column order
+        {
+            var rows = new List<object[]>();
+            while (r.U8() == 0x01) rows.Add(Cols.Select(c => c.ReadValue(r, false)).ToArray());
+            return System.Text.Json.JsonSerializer.Serialize(rows);
+        }
         byte[] b;
         if (Plp) b = r.Plp();
         else if (IsText)

@@ -272,5 +272,28 @@ namespace IxriDor.Tests
             Assert.Contains("luid=" + students[0]["usid"] + "&suid=" + students[0]["sdid"], (string)callback["query"]);
             Assert.Equal(401, (int)Post("SaveStudentWebsiteUTM", Lead("X", mobile, false), "wrong")["ResponseCode"]);
         }
+            static string Order(string m, string type, string mobile) => "{\"USID\":\"\",\"FirstName\":\"Kavya\",\"LastName\":\"S\",\"Mobile\":\"" + mobile + "\",\"Email\":\"k@x.in\"," +
+            "\"DOB\":\"2008-05-01\",\"Gender\":\"F\",\"FatherName\":\"Raj\",\"Payment_Mode\":\"online\",\"Transaction_Id\":\"T" + m + "\",\"Payment_Date\":\"2026-12-13 10:00:00\"," +
+            "\"Transaction_Amount\":\"3000\",\"Payment_Vendor\":\"PayTM\",\"VoucherId\":\"V" + m + "\",\"Paymnent_Link_Id\":\"PL" + m + "\",\"RequestType\":\"" + type + "\"," +
+            "\"TransactionStatus\":\"" + (type == "Pre" ? "pending" : "success") + "\",\"Address\":[{\"Address1\":\"A1\",\"City\":\"Delhi\",\"State\":\"DL\",\"Pincode\":\"110001\"}],\"ProductDetails\":[" +
+            "{\"Stream\":\"Medical\",\"CenterId\":\"DEL01\",\"ProductId\":\"CRS1\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"V" + m + "-1\",\"AfterDiscountPrice\":\"1500\"}," +
+            "{\"Stream\":\"Medical\",\"CenterId\":\"DEL01\",\"ProductId\":\"CRS2\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"V" + m + "-2\",\"AfterDiscountPrice\":\"1500\"}]}";
+
+        [Fact]
+        public void APreOrderAdmitsEachProductInLmsAndCrmAndKeepsItsTransactions()
+        {
+            var m = Id();
+            var mobile = "96" + Math.Abs(m.GetHashCode() % 100000000).ToString("D8");
+            Assert.Equal(202, (int)Post("PreOrder", Order(m, "Pre", mobile))["ResponseCode"]);
+            var ids = Eventually(() => Hosts.Rows("select m.usid, m.sdid, m.sfaccountid from sf.tbl_student_id_mapping_master m join ixridor.tbl_admission a on a.sdid = m.sdid where a.mobile = @p", ("p", mobile)), x => x.Count == 2);
+            Assert.Single(ids.Select(x => (string)x["sfaccountid"]).Distinct());
+            var sdids = ids.Select(x => (string)x["sdid"]).OrderBy(x => x).ToArray();
+            var tx = Hosts.Rows("select sdid, transstatus from dbo.tbl_onlinetransaction where voucherid like @v order by voucherid", ("v", "V" + m + "-%"));
+            Assert.Equal(sdids, tx.Select(x => (string)x["sdid"]).OrderBy(x => x));
+            Assert.All(tx, x => Assert.Equal("Pending", x["transstatus"]));
+            Assert.Equal(sdids, Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"PL" + m + "\"}")["ProductDetails"].Select(p => (string)p["SDID"]).OrderBy(x => x));
+            Assert.Equal("405", (string)Post("PreOrder", "{not json")["StatusCode"]);
+            Assert.Equal(401, (int)Post("PreOrder", Order(m, "Pre", mobile), "wrong")["ResponseCode"]);
+        }
     }
 }
