@@ -12,7 +12,7 @@ create table if not exists ixridor.tbl_admission (sdid varchar(20) primary key, 
     fatheremail varchar(200), addressdata jsonb, created_on timestamp not null default localtimestamp);
 
 -- [IxriDor].[InsertLMSRecordAdmission_PRIRIRO]: the student's USID (given, or the LMS student of that mobile, or new) and the product's
--- SDID (given or new); @AddressData rows [Address1, Address2, Address_Type, City, State, Country, Pincode]; outputs like InsertLMSRecordAPI.
+-- SDID (given, or the one of the same product voucher and course, or new); @AddressData rows [Address1, Address2, Address_Type, City, State, Country, Pincode]; outputs like InsertLMSRecordAPI.
 drop function if exists ixridor.insertlmsrecordadmission_pririro;
 create function ixridor.insertlmsrecordadmission_pririro(inquirytypeid text default null, source text default null, firstname text default null,
     lastname text default null, dob text default null, gender text default null, gfname text default null, goccupation text default null,
@@ -34,7 +34,8 @@ begin
     if coalesce(firstname, '') = '' or coalesce(mobile, '') = '' then return_message := 'First Name and Mobile are mandatory'; return; end if;
     usid := coalesce(nullif(usids, ''), (select a.usid from ixridor.tbl_admission a where a.mobile = insertlmsrecordadmission_pririro.mobile limit 1),
         nextval('ixridor.seq_admission_usid')::text);
-    sdid := coalesce(nullif(sdids, ''), nextval('ixridor.seq_admission_sdid')::text);
+    sdid := coalesce(nullif(sdids, ''), (select a.sdid from ixridor.tbl_admission a where a.voucherid = insertlmsrecordadmission_pririro.voucherid
+        and a.courseid = erpcourseid limit 1), nextval('ixridor.seq_admission_sdid')::text);
     campusid := left(center, 3);
     insert into ixridor.tbl_admission as a values (sdid, usid, firstname, lastname, mobile, email, erpcourseid, term, center, classstudying,
         voucherid, requesttype, psid, salesbranch, batchdate, batchstarttime, batchendtime, fatheremail, addressdata::jsonb)

@@ -272,7 +272,7 @@ namespace IxriDor.Tests
             Assert.Contains("luid=" + students[0]["usid"] + "&suid=" + students[0]["sdid"], (string)callback["query"]);
             Assert.Equal(401, (int)Post("SaveStudentWebsiteUTM", Lead("X", mobile, false), "wrong")["ResponseCode"]);
         }
-            static string Order(string m, string type, string mobile) => "{\"USID\":\"\",\"FirstName\":\"Kavya\",\"LastName\":\"S\",\"Mobile\":\"" + mobile + "\",\"Email\":\"k@x.in\"," +
+        static string Order(string m, string type, string mobile, string psid = "") => "{\"USID\":\"\",\"PSID\":\"" + psid + "\",\"FirstName\":\"Kavya\",\"LastName\":\"S\",\"Mobile\":\"" + mobile + "\",\"Email\":\"k@x.in\"," +
             "\"DOB\":\"2008-05-01\",\"Gender\":\"F\",\"FatherName\":\"Raj\",\"Payment_Mode\":\"online\",\"Transaction_Id\":\"T" + m + "\",\"Payment_Date\":\"2026-12-13 10:00:00\"," +
             "\"Transaction_Amount\":\"3000\",\"Payment_Vendor\":\"PayTM\",\"VoucherId\":\"V" + m + "\",\"Paymnent_Link_Id\":\"PL" + m + "\",\"RequestType\":\"" + type + "\"," +
             "\"TransactionStatus\":\"" + (type == "Pre" ? "pending" : "success") + "\",\"Address\":[{\"Address1\":\"A1\",\"City\":\"Delhi\",\"State\":\"DL\",\"Pincode\":\"110001\"}],\"ProductDetails\":[" +
@@ -294,6 +294,21 @@ namespace IxriDor.Tests
             Assert.Equal(sdids, Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"PL" + m + "\"}")["ProductDetails"].Select(p => (string)p["SDID"]).OrderBy(x => x));
             Assert.Equal("405", (string)Post("PreOrder", "{not json")["StatusCode"]);
             Assert.Equal(401, (int)Post("PreOrder", Order(m, "Pre", mobile), "wrong")["ResponseCode"]);
+        }
+            [Fact]
+        public void APostOrderAfterPaymentUpdatesTheAdmissionsAndAsksTheErpForTheFeeReceipt()
+        {
+            var m = Id();
+            var mobile = "95" + Math.Abs(m.GetHashCode() % 100000000).ToString("D8");
+            Post("PreOrder", Order(m, "Pre", mobile));
+            Eventually(() => Hosts.Rows("select 1 from dbo.tbl_onlinetransaction where voucherid like @v", ("v", "V" + m + "-%")), x => x.Count == 2);
+            foreach (var v in new[] { "-1", "-2" })
+                Assert.Equal("Success", Post("UpdateTransStatus", "{\"VoucherID\":\"V" + m + v + "\",\"PaymentID\":\"p" + m + "\",\"PaymentStatus\":\"success\",\"PaymentSource\":\"PayTM\"}").ToString());
+            var psid = "9" + Math.Abs(m.GetHashCode() % 1000000000).ToString("D10");
+            Assert.Equal(202, (int)Post("PostOrder", Order(m, "Post", mobile, psid))["ResponseCode"]);
+            var admitted = Eventually(() => Hosts.Rows("select requesttype, psid from ixridor.tbl_admission where mobile = @p and requesttype = 'Post'", ("p", mobile)), x => x.Count == 2);
+            Assert.All(admitted, x => Assert.Equal(psid, x["psid"]));
+            Assert.Single(Eventually(() => Received("erp", psid), a => a.Length > 0));
         }
     }
 }
