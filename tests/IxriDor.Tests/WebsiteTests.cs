@@ -146,7 +146,7 @@ namespace IxriDor.Tests
             var got = Received("epmr", m).Single();
             Assert.Equal("text/plain", (string)got["headers"]["Content-Type"]);
         }
-            static string PartnerPost(string path, string body, string contentType, string bearer = null)
+        static string PartnerPost(string path, string body, string contentType, string bearer = null)
         {
             using (var c = new System.Net.WebClient())
             {
@@ -183,7 +183,7 @@ namespace IxriDor.Tests
             Assert.Equal(new[] { "P1", "P2" }, form["ProductDetails"].Select(p => (string)p["ProductId"]));
             Assert.Equal("", Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"none" + link + "\"}").ToString());
         }
-            [Fact]
+        [Fact]
         public void AProfileIsSavedInTheLmsAndSentToTheStudentsCrmAccount()
         {
             var m = Id();
@@ -201,7 +201,7 @@ namespace IxriDor.Tests
             Assert.Equal((account, "91"), ((string)profile["AccountId"], (string)profile["GradePercentage"]));
             Assert.Equal("Invalid data or datatype in JSON", (string)Post("ProfileUpdation", "{\"Profile\":[]}")["Message"]);
         }
-            [Fact]
+        [Fact]
         public void ABatchUpdateDescribesTheCourseInTheErpAndCreatesTheMnProduct()
         {
             var sku = "SKU" + Id();
@@ -218,7 +218,7 @@ namespace IxriDor.Tests
             Assert.Equal((sku, pid, "11,12"), ((string)mn["webSku"], (string)mn["websiteProductId"], (string)mn["subjectIds"]));
             Assert.Equal(401, (int)Post("UpdateBatchMitevik", "{}", "wrong")["ResponseCode"]);
         }
-            static string Transaction(string voucher, string usid) => "{\"FirstName\":\"Asha\",\"LastName\":\"K\",\"Mobile\":\"9876543210\",\"Email\":\"a@x.in\",\"VoucherID\":\"" + voucher +
+        static string Transaction(string voucher, string usid) => "{\"FirstName\":\"Asha\",\"LastName\":\"K\",\"Mobile\":\"9876543210\",\"Email\":\"a@x.in\",\"VoucherID\":\"" + voucher +
             "\",\"TransactionAmount\":\"1500\",\"USId\":\"" + usid + "\",\"SDId\":\"S1\",\"UtmSource\":\"google\",\"CourseId\":\"C1\",\"ItemType\":\"TUITION-1500\"}";
 
         [Fact]
@@ -252,7 +252,7 @@ namespace IxriDor.Tests
             Assert.Equal("success", (string)Hosts.Rows("select paymentstatus from lms.tbl_digital_order where voucherid = @v", ("v", "V" + m)).Single()["paymentstatus"]);
             Assert.Equal(405, (int)Post("UpdatePaymentStatus", "{\"USID\":\"U" + m + "\"}")["ResponseCode"]);
         }
-            [Fact]
+        [Fact]
         public void AWebsiteEnquiryBecomesAnLmsStudentWithItsUtmAndCallsBack()
         {
             var m = Id();
@@ -295,7 +295,7 @@ namespace IxriDor.Tests
             Assert.Equal("405", (string)Post("PreOrder", "{not json")["StatusCode"]);
             Assert.Equal(401, (int)Post("PreOrder", Order(m, "Pre", mobile), "wrong")["ResponseCode"]);
         }
-            [Fact]
+        [Fact]
         public void APostOrderAfterPaymentUpdatesTheAdmissionsAndAsksTheErpForTheFeeReceipt()
         {
             var m = Id();
