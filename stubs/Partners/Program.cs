@@ -40,6 +40,7 @@ Website.Map(app, j);
 Soais.Map(app, j);
 Meritnation.Map(app, j);
 CrmAdmission.Map(app, j);
+WizIq.Map(app, j);
 
 app.Run();
 

@@ -310,5 +310,17 @@ namespace IxriDor.Tests
             Assert.All(admitted, x => Assert.Equal(psid, x["psid"]));
             Assert.Single(Eventually(() => Received("erp", psid), a => a.Length > 0));
         }
+            [Fact]
+        public void ALearnerIsEnrolledAtWizIqAndGetsTheCoursesLoginUrl()
+        {
+            var m = Id();
+            var token = Hosts.SeedToken();
+            string Login(string vendor, string batch) => "{\"Email\":\"" + m + "@x.in\",\"Vendor\":\"" + vendor + "\",\"FirstName\":\"Asha\",\"LastName\":\"K\",\"WiziqBatchId\":\"" + batch + "\"}";
+            Assert.StartsWith(Partners + "wiziq/course/B" + m + "/?", Post("LoginToLearingPortal", Login("WizIQ", "B" + m), token).ToString());
+            Assert.StartsWith(Partners + "wiziq/course/C" + m + "/?", Post("LoginToLearingPortal", Login("wiziq", "C" + m), token).ToString());
+            Assert.Equal(2, Received("wiziq", m).Length);
+            Assert.Equal("Failed: moodle Not Found", Post("LoginToLearingPortal", Login("moodle", "B1"), token).ToString());
+            Assert.Equal(401, (int)Post("LoginToLearingPortal", Login("wiziq", "B1"))["ResponseCode"]);
+        }
     }
 }
