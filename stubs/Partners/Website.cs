@@ -2,7 +2,7 @@
 // (App.config GalbelixUserPWD "user:password"): product create/update (MitevikProductCreationApi), concession
 // master (KeltoConcessionnApiTest), post-order mail (MitevikPostOrderApi), vendor-id callback
 // (MitevikMNCallbackResApi), user migration / CMS register (MitevikCognitoUserMigration, CmsRegister), offline
-// course mapping (OfflineCourseMapping), the PSID and lead callbacks (GET), and the ePMR notification relay.
+// course mapping (OfflineCourseMapping), the PSID callback (GET), and the ePMR notification relay.
 using System.Text;
 using System.Text.Json.Nodes;
 
@@ -70,13 +70,10 @@ public static class Website
                 return Results.Json(new { status = "success", kind, saved = items.Select(i => i[key].ToString()).ToArray() });
             });
 
-        // GET callbacks: PSID of a voucher, lead ids of a voucher.
+        // GET callback: the PSID of a voucher.
         app.MapGet("/website/psidupdate", (string vid, string PSID, string key) =>
             string.IsNullOrEmpty(vid) || string.IsNullOrEmpty(PSID) || string.IsNullOrEmpty(key) ? Results.Json(new { status = "failed", message = "vid, PSID and key are required" }, statusCode: 400)
             : Results.Json(new { status = "success", vid, PSID }));
-        app.MapGet("/website/leadcallback", (HttpRequest r) =>
-            string.IsNullOrEmpty(r.Query["vid"]) || string.IsNullOrEmpty(r.Query["key"]) ? Results.Json(new { status = "failed" }, statusCode: 400)
-            : Results.Json(new { status = "success", vid = r.Query["vid"].ToString(), luid = r.Query["luid"].ToString(), suid = r.Query["suid"].ToString() }));
 
         // ePMR: text/plain notification for a user's devices.
         app.MapPost("/epmr/notify", (HttpRequest r) =>

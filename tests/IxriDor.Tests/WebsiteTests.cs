@@ -268,7 +268,7 @@ namespace IxriDor.Tests
             var students = Eventually(() => Hosts.Rows("select usid, sdid, coursetypeid from lms.tbl_student where courseid = @c order by firstname", ("c", "C" + m)), x => x.Count == 2);
             Assert.Equal(new[] { "77", "77" }, students.Select(x => (string)x["coursetypeid"]));
             Assert.Equal(2, Eventually(() => Hosts.Rows("select 1 from lms.tbl_utms where utmcampaign = @m", ("m", m)), x => x.Count == 2).Count);
-            var callback = Eventually(() => Received("website", "VL" + m), a => a.Length > 0).Single();
+            var callback = Eventually(() => Received("leadcallback", "VL" + m), a => a.Length > 0).Single();
             Assert.Contains("luid=" + students[0]["usid"] + "&suid=" + students[0]["sdid"], (string)callback["query"]);
             Assert.Equal(401, (int)Post("SaveStudentWebsiteUTM", Lead("X", mobile, false), "wrong")["ResponseCode"]);
         }
