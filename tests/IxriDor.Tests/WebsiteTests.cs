@@ -36,7 +36,7 @@ namespace IxriDor.Tests
 
         /// <summary>What the partner stand-in received whose path or body contains the marker.</summary>
         static JObject[] Received(string partner, string marker) =>
-            JArray.Parse(new System.Net.WebClient().DownloadString(Partners + "_received?partner=" + partner))
+            JArray.Parse(new System.Net.WebClient().DownloadString(Partners + "_received" + (partner == null ? "" : "?partner=" + partner)))
                 .Cast<JObject>().Where(e => ((string)e["path"] + e["query"] + e["body"]).Contains(marker)).ToArray();
 
         static T Eventually<T>(Func<T> read, Func<T, bool> done, int seconds = 60)
@@ -308,7 +308,7 @@ namespace IxriDor.Tests
             Assert.Equal(202, (int)Post("PostOrder", Order(m, "Post", mobile, psid))["ResponseCode"]);
             var admitted = Eventually(() => Hosts.Rows("select requesttype, psid from ixridor.tbl_admission where mobile = @p and requesttype = 'Post'", ("p", mobile)), x => x.Count == 2);
             Assert.All(admitted, x => Assert.Equal(psid, x["psid"]));
-            Assert.Single(Eventually(() => Received("erp", psid), a => a.Length > 0));
+            Assert.Single(Eventually(() => Received(null, psid).Where(e => ((string)e["path"]).Contains("CI_AES_ATM_INTG_COM_CI")).ToArray(), a => a.Length > 0));
         }
             [Fact]
         public void ALearnerIsEnrolledAtWizIqAndGetsTheCoursesLoginUrl()
