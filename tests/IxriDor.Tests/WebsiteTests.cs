@@ -322,5 +322,17 @@ namespace IxriDor.Tests
             Assert.Equal("Failed: moodle Not Found", Post("LoginToLearingPortal", Login("moodle", "B1"), token).ToString());
             Assert.Equal(401, (int)Post("LoginToLearingPortal", Login("wiziq", "B1"))["ResponseCode"]);
         }
+            [Fact]
+        public void SsoUsernamesWaitingForDorveFenArePushedAndLogged()
+        {
+            var m = Id();
+            Hosts.Rows("insert into ixridor.tbl_sso_user (psidemail, ssousername) values (@p, @s), (@q, @t) returning ssousername", ("p", "P" + m), ("s", "sso." + m), ("q", "Q" + m), ("t", "sso2." + m));
+            Assert.Equal("Accepted", Get("PushUserTBLT?Flag=TB").ToString());
+            var sent = Received("DOMAIN", "sso." + m).Concat(Received("DOMAIN", "sso2." + m)).ToArray();
+            Assert.Equal(2, sent.Length);
+            Assert.All(sent, e => Assert.Equal("/DOMAIN/api/map/ssousername", (string)e["path"]));
+            Assert.Equal(2, Hosts.Rows("select 1 from ixridor.tbl_sso_push_log where psidemail in (@p, @q) and not isboth", ("p", "P" + m), ("q", "Q" + m)).Count);
+            Assert.Equal("InvalidFlag", Get("PushUserTBLT?Flag=XX").ToString());
+        }
     }
 }
