@@ -58,6 +58,11 @@ TestBook.Map(app, j);
 LeadSquared.Map(app, j);
 ExamRegistration.Map(app, j);
 AppRecords.Map(app, j);
+Website.Map(app, j);
+Soais.Map(app, j);
+Meritnation.Map(app, j);
+CrmAdmission.Map(app, j);
+WizIq.Map(app, j);
 
 app.Run();
 

@@ -1,0 +1,338 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace IxriDor.Tests
+{
+    /// <summary>Iklt (api/SetRest) website, admission and learning-platform jobs, called as the website calls them.</summary>
+    public class WebsiteTests
+    {
+        const string Api = "Service1.svc/api/SetRest/";
+        static string Partners => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
+        static string Id() => Guid.NewGuid().ToString("N").Substring(0, 10);
+
+        static JToken Post(string op, string body, string token = null)
+        {
+            var (status, text) = Hosts.Post(Api + op, body, "application/json", Hosts.MitevikHeader(token));
+            Assert.Equal(200, status);
+            return Answer(text);
+        }
+
+        static JToken Get(string op, string token = null)
+        {
+            var (status, text) = Hosts.Get(Api + op, Hosts.MitevikHeader(token));
+            Assert.Equal(200, status);
+            return Answer(text);
+        }
+
+        // The operations answer a JSON string; most strings hold JSON again.
+        static JToken Answer(string text)
+        {
+            var s = JToken.Parse(text).ToString();
+            try { return JToken.Parse(s); } catch { return s; }
+        }
+
+        /// <summary>What the partner stand-in received whose path or body contains the marker.</summary>
+        static JObject[] Received(string partner, string marker) =>
+            JArray.Parse(new System.Net.WebClient().DownloadString(Partners + "_received" + (partner == null ? "" : "?partner=" + partner)))
+                .Cast<JObject>().Where(e => ((string)e["path"] + e["query"] + e["body"]).Contains(marker)).ToArray();
+
+        static T Eventually<T>(Func<T> read, Func<T, bool> done, int seconds = 60)
+        {
+            var until = DateTime.UtcNow.AddSeconds(seconds);
+            T value;
+            while (!done(value = read()) && DateTime.UtcNow < until) Thread.Sleep(1000);
+            return value;
+        }
+
+        [Fact]
+        public void AWrongTokenIsRefused()
+        {
+            Assert.Equal(401, (int)Post("ConcessionMaster", "[{\"concession_code\":\"X\"}]", "wrong")["ResponseCode"]);
+            Assert.Equal(401, (int)Post("SetCountry", "{\"data\":[{\"CountryCode\":\"IN\"}]}", "wrong")["ResponseCode"]);
+        }
+
+        [Fact]
+        public void LookupListsAreReceivedAndLogged()
+        {
+            var m = Id();
+            var r = Post("SetCountry", "{\"data\":[{\"CountryCode\":\"IN\",\"CountryName\":\"" + m + "\"},{\"CountryCode\":\"NP\",\"CountryName\":\"Nepal\"}]}");
+            Assert.Equal("2 records received", (string)r["ResponseMessage"]);
+            Assert.Single(Hosts.Rows("select 1 from ixridor.tbl_lorrinexdigital_api_log where apitype = 'Country' and request like @m", ("m", "%" + m + "%")));
+            Assert.Equal(405, (int)Post("SetState", "{\"data\":[]}")["ResponseCode"]);
+
+            Hosts.Rows("insert into ixridor.tbl_classstudying_mapper (classcode, lmsclass) values (@c, 'XI') returning classcode", ("c", "K" + m));
+            var classes = JArray.Parse((string)Post("SetClass", "{\"data\":[{\"ClassCode\":\"K" + m + "\"},{\"ClassCode\":\"none\"}]}")["ResponseMessage"]);
+            Assert.Equal(new[] { "XI", null }, classes.Select(c => (string)c["LMSClass"]));
+        }
+
+        [Fact]
+        public void CoursesAreSavedAndALeadMapsToThem()
+        {
+            var c = "C" + Id();
+            var r = Post("SetCourse", "{\"data\":[{\"Term\":\"2401\",\"Centerid\":\"CN1\",\"Courseid\":\"" + c + "\",\"Stream\":\"MED\",\"Class\":\"XI\"}," +
+                "{\"Term\":\"2401\",\"Centerid\":\"CN2\",\"Courseid\":\"" + c + "\",\"Stream\":\"MED\",\"Class\":\"XI\"}]}");
+            Assert.Equal("2 of 2 courses saved", (string)r["ResponseMessage"]);
+            Assert.Equal(2, Hosts.Rows("select 1 from sf.tbl_lms_sfdc_nid_master where courseid = @c", ("c", c)).Count);
+
+            string Lead(string token, string mobile) => "{\"AccessToken\":\"" + token + "\",\"FirstName\":\"Asha\",\"Mobile\":\"" + mobile + "\",\"Email\":\"a@x.in\"," +
+                "\"CenterId\":\"CN1\",\"ProductID\":\"" + c + "\",\"Term\":\"2401\",\"CourseClass\":\"XI\",\"UID\":\"" + c + "\"}";
+            var token = Hosts.SeedToken();
+            var lead = Post("SetLead", Lead(token, "9876543210"));
+            Assert.Equal("1", (string)lead["StatusCode"]);
+            Assert.Equal(c, (string)JArray.Parse((string)lead["Message"])[0]["courseid"]);
+            Assert.Equal("4", (string)Post("SetLead", Lead(token, "98765"))["StatusCode"]);
+            Assert.Equal(401, (int)Post("SetLead", Lead("wrong", "9876543210"))["ResponseCode"]);
+        }
+
+        [Fact]
+        public void ProductsAreCreatedAndUpdatedAtTheWebsite()
+        {
+            var sku = "SKU" + Id();
+            var created = Post("ProductCreation", "{\"erp_sku\":{\"value\":\"" + sku + "\"},\"display_title\":{\"value\":\"Course A\"}}");
+            Assert.Equal(200, (int)created["ResponseCode"]);
+            var product = JObject.Parse((string)created["ResponseMessage"]);
+            var pid = (int)product["product_id"][0]["value"];
+            var kept = Hosts.Rows("select websku, parentid from ixridor.tbl_savejsonrequest where erpsku = @s", ("s", sku)).Single();
+            Assert.Equal(((string)product["variations"][0]["target_id"], pid.ToString()), ((string)kept["websku"], (string)kept["parentid"]));
+
+            var updated = Post("ProductUpdation", "{\"product_id\":{\"value\":" + pid + "},\"erp_sku\":{\"value\":\"" + sku + "\"},\"display_title\":{\"value\":\"Course B\"}}");
+            Assert.Equal("Course B", (string)JObject.Parse((string)updated["ResponseMessage"])["title"][0]["value"]);
+            Assert.Equal(2, Received("website", sku).Length);
+            Assert.Equal(501, (int)Post("ProductCreation", "{\"display_title\":{\"value\":\"no sku\"}}")["ResponseCode"]);
+        }
+
+        [Fact]
+        public void ConcessionsArePushedWithTheirCredentials()
+        {
+            var m = Id();
+            var r = Post("ConcessionMaster", "[{\"concession_code\":\"A" + m + "\",\"percent\":10},{\"concession_code\":\"B" + m + "\",\"percent\":20}]");
+            Assert.Equal(new[] { "A" + m, "B" + m }, JObject.Parse((string)r["ResponseMessage"])["saved"].Select(x => (string)x));
+            Post("ConcessionMasterTESTA", "[{\"concession_code\":\"T" + m + "\"}]");
+            var auth = Received("website", m).Select(e => (string)e["headers"]["Authorization"]).ToArray();
+            Assert.Equal(2, auth.Length);
+            Assert.NotEqual(auth[0], auth[1]);
+            Assert.Equal(501, (int)Post("ConcessionMaster", "[{\"percent\":10}]")["ResponseCode"]);
+        }
+
+        [Fact]
+        public void SsoFlagAndSkuMapGoToTheErp()
+        {
+            var m = Id();
+            Assert.Equal("S", (string)Get("WebSsoSyncErp?Psid=P" + m + "&CourseId=CRS1&SsoVerify=Y&Mobile=9876543210&Email=a@b.in")["status"]);
+            Assert.Equal("inserted SKU_MAP", (string)Get("InsertUpdateSkuErp?ParentId=101&MitevikSku=W" + m + "&TbSku=T1&CalrinixLiveId=L1")["message"]);
+            Assert.Equal("updated SKU_MAP", (string)Get("InsertUpdateSkuErp?ParentId=101&MitevikSku=W" + m + "&TbSku=T2&CalrinixLiveId=L1")["message"]);
+            Assert.Single(Received("soais", "UpdateSsoFlag/P" + m + "/CRS1/Y/9876543210/a@b.in"));
+            Assert.Contains("Failed", Get("WebSsoSyncErp?Psid=P" + m + "&CourseId=CRS1&SsoVerify=maybe&Mobile=1&Email=e").ToString());
+        }
+
+        [Fact]
+        public void UsersAndCourseMappingsGoToTheWebsite()
+        {
+            var m = Id();
+            Assert.Equal("cmsregister", (string)Post("CognitoUserMigration", "{\"email\":\"" + m + "@b.in\",\"psid\":\"1\"}")["kind"]);
+            Assert.Equal("coursemapping", (string)Post("OfflineCourseMapping", "[{\"psid\":\"P" + m + "\",\"course\":\"C1\"},{\"psid\":\"Q" + m + "\",\"course\":\"C2\"}]")["kind"]);
+            Assert.Equal(2, Received("website", m).Length);
+            Assert.Contains("Failed", Post("OfflineCourseMapping", "{\"course\":\"C1\"}").ToString());
+        }
+
+        [Fact]
+        public void NotificationsAreRelayedToEpmr()
+        {
+            var m = Id();
+            Assert.Equal("success", (string)Post("SendNotyToMobUserDevice", "{\"UserId\":\"" + m + "\",\"Message\":\"hi\"}")["status"]);
+            var got = Received("epmr", m).Single();
+            Assert.Equal("text/plain", (string)got["headers"]["Content-Type"]);
+        }
+        static string PartnerPost(string path, string body, string contentType, string bearer = null)
+        {
+            using (var c = new System.Net.WebClient())
+            {
+                c.Headers["Content-Type"] = contentType;
+                if (bearer != null) c.Headers["Authorization"] = "Bearer " + bearer;
+                return c.UploadString(Partners + path, body);
+            }
+        }
+
+        [Fact]
+        public void AnOfflineUserIsCreatedAndSubscribedAtMnAndReportedToTheWebsite()
+        {
+            var m = Id();
+            var r = Post("OfflineJourneyPririro", "{\"UserName\":\"u" + m + "\",\"PSID\":\"P" + m + "\",\"FirstName\":\"Asha\",\"Email\":\"" + m + "@x.in\"," +
+                "\"Gender\":\"Female\",\"DOB\":\"2008-04-12T00:00:00\",\"BranchCode\":\"B1\",\"ProductBatchDate\":\"2026-12-20T00:00:00\",\"ProductBatchTime\":\"10:00\",\"mnSku\":\"MNSKU1\",\"WebUid\":\"W" + m + "\"}");
+            Assert.Equal(202, (int)r["ResponseCode"]);
+            var callback = Eventually(() => Received("website", "W" + m), a => a.Length > 0);
+            var sent = JArray.Parse((string)callback.Single()["body"])[0];
+            Assert.StartsWith("MN", (string)sent["mnUid"]);
+            Assert.StartsWith("SUB", (string)sent["subscriptionId"]);
+            Assert.Equal("F", (string)JObject.Parse((string)Received("mn", "u" + m).Single()["body"])["gender"]);
+            Assert.Equal("405", (string)Post("OfflineJourneyPririro", "{not json")["StatusCode"]);
+        }
+
+        [Fact]
+        public void AdmissionDataComesFromTheCrmFormOfThePaymentLink()
+        {
+            var link = "PL" + Id();
+            var token = (string)JObject.Parse(PartnerPost("crm/services/oauth2/token", "grant_type=password&client_id=t&username=tests&password=p", "application/x-www-form-urlencoded"))["access_token"];
+            PartnerPost("crm/services/data/v50.0/sobjects/AdmissionForm__c", "{\"PaymentLinkId\":\"" + link + "\",\"USID\":\"U1\",\"FirstName\":\"Asha\"," +
+                "\"ProductDetails\":[{\"SDID\":\"S1\",\"ProductId\":\"P1\"},{\"SDID\":\"S2\",\"ProductId\":\"P2\"}],\"Address\":[{\"City\":\"Delhi\"}]}", "application/json", token);
+            var form = Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"" + link + "\"}");
+            Assert.Equal(("U1", "Asha"), ((string)form["USID"], (string)form["FirstName"]));
+            Assert.Equal(new[] { "P1", "P2" }, form["ProductDetails"].Select(p => (string)p["ProductId"]));
+            Assert.Equal("", Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"none" + link + "\"}").ToString());
+        }
+        [Fact]
+        public void AProfileIsSavedInTheLmsAndSentToTheStudentsCrmAccount()
+        {
+            var m = Id();
+            var token = (string)JObject.Parse(PartnerPost("crm/services/oauth2/token", "grant_type=password&client_id=t&username=tests&password=p", "application/x-www-form-urlencoded"))["access_token"];
+            var account = (string)JObject.Parse(PartnerPost("crm/services/data/v50.0/sobjects/Account", "{\"Name\":\"Asha\"}", "application/json", token))["id"];
+            Hosts.Rows("insert into sf.tbl_student_id_mapping_master (usid, sdid, sfaccountid, sfopportunityid) values (@u, 'S1', @a, '006X') returning id", ("u", "U" + m), ("a", account));
+            var r = Post("ProfileUpdation", "{\"Profile\":[{\"FirstName\":\"Asha\",\"LastName\":\"K\",\"Dob\":\"2008-04-12\",\"Gender\":\"F\",\"City\":\"Delhi\"}]," +
+                "\"Education\":[{\"SchoolCollegeNameAddress\":\"DPS\",\"MarksGradeObtained\":[{\"Class\":\"X\",\"GradePercentage\":\"91\"},{\"Class\":\"IX\",\"GradePercentage\":\"88\"}],\"MockTest\":[{\"MockType\":\"M1\",\"RollNo\":\"R" + m + "\"}]}]," +
+                "\"Contacts\":[{\"USID\":\"U" + m + "\",\"SDID\":\"S1\",\"Email\":\"a@x.in\",\"Mobile\":\"9876543210\",\"CountryCode\":\"IND\"}]}");
+            Assert.Equal(202, (int)r["ResponseCode"]);
+            var saved = Eventually(() => Hosts.Rows("select firstname, rollno, schoolname from ixridor.tbl_student_profile where usid = @u", ("u", "U" + m)), x => x.Count > 0).Single();
+            Assert.Equal(("Asha", "R" + m, "DPS"), ((string)saved["firstname"], (string)saved["rollno"], (string)saved["schoolname"]));
+            var sent = Eventually(() => Received("crm", "R" + m), a => a.Length > 0).First();
+            var profile = JObject.Parse((string)sent["body"])["Profile"].Single();
+            Assert.Equal((account, "91"), ((string)profile["AccountId"], (string)profile["GradePercentage"]));
+            Assert.Equal("Invalid data or datatype in JSON", (string)Post("ProfileUpdation", "{\"Profile\":[]}")["Message"]);
+        }
+        [Fact]
+        public void ABatchUpdateDescribesTheCourseInTheErpAndCreatesTheMnProduct()
+        {
+            var sku = "SKU" + Id();
+            var created = JObject.Parse((string)Post("ProductCreation", "{\"erp_sku\":{\"value\":\"" + sku + "\"},\"erp_title\":{\"value\":\"T " + sku + "\"}}")["ResponseMessage"]);
+            var pid = (string)created["product_id"][0]["value"];
+            var vid = (string)created["variations"][0]["target_id"];
+            var r = (JArray)Post("UpdateBatchMitevik", "{\"product_id\":{\"value\":\"" + pid + "\"},\"display_name\":{\"value\":\"Course " + sku + "\"},\"description\":{\"value\":\"d\"}," +
+                "\"delivery_platform\":{\"value\":\"LT,MN\"},\"mnSku\":{\"value\":\"MN" + sku + "\"},\"class\":{\"value\":\"XI\"},\"stream\":{\"value\":\"MED\"},\"status\":{\"value\":\"1\"}," +
+                "\"course_validity\":{\"start_date\":\"2026-12-01T00:00:00\",\"end_date\":\"2027-06-01T00:00:00\"},\"subjects_list\":{\"id\":[{\"id\":\"11\"},{\"id\":\"12\"}]}," +
+                "\"variations\":[{\"variation_id\":{\"value\":\"" + vid + "\"},\"erp_id\":{\"value\":\"100234\"},\"business_unit\":{\"value\":\"006\"},\"dorvefen_id\":{\"value\":\"TB1\"}}],\"live_course_details\":[]}");
+            Assert.Equal(("MN" + sku, vid), ((string)r[0]["mnSku"], (string)r[0]["WebSKU"]));
+            Assert.Single(Received("soais", "UpdateCourseDescSOAIS/100234/Course " + sku));
+            var mn = JObject.Parse((string)Received("mn", "MN" + sku).Single()["body"]);
+            Assert.Equal((sku, pid, "11,12"), ((string)mn["webSku"], (string)mn["websiteProductId"], (string)mn["subjectIds"]));
+            Assert.Equal(401, (int)Post("UpdateBatchMitevik", "{}", "wrong")["ResponseCode"]);
+        }
+        static string Transaction(string voucher, string usid) => "{\"FirstName\":\"Asha\",\"LastName\":\"K\",\"Mobile\":\"9876543210\",\"Email\":\"a@x.in\",\"VoucherID\":\"" + voucher +
+            "\",\"TransactionAmount\":\"1500\",\"USId\":\"" + usid + "\",\"SDId\":\"S1\",\"UtmSource\":\"google\",\"CourseId\":\"C1\",\"ItemType\":\"TUITION-1500\"}";
+
+        [Fact]
+        public void AWebsiteTransactionIsSavedAndItsPaymentStatusReachesErpAndLms()
+        {
+            var m = Id();
+            var saved = Post("SaveStudentTransactionWebsiteUTM", Transaction("V" + m, "U" + m));
+            Assert.StartsWith("Saved@", (string)saved["ResponseMessage"]);
+            var (status, text) = Hosts.Post(Api + "SaveStudentTransactionWebsiteUTM_Scheduler?AccessToken=" + System.Configuration.ConfigurationManager.AppSettings["AccessToken_Mitevik"] +
+                "&Data=" + Uri.EscapeDataString(Transaction("W" + m, "U" + m)), "", "application/json");
+            Assert.StartsWith("Saved@", (string)Answer(text)["ResponseMessage"]);
+            Assert.Equal(500, (int)Post("SaveStudentTransactionWebsiteUTM", Transaction("", "U" + m))["ResponseCode"]);
+            Assert.Equal(2, Hosts.Rows("select 1 from dbo.tbl_onlinetransaction where usid = @u and enquiry->>'utmsource' = 'google'", ("u", "U" + m)).Count);
+
+            string Status(string voucher) => "{\"USID\":\"U" + m + "\",\"SDID\":\"S1\",\"VoucherID\":\"" + voucher + "\",\"PaymentID\":\"pay_" + m + "\",\"PaymentStatus\":\"success\",\"PaymentSource\":\"PayTM\"}";
+            Assert.Equal("Success", Post("UpdateTransStatus", Status("V" + m)).ToString());
+            Assert.Equal("success", (string)Hosts.Rows("select transstatus from dbo.tbl_onlinetransaction where voucherid = @v", ("v", "V" + m)).Single()["transstatus"]);
+            Assert.Equal("pay_" + m, (string)Hosts.Rows("select paymentid from public.ps_aks_trans_status where voucherid = @v", ("v", "V" + m)).Single()["paymentid"]);
+            Assert.StartsWith("failed", Post("UpdateTransStatus", Status("X" + m)).ToString());
+            Assert.Empty(Hosts.Rows("select 1 from public.ps_aks_trans_status where voucherid = @v", ("v", "X" + m)));
+        }
+
+        [Fact]
+        public void APaymentStatusUpdatesTheDigitalOrderInErpAndLms()
+        {
+            var m = Id();
+            Hosts.Rows("insert into oracle.ps_aes_online_trans (voucherid, usid) values (@v, @u) returning id", ("v", "V" + m), ("u", "U" + m));
+            Hosts.Rows("insert into lms.tbl_digital_order (sdid, usid, voucherid) values (@s, @u, @v) returning sdid", ("s", "S" + m), ("u", "U" + m), ("v", "V" + m));
+            var r = Post("UpdatePaymentStatus", "{\"USID\":\"U" + m + "\",\"VoucherId\":\"V" + m + "\",\"TransactionId\":\"pay_" + m + "\",\"TransStatus\":\"success\",\"TransactionSource\":\"PayTM\"}");
+            Assert.Equal((200, "U" + m), ((int)r["ResponseCode"], (string)r["ResponseMessage"]));
+            Assert.Equal("success", (string)Hosts.Rows("select paymentstatus from lms.tbl_digital_order where voucherid = @v", ("v", "V" + m)).Single()["paymentstatus"]);
+            Assert.Equal(405, (int)Post("UpdatePaymentStatus", "{\"USID\":\"U" + m + "\"}")["ResponseCode"]);
+        }
+        [Fact]
+        public void AWebsiteEnquiryBecomesAnLmsStudentWithItsUtmAndCallsBack()
+        {
+            var m = Id();
+            var mobile = "98" + Math.Abs(m.GetHashCode() % 100000000).ToString("D8");
+            var term = System.Configuration.ConfigurationManager.AppSettings["TermId"];
+            Hosts.Rows("insert into sysadm.ps_aes_sfdc_crse_v values (@t, 'DEL01', @c, 'MED', 'XI-MED', 'SOM') returning crse_id", ("t", term), ("c", "C" + m));
+            Hosts.Rows("insert into dbo.tbl_streamcrsmasterid values (77, 'MED', @t, 'Medical', 'XI-MED') on conflict do nothing returning 1", ("t", term));
+            string Lead(string first, string mob, bool callback) => "{\"FirstName\":\"" + first + "\",\"LastName\":\"R\",\"Mobile\":\"" + mob + "\",\"Email\":\"m@x.in\",\"City\":\"Delhi\"," +
+                "\"State\":\"DL\",\"Source\":\"1\",\"CourseId\":\"C" + m + "\",\"CenterCode\":\"DEL\",\"strClass\":\"XI\",\"UtmSource\":\"google\",\"UtmCampaign\":\"" + m + "\"," +
+                "\"ResponseInCallBackURL\":" + (callback ? "true" : "false") + ",\"Voucherid\":\"VL" + m + "\"}";
+            Assert.Equal(202, (int)Post("SaveStudentWebsiteUTM", Lead("Meena", mobile, true))["ResponseCode"]);
+            Assert.Equal(202, (int)Post("SaveStudentWebsiteUTM", Lead("Ravi", "97" + mobile.Substring(2), false))["ResponseCode"]);
+            var students = Eventually(() => Hosts.Rows("select usid, sdid, coursetypeid from lms.tbl_student where courseid = @c order by firstname", ("c", "C" + m)), x => x.Count == 2);
+            Assert.Equal(new[] { "77", "77" }, students.Select(x => (string)x["coursetypeid"]));
+            Assert.Equal(2, Eventually(() => Hosts.Rows("select 1 from lms.tbl_utms where utmcampaign = @m", ("m", m)), x => x.Count == 2).Count);
+            var callback = Eventually(() => Received("leadcallback", "VL" + m), a => a.Length > 0).Single();
+            Assert.Contains("luid=" + students[0]["usid"] + "&suid=" + students[0]["sdid"], (string)callback["query"]);
+            Assert.Equal(401, (int)Post("SaveStudentWebsiteUTM", Lead("X", mobile, false), "wrong")["ResponseCode"]);
+        }
+        static string Order(string m, string type, string mobile, string psid = "") => "{\"USID\":\"\",\"PSID\":\"" + psid + "\",\"FirstName\":\"Kavya\",\"LastName\":\"S\",\"Mobile\":\"" + mobile + "\",\"Email\":\"k@x.in\"," +
+            "\"DOB\":\"2008-05-01\",\"Gender\":\"F\",\"FatherName\":\"Raj\",\"Payment_Mode\":\"online\",\"Transaction_Id\":\"T" + m + "\",\"Payment_Date\":\"2026-12-13 10:00:00\"," +
+            "\"Transaction_Amount\":\"3000\",\"Payment_Vendor\":\"PayTM\",\"VoucherId\":\"V" + m + "\",\"Paymnent_Link_Id\":\"PL" + m + "\",\"RequestType\":\"" + type + "\"," +
+            "\"TransactionStatus\":\"" + (type == "Pre" ? "pending" : "success") + "\",\"Address\":[{\"Address1\":\"A1\",\"City\":\"Delhi\",\"State\":\"DL\",\"Pincode\":\"110001\"}],\"ProductDetails\":[" +
+            "{\"Stream\":\"Medical\",\"CenterId\":\"DEL01\",\"ProductId\":\"CRS1\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"V" + m + "-1\",\"AfterDiscountPrice\":\"1500\"}," +
+            "{\"Stream\":\"Medical\",\"CenterId\":\"DEL01\",\"ProductId\":\"CRS2\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"V" + m + "-2\",\"AfterDiscountPrice\":\"1500\"}]}";
+
+        [Fact]
+        public void APreOrderAdmitsEachProductInLmsAndCrmAndKeepsItsTransactions()
+        {
+            var m = Id();
+            var mobile = "96" + Math.Abs(m.GetHashCode() % 100000000).ToString("D8");
+            Assert.Equal(202, (int)Post("PreOrder", Order(m, "Pre", mobile))["ResponseCode"]);
+            var ids = Eventually(() => Hosts.Rows("select m.usid, m.sdid, m.sfaccountid from sf.tbl_student_id_mapping_master m join ixridor.tbl_admission a on a.sdid = m.sdid where a.mobile = @p", ("p", mobile)), x => x.Count == 2);
+            Assert.Single(ids.Select(x => (string)x["sfaccountid"]).Distinct());
+            var sdids = ids.Select(x => (string)x["sdid"]).OrderBy(x => x).ToArray();
+            var tx = Hosts.Rows("select sdid, transstatus from dbo.tbl_onlinetransaction where voucherid like @v order by voucherid", ("v", "V" + m + "-%"));
+            Assert.Equal(sdids, tx.Select(x => (string)x["sdid"]).OrderBy(x => x));
+            Assert.All(tx, x => Assert.Equal("Pending", x["transstatus"]));
+            Assert.Equal(sdids, Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"PL" + m + "\"}")["ProductDetails"].Select(p => (string)p["SDID"]).OrderBy(x => x));
+            Assert.Equal("405", (string)Post("PreOrder", "{not json")["StatusCode"]);
+            Assert.Equal(401, (int)Post("PreOrder", Order(m, "Pre", mobile), "wrong")["ResponseCode"]);
+        }
+        [Fact]
+        public void APostOrderAfterPaymentUpdatesTheAdmissionsAndAsksTheErpForTheFeeReceipt()
+        {
+            var m = Id();
+            var mobile = "95" + Math.Abs(m.GetHashCode() % 100000000).ToString("D8");
+            Post("PreOrder", Order(m, "Pre", mobile));
+            Eventually(() => Hosts.Rows("select 1 from dbo.tbl_onlinetransaction where voucherid like @v", ("v", "V" + m + "-%")), x => x.Count == 2);
+            foreach (var v in new[] { "-1", "-2" })
+                Assert.Equal("Success", Post("UpdateTransStatus", "{\"VoucherID\":\"V" + m + v + "\",\"PaymentID\":\"p" + m + "\",\"PaymentStatus\":\"success\",\"PaymentSource\":\"PayTM\"}").ToString());
+            var psid = "9" + Math.Abs(m.GetHashCode() % 1000000000).ToString("D10");
+            Assert.Equal(202, (int)Post("PostOrder", Order(m, "Post", mobile, psid))["ResponseCode"]);
+            var admitted = Eventually(() => Hosts.Rows("select requesttype, psid from ixridor.tbl_admission where mobile = @p and requesttype = 'Post'", ("p", mobile)), x => x.Count == 2);
+            Assert.All(admitted, x => Assert.Equal(psid, x["psid"]));
+            Assert.Single(Eventually(() => Received(null, psid).Where(e => ((string)e["path"]).Contains("CI_AES_ATM_INTG_COM_CI")).ToArray(), a => a.Length > 0));
+        }
+            [Fact]
+        public void ALearnerIsEnrolledAtWizIqAndGetsTheCoursesLoginUrl()
+        {
+            var m = Id();
+            var token = Hosts.SeedToken();
+            string Login(string vendor, string batch) => "{\"Email\":\"" + m + "@x.in\",\"Vendor\":\"" + vendor + "\",\"FirstName\":\"Asha\",\"LastName\":\"K\",\"WiziqBatchId\":\"" + batch + "\"}";
+            Assert.StartsWith(Partners + "wiziq/course/B" + m + "/?", Post("LoginToLearingPortal", Login("WizIQ", "B" + m), token).ToString());
+            Assert.StartsWith(Partners + "wiziq/course/C" + m + "/?", Post("LoginToLearingPortal", Login("wiziq", "C" + m), token).ToString());
+            Assert.Equal(2, Received("wiziq", m).Length);
+            Assert.Equal("Failed: moodle Not Found", Post("LoginToLearingPortal", Login("moodle", "B1"), token).ToString());
+            Assert.Equal(401, (int)Post("LoginToLearingPortal", Login("wiziq", "B1"))["ResponseCode"]);
+        }
+            [Fact]
+        public void SsoUsernamesWaitingForDorveFenArePushedAndLogged()
+        {
+            var m = Id();
+            Hosts.Rows("insert into ixridor.tbl_sso_user (psidemail, ssousername) values (@p, @s), (@q, @t) returning ssousername", ("p", "P" + m), ("s", "sso." + m), ("q", "Q" + m), ("t", "sso2." + m));
+            Assert.Equal("Accepted", Get("PushUserTBLT?Flag=TB").ToString());
+            var sent = Received("DOMAIN", "sso." + m).Concat(Received("DOMAIN", "sso2." + m)).ToArray();
+            Assert.Equal(2, sent.Length);
+            Assert.All(sent, e => Assert.Equal("/DOMAIN/api/map/ssousername", (string)e["path"]));
+            Assert.Equal(2, Hosts.Rows("select 1 from ixridor.tbl_sso_push_log where psidemail in (@p, @q) and not isboth", ("p", "P" + m), ("q", "Q" + m)).Count);
+            Assert.Equal("InvalidFlag", Get("PushUserTBLT?Flag=XX").ToString());
+        }
+    }
+}
