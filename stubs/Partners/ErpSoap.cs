@@ -3,7 +3,7 @@
 // Create__CompIntfc__AES_RT_RECEIPT_CI): the body's element <Create|Get|Find|Updatedata>__CompIntfc__<NAME> names the
 // method; its leaf elements are the record's fields. Records are kept per component interface.
 // Create needs an EMPLID and keeps (or merges) the record, answering <RequestElement>Response in the request's namespace
-// with notification 1 and a detail holding the request's own values, the id issued for the record and <NAME>/EMPLID.
+// with notification 1 and a detail holding the request's own values, the id issued for the record and <NAME>/EMPLID (and ADM_APPL_NBR).
 // Get/Find answer the record whose fields equal every field sent; Updatedata merges into a student the ERP knows (an
 // EMPLID held by any interface). A miss is a SOAP fault whose detail says "No rows exist for the specified keys."
 // (in the 5th child of the Message element with type "Error"). A new record starts from the interface's default row
@@ -46,6 +46,9 @@ public static class ErpSoap
             {
                 var list = s.Records.TryGetValue(ci, out var l) ? l : s.Records[ci] = new();
                 string emplid = fields.GetValueOrDefault("EMPLID", "");
+                // A Create for EMPLID NEW (application 00000000) asks the ERP to issue the student id (11 digits) and application number.
+                if (parts[0] == "Create" && emplid == "NEW") fields["EMPLID"] = emplid = (20000000000L + ++s.Seq).ToString();
+                if (parts[0] == "Create" && fields.GetValueOrDefault("ADM_APPL_NBR") == "00000000") fields["ADM_APPL_NBR"] = (10000000 + ++s.Seq).ToString();
                 switch (parts[0])
                 {
                     case "Create":
@@ -59,7 +62,8 @@ public static class ErpSoap
                         }
                         foreach (var f in fields) rec[f.Key] = f.Value;
                         return Xml(Answer(new XElement(ns + "notification", 1), new XElement(ns + "detail", op.Elements().Select(e => new XElement(ns + e.Name.LocalName, e.Value.Trim())),
-                            new XElement(ns + "ID", ++s.Seq), new XElement(ns + parts[1], new XElement(ns + "EMPLID", emplid)))));
+                            new XElement(ns + "ID", ++s.Seq), new XElement(ns + parts[1], new XElement(ns + "EMPLID", emplid),
+                            fields.ContainsKey("ADM_APPL_NBR") ? new XElement(ns + "ADM_APPL_NBR", fields["ADM_APPL_NBR"]) : null))));
                     case "Get":
                     case "Find":
                         var hit = list.FirstOrDefault(x => fields.All(f => x.GetValueOrDefault(f.Key) == f.Value));

@@ -329,6 +329,32 @@ namespace IxriDor.Tests
             Assert.Contains("401", Sf("SaveStudent", "{\"AccessToken\":\"wrong\",\"Data\":[]}"));
         }
 
+        [Fact]
+        public void CrmLeadsBypassingTheLmsGetTheirPsidFromTheErpAndTheirUsidReachesTheCrm()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            Hosts.Rows("insert into ps_aes_sfdc_crse_v values ('C' || @n, 'D' || @n, 'crs' || @n); insert into sf.erpcourseattributemapping values (5, 'D' || @n);" +
+                "insert into lms.tbl_source (sourcename, isactive) values ('Src' || @n, 1)", ("n", n));
+            string Lead(string name) => $"{{\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"9{new Random().Next(100000000, 999999999)}\",\"DOB\":\"2010-05-01\"," +
+                $"\"CourseCode\":\"crs{n}\",\"CourseHeadTypeID\":\"RCC\",\"StreamID\":\"2\",\"CampusIDPara\":\"042KA\",\"Source\":\"Src{n}\",\"ALMSCreatedBy\":\"crm\"," +
+                $"\"ClassStudying\":\"XI\",\"ClassCrsCode\":\"XI\",\"Term\":\"2601\",\"Acad_Prgm\":\"P1\",\"Acad_Plan\":\"PL1\",\"SFLeadId\":\"00Q{name}{n}\",\"CreatePSID\":true,\"CreateApplicationNo\":true,\"StreamCrsMastrId\":\"0\",\"Address\":\"12 Road\",\"FollowUpDate\":\"\"}}";
+            var saved = JArray.Parse(Sf("SaveStudentByPassLMS", $"{{\"AccessToken\":\"{token}\",\"Data\":[{Lead("Asha")},{Lead("Ravi")}]}}"));
+            Assert.Equal(new[] { "00QAsha" + n, "00QRavi" + n }, saved.Select(r => (string)r["SFID"]));
+            var erp = JArray.Parse(http.GetStringAsync(Partners + "erpci/CI_AES_BYPASS_LMS_CI/records").Result);
+            foreach (var r in saved)
+            {
+                Assert.Equal(11, ((string)r["PSID"]).Length);
+                Assert.Contains(erp, e => (string)e["EMPLID"] == (string)r["PSID"] && (string)e["AES_LMS_ID"] == (string)r["USID"] && (string)e["ADM_APPL_NBR"] == (string)r["ApplicationNo"]);
+                List<Dictionary<string, object>> lms = null;
+                for (int i = 0; i < 60 && (lms == null || lms.Count == 0); i++, System.Threading.Thread.Sleep(500))
+                    lms = Hosts.Rows("select usid, appid from lms.tbl_student_psid where psid = @p", ("p", (string)r["PSID"]));
+                var usid = (string)Assert.Single(lms)["usid"];
+                Assert.Equal(11, usid.Length);
+                Assert.Contains(Received(), e => ((string)e["path"]).EndsWith("UpdateStudentDetails/") && ((string)e["body"]).Contains($"\"usid\":\"{usid}\"") && ((string)e["body"]).Contains((string)r["SFID"]));
+            }
+            Assert.Contains("401", Sf("SaveStudentByPassLMS", "{\"AccessToken\":\"wrong\",\"Data\":[]}"));
+        }
+
         static string substr(string n) => n.Substring(0, 3);
     }
 }

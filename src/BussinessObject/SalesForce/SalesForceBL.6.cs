@@ -563,18 +563,17 @@ namespace IxriDor.BussinessObject.SalesForce
                         }
 
 
-                        // The return sits inside the loop, so the method ends after the first
-                        // lead. The response and the log then hold a single entry.
+                        // The response and the log hold every lead handled so far.
                         lmsleadobjectrespone.Add(lmsleadobjectresponewithproperty);
                         JavaScriptSerializer ser = new JavaScriptSerializer();
                         string owlertResponseFull = ser.Serialize(lmsleadobjectrespone).ToString();
                         _dR.ResponseByPassLMS(owlertResponseFull, SFLeadId);
                         // Backslashes are stripped from the serialized text before it is returned,
                         // so escaped characters inside values lose their escape.
-                        return owlertResponseFull.Replace("\\","");
+                        strErrorCatch_SBL = owlertResponseFull.Replace("\\","");
                     }
-                    // This is reached only when Data is an empty list.
-                    return "";
+                    // Empty when Data is an empty list.
+                    return strErrorCatch_SBL;
                 }
                 catch (Exception exc)
                 {
