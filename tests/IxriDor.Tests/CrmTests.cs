@@ -355,6 +355,38 @@ namespace IxriDor.Tests
             Assert.Contains("401", Sf("SaveStudentByPassLMS", "{\"AccessToken\":\"wrong\",\"Data\":[]}"));
         }
 
+        [Fact]
+        public void StagedAntheOrdersGetTheirPsidFromTheErpAndItReachesTheCrm()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            Sf("InsertLead", "[]"); // the program renews the stored CRM token if the CRM no longer knows it
+            string Stage(string name)
+            {
+                var create = new HttpRequestMessage(HttpMethod.Post, Partners + "crm/services/data/v55.0/sobjects/EVTELIO_Exam_Registration__c") { Content = new StringContent("{\"Name\":\"ER\"}", System.Text.Encoding.UTF8, "application/json") };
+                create.Headers.TryAddWithoutValidation("Authorization", "Bearer " + StoredToken());
+                var er = (string)JObject.Parse(http.SendAsync(create).Result.Content.ReadAsStringAsync().Result)["id"];
+                var staged = Sf("PostOrderForAntheCallBackPSID", $"{{\"AccessToken\":\"{token}\",\"USID\":\"U{name}{n}\",\"VoucherId\":\"V{name}{n}\",\"SFDC_ER_Id\":\"{er}\",\"RollNo\":\"R{name}{n}\"," +
+                    $"\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"98{new Random().Next(10000000, 99999999)}\",\"DOB\":\"2010-05-01\",\"Gender\":\"Female\",\"Campus\":\"042KA\"," +
+                    "\"ProductDetails\":[{\"Career\":\"RCC\",\"Stream\":\"2\",\"ProductId\":\"5\",\"ClassCourse\":\"XI\",\"Term\":\"2601\",\"CenterId\":\"042\",\"SDID\":\"" + new Random().Next(500000000, 599999999) + "\"}]," +
+                    "\"Address\":[{\"Address1\":\"12 Road\",\"City\":\"Kota\",\"State\":\"RJ\",\"Pincode\":\"324005\"}]}");
+                var batch = System.Text.RegularExpressions.Regex.Match(staged, "batchId : ([0-9a-f-]{36})").Groups[1].Value;
+                Assert.Equal("Success", Sf("GeneratePSIDFromStaging", $"{{\"BatchId\":\"{batch}\",\"RecordId\":\"{er}\"}}"));
+                return er;
+            }
+            foreach (var (name, er) in new[] { "Asha", "Ravi" }.Select(x => (x, Stage(x))).ToList())
+            {
+                string psid = null;
+                for (int i = 0; i < 60 && string.IsNullOrEmpty(psid); i++, System.Threading.Thread.Sleep(500))
+                    try { psid = (string)Record("EVTELIO_Exam_Registration__c", er)["AESL_PSID__c"]; } catch (Newtonsoft.Json.JsonException) { } // the CRM may be renewing its token
+                Assert.Equal(11, psid.Length);
+                var row = Hosts.Rows("select psid, psidstatus, sfrequest from ixridor.tbl_psid_generation_staging where recordid = @r", ("r", er)).Single();
+                Assert.Equal((psid, 1), ((string)row["psid"], (int)row["psidstatus"]));
+                var erp = JArray.Parse(http.GetStringAsync(Partners + "erpci/CI_AES_BYPASS_LMS_CI/records").Result).Single(e => (string)e["EMPLID"] == psid);
+                Assert.Equal(("U" + name + n, name, "R" + name + n), ((string)erp["AES_LMS_ID"], (string)erp["FIRST_NAME"], (string)erp["AES_EXT_ROLL_NO"]));
+            }
+            Assert.Contains("405", Sf("GeneratePSIDFromStaging", "{\"BatchId\":\"none\",\"RecordId\":\"none\"}"));
+        }
+
         static string substr(string n) => n.Substring(0, 3);
     }
 }

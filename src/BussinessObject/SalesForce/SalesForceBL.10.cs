@@ -687,7 +687,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 recordId = objGENPSIDReq.RecordId;
                 string fetchPostOrderRequest = _dR.GetPostOrderRequestFromStaging(batchId, recordId);
 
-                request = JsonConvert.DeserializeObject<AdmissionRequestANTHE>(fetchPostOrderRequest);
+                request = JsonConvert.DeserializeObject<AdmissionRequestANTHE>(fetchPostOrderRequest) ?? throw new ArgumentException("No staged request for " + batchId + "/" + recordId);
             }
 
             catch (Exception exJson)
