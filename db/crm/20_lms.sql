@@ -42,7 +42,7 @@ end $$;
 
 -- LMS lead sources (campaigns); [SF].Sp_InsertCampaignBySaleForce adds or updates the CRM campaign and returns its source id.
 create table if not exists lms.tbl_source (
-    sourceid serial primary key, sourcename varchar(300), sourcetypeid varchar(20), createdsource varchar(50), isactive int,
+    sourceid serial primary key, sourcename varchar(300), sourcetypeid varchar(20), createdsource varchar(50), isactive varchar(10),
     salesforceid varchar(50) unique, createddate varchar(50), status varchar(50), type varchar(100), budget varchar(50),
     actualbudget varchar(50), parentid varchar(50), startdate varchar(50), enddate varchar(50), discription text,
     branchmanagerplan varchar(200), updated_on timestamp);
@@ -57,7 +57,7 @@ declare n integer;
 begin
     insert into lms.tbl_source (sourcename, sourcetypeid, createdsource, isactive, salesforceid, createddate, status, type, budget,
         actualbudget, parentid, startdate, enddate, discription, branchmanagerplan)
-    values ($1, $2, $3, case when lower($4) in ('1', 'true') then 1 else 0 end, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $16)
+    values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $16)
     on conflict on constraint tbl_source_salesforceid_key do update set sourcename = excluded.sourcename, sourcetypeid = excluded.sourcetypeid,
         createdsource = excluded.createdsource, isactive = excluded.isactive, status = excluded.status, type = excluded.type,
         budget = excluded.budget, actualbudget = excluded.actualbudget, parentid = excluded.parentid, startdate = excluded.startdate,

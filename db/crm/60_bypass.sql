@@ -80,8 +80,7 @@ begin
     return 1;
 end $$;
 
--- The bypass flow reads a source's id as lms.tbl_source.id, active sources by isactive = 1 (the table's first form kept it as text).
-alter table lms.tbl_source alter column isactive type int using case when lower(isactive::text) in ('1', 'true') then 1 else 0 end;
+-- The bypass flow reads a source's id as lms.tbl_source.id.
 alter table lms.tbl_source add column if not exists id int generated always as (sourceid) stored;
 
 -- LMS ids are 11 digits (the bypass flow and the ERP calls check USID length 11): the LMS student sequence (db/dorvefen) issues them so.

@@ -46,8 +46,8 @@ public static class ErpSoap
             {
                 var list = s.Records.TryGetValue(ci, out var l) ? l : s.Records[ci] = new();
                 string emplid = fields.GetValueOrDefault("EMPLID", "");
-                // A Create for EMPLID NEW (application 00000000) asks the ERP to issue the student id (11 digits) and application number.
-                if (parts[0] == "Create" && emplid == "NEW") fields["EMPLID"] = emplid = (20000000000L + ++s.Seq).ToString();
+                // A Create for EMPLID NEW (application 00000000) asks the ERP to issue the student id (11 digits, never reissued) and application number.
+                if (parts[0] == "Create" && emplid == "NEW") fields["EMPLID"] = emplid = (20000000000L + DateTimeOffset.UtcNow.ToUnixTimeSeconds() % 100000000 * 100 + ++s.Seq % 100).ToString();
                 if (parts[0] == "Create" && fields.GetValueOrDefault("ADM_APPL_NBR") == "00000000") fields["ADM_APPL_NBR"] = (10000000 + ++s.Seq).ToString();
                 switch (parts[0])
                 {

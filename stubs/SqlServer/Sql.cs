@@ -171,7 +171,7 @@ partial class Session
     string Translate(string sql, Dictionary<string, object> vars, List<object> pars)
     {
         int limit = -1; var index = new Dictionary<string, int>();
-        var text = Regex.Replace(sql, @"(?<s>(?<!\w)N?'(?:[^']|'')*')|\[(?<b>[^\]]+)\]|(?<nolock>\bwith\s*\(\s*nolock\s*\)|\(\s*nolock\s*\))|(?<now>\bgetdate\s*\(\s*\))|(?<isnull>\bisnull\s*\()|(?<len>\blen\s*\()|(?<ident>\bscope_identity\s*\(\s*\)|@@identity\b)|(?<tran>@@trancount\b)|(?<nocount>\bset\s+nocount\s+(?:on|off)\b\s*;?)|(?<top>\btop\s*\(?\s*(?<n>\d+)\s*\)?)|@(?<v>\w+)", m =>
+        var text = Regex.Replace(sql, @"(?<s>(?<!\w)N?'(?:[^']|'')*')|\[(?<b>[^\]]+)\]|(?<nolock>\bwith\s*\(\s*nolock\s*\)|\(\s*nolock\s*\))|(?<now>\bgetdate\s*\(\s*\))|(?<isnull>\bisnull\s*\()|(?<len>\blen\s*\()|(?<ident>\bscope_identity\s*\(\s*\)|@@identity\b)|(?<tran>@@trancount\b)|(?<nocount>\bset\s+nocount\s+(?:on|off)\b\s*;?)|(?<top>\btop\s*\(?\s*(?<n>\d+)\s*\)?)|(?<flag>\bisactive\s*=\s*(?<fv>\d)(?![\w.]))|@(?<v>\w+)", m =>
         {
             if (m.Groups["s"].Success) return m.Value.StartsWith("N") ? m.Value[1..] : m.Value;
             if (m.Groups["b"].Success) return Regex.IsMatch(m.Groups["b"].Value, @"^[A-Za-z_]\w*$") ? m.Groups["b"].Value : Quote(m.Groups["b"].Value);
@@ -182,6 +182,8 @@ partial class Session
             if (m.Groups["ident"].Success) return "lastval()";
             if (m.Groups["tran"].Success) return tx == null ? "0" : "1";
             if (m.Groups["top"].Success) { limit = int.Parse(m.Groups["n"].Value); return ""; }
+            // T-SQL converts a text flag column compared with a number (lms.tbl_source.isactive = 1); PostgreSQL compares the text.
+            if (m.Groups["flag"].Success) return "isactive::text = '" + m.Groups["fv"].Value + "'";
             var name = m.Groups["v"].Value.ToLowerInvariant();
             if (vars == null || !vars.ContainsKey(name)) throw new TdsError($"Must declare the scalar variable \"@{m.Groups["v"].Value}\".", 137);
             if (!index.TryGetValue(name, out int n)) { pars.Add(vars[name]); index[name] = n = pars.Count; }

@@ -334,7 +334,7 @@ namespace IxriDor.Tests
         {
             var n = Uid; var token = Hosts.SeedToken();
             Hosts.Rows("insert into ps_aes_sfdc_crse_v values ('C' || @n, 'D' || @n, 'crs' || @n); insert into sf.erpcourseattributemapping values (5, 'D' || @n);" +
-                "insert into lms.tbl_source (sourcename, isactive) values ('Src' || @n, 1)", ("n", n));
+                "insert into lms.tbl_source (sourcename, isactive) values ('Src' || @n, '1')", ("n", n));
             string Lead(string name) => $"{{\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"9{new Random().Next(100000000, 999999999)}\",\"DOB\":\"2010-05-01\"," +
                 $"\"CourseCode\":\"crs{n}\",\"CourseHeadTypeID\":\"RCC\",\"StreamID\":\"2\",\"CampusIDPara\":\"042KA\",\"Source\":\"Src{n}\",\"ALMSCreatedBy\":\"crm\"," +
                 $"\"ClassStudying\":\"XI\",\"ClassCrsCode\":\"XI\",\"Term\":\"2601\",\"Acad_Prgm\":\"P1\",\"Acad_Plan\":\"PL1\",\"SFLeadId\":\"00Q{name}{n}\",\"CreatePSID\":true,\"CreateApplicationNo\":true,\"StreamCrsMastrId\":\"0\",\"Address\":\"12 Road\",\"FollowUpDate\":\"\"}}";
