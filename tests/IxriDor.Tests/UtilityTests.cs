@@ -63,7 +63,6 @@ namespace IxriDor.Tests
         public void LongUrlsAreShortenedOverSoap()
         {
             var urls = new[] { "https://example.org/fees?id=" + Uid, "https://example.org/admit?roll=" + Uid };
-            int seen = Received("short").Count;
             foreach (var url in urls)
             {
                 var answer = JObject.Parse(Soap("getShortUrlSoap", $"<longUrlBase64>{Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(url))}</longUrlBase64>"));
@@ -71,7 +70,7 @@ namespace IxriDor.Tests
                 Assert.StartsWith(Partners + "short/", (string)answer["shortUrl"]);
                 Assert.Single(Hosts.Rows("select id from ixridor.tbl_website_api_log where vendor = 'ShortURL' and request like @u", ("u", "%" + url + "%")));
             }
-            Assert.Equal(urls, Received("short").Skip(seen).Select(e => (string)JObject.Parse((string)e["body"])["longUrl"]).Where(u => urls.Contains(u)));
+            Assert.Equal(urls, Received("short").Select(e => (string)JObject.Parse((string)e["body"])["longUrl"]).Where(u => urls.Contains(u)));
         }
 
         [Fact]
