@@ -4,6 +4,9 @@ using System.Net.Http;
 using System.Text;
 using Npgsql;
 
+// The tests share one running program, its stand-ins and the stored CRM token, and read back what partners received: one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace IxriDor.Tests
 {
     /// <summary>The running program (README's start) and the stores behind it.</summary>
