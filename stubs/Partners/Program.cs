@@ -51,6 +51,7 @@ ErpSoap.Map(app, j);
 DorveFen.Map(app, j);
 Lms.Map(app, j);
 Educatorcom.Map(app, j);
+Smtp.Start(j, int.Parse(app.Configuration["smtpport"] ?? "2525"));
 ScoreTool.Map(app, j);
 ResultWeb.Map(app, j);
 ResultCache.Map(app, j);
@@ -102,6 +103,9 @@ public class Journal
     }
 
     public void Clear() { lock (entries) entries.Clear(); }
+
+    /// <summary>Journals what reached a stand-in by another protocol than HTTP (the mail server).</summary>
+    public void Add(JsonObject e) { lock (entries) entries.Add(e); }
 
     /// <summary>The request body as read by the journal.</summary>
     public static string Body(HttpRequest r) => r.HttpContext.Items["body"] as string ?? "";
