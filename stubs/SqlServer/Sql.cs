@@ -18,6 +18,13 @@ partial class Session
         m = Regex.Match(sql, @"^\s*insert\s+bulk\s+(.+?)\s*\(", I);
         if (m.Success) { bulkTable = Translate(m.Groups[1].Value, null, null).Trim(); return; }
         if (TryProcCall(sql, vars, w)) return;
+        // The entity batch (DECLARE @entity … QUOTENAME(PARSENAME(@entityName, n)) …; EXEC @entity @a, @b): that procedure with those values.
+        m = Regex.Match(sql, @"^\s*DECLARE\s+@entity\b.*?QUOTENAME\s*\(\s*PARSENAME\s*\(\s*@entityName\b.*;\s*EXEC\s+@entity\s+(?<a>@\w+(?:\s*,\s*@\w+)*)\s*;?\s*$", I);
+        if (m.Success && vars != null && vars.TryGetValue("entityname", out var entity))
+        {
+            CallProc((string)entity, m.Groups["a"].Value.Split(',').Select((a, k) => new Param { Ordinal = k, Value = vars[a.Trim()[1..].ToLowerInvariant()] }).ToList(), w, false);
+            return;
+        }
         var pars = new List<object>();
         using var cmd = new NpgsqlCommand(Translate(sql, vars, pars), db);
         foreach (var v in pars) cmd.Parameters.Add(new NpgsqlParameter { Value = PgValue(v) });
