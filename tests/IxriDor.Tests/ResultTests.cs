@@ -478,6 +478,18 @@ namespace IxriDor.Tests
             Assert.Equal("failed", Answer(Hosts.Post(AR + "FetchPushResultFromWebToScoreTool", "{\"usertestid\":\"\",\"testid\":\"57\"}", "application/json", Hosts.MitevikHeader())));
         }
 
+        [Fact]
+        public void SyncV2CachesEachStudentsPerformance()
+        {
+            var t = "T" + Guid.NewGuid().ToString("N"); var roll = "P" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            Hosts.Rows("insert into arms.tbl_externalsubjectwisedata (tid, rollno, subject, marks, maxmarks) values (@t, @r || '1', 'Maths', 8, 12), (@t, @r || '1', 'Physics', 5, 12), (@t, @r || '2', 'Maths', 12, 12) returning id", ("t", t), ("r", roll));
+            Assert.Equal("success", Answer(Hosts.Get(AR + "SyncDataAllRestAntheV2?accessToken=x&prefix=Performance&keyVal=RollNo&entityName=%5BAnthe%5D.%5BUSP_GetPerformanceDataForRedis%5D&testRecId=" + t + "&queryType=P&examStreamClass=")));
+            Assert.True(WaitFor(() => Hosts.Rows("select 1 from anthe.tbl_antheresultrediskeys where testrecid = @t and prefix = 'Performance'", ("t", t)).Count == 2), "the worker thread did not record the keys");
+            var cached = JArray.Parse(Redis.ListRange("Performance" + roll + "1", 0, -1).Single());
+            Assert.Equal(new[] { "Maths 8", "Physics 5" }, cached.Select(x => (string)x["Subject"] + " " + (int)x["Marks"]));
+            Assert.Equal(12, (int)JArray.Parse(Redis.ListRange("Performance" + roll + "2", 0, -1).Single())[0]["Marks"]);
+        }
+
         static string Partner(string name) => new System.Net.WebClient().DownloadString(PartnerRoot + "_received?partner=" + name);
         static string PartnerRoot => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
     }
