@@ -1,7 +1,7 @@
 // Stands in for the DorveFen learning platform's API (App.config DOMAIN = /DOMAIN/) that DorveFenApi calls
 // through URLUtils: every call carries ?accesskey=<APPSECRET>&timestamp=<unix s>&authtoken=<HMAC-SHA1 of
 // METHOD+path?accesskey..&timestamp.. under APPKEY, hex digits written as decimals>, checked here.
-// Users (createuser, login/user, update/username), products (create/product) and subscriptions
+// Users (createuser, getuserinfo, login/user, update/username, map/ssousername), products (create/product) and subscriptions
 // (offline/subscription, user/product/unsubscribe) are kept in memory.
 using System.Security.Cryptography;
 using System.Text;
@@ -40,7 +40,7 @@ public static class DorveFen
             if (r.Query["accesskey"] != AppSecret || at < 0) return Err(401, "accesskey or authtoken missing");
             if (!long.TryParse(r.Query["timestamp"], out var ts) || Math.Abs(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - ts) > 300) return Err(401, "timestamp expired");
             if (r.Query["authtoken"] != Token(r.Method + r.Path.Value["/DOMAIN".Length..] + q[..at])) return Err(401, "authtoken does not match");
-            try { ctx.HttpContext.Items["json"] = JsonNode.Parse(Journal.Body(r)) as JsonObject; } catch { return Err(400, "body is not JSON"); }
+            try { var t = Journal.Body(r); ctx.HttpContext.Items["json"] = t == "" ? null : JsonNode.Parse(t) as JsonObject; } catch { return Err(400, "body is not JSON"); }
             return await next(ctx);
         });
         JsonObject Body(HttpRequest r) => r.HttpContext.Items["json"] as JsonObject;
@@ -71,6 +71,28 @@ public static class DorveFen
                 if (u == null || F(u, "password") != F(b, "password")) return Err(401, "invalid username or password");
                 var subs = s.Subscriptions.Where(x => x.Uid == F(u, "uid")).Select(x => x.Sku).ToArray();
                 return Results.Json(new[] { new { uid = F(u, "uid"), username = F(u, "username"), email = F(u, "email"), status = "1", groups = new[] { F(u, "groups") }, products = subs } });
+            }
+        });
+
+        api.MapGet("/getuserinfo", (string email = null) =>
+        {
+            lock (s)
+                return User(email ?? "") is JsonObject u ? Results.Json(new[] { new { uid = F(u, "uid"), username = F(u, "username"), email = F(u, "email"), LoginVia = F(u, "LoginVia") } })
+                    : Err(404, "no user " + email);
+        });
+
+        // By uid (MapUserSSO) or by psid, the username or e-mail (MapUserSSOPsid).
+        api.MapPost("/map/ssousername", (HttpRequest r) =>
+        {
+            var b = Body(r);
+            string sso = F(b, "sso_username"), key = F(b, "uid") != "" ? F(b, "uid") : F(b, "psid");
+            if (sso == "" || key == "") return Err(400, "uid or psid and sso_username are required");
+            lock (s)
+            {
+                var u = s.Users.TryGetValue(key, out var x) ? x : User(key);
+                if (u == null) return Err(404, "no user " + key);
+                u["sso_username"] = sso; u["LoginVia"] = "sso";
+                return Results.Json(new { status = "mapped", uid = F(u, "uid"), sso_username = sso });
             }
         });
 

@@ -3,11 +3,15 @@
 // header Learntron-Api-Token. POST /learntron/{batch|program|subject}/{create|update} with a JSON object keyed
 // by <Kind>Code (BatchCode, ProgramCode, SubjectCode). A batch is created once and updated after; programs and
 // subjects are created or updated. Answers {"status":"Success",..,"record":..} or {"status":"Failed","message":..}.
+// Learners (LearntronFunction, App.config keys of the same names): leantron_service_url_generateapi issues a token
+// (header Learntron-Access-Key = leantron_api_key) that the other calls carry in learntron-api-token; create_user,
+// get_user_by_email and Get_Authenticated_Url_For_User ({"stringParameter":..}), map_ssoId_forUsers; users in memory.
 using System.Text.Json.Nodes;
 
 public static class LearnTron
 {
-    public class State { public readonly Dictionary<string, JsonObject> Records = new(); public long Seq; }
+    public class State { public readonly Dictionary<string, JsonObject> Records = new(), Users = new(); public readonly HashSet<string> Tokens = new(); public long Seq; }
+    const string ApiKey = "dev-leantron_api_key";
 
     public static void Map(WebApplication app, Journal j)
     {
@@ -33,6 +37,53 @@ public static class LearnTron
                 s.Records[kind + ":" + code] = rec;
                 return Results.Json(new JsonObject { ["status"] = "Success", ["message"] = $"{keyName} {code} {(exists ? "updated" : "created")}", ["record"] = rec.DeepClone() });
             }
+        });
+
+        app.MapGet("/learntron/leantron_service_url_generateapi/", (HttpRequest r) =>
+        {
+            if (r.Headers["Learntron-Access-Key"] != ApiKey) return Fail(401, "Learntron-Access-Key is wrong");
+            var t = Guid.NewGuid().ToString("N");
+            lock (s) s.Tokens.Add(t);
+            return Results.Json(t);
+        });
+        string host = "";
+        // A learner call: the token checked, the JSON body parsed, the answer made under the lock.
+        void Learner(string path, Func<JsonObject, IResult> answer) => app.MapPost(path, (HttpRequest r) =>
+        {
+            JsonObject o;
+            try { o = JsonNode.Parse(Journal.Body(r).Replace('\'', '"')) as JsonObject; } catch { o = null; } // sent with single quotes
+            lock (s)
+            {
+                host = r.Host.Value;
+                return !s.Tokens.Contains(r.Headers["learntron-api-token"].ToString()) ? Fail(401, "learntron-api-token is not valid")
+                    : o == null ? Fail(400, "a JSON object is expected") : answer(o);
+            }
+        });
+        JsonObject Find(string key) => s.Users.Values.FirstOrDefault(u => key != "" && ((string)u["userName"] == key || (string)u["email"] == key));
+        string Str(JsonObject o, string k) => o[k]?.ToString() ?? "";
+
+        Learner("/learntron/create_user/", o =>
+        {
+            if (Str(o, "userName") == "" || Str(o, "email") == "") return Fail(400, "userName and email are required");
+            if (Find(Str(o, "userName")) != null || Find(Str(o, "email")) != null) return Results.Json(false);
+            s.Users[Str(o, "userName")] = new JsonObject { ["id"] = ++s.Seq, ["userName"] = Str(o, "userName"), ["email"] = Str(o, "email"),
+                ["firstName"] = Str(o, "firstName"), ["lastName"] = Str(o, "lastName") };
+            return Results.Json(true);
+        });
+        Learner("/learntron/get_user_by_email/", o => Find(Str(o, "stringParameter")) is JsonObject u ? Results.Json(u.DeepClone()) : Results.Text(""));
+        Learner("/learntron/Get_Authenticated_Url_For_User/", o =>
+        {
+            if (Find(Str(o, "stringParameter")) is not JsonObject u) return Results.Json(false);
+            var key = Guid.NewGuid().ToString("N");
+            u["loginKey"] = key;
+            return Results.Json(new { url = $"http://{host}/learntron/login?user={u["id"]}&key={key}" });
+        });
+        Learner("/learntron/map_ssoId_forUsers/", o =>
+        {
+            var maps = (o["ssoMappings"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().ToList();
+            var missing = maps.Where(m => Find(Str(m, "userName")) == null).Select(m => Str(m, "userName")).ToArray();
+            foreach (var m in maps) if (Find(Str(m, "userName")) is JsonObject u) u["udf" + Str(o, "ssoUdfId")] = Str(m, "UDFValue");
+            return Results.Json(new { success = maps.Count > 0 && missing.Length == 0, mapped = maps.Count - missing.Length, notFound = missing });
         });
     }
 }

@@ -334,5 +334,70 @@ namespace IxriDor.Tests
             Assert.Equal(2, Hosts.Rows("select 1 from ixridor.tbl_sso_push_log where psidemail in (@p, @q) and not isboth", ("p", "P" + m), ("q", "Q" + m)).Count);
             Assert.Equal("InvalidFlag", Get("PushUserTBLT?Flag=XX").ToString());
         }
+
+        // A DorveFen user made through the program's CreateUser (api/TB): its e-mail and uid.
+        static (string Email, string Uid) DorveFenUser(string token)
+        {
+            var n = "u" + Id();
+            var (_, text) = Hosts.Post("Service1.svc/api/TB/CreateUser", "{\"username\":\"" + n + "\",\"password\":\"pw\",\"email\":\"" + n + "@x.in\",\"mobile\":\"9876543210\"}",
+                "application/json", Hosts.MitevikHeader(token));
+            return (n + "@x.in", (string)JArray.Parse((string)Answer(text)["ResponseMessage"])[0]["uid"]);
+        }
+
+        // A LearnTron learner, made at the stand-in with a token it issued.
+        static void LearnTronUser(string userName, string email)
+        {
+            using (var c = new System.Net.WebClient())
+            {
+                c.Headers["Learntron-Access-Key"] = System.Configuration.ConfigurationManager.AppSettings["leantron_api_key"];
+                var token = (string)JToken.Parse(c.DownloadString(Partners + "learntron/leantron_service_url_generateapi/"));
+                c.Headers.Clear();
+                c.Headers["learntron-api-token"] = token;
+                c.Headers["Content-Type"] = "application/json";
+                Assert.Equal("true", c.UploadString(Partners + "learntron/create_user/", "{\"userName\":\"" + userName + "\",\"email\":\"" + email + "\"}"));
+            }
+        }
+
+        [Fact]
+        public void CheckIfUserExistAsksDorveFenByEmail()
+        {
+            var (email, _) = DorveFenUser(Hosts.SeedToken());
+            var known = Get("CheckIfUserExist?Email=" + email);
+            Assert.Equal((200, "True"), ((int)known["ResponseCode"], (string)known["ResponseMessage"]));
+            var unknown = Get("CheckIfUserExist?Email=none" + email);
+            Assert.Equal((501, "False"), ((int)unknown["ResponseCode"], (string)unknown["ResponseMessage"]));
+            Assert.Equal(2, Received("DOMAIN", email).Count(e => (string)e["path"] == "/DOMAIN/api/getuserinfo"));
+        }
+
+        [Fact]
+        public void LoginToLearingPortalGivesTheDorveFenAndLearnTronLoginUrls()
+        {
+            var token = Hosts.SeedToken();
+            var (email, uid) = DorveFenUser(token);
+            var lt = "l" + Id() + "@x.in";
+            LearnTronUser("l" + lt, lt);
+            string Login(string vendor, string mail) => "{\"Email\":\"" + mail + "\",\"Vendor\":\"" + vendor + "\"}";
+            Assert.StartsWith(Partners + "DOMAIN_STAGING/api/login/redirect?uid=" + uid + "&path=/&accesskey=", Post("LoginToLearingPortal", Login("DorveFen", email), token).ToString());
+            Assert.StartsWith(Partners + "learntron/login?user=", Post("LoginToLearingPortal", Login("learntron", lt), token).ToString());
+            Assert.Single(Received("learntron", lt).Where(e => ((string)e["path"]).EndsWith("/Get_Authenticated_Url_For_User/")));
+            Assert.Equal("No User Exist", Post("LoginToLearingPortal", Login("learntron", "none" + lt), token).ToString());
+            Assert.Equal("No User Exist", Post("LoginToLearingPortal", Login("dorvefen", "none" + email), token).ToString());
+        }
+
+        [Fact]
+        public void SsoUsernamesAreMappedAtBothPlatformsForKnownUsers()
+        {
+            var m = Id();
+            var (email, _) = DorveFenUser(Hosts.SeedToken());
+            LearnTronUser("l" + m, email);
+            Hosts.Rows("insert into ixridor.tbl_sso_user (psidemail, ssousername) values (@p, @s), (@q, @t) returning ssousername", ("p", email), ("s", "sso." + m), ("q", "none" + m), ("t", "sso2." + m));
+            Assert.Equal("Accepted", Get("PushUserTBLT?Flag=BOTHTL").ToString());
+            var log = Hosts.Rows("select tbresponse, ltresponse from ixridor.tbl_sso_push_log where ssousername in (@s, @t) and isboth order by ssousername", ("s", "sso." + m), ("t", "sso2." + m));
+            Assert.Equal(("Success", "Success"), ((string)log[0]["tbresponse"], (string)log[0]["ltresponse"]));
+            Assert.Contains("Failed :", (string)log[1]["tbresponse"]);
+            Assert.StartsWith("Failed_", (string)log[1]["ltresponse"]);
+            var user = Hosts.Rows("select tb_mapped, lt_mapped from ixridor.tbl_sso_user where ssousername = @s", ("s", "sso." + m)).Single();
+            Assert.Equal((true, true), ((bool)user["tb_mapped"], (bool)user["lt_mapped"]));
+        }
     }
 }
