@@ -376,7 +376,7 @@ namespace IxriDor.Tests
             foreach (var (name, er) in new[] { "Asha", "Ravi" }.Select(x => (x, Stage(x))).ToList())
             {
                 string psid = null;
-                for (int i = 0; i < 60 && string.IsNullOrEmpty(psid); i++, System.Threading.Thread.Sleep(500))
+                for (int i = 0; i < 180 && string.IsNullOrEmpty(psid); i++, System.Threading.Thread.Sleep(500))
                     try { psid = (string)Record("EVTELIO_Exam_Registration__c", er)["AESL_PSID__c"]; } catch (Newtonsoft.Json.JsonException) { } // the CRM may be renewing its token
                 Assert.Equal(11, psid.Length);
                 var row = Hosts.Rows("select psid, psidstatus, sfrequest from ixridor.tbl_psid_generation_staging where recordid = @r", ("r", er)).Single();
