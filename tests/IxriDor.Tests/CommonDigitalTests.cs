@@ -25,7 +25,7 @@ namespace IxriDor.Tests
         }
 
         static JToken Partner(string path) =>
-            JToken.Parse(new HttpClient().GetStringAsync((Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/") + path).Result);
+            JToken.Parse(new HttpClient().GetStringAsync(Hosts.Partners + path).Result);
 
         static JObject ErpRecord(string ci, string emplid) => Partner("erpci/" + ci + "/records").Cast<JObject>().SingleOrDefault(r => (string)r["EMPLID"] == emplid);
 

@@ -11,7 +11,7 @@ namespace IxriDor.Tests
     public class CrmTests
     {
         static readonly HttpClient http = new HttpClient();
-        static string Partners => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
+        static string Partners => Hosts.Partners;
         static string Uid => Guid.NewGuid().ToString("N").Substring(0, 8);
 
         /// <summary>Posts to api/SF/op and returns the operation's string answer.</summary>
@@ -32,7 +32,7 @@ namespace IxriDor.Tests
             return JObject.Parse(http.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
         }
 
-        static JArray Received() => JArray.Parse(http.GetStringAsync(Partners + "_received?partner=crm").Result);
+        static JArray Received() => Hosts.Received("crm");
 
         static string Tree(string type, params string[] names) => new JObject
         {
@@ -229,7 +229,7 @@ namespace IxriDor.Tests
             var ids = TreeIds(Sf("InsertOpportunityByERP", $"{{\"records\":[{Opp(",\"referenceId\":\"ErpOpportunity" + n + "a\"", "A" + n, "")},{Opp(",\"referenceId\":\"ErpOpportunity" + n + "b\"", "B" + n, "")}]}}"));
             Assert.Equal(new[] { "A" + n, "B" + n }, ids.Select(id => (string)Record("Opportunity", id)["Name"]));
             Assert.StartsWith("Error@", Sf("InsertOpportunityByERP", $"{{\"records\":[{Opp("", "C" + n, "APP" + n)}]}}"));
-            var tickets = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=helpdesk").Result).Select(e => (string)e["body"]).Where(b => b.Contains("SaveTicket") && b.Contains("P" + n));
+            var tickets = Hosts.Received("helpdesk").Select(e => (string)e["body"]).Where(b => b.Contains("SaveTicket") && b.Contains("P" + n));
             Assert.Contains("APP" + n, Assert.Single(tickets));
             var soap = Hosts.Post("Service1.svc/soap", "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><InsertOpportunityByERPSoap xmlns=\"http://tempuri.org/\"><data>" +
                 System.Security.SecurityElement.Escape($"{{\"records\":[{Opp(",\"referenceId\":\"ErpOpportunity" + n + "s\"", "S" + n, "APS" + n)}]}}") + "</data></InsertOpportunityByERPSoap></s:Body></s:Envelope>",
@@ -296,11 +296,11 @@ namespace IxriDor.Tests
         {
             var n = Uid; var token = Hosts.SeedToken();
             string Form(string student, string status, string pdf) => $"{{\"AccessToken\":\"{token}\",\"EMPLID\":\"P{n}{student}\",\"AES_LMS_ID\":\"U{n}\",\"ADM_APPL_NBR\":\"A{n}{student}\",\"AES_SFDC_OPPR_ID\":\"O{n}\",\"AES_FORM_STATUS\":\"{status}\",\"AES_S3_PDF_PATH\":\"{pdf}\"}}";
-            int seen = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erpci").Result).Count;
+            int seen = Hosts.Received("erpci").Count;
             Assert.Contains("\"notification\":{\"Value\":1}", Sf("AdmissionForm", Form("a", "D", "")));
             Assert.Equal("{\"notification\":{\"Value\":1}}", Sf("AdmissionForm", Form("a", "S", "s3://a.pdf")));
             Assert.Contains("notification", Sf("AdmissionFormBulk", "[" + Form("b", "D", "") + "]"));
-            var ops = JArray.Parse(http.GetStringAsync(Partners + "_received?partner=erpci").Result).Skip(seen).Select(e => (string)e["body"]).Where(b => b.Contains("P" + n)).ToList();
+            var ops = Hosts.Received("erpci").Skip(seen).Select(e => (string)e["body"]).Where(b => b.Contains("P" + n)).ToList();
             Assert.Equal(new[] { "Get", "Create", "Get", "Updatedata", "Get", "Create" }, ops.Select(b => System.Text.RegularExpressions.Regex.Match(b, "<(\\w+)__CompIntfc").Groups[1].Value));
             var erp = JArray.Parse(http.GetStringAsync(Partners + "erpci/CI_AES_ONLINE_PG_CI/records").Result).Where(r => ((string)r["EMPLID"] ?? "").StartsWith("P" + n)).ToList();
             Assert.Equal(new[] { ("A" + n + "a", "S"), ("A" + n + "b", "D") }, erp.Select(r => ((string)r["ADM_APPL_NBR"], (string)r["AES_FORM_STATUS"])));

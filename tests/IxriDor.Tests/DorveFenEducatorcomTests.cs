@@ -18,7 +18,7 @@ namespace IxriDor.Tests
             while (t.Type == JTokenType.String && "{[\"".Contains(((string)t).TrimStart().FirstOrDefault())) t = JToken.Parse((string)t);
             return t;
         }
-        static JArray Received(string partner) => JArray.Parse(new System.Net.WebClient().DownloadString("http://127.0.0.1:8090/_received?partner=" + partner));
+        static JArray Received(string partner) => Hosts.Received(partner);
         static string Q(string s) => Uri.EscapeDataString(s);
 
         [Fact]

@@ -278,7 +278,7 @@ namespace IxriDor.Tests
             Assert.StartsWith("\"Failed", Post("PushPickUpConfirmation", new[] { Pickup("PMR-none-" + p1) }));
         }
 
-        static string Received(string partner) => new System.Net.WebClient().DownloadString("http://127.0.0.1:8090/_received?partner=" + partner);
+        static string Received(string partner) => Hosts.Received(partner).ToString();
 
         [Fact] // 36
         public void CheckKeepsEachCourseOnce()

@@ -46,6 +46,13 @@ namespace IxriDor.Tests
             return token;
         }
 
+        /// <summary>The partner stand-in (IXRIDOR_PARTNERS, default http://127.0.0.1:8090/).</summary>
+        public static string Partners => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
+
+        /// <summary>What the partner stand-in received, for one partner or (null) for all.</summary>
+        public static Newtonsoft.Json.Linq.JArray Received(string partner) =>
+            Newtonsoft.Json.Linq.JArray.Parse(http.GetStringAsync(Partners + "_received" + (partner == null ? "" : "?partner=" + partner)).Result);
+
         /// <summary>Rows of a query, each as column name to value.</summary>
         public static List<Dictionary<string, object>> Rows(string sql, params (string, object)[] args)
         {

@@ -18,7 +18,7 @@ namespace IxriDor.Tests
 
         /// <summary>What the partner stand-in received for a partner (IXRIDOR_PARTNERS, default http://127.0.0.1:8090/).</summary>
         static List<JObject> Received(string partner, string containing) =>
-            JArray.Parse(http.GetStringAsync((Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/") + "_received?partner=" + partner).Result)
+            Hosts.Received(partner)
                 .Cast<JObject>().Where(e => Uri.UnescapeDataString((string)e["query"] + e["body"]).Contains(containing)).ToList();
 
         /// <summary>The operations answer a JSON string holding the status object.</summary>

@@ -490,7 +490,7 @@ namespace IxriDor.Tests
             Assert.Equal(12, (int)JArray.Parse(Redis.ListRange("Performance" + roll + "2", 0, -1).Single())[0]["Marks"]);
         }
 
-        static string Partner(string name) => new System.Net.WebClient().DownloadString(PartnerRoot + "_received?partner=" + name);
-        static string PartnerRoot => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
+        static string Partner(string name) => Hosts.Received(name).ToString();
+        static string PartnerRoot => Hosts.Partners;
     }
 }

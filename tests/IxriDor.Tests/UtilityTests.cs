@@ -12,7 +12,7 @@ namespace IxriDor.Tests
     public class UtilityTests
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(100) };
-        static string Partners => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
+        static string Partners => Hosts.Partners;
         static string Sqs => Environment.GetEnvironmentVariable("AWS_ENDPOINT_URL_SQS") ?? "http://127.0.0.1:5000";
         static string Uid => Guid.NewGuid().ToString("N").Substring(0, 10);
 
@@ -36,7 +36,7 @@ namespace IxriDor.Tests
             return (string)JToken.Parse(body);
         }
 
-        static JArray Received(string partner) => JArray.Parse(http.GetStringAsync(Partners + "_received?partner=" + partner).Result);
+        static JArray Received(string partner) => Hosts.Received(partner);
         static List<string> Calls(string partner, int seen) => Received(partner).Skip(seen).Select(e => e["method"] + " " + e["path"]).ToList();
 
         static string SqsCall(string form)

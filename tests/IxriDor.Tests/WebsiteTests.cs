@@ -10,7 +10,7 @@ namespace IxriDor.Tests
     public class WebsiteTests
     {
         const string Api = "Service1.svc/api/SetRest/";
-        static string Partners => Environment.GetEnvironmentVariable("IXRIDOR_PARTNERS") ?? "http://127.0.0.1:8090/";
+        static string Partners => Hosts.Partners;
         static string Id() => Guid.NewGuid().ToString("N").Substring(0, 10);
 
         static JToken Post(string op, string body, string token = null)
@@ -36,7 +36,7 @@ namespace IxriDor.Tests
 
         /// <summary>What the partner stand-in received whose path or body contains the marker.</summary>
         static JObject[] Received(string partner, string marker) =>
-            JArray.Parse(new System.Net.WebClient().DownloadString(Partners + "_received" + (partner == null ? "" : "?partner=" + partner)))
+            Hosts.Received(partner)
                 .Cast<JObject>().Where(e => ((string)e["path"] + e["query"] + e["body"]).Contains(marker)).ToArray();
 
         static T Eventually<T>(Func<T> read, Func<T, bool> done, int seconds = 60)
