@@ -4,7 +4,7 @@
 // method; its leaf elements are the record's fields. Records are kept per component interface.
 // Create needs an EMPLID and keeps (or merges) the record, answering <RequestElement>Response in the request's namespace
 // with notification 1 and a detail holding the request's own values, the id issued for the record and <NAME>/EMPLID (and ADM_APPL_NBR).
-// Get/Find answer the record whose fields equal every field sent; Updatedata merges into a student the ERP knows (an
+// Get/Find answer the record whose fields equal every field sent; Update/Updatedata merge into a student the ERP knows (an
 // EMPLID held by any interface). A miss is a SOAP fault whose detail says "No rows exist for the specified keys."
 // (in the 5th child of the Message element with type "Error"). A new record starts from the interface's default row
 // where one is listed (refund form: blank text, zero amounts, today's dates), as a component's new row does.
@@ -69,6 +69,7 @@ public static class ErpSoap
                         var hit = list.FirstOrDefault(x => fields.All(f => x.GetValueOrDefault(f.Key) == f.Value));
                         if (hit == null) return Fault(ci, "No rows exist for the specified keys.");
                         return Xml(Answer(hit.Select(f => new XElement(ns + f.Key, f.Value))));
+                    case "Update":
                     case "Updatedata":
                         if (!s.Records.Values.Any(v => v.Any(x => x.GetValueOrDefault("EMPLID") == emplid && emplid != ""))) return Fault(ci, "No rows exist for the specified keys.");
                         var row = list.FirstOrDefault(x => x.GetValueOrDefault("EMPLID") == emplid);

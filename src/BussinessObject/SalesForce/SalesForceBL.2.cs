@@ -267,7 +267,7 @@ namespace IxriDor.BussinessObject.SalesForce
                                                         getscholar = qline.EVTELIO_Scholarship;
                                                     }
                                                     getScholarship.AddRange(getscholar);
-                                                    getscholar = null;
+                                                    getscholar = new List<Scholarship>();
                                                 }
                                                 getQuoteLine.AddRange(getQLine);
                                                 getQLine = null;
@@ -276,7 +276,7 @@ namespace IxriDor.BussinessObject.SalesForce
                                         }
                                     }
                                     getQuote.AddRange(getQuotes);
-                                    getQuotes = null;
+                                    getQuotes = new List<LMSQuote>();
                                 }
 
 
@@ -421,14 +421,14 @@ namespace IxriDor.BussinessObject.SalesForce
                         List<ScholarshipQuote> getQLnSchpLn = new List<ScholarshipQuote>();
                         if (getreocrdquote.Count() > 0)
                         {
-                            ScholarshipQuote GETDataQLNShpLn = new ScholarshipQuote();
                             for (int index = 0; index < getreocrdquote.Count(); index++)
                             {
+                                ScholarshipQuote GETDataQLNShpLn = new ScholarshipQuote();
                                 GETDataQLNShpLn.QuoteLineItem_SFDC_Id = QuoteLinesfdcid;
                                 GETDataQLNShpLn.Scholarship_SFDC_Id = getreocrdquote[index]["Scholarship_SFDC_Id"].ToString();
+                                getQLnSchpLn.Add(GETDataQLNShpLn);
                             }
 
-                            getQLnSchpLn.Add(GETDataQLNShpLn);
                         }
 
                         SalesForceDR dataCommondR = new SalesForceDR();
@@ -542,9 +542,9 @@ namespace IxriDor.BussinessObject.SalesForce
                         if ((datadata[i].PSID != "" && datadata[i].PSID != null) || (dataresponse.PSID != "" && dataresponse.PSID != null))
                         {
                             String Scholarship_SFDC_Id = "";
-                            if (getScholarship.Count > 0)
+                            if (getQLnSchpLn.Count > 0)
                             {
-                                Scholarship_SFDC_Id = getScholarship[i].Scholarship_SFDC_Id;
+                                Scholarship_SFDC_Id = getQLnSchpLn[0].Scholarship_SFDC_Id;
                             }
 
                             string UPSID = datadata[i].PSID;
@@ -585,7 +585,7 @@ namespace IxriDor.BussinessObject.SalesForce
                                 {
                                     // ERP errors and exceptions are swallowed, so the student
                                     // result below is still returned as saved.
-                                    string Postatus = PeopleSoftWithSDFC(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, getOpprtunity[i].SFDC_Opportunity_Id, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote, getQuoteLine, getScholarship, dR.GetClassValuefromERP(getOpprtunity[i].ClassCrsCode));
+                                    string Postatus = PeopleSoftWithSDFC(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, getOpprtunity[i].SFDC_Opportunity_Id, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote.Where(x => x.SFDC_Quote_Id == Quotesfdcid).ToList(), getQuoteLine.Where(x => x.QuoteLineItem_SFDC_Id == QuoteLinesfdcid).ToList(), getScholarship.Where(x => x.EVTELIO_Quote_Line_Item == QuoteLinesfdcid).ToList(), dR.GetClassValuefromERP(getOpprtunity[i].ClassCrsCode));
                                     if (Postatus == "error")
                                     {
                                     }
@@ -601,7 +601,7 @@ namespace IxriDor.BussinessObject.SalesForce
                                 {
                                     try
                                     {
-                                        string Postatus = PeopleSoftWithSDFCUpdate(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, getOpprtunity[i].SFDC_Opportunity_Id, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote, getQuoteLine, getScholarship, dR.GetClassValuefromERP(getOpprtunity[i].ClassCrsCode));
+                                        string Postatus = PeopleSoftWithSDFCUpdate(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, getOpprtunity[i].SFDC_Opportunity_Id, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote.Where(x => x.SFDC_Quote_Id == Quotesfdcid).ToList(), getQuoteLine.Where(x => x.QuoteLineItem_SFDC_Id == QuoteLinesfdcid).ToList(), getScholarship.Where(x => x.EVTELIO_Quote_Line_Item == QuoteLinesfdcid).ToList(), dR.GetClassValuefromERP(getOpprtunity[i].ClassCrsCode));
                                         if (Postatus == "error")
                                         {
                                         }

@@ -98,7 +98,7 @@ namespace IxriDor.BussinessObject.SalesForce
                                                     EVTELIOScholarship = QuoteLne.EVTELIO_Scholarship;
                                                 }
                                                 scholarship.AddRange(EVTELIOScholarship);
-                                                EVTELIOScholarship = null;
+                                                EVTELIOScholarship = new List<Scholarship>();
                                             }
                                             quoteLine.AddRange(EVTELIOQuoteLine);
                                             EVTELIOQuoteLine = null;
@@ -106,7 +106,7 @@ namespace IxriDor.BussinessObject.SalesForce
                                     }
                                 }
                                 lMSQuote.AddRange(EVTELIOQuote);
-                                EVTELIOQuote = null;
+                                EVTELIOQuote = new List<LMSQuote>();
                             }
                         }
                         lmsOpprtunity.AddRange(EVTELIOOpportunity);
@@ -225,13 +225,13 @@ namespace IxriDor.BussinessObject.SalesForce
                     List<ScholarshipQuote> scholarshipQuoteList = new List<ScholarshipQuote>();
                     if (quoteRow.Count() > 0)
                     {
-                        ScholarshipQuote scholarshipQuote = new ScholarshipQuote();
                         for (int j = 0; j < quoteRow.Count(); j++)
                         {
+                            ScholarshipQuote scholarshipQuote = new ScholarshipQuote();
                             scholarshipQuote.QuoteLineItem_SFDC_Id = quoteLineItem;
                             scholarshipQuote.Scholarship_SFDC_Id = quoteRow[j]["Scholarship_SFDC_Id"].ToString();
+                            scholarshipQuoteList.Add(scholarshipQuote);
                         }
-                        scholarshipQuoteList.Add(scholarshipQuote);
                     }
                     SalesForceDR _tc = new SalesForceDR();
                     if (CreatePSID || CreateApplicationNo)
@@ -239,7 +239,7 @@ namespace IxriDor.BussinessObject.SalesForce
                         recruitmentId = lmsAccountObj[i].SFLeadId;
                         responseobj = sFDR.CreatePSIDAppIdByPassLMS(lmsAccountObj[i].FirstName, lmsAccountObj[i].LastName, lmsAccountObj[i].DOB, lmsAccountObj[i].GFName, lmsAccountObj[i].Address
                        , lmsAccountObj[i].City, lmsAccountObj[i].State, lmsAccountObj[i].Email, lmsAccountObj[i].Mobile, lmsAccountObj[i].ClassStudying, lmsAccountObj[i].StreamID, lmsAccountObj[i].CourseCode
-                       , lmsAccountObj[i].SFLeadId, lmsAccountObj[i].SFAccountId, lmsAccountObj[i].SFAccountId, EVTELIO_Acad_Prgm, EVTELIO_Institution, CreatePSID, CreateApplicationNo, json, lmsAccountObj[i].Term
+                       , lmsAccountObj[i].SFLeadId, lmsAccountObj[i].SFAccountId, lmsAccountObj[i].SFOpportunityId, EVTELIO_Acad_Prgm, EVTELIO_Institution, CreatePSID, CreateApplicationNo, json, lmsAccountObj[i].Term
                        , lmsAccountObj[i].Center, lmsAccountObj[i].Pincode, Convert.ToInt32(lmsAccountObj[i].StreamCrsMastrId), lmsAccountObj[i].CampusIDPara, lmsAccountObj[i].Source, lmsAccountObj[i].InquiryStatus
                        , lmsAccountObj[i].Remarks, lmsAccountObj[i].Phone, lmsAccountObj[i].InquiryType, lmsAccountObj[i].CourseHeadTypeID, lmsAccountObj[i].Gender, lmsAccountObj[i].GOccupation, lmsAccountObj[i].MotherName
                        , lmsAccountObj[i].Category, lmsAccountObj[i].ImageFilePath, lmsAccountObj[i].SchoolName, lmsAccountObj[i].LastPercentage, lmsAccountObj[i].LastGrade, lmsAccountObj[i].EduSession
@@ -301,7 +301,7 @@ namespace IxriDor.BussinessObject.SalesForce
                         }
                         lmsLeadObjectRespone.message = "Inserted/Updated Successfully. " + erpMsg;
 
-                        if (lmsLeadObjectRespone.USID != "" && lmsLeadObjectRespone.SDID != "")
+                        if (lmsLeadObjectRespone.USID != "")
                         {
                             //if phone number changed on sfdc. then it will update at Student User Mapping Table. 
                             try
@@ -351,9 +351,9 @@ namespace IxriDor.BussinessObject.SalesForce
                     {
                         string Scholarship_SFDC_Id = "";
 
-                        if (scholarship.Count > 0)
+                        if (scholarshipQuoteList.Count > 0)
                         {
-                            Scholarship_SFDC_Id = scholarship[i].Scholarship_SFDC_Id;
+                            Scholarship_SFDC_Id = scholarshipQuoteList[0].Scholarship_SFDC_Id;
                         }
                         string Crm_PsId = lmsAccountObj[i].PSID;
 
@@ -384,7 +384,7 @@ namespace IxriDor.BussinessObject.SalesForce
                         {
                             try
                             {
-                                string response = PeopleSoftWithSDFC(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsOpprtunity[i].SFDC_Opportunity_Id, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote, quoteLine, scholarship, sFDR.GetClassValuefromERP(lmsOpprtunity[i].ClassCrsCode));
+                                string response = PeopleSoftWithSDFC(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsOpprtunity[i].SFDC_Opportunity_Id, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote.Where(x => x.SFDC_Quote_Id == quoteId).ToList(), quoteLine.Where(x => x.QuoteLineItem_SFDC_Id == quoteLineItem).ToList(), scholarship.Where(x => x.EVTELIO_Quote_Line_Item == quoteLineItem).ToList(), sFDR.GetClassValuefromERP(lmsOpprtunity[i].ClassCrsCode));
                             }
                             catch (Exception ex)
                             {
@@ -399,7 +399,7 @@ namespace IxriDor.BussinessObject.SalesForce
                             {
                                 try
                                 {
-                                    string response = PeopleSoftWithSDFCUpdate(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsOpprtunity[i].SFDC_Opportunity_Id, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote, quoteLine, scholarship, sFDR.GetClassValuefromERP(lmsOpprtunity[i].ClassCrsCode));
+                                    string response = PeopleSoftWithSDFCUpdate(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsOpprtunity[i].SFDC_Opportunity_Id, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote.Where(x => x.SFDC_Quote_Id == quoteId).ToList(), quoteLine.Where(x => x.QuoteLineItem_SFDC_Id == quoteLineItem).ToList(), scholarship.Where(x => x.EVTELIO_Quote_Line_Item == quoteLineItem).ToList(), sFDR.GetClassValuefromERP(lmsOpprtunity[i].ClassCrsCode));
                                 }
                                 catch (Exception ex)
                                 {
