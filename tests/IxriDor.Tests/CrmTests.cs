@@ -387,6 +387,60 @@ namespace IxriDor.Tests
             Assert.Contains("405", Sf("GeneratePSIDFromStaging", "{\"BatchId\":\"none\",\"RecordId\":\"none\"}"));
         }
 
+        [Fact]
+        public void CloseWonDealsAreSavedStoredAndPushedToTheErpAndThoseBypassingTheLmsGetTheirPsid()
+        {
+            var n = Uid; var token = Hosts.SeedToken();
+            Hosts.Rows("insert into ps_aes_sfdc_trm_vw values ('2601', 'trm' || @n); insert into ps_aes_sfdc_acgr_v values ('SOE', 'str' || @n); insert into ps_aes_sfdc_crse_v values ('C' || @n, 'D' || @n, 'crs' || @n);" +
+                "insert into ps_aes_sfdc_bu_vw values ('AESL' || substr(@n, 1, 3), '042KA', 'bu' || @n); insert into sf.erpcourseattributemapping values (5, 'D' || @n);" +
+                "insert into lms.tbl_classstudying values ('XI', 'cls' || @n); insert into oracle.ps_aes_sfdc_cls_tl values ('cls' || @n, '11');" +
+                "insert into lms.tbl_source (sourcename, isactive) values ('Src' || @n, '1')", ("n", n));
+            JObject Deal(string k, string price, bool bypass) => JObject.FromObject(new
+            {
+                FirstName = "Asha" + k, LastName = "K", Mobile = "9" + new Random().Next(100000000, 999999999), DOB = "2010-05-01", FollowUpDate = "", ALMSCreatedBy = "crm",
+                CourseCode = "crs" + n, Term = bypass ? "2601" : "trm" + n, CampusIDPara = bypass ? "042KA" : "bu" + n, CourseHeadTypeID = "RCC", StreamID = bypass ? "2" : "str" + n, ClassStudying = "XI",
+                ClassCrsCode = "cls" + n, Source = "Src" + n, StreamCrsMastrId = "0", Address = "12 Road", SFLeadId = "00Q" + k + n, SFDC_Account_Id = "001" + k + n,
+                SFOpportunityId = "006" + k + n, PSID = bypass ? "" : "P" + k + n,
+                LMSOpprtunity = new[] { new { SFDC_Opportunity_Id = "006" + k + n, StageName = "Closed Won", ClassCrsCode = "cls" + n, CloseDate = "", EVTELIO_FollowUpdate = "",
+                    EVTELIO_PS_Created_Date = "", EVTELIO_PS_Modified_Date = "", CreatePSID = bypass, CreateApplicationNo = bypass, Acad_Prgm = "P1", Acad_Plan = "PL1",
+                    EVTELIO_Quote = new[] { new { SFDC_Quote_Id = "0Q0" + k + n, Opportunity = "006" + k + n, EVTELIO_Stage = "Won", EVTELIO_PS_Created_Date = "", EVTELIO_PS_Modified_Date = "",
+                        EVTELIO_QuoteLine = new[] { new { QuoteLineItem_SFDC_Id = "0QL" + k + n, Quote = "0Q0" + k + n, ServiceDate = "", ListPrice = price, Quantity = "1",
+                            EVTELIO_Scholarship = new[] { 0, 1 }.Select(i => new { Scholarship_SFDC_Id = "a0S" + k + i + n, EVTELIO_Quote_Line_Item = "0QL" + k + n, EVTELIO_Effective_Date = "2026-12-01", EVTELIO_Percentage = "10" }) } } } } } }
+            });
+            string Send(string op, params JObject[] deals) => Sf(op, new JObject { ["AccessToken"] = token, ["Data"] = new JArray(deals) }.ToString());
+            JObject Erp(JObject d) => JArray.Parse(http.GetStringAsync(Partners + "erpci/CI_AES_SFDC_EMPLID_CI/records").Result).Cast<JObject>().Single(r => (string)r["AES_SFDC_OPPR_ID"] == (string)d["SFOpportunityId"]);
+            List<string> Col(string sql) => Hosts.Rows(sql, ("n", n)).Select(r => r.Values.Single().ToString()).ToList();
+            var deals = new[] { Deal("A", "1000", false), Deal("B", "2000", false) };
+            var saved = JArray.Parse(Send("SaveStudentCloseWon", deals));
+            Assert.Equal(Col("select usid from sf.tbl_lead_student where sfleadid like '00Q_' || @n order by sfleadid"), saved.Select(r => (string)r["USID"]));
+            Assert.Equal(new[] { "A0", "A1", "B0", "B1" }.Select(x => $"006{x[0]}{n} 0QL{x[0]}{n} a0S{x}{n}"), Col("select concat_ws(' ', sfopportunityid, quotelineid, scholarshipid) from sf.tbl_student_id_mapping_opp where sfopportunityid like '%' || @n order by 1"));
+            Assert.Equal(new[] { $"0QLA{n} 0Q0A{n} 1000", $"0QLB{n} 0Q0B{n} 2000", "2 2 4" }, Col("select concat_ws(' ', quotelineitem_sfdc_id, quote, data->>5) from sf.tbl_quotelinedata where quote like '%' || @n union all " +
+                "select concat_ws(' ', (select count(*) from sf.tbl_opportunitydata where sfdc_opportunity_id like '%' || @n), (select count(*) from sf.tbl_quotedata where opportunity like '%' || @n), " +
+                "(select count(*) from sf.tbl_scholarshipdata where quote_line_item like '%' || @n)) order by 1"));
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(((string)deals[i]["PSID"], (string)saved[i]["USID"], "C" + n, "2601", "11", "AESL" + n.Substring(0, 3), i == 0 ? "1000" : "2000"),
+                    ((string)Erp(deals[i])["EMPLID"], (string)Erp(deals[i])["AES_LMS_ID"], (string)Erp(deals[i])["CRSE_ID"], (string)Erp(deals[i])["STRM"], (string)Erp(deals[i])["DESCR10"], (string)Erp(deals[i])["BUSINESS_UNIT"], (string)Erp(deals[i])["AMOUNT"]));
+            // The ERP now holds the students: the deals sent again update their opportunities there.
+            for (int i = 0; i < 2; i++)
+            {
+                Hosts.Rows("insert into oracle.ps_aes_sfdc_empl_t values (@a, @u, @p)", ("a", (string)deals[i]["SFDC_Account_Id"]), ("u", (string)saved[i]["USID"]), ("p", (string)deals[i]["PSID"]));
+                deals[i]["LMSOpprtunity"][0]["EVTELIO_Quote"][0]["EVTELIO_QuoteLine"][0]["ListPrice"] = i == 0 ? "1500" : "2500";
+            }
+            Send("SaveStudentCloseWon", deals);
+            Assert.Equal(new[] { "1500", "2500" }, deals.Select(d => (string)Erp(d)["AMOUNT"]));
+            var calls = Hosts.Received("erpci").Select(e => (string)e["body"]).Where(b => b.Contains("006B" + n)).ToList();
+            Assert.Equal(new[] { "Create", "Update" }, calls.Select(b => b.Contains("<Update__CompIntfc__AES_SFDC_EMPLID_CI") ? "Update" : b.Contains("<Create__CompIntfc__AES_SFDC_EMPLID_CI") ? "Create" : b));
+            // Bypassing the LMS: the ERP issues the PSID and application number, and the deal reaches the ERP under them.
+            var bypassing = new[] { Deal("C", "3000", true), Deal("D", "4000", true) };
+            var bypassed = JArray.Parse(Send("SaveStudentCloseWonByPassLMS", bypassing));
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal(11, ((string)bypassed[i]["PSID"]).Length);
+                Assert.Equal(((string)bypassed[i]["PSID"], (string)bypassed[i]["USID"], i == 0 ? "3000" : "4000"), ((string)Erp(bypassing[i])["EMPLID"], (string)Erp(bypassing[i])["AES_LMS_ID"], (string)Erp(bypassing[i])["AMOUNT"]));
+            }
+            Assert.Equal(new[] { $"006C{n} 8", $"006D{n} 8" }, Col("select concat_ws(' ', s.sfopportunityid, length(s.applicationid)) from sf.tbl_psid_appid_staging s where s.sfleadid like '00Q_' || @n order by 1"));
+        }
+
         static string substr(string n) => n.Substring(0, 3);
     }
 }
