@@ -2,7 +2,8 @@
 // (App.config GalbelixUserPWD "user:password"): product create/update (MitevikProductCreationApi), concession
 // master (KeltoConcessionnApiTest), post-order mail (MitevikPostOrderApi), vendor-id callback
 // (MitevikMNCallbackResApi), user migration / CMS register (MitevikCognitoUserMigration, CmsRegister), offline
-// course mapping (OfflineCourseMapping), the PSID callback (GET), and the ePMR notification relay.
+// course mapping (OfflineCourseMapping), the PSID callback (GET), and the ePMR notification relay. A post whose key it
+// already holds answers "already exists" (the register API's answer for a known user), a new one "Saved Successfully".
 using System.Text;
 using System.Text.Json.Nodes;
 
@@ -66,8 +67,9 @@ public static class Website
                 var b = Parse(r);
                 var items = b is JsonArray a ? a.ToList() : new List<JsonNode> { b };
                 if (b == null || items.Count == 0 || items.Any(i => string.IsNullOrEmpty(i?[key]?.ToString()))) return Unprocessable(key + " is required");
-                lock (s) foreach (var i in items) s.Kept[kind + "/" + i[key]] = i.DeepClone();
-                return Results.Json(new { status = "success", kind, saved = items.Select(i => i[key].ToString()).ToArray() });
+                bool known;
+                lock (s) { known = items.Any(i => s.Kept.ContainsKey(kind + "/" + i[key])); foreach (var i in items) s.Kept[kind + "/" + i[key]] = i.DeepClone(); }
+                return Results.Json(new { status = "success", kind, saved = items.Select(i => i[key].ToString()).ToArray(), message = known ? "Record already exists" : "Saved Successfully" });
             });
 
         // GET callback: the PSID of a voucher.

@@ -296,6 +296,11 @@ namespace IxriDor.BussinessObject.Pririro
                        
                         IxriDor.Util.ExLog.InsertACSTLog("GetERPExamTimeCode", "ACST-" + lms.USID, "", examCode, "");
                     }
+                    SaveAdmissionInLMSandSFACST(lms.USID, lms.FirstName, lms.LastName, lms.Mobile, lms.Email, lms.DOB, lms.Gender, lms.FatherName, lms.MotherName,
+                        lms.FatherNumber, lms.SchoolName, examCode, lms.FatherOccupation, lms.Payment_Mode, lms.Payment_Url, lms.Instalment_Tenure, lms.Transaction_Id,
+                        lms.Payment_Date, lms.Payment_Type, lms.Transaction_Amount, lms.Payment_Vendor, lms.VoucherId, lms.Paymnent_Link_Id, lms.RequestCallBackUrl,
+                        lms.Website_Order_Id, lms.ProductDetails, lms.Address, lms.FatherEmail, lms.RequestType, lms.PSID, lms.ClassStudyingIn, lms.TransactionStatus,
+                        lms.RegisteredEmail, lms.RegisteredMobile, lms.RegisteredPwd, lms.ExamDate, lms.RollNo, ref ReturnPSID);
 
                     Thread t = new Thread(delegate ()
                     {
