@@ -272,12 +272,12 @@ namespace IxriDor.Tests
             Assert.Contains("luid=" + students[0]["usid"] + "&suid=" + students[0]["sdid"], (string)callback["query"]);
             Assert.Equal(401, (int)Post("SaveStudentWebsiteUTM", Lead("X", mobile, false), "wrong")["ResponseCode"]);
         }
-        static string Order(string m, string type, string mobile, string psid = "") => "{\"USID\":\"\",\"PSID\":\"" + psid + "\",\"FirstName\":\"Kavya\",\"LastName\":\"S\",\"Mobile\":\"" + mobile + "\",\"Email\":\"k@x.in\"," +
+        static string Order(string m, string type, string mobile, string psid = "") => "{\"USID\":\"\",\"PSID\":\"" + psid + "\",\"FirstName\":\"Kavya\",\"LastName\":\"S\",\"Mobile\":\"" + mobile + "\",\"Email\":\"k" + m + "@x.in\"," +
             "\"DOB\":\"2008-05-01\",\"Gender\":\"F\",\"FatherName\":\"Raj\",\"Payment_Mode\":\"online\",\"Transaction_Id\":\"T" + m + "\",\"Payment_Date\":\"2026-12-13 10:00:00\"," +
             "\"Transaction_Amount\":\"3000\",\"Payment_Vendor\":\"PayTM\",\"VoucherId\":\"V" + m + "\",\"Paymnent_Link_Id\":\"PL" + m + "\",\"RequestType\":\"" + type + "\"," +
             "\"TransactionStatus\":\"" + (type == "Pre" ? "pending" : "success") + "\",\"Address\":[{\"Address1\":\"A1\",\"City\":\"Delhi\",\"State\":\"DL\",\"Pincode\":\"110001\"}],\"ProductDetails\":[" +
             "{\"Stream\":\"Medical\",\"CenterId\":\"DEL01\",\"ProductId\":\"CRS1\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"V" + m + "-1\",\"AfterDiscountPrice\":\"1500\"}," +
-            "{\"Stream\":\"Medical\",\"CenterId\":\"DEL01\",\"ProductId\":\"CRS2\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"V" + m + "-2\",\"AfterDiscountPrice\":\"1500\"}]}";
+            "{\"Stream\":\"Medical\",\"CenterId\":\"007\",\"ProductId\":\"CRS2\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"V" + m + "-2\",\"AfterDiscountPrice\":\"1500\",\"TBSKU\":\"TB-55\"}]}";
 
         [Fact]
         public void APreOrderAdmitsEachProductInLmsAndCrmAndKeepsItsTransactions()
@@ -305,10 +305,16 @@ namespace IxriDor.Tests
             foreach (var v in new[] { "-1", "-2" })
                 Assert.Equal("Success", Post("UpdateTransStatus", "{\"VoucherID\":\"V" + m + v + "\",\"PaymentID\":\"p" + m + "\",\"PaymentStatus\":\"success\",\"PaymentSource\":\"PayTM\"}").ToString());
             var psid = "9" + Math.Abs(m.GetHashCode() % 1000000000).ToString("D10");
+            Hosts.Rows("insert into public.ps_aes_sfdc_bu_vw values ('007', '007DL', @b) returning campus", ("b", "bu" + m));
             Assert.Equal(202, (int)Post("PostOrder", Order(m, "Post", mobile, psid))["ResponseCode"]);
             var admitted = Eventually(() => Hosts.Rows("select requesttype, psid from ixridor.tbl_admission where mobile = @p and requesttype = 'Post'", ("p", mobile)), x => x.Count == 2);
             Assert.All(admitted, x => Assert.Equal(psid, x["psid"]));
-            Assert.Single(Eventually(() => Received(null, psid).Where(e => ((string)e["path"]).Contains("CI_AES_ATM_INTG_COM_CI")).ToArray(), a => a.Length > 0));
+            // After the fee receipt: PSID callback, DorveFen user (centre 007's campus), CMS register, login mail, ERP opportunity per product.
+            var sent = Eventually(() => Received(null, psid), a => a.Count(e => ((string)e["path"]).EndsWith("CI_AES_SFDC_EMPLID_CI")) == 2);
+            Assert.Single(sent, e => ((string)e["path"]).Contains("CI_AES_ATM_INTG_COM_CI"));
+            Assert.Equal(new[] { "/website/psidupdate", "/DOMAIN/api/createuser", "/website/cmsregister", "/smtp" },
+                sent.Select(e => (string)e["path"]).Where(p => p.StartsWith("/website") || p.EndsWith("createuser") || p == "/smtp"));
+            Assert.Contains("student id " + psid + ", password Ka@01052008", (string)sent.Single(e => (string)e["partner"] == "smtp")["body"]);
         }
             [Fact]
         public void ALearnerIsEnrolledAtWizIqAndGetsTheCoursesLoginUrl()
@@ -398,6 +404,25 @@ namespace IxriDor.Tests
             Assert.StartsWith("Failed_", (string)log[1]["ltresponse"]);
             var user = Hosts.Rows("select tb_mapped, lt_mapped from ixridor.tbl_sso_user where ssousername = @s", ("s", "sso." + m)).Single();
             Assert.Equal((true, true), ((bool)user["tb_mapped"], (bool)user["lt_mapped"]));
+        }
+
+        [Fact]
+        public void AnAcstOrderGetsItsPsidFromTheErpAndAnswersIt()
+        {
+            var m = Id();
+            var n = Math.Abs(m.GetHashCode() % 100000000).ToString("D8");
+            Hosts.Rows("insert into oracle.ps_aes_exm_map_vw values ('DEL01', 'RCC', 'SOM', 'XIth', '10', @c, '2026-12-20', @e) returning crse_id", ("c", "1" + n), ("e", "EX" + m));
+            string Product(string id, string stream) => "{\"Stream\":\"" + stream + "\",\"CenterId\":\"DEL01\",\"ProductId\":\"" + id + n + "\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"A" + m + id + "\"}";
+            var r = Post("PostOrderForACST", "{\"FirstName\":\"Rohan\",\"LastName\":\"M\",\"Mobile\":\"94" + n + "\",\"Email\":\"r" + m + "@x.in\",\"DOB\":\"2009-02-03\",\"Gender\":\"M\"," +
+                "\"Payment_Mode\":\"online\",\"Transaction_Id\":\"T" + m + "\",\"Payment_Date\":\"2026-12-13 10:00:00\",\"Payment_Vendor\":\"PayTM\",\"VoucherId\":\"A" + m + "\",\"RequestType\":\"Post\"," +
+                "\"TransactionStatus\":\"success\",\"ExamDate\":\"2026-12-20\",\"RollNo\":\"R" + m + "\",\"Address\":[{\"Address1\":\"A1\",\"City\":\"Delhi\",\"State\":\"DL\"}]," +
+                "\"ProductDetails\":[" + Product("1", "Medical") + "," + Product("2", "Engineering") + "]}");
+            Assert.Equal(200, (int)r["ResponseCode"]);
+            var psid = ((string)r["ResponseMessage"]).Substring("PSID is:".Length);
+            Assert.Equal(11, psid.Length);
+            Assert.Equal(2, Hosts.Rows("select 1 from sf.tbl_student_id_mapping_master where psid = @p", ("p", psid)).Count);
+            Assert.Single(Received("erpci", "R" + m), e => ((string)e["path"]).EndsWith("CI_AES_BYPASS_LMS_CI"));
+            Assert.Single(Hosts.Rows("select 1 from ixridor.tbl_acst_api_log where apitype = 'GetERPExamTimeCode' and response = @e", ("e", "EX" + m)));
         }
     }
 }

@@ -173,7 +173,7 @@ namespace IxriDor.BussinessObject.Pririro
                 int strm;
                 int.TryParse(StrmCsrsMasterId, out strm);
                 PSID = CreatePSIDAutoACST(FirstName, LastName, ad.Address1 + ad.Address2, Mobile, "Mr.", FatherName, "", Email, "", ad.State, ad.City, strm, Stream,
-                    ProductID, CenterId, "", "", "", "", "", "Website", ids[0], Gender, DOB, SaleBranch, ad.Pincode, ClassStudying, Term, ids[1], ExamDate, RollNo, examCode);
+                    ProductID, CenterId, "", "", "", "", "", "Website", ids[0], Gender == "M" ? "Male" : Gender, DOB, SaleBranch, ad.Pincode, ClassStudying, Term, ids[1], ExamDate, RollNo, examCode);
             }
             return ids[0] + "@" + ids[1] + "@" + ProductID + "@" + PSID;
         }
