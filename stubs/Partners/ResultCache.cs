@@ -2,7 +2,9 @@
 // results into the result Redis cache (the real redis-server, REDIS_HOST or 127.0.0.1:6379) and counts and
 // deletes its keys. ExternalResultBL POSTs text/plain JSON to /resultcache/SyncDataAllRest_Json
 // ({accessToken, json_data:[student], keyVal, testRecId}) and /resultcache/SyncResultDataAllRest_Json (the same
-// with prefix, one student); each student goes onto the list <prefix><rollno>_<DOB yyyy/MM/dd>. It POSTs
+// with prefix, one student); each student goes onto the list <prefix><rollno>_<DOB yyyy/MM/dd>. The Performance,
+// Score and Difficulty syncs POST {key, data, AccessToken} to Sync{Performance,Test,Difficulty}DataAllRest_Json;
+// data goes onto the list key. It POSTs
 // DeleteKeyFromRedis_Ext?accessToken&TID&rollno&dob, DeleteKeyFromRedisRest?accessToken&key and
 // GetRedisKeysCountByTestRecIdAnthe ({pattern, TestRecIdKeys}), and GETs GetRedisKeyCountWithPattern?accessToken&Pattern.
 // Answers are {"<Operation>Result": ...} as a WCF service gives them; a call without accessToken is refused (401).
@@ -38,6 +40,14 @@ public static class ResultCache
                 var keys = Push(b, (string)b["prefix"] ?? "");
                 var res = new JsonObject { ["isSuccess"] = keys.Count > 0, ["key"] = keys.FirstOrDefault(), ["count"] = keys.Count };
                 return Answer(op, res.ToJsonString());
+            });
+        foreach (var op in new[] { "SyncPerformanceDataAllRest_Json", "SyncTestDataAllRest_Json", "SyncDifficultyDataAllRest_Json" })
+            app.MapPost("/resultcache/" + op, (HttpRequest r) =>
+            {
+                var b = JsonNode.Parse(Journal.Body(r));
+                if (string.IsNullOrEmpty((string)b["AccessToken"])) return Results.StatusCode(401);
+                Db().ListRightPush((string)b["key"], (string)b["data"]);
+                return Answer(op, new JsonObject { ["isSuccess"] = true }.ToJsonString());
             });
         app.MapPost("/resultcache/DeleteKeyFromRedis_Ext", (HttpRequest r, string rollno, string dob) =>
         {

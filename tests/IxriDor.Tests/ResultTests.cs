@@ -490,6 +490,22 @@ namespace IxriDor.Tests
             Assert.Equal(12, (int)JArray.Parse(Redis.ListRange("Performance" + roll + "2", 0, -1).Single())[0]["Marks"]);
         }
 
+        [Fact]
+        public void SyncThroughTheResultCacheApiCachesPerformanceAndScores()
+        {
+            var t = "T" + Guid.NewGuid().ToString("N"); var roll = "Q" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            Hosts.Rows("insert into arms.tbl_externalsubjectwisedata (tid, rollno, subject, marks, maxmarks) values (@t, @r || '1', 'Maths', 8, 12), (@t, @r || '2', 'Maths', 12, 12) returning id", ("t", t), ("r", roll));
+            Hosts.Rows("insert into arms.tbl_externalresultmain (tid, title, rollno, totalscore, userscore, percentage) values (@t, 'Mock 1', @r || '1', 40, 30, 75) returning id", ("t", t), ("r", roll));
+            string Anthe(string prefix, string entity, string token = "tok") => Answer(Hosts.Get(AR + "SyncDataAllRestAnthe?accessToken=" + token + "&prefix=" + prefix + "&keyVal=RollNo&entityName=%5BAnthe%5D.%5BUSP_Get" + entity + "DataForRedis%5D&testRecId=" + t + "&queryType=P&examStreamClass="));
+            Assert.Equal("success", Anthe("Performance", "Performance", ""));
+            Assert.False(Redis.KeyExists("Performance" + roll + "1"), "the cache API refuses a call without its token");
+            Assert.Equal("success", Anthe("Performance", "Performance"));
+            Assert.Equal("success", Anthe("Score", "Score"));
+            Assert.Equal(new[] { "Performance" + roll + "1", "Performance" + roll + "2", "Score" + roll + "1" }, Hosts.Rows("select rediskey from anthe.tbl_antheresultrediskeys where testrecid = @t order by rediskey", ("t", t)).Select(r => (string)r["rediskey"]));
+            Assert.Equal(12, (int)JArray.Parse(Redis.ListRange("Performance" + roll + "2", 0, -1).Single())[0]["Marks"]);
+            Assert.Equal("30.00/40.00", (string)JArray.Parse(Redis.ListRange("Score" + roll + "1", 0, -1).Single())[0]["Roll No.(" + roll + "1)"]);
+        }
+
         static string Partner(string name) => Hosts.Received(name).ToString();
         static string PartnerRoot => Hosts.Partners;
     }
