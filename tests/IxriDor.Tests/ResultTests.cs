@@ -393,6 +393,8 @@ namespace IxriDor.Tests
             Assert.Contains("Revised", (string)JArray.Parse(Partner("lsq")).Last(e => (string)e["path"] == "/lsq/v2/OpportunityActivity.svc/Update")["body"]);
             Assert.Equal("1", Answer(Hosts.Get("Service1.svc/api/LSQ/GetResultCountFromLSQ?testRecId=" + t)));
             Assert.Equal("0", Answer(Hosts.Get("Service1.svc/api/LSQ/GetResultCountFromLSQ?testRecId=none-" + t)));
+            Assert.Equal("", Answer(Hosts.Get("Service1.svc/api/LSQ/TestLSQMethod")));
+            Assert.Contains("548639250050", (string)JArray.Parse(Partner("lsq")).Last(e => ((string)e["path"]).EndsWith("BySearchParameter"))["body"]);
             Assert.Contains("401", Answer(Hosts.Post("Service1.svc/api/LSQ/PushResultToLS", "{}", "application/json", Hosts.MitevikHeader("wrong"))));
         }
 
