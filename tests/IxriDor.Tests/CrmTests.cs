@@ -387,6 +387,41 @@ namespace IxriDor.Tests
             Assert.Contains("405", Sf("GeneratePSIDFromStaging", "{\"BatchId\":\"none\",\"RecordId\":\"none\"}"));
         }
 
+        [Fact]
+        public void AntheAdmissionGetsItsPsidApplicationFeeReceiptAndPlatformLoginAndARepeatIsRefused()
+        {
+            var n = Uid; var token = Hosts.SeedToken(); var r = new Random();
+            string bu = r.Next(100, 999).ToString(), usid = "8" + r.Next(100000000, 999999999) + "1", c1 = r.Next(10000000, 99999999).ToString(), c2 = c1 + "1", sku = "ANTHE-" + n + "-TB";
+            string sd1 = usid.Substring(1) + "1", sd2 = usid.Substring(1) + "2", email = n + "@example.com";
+            Hosts.Rows("insert into oracle.ps_campus_tbl (campus, descr, eff_status) values (@b || 'KA', 'Kota', 'A'); insert into ixridor.tbl_erp_payment_source values ('Pay' || @n, 'PS' || @n);" +
+                "insert into sf.tbl_anthe_tb_sku values ('SOE', '11', @c2, @k); insert into oracle.ps_aes_inst_kel_t values (@c1, '2601', @b, 'IT1', 'Tuition Fee', '1000', '1000', '0'), (@c2, '2601', @b, 'IT3', 'Tuition Fee', '500', '500', '0')",
+                ("b", bu), ("n", n), ("c1", c1), ("c2", c2), ("k", sku));
+            Hosts.Post("Service1.svc/api/TB/CreateProduct", $"{{\"product_sku\":\"{sku}\",\"title\":\"Anthe\"}}", "application/json", Hosts.MitevikHeader(token));
+            string Product(string sdid, string course, string voucher, string price, string discount) => $"{{\"SDID\":\"{sdid}\",\"Career\":\"RCC\",\"Stream\":\"SOE\",\"ProductId\":\"{course}\",\"ClassCourse\":\"XIth\",\"Term\":\"2601\",\"CenterId\":\"{bu}\"," +
+                $"\"AcadPlan\":\"PL1\",\"AcadPrgm\":\"P1\",\"AfterDiscountPrice\":\"{price}\",\"ProductVoucherId\":\"{voucher}\",\"Created_By\":\"crm\",\"EVTELIO_OpportunityId\":\"006{voucher}\",\"DiscountDetails\":[{discount}]}}";
+            var answer = (JObject)JArray.Parse(Sf("PostOrderForANTHE", $"{{\"AccessToken\":\"{token}\",\"USID\":\"{usid}\",\"VoucherId\":\"V{n}\",\"FirstName\":\"Asha\",\"LastName\":\"K\",\"Mobile\":\"98{r.Next(10000000, 99999999)}\"," +
+                $"\"Email\":\"{email}\",\"DOB\":\"2010-05-01\",\"Gender\":\"Female\",\"FatherName\":\".\",\"Transaction_Id\":\"TX{n}\",\"Payment_Date\":\"2026-12-13 10:00:00\",\"Payment_Vendor\":\"Pay{n}\"," +
+                $"\"TransactionStatus\":\"Success\",\"RequestType\":\"Post\",\"Campus\":\"{bu}KA\",\"ExamDate\":\"2026-12-20\",\"RollNo\":\"R{n}\",\"SFDC_Account_Id\":\"001{n}\",\"CreateApplicationNo\":true,\"ProductDetails\":[" +
+                Product(sd1, c1, "A" + n, "1200", "{\"DiscountAmount\":\"10\",\"ConcesssionCategory\":\"SCH\",\"ConcesssionSubCategory\":\"14\",\"ConcesssionSubSubCategory\":\"74\"}") + "," + Product(sd2, c2, "B" + n, "500", "") +
+                "],\"Address\":[{\"Address1\":\"12 Road\",\"City\":\"Kota\",\"State\":\"RJ\",\"Pincode\":\"324005\"}]}"))[0];
+            string psid = (string)answer["PSID"];
+            var trans = Hosts.Rows("select id, voucherid, psid from oracle.ps_aks_onlinetrans_anthe where usid = @u order by id", ("u", usid));
+            Assert.Equal((usid, sd2, 11, "001" + n, "006B" + n, trans[1]["id"].ToString()), ((string)answer["USID"], (string)answer["SDID"], psid.Length, (string)answer["SFDC_Account_Id"], (string)answer["EVTELIO_OpportunityId"], (string)answer["ERPTransId"]));
+            Assert.Equal(new[] { ("A" + n, psid), ("B" + n, psid) }, trans.Select(t => ((string)t["voucherid"], (string)t["psid"])));
+            var erp = JArray.Parse(http.GetStringAsync(Partners + "erpci/CI_AES_BYPASS_LMS_CI/records").Result).Single(e => (string)e["EMPLID"] == psid);
+            Assert.Equal((usid, "Mr. NA"), ((string)erp["AES_LMS_ID"], (string)erp["FATHER_NAME"]));
+            var app = JArray.Parse(http.GetStringAsync(Partners + "erpci/CI_AES_CREATE_APPL_CI/records").Result).Single(e => (string)e["EMPLID"] == psid);
+            Assert.Equal((string)app["ADM_APPL_NBR"], Hosts.Rows("select applicationno from lms.tbl_student_application where sdid = @s", ("s", sd1)).Single()["applicationno"]);
+            var sent = Hosts.Received("erpci").Select(e => (string)e["body"]).Where(b => b.Contains(psid)).ToList();
+            Assert.Contains(sent, b => b.Contains("AES_ATM_INTG_COM_CI") && b.Contains(sd1) && b.Contains(sd2) && b.Contains("<PAYMENT_SOURCE>PS" + n) && b.Contains("<TOTAL_AMOUNT>990") && b.Contains("<TOTAL_AMOUNT>550"));
+            Assert.Equal(new[] { "006A" + n, "006B" + n }, sent.Where(b => b.Contains("AES_SFDC_EMPLID_CI") && b.Contains("<BUSINESS_UNIT>KA" + bu)).Select(b => System.Text.RegularExpressions.Regex.Match(b, "<AES_SFDC_OPPR_ID>(\\w+)<").Groups[1].Value));
+            Assert.Contains(Hosts.Received("DOMAIN"), e => ((string)e["path"]).EndsWith("/offline/subscription") && ((string)e["body"]).Contains(psid + "@") && ((string)e["body"]).Contains(sku));
+            Assert.Contains(Hosts.Received("smtp"), e => ((string)e["query"]).Contains("to=" + email) && ((string)e["body"]).Contains(psid));
+            var again = "{\"AccessToken\":\"wrong\",\"USID\":\"R" + n + "\",\"ProductDetails\":[]}";
+            Assert.Contains("401", Sf("PostOrderForANTHE", again));
+            Assert.Contains("209", Sf("PostOrderForANTHE", again)); // the first call's USID is still in progress (for 60 s)
+        }
+
         static string substr(string n) => n.Substring(0, 3);
     }
 }
