@@ -3,19 +3,15 @@
 create schema if not exists ixridor;
 create schema if not exists oracle;
 
--- [IxriDor].[Sp_GetExamtemplates] id: a mail template; App.config SFOfflineEmailkey / DLP / RCC name the
--- learning-platform login mails that SendMailForDigitaloffline fills with {PSID}, {Password} (and {Name}).
+-- Mail templates read by [IxriDor].[Sp_GetExamtemplates] (table and function in db/crm/70_anthe_admission.sql): App.config
+-- SFOfflineEmailkey / DLP / RCC name the learning-platform login mails that SendMailForDigitaloffline fills with {PSID},
+-- {Password} (and {Name}).
 create table if not exists ixridor.tbl_mail_template (id int primary key, template text);
 insert into ixridor.tbl_mail_template values
     (31, 'Your Lorrinex Digital login: student id {PSID}, password {Password}'),
     (32, 'Dear {Name}, your Lorrinex Digital login: student id {PSID}, password {Password}'),
     (33, 'Your Lorrinex Digital classroom login: student id {PSID}, password {Password}')
 on conflict (id) do nothing;
-create or replace function ixridor.sp_getexamtemplates(id text default null)
-returns text language plpgsql as $$
-begin
-    return (select t.template from ixridor.tbl_mail_template t where t.id = $1::int);
-end $$;
 
 -- ERP (Oracle) view PS_AES_EXM_MAP_VW: the exam time code of a course's exam on a date, per campus, career, group,
 -- class and term.
