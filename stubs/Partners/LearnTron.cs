@@ -5,7 +5,9 @@
 // subjects are created or updated. Answers {"status":"Success",..,"record":..} or {"status":"Failed","message":..}.
 // Learners (LearntronFunction, App.config keys of the same names): leantron_service_url_generateapi issues a token
 // (header Learntron-Access-Key = leantron_api_key) that the other calls carry in learntron-api-token; create_user,
-// get_user_by_email and Get_Authenticated_Url_For_User ({"stringParameter":..}), map_ssoId_forUsers; users in memory.
+// get_user_by_email, validate_User_By_Email and Get_Authenticated_Url_For_User ({"stringParameter":..}), map_ssoId_forUsers
+// (SSO id kept in the field ssoUdfId names, as create_user's organizationalMetaDataFields do), map_user_to_batches (by
+// userName) and map_user_to_batches_SSO (by that field's value); users in memory.
 using System.Text.Json.Nodes;
 
 public static class LearnTron
@@ -68,8 +70,24 @@ public static class LearnTron
             if (Find(Str(o, "userName")) != null || Find(Str(o, "email")) != null) return Results.Json(false);
             s.Users[Str(o, "userName")] = new JsonObject { ["id"] = ++s.Seq, ["userName"] = Str(o, "userName"), ["email"] = Str(o, "email"),
                 ["firstName"] = Str(o, "firstName"), ["lastName"] = Str(o, "lastName") };
+            foreach (var f in (o["organizationalMetaDataFields"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()) s.Users[Str(o, "userName")]["udf" + Str(f, "fieldId")] = Str(f, "fieldValue");
             return Results.Json(true);
         });
+        Learner("/learntron/validate_User_By_Email/", o => Find(Str(o, "stringParameter")) is JsonObject u ? Results.Json(u.DeepClone()) : Results.Text(""));
+        // Enrols a learner, found by userName or (the SSO form) by the value of its SSO field, in the batches.
+        IResult MapBatches(JsonObject u, JsonObject o, string who)
+        {
+            if (u == null) return Fail(404, "no learner " + who);
+            var ids = (o["batchIds"] as JsonArray ?? new JsonArray()).Select(b => (long)b).ToArray();
+            if (ids.Length == 0) return Fail(400, "batchIds are required");
+            var batches = u["batchIds"] as JsonArray ?? new JsonArray();
+            foreach (var b in ids.Where(b => !batches.Any(x => (long)x == b))) batches.Add(b);
+            u["batchIds"] = batches;
+            u["userRole"] = Str(o, "userRole");
+            return Results.Json(new { success = true, userName = (string)u["userName"], batchIds = ids, mapped = ids.Length });
+        }
+        Learner("/learntron/map_user_to_batches/", o => MapBatches(Find(Str(o, "userName")), o, Str(o, "userName")));
+        Learner("/learntron/map_user_to_batches_SSO/", o => MapBatches(s.Users.Values.FirstOrDefault(u => Str(o, "UDFValue") != "" && (string)u["udf" + Str(o, "ssoUdfId")] == Str(o, "UDFValue")), o, Str(o, "UDFValue")));
         Learner("/learntron/get_user_by_email/", o => Find(Str(o, "stringParameter")) is JsonObject u ? Results.Json(u.DeepClone()) : Results.Text(""));
         Learner("/learntron/Get_Authenticated_Url_For_User/", o =>
         {

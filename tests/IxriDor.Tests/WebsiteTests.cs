@@ -424,5 +424,52 @@ namespace IxriDor.Tests
             Assert.Single(Received("erpci", "R" + m), e => ((string)e["path"]).EndsWith("CI_AES_BYPASS_LMS_CI"));
             Assert.Single(Hosts.Rows("select 1 from ixridor.tbl_acst_api_log where apitype = 'GetERPExamTimeCode' and response = @e", ("e", "EX" + m)));
         }
+
+        // A paid order of two centre "006" products (more: extra order fields, each product's platform fields), posted; its PSID.
+        static string PlatformOrder(string m, string more, string p1, string p2)
+        {
+            var mobile = "92" + Math.Abs(m.GetHashCode() % 100000000).ToString("D8");
+            string P(string n, string f) => "{\"Stream\":\"Medical\",\"CenterId\":\"006\",\"ProductId\":\"CRS" + n + "\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"V" + m + "-" + n +
+                "\",\"AfterDiscountPrice\":\"1500\",\"ProductBatchDate\":\"2026-12-20T00:00:00\",\"ProductBatchTime\":\"10:00\"," + f + "}";
+            string Body(string type, string psid = "") { var o = Order(m, type, mobile, psid); return o.Substring(0, o.IndexOf("\"ProductDetails\"")) + more + "\"ProductDetails\":[" + P("1", p1) + "," + P("2", p2) + "]}"; }
+            Post("PreOrder", Body("Pre"));
+            Eventually(() => Hosts.Rows("select 1 from dbo.tbl_onlinetransaction where voucherid like @v", ("v", "V" + m + "-%")), x => x.Count == 2);
+            foreach (var v in new[] { "-1", "-2" })
+                Post("UpdateTransStatus", "{\"VoucherID\":\"V" + m + v + "\",\"PaymentID\":\"p" + m + "\",\"PaymentStatus\":\"success\",\"PaymentSource\":\"PayTM\"}");
+            var psid = "8" + Math.Abs(m.GetHashCode() % 1000000000).ToString("D10");
+            Assert.Equal(202, (int)Post("PostOrder", Body("Post", psid))["ResponseCode"]);
+            return psid;
+        }
+
+        // The paths, in order, of the calls a partner received whose body holds one of the markers.
+        static string[] Paths(string partner, params string[] markers) =>
+            Hosts.Received(partner).Where(e => markers.Any(((string)e["body"] ?? "").Contains)).Select(e => (string)e["path"]).ToArray();
+        static string Logged(string apiType, string marker) =>
+            (string)Hosts.Rows("select response from ixridor.tbl_website_api_log where apitype = @t and request like @m", ("t", apiType), ("m", "%" + marker + "%")).Single()["response"];
+
+        [Fact]
+        public void APaidOrderOfCentre006ProductsEnrolsTheLearnerAtLearnTronAndMnAndTellsTheWebsite()
+        {
+            var m = Id();
+            var psid = PlatformOrder(m, "\"WebUid\":\"W" + m + "\",", "\"LearntronBatchId\":\"11,12\"", "\"mnSku\":\"MN" + m + "\"");
+            var callback = JArray.Parse((string)Eventually(() => Received("website", "MN" + m), a => a.Length > 0, 120).Single()["body"])[0];
+            Assert.Equal((psid, "W" + m), ((string)callback["PSID"], (string)callback["WebUid"]));
+            Assert.StartsWith("SUB", (string)callback["subscriptionId"]);
+            Assert.Equal(new[] { "/learntron/validate_User_By_Email/", "/learntron/create_user/", "/learntron/map_user_to_batches/" }, Paths("learntron", "k" + m, psid + "@"));
+            Assert.Contains("\"batchIds\":[11,12],\"mapped\":2", Logged("mapUsertoBatches", psid));
+            var mnUser = JObject.Parse((string)Received("mn", psid).Single(e => (string)e["path"] == "/mn/user")["body"]);
+            Assert.Equal(("F", (string)callback["mnUid"]), ((string)mnUser["gender"], JObject.Parse(Logged("CreateUserMN", psid))["data"]["mnUid"].ToString()));
+        }
+
+        [Fact]
+        public void AnOrderWithAnSsoUsernameEnrolsTheLearnerBySsoIdAtLearnTronAndAtWizIq()
+        {
+            var m = Id();
+            var psid = PlatformOrder(m, "\"SsoUsername\":\"sso." + m + "\",", "\"LearntronBatchId\":\"21\"", "\"WizIqSku\":\"WZ" + m + "\"");
+            var wiz = Eventually(() => Received("wiziq", "WZ" + m), a => a.Length > 0, 120).Single();
+            Assert.Contains("email=k" + m + "%40x.in", (string)wiz["body"]);
+            Assert.Equal(new[] { "/learntron/get_user_by_email/", "/learntron/create_user/", "/learntron/map_user_to_batches_SSO/" }, Paths("learntron", "k" + m, "sso." + m));
+            Assert.Contains("\"userName\":\"" + psid + "@learners.example\",\"batchIds\":[21]", Logged("mapUsertoBatchesSSO", "sso." + m));
+        }
     }
 }

@@ -325,10 +325,10 @@ namespace IxriDor.BussinessObject.Pririro
                                         _Gender = Gender.ToLower();
                                         switch (_Gender)
                                         {
-                                            case "male":
+                                            case "male": case "m": // the website sends M or F
                                                 _Gender = "M";
                                                 break;
-                                            case "female":
+                                            case "female": case "f":
                                                 _Gender = "F";
                                                 break;
 
