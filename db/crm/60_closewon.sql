@@ -38,7 +38,7 @@ begin
     return n;
 end $$;
 
--- The ERP's students and opportunities by CRM id (PS_AES_SFDC_EMPL_T, PS_AES_SFDC_OPPR_T; as the ANTHE admission defines them) and
+-- The ERP's students and opportunities by CRM id (PS_AES_SFDC_EMPL_T, PS_AES_SFDC_OPPR_T; the ANTHE admission reads them too) and
 -- its class values (PS_AES_SFDC_CLS_TL).
 create table if not exists oracle.ps_aes_sfdc_empl_t (aes_sfdc_empl_id varchar(50), aes_lms_id varchar(20), emplid varchar(20));
 create table if not exists oracle.ps_aes_sfdc_oppr_t (aes_sfdc_empl_id varchar(50), aes_sfdc_oppr_id varchar(50), aes_lms_id varchar(20),

@@ -110,7 +110,4 @@ begin
     values ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $19) returning ps_aks_onlinetrans_anthe.id into id;
 end $$;
 
--- ERP (Oracle) CRM account and opportunity links of a student (PS_AES_SFDC_EMPL_T, PS_AES_SFDC_OPPR_T).
-create table if not exists oracle.ps_aes_sfdc_empl_t (aes_sfdc_empl_id varchar(50), aes_lms_id varchar(20), emplid varchar(20));
-create table if not exists oracle.ps_aes_sfdc_oppr_t (aes_sfdc_empl_id varchar(50), aes_sfdc_oppr_id varchar(50), aes_lms_id varchar(20),
-    emplid varchar(20), crse_id varchar(20), strm varchar(10));
+-- The ERP's CRM account and opportunity links of a student (PS_AES_SFDC_EMPL_T, PS_AES_SFDC_OPPR_T) are in 60_closewon.sql.
