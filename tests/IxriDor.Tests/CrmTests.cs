@@ -13,6 +13,7 @@ namespace IxriDor.Tests
         static readonly HttpClient http = new HttpClient();
         static string Partners => Hosts.Partners;
         static string Uid => Guid.NewGuid().ToString("N").Substring(0, 8);
+        static readonly Random R = new Random(); // one generator: new ones made in the same tick repeat their numbers
 
         /// <summary>Posts to api/SF/op and returns the operation's string answer.</summary>
         static string Sf(string op, string json)
@@ -127,7 +128,7 @@ namespace IxriDor.Tests
         public void RemarksFromTheCrmAreStoredAndAWrongTokenIsRefused()
         {
             var token = Hosts.SeedToken();
-            int sdid = new Random().Next(100000000, 999999999);
+            int sdid = R.Next(100000000, 999999999);
             var answer = JArray.Parse(Sf("InsertUpdateRemarksSF", $"{{\"AccessToken\":\"{token}\",\"records\":[" +
                 $"{{\"SDID\":{sdid},\"SFRmkId\":\"r1\",\"Remark\":\"call back\",\"FollowupDate\":\"2026-12-20 10:00\",\"Createdby\":\"sf\",\"CreatedDate\":\"2026-12-13\"}}," +
                 $"{{\"SDID\":{sdid},\"SFRmkId\":\"r2\",\"Remark\":\"it's fine\",\"FollowupDate\":\"2026-12-21\",\"Createdby\":\"sf\",\"CreatedDate\":\"2026-12-13\"}}," +
@@ -160,7 +161,7 @@ namespace IxriDor.Tests
         [Fact]
         public void StudentAddressesAreStoredAndSentToTheCrm()
         {
-            var n = Uid; var token = Hosts.SeedToken(); var sdid = new Random().Next(100000000, 999999999).ToString();
+            var n = Uid; var token = Hosts.SeedToken(); var sdid = R.Next(100000000, 999999999).ToString();
             Hosts.Rows("insert into ps_aes_sfdc_cntr_t values (@c, 'a0C' || @c); insert into ps_aes_sfdc_stat_t values (@c, 'KA', 'a0S' || @c);" +
                 "insert into ps_aes_sfdc_city_t values (@c, 'KA', 'City' || @c, 'a0Y' || @c)", ("c", n));
             var acc = (string)JObject.Parse(Sf("InsertAccount", "{\"Name\":\"A" + n + "\"}"))["id"];
@@ -316,7 +317,7 @@ namespace IxriDor.Tests
                 "insert into ps_aes_sfdc_car_vw values ('RCC', 'car' || @n); insert into ps_aes_sfdc_bu_vw values ('AESL' || substr(@n, 1, 3), '042KA', 'bu' || @n);" +
                 "insert into ps_aes_sfdc_schl_v values ('School', 'S1', 'sch' || @n); insert into dbo.tbl_crsheadtype values (1, 'Regular Classroom');" +
                 "insert into sf.erpcourseattributemapping values (5, 'D' || @n); insert into lms.tbl_classstudying values ('XI', 'cls' || @n)", ("n", n));
-            string Lead(string name, string lead, string sdid = "") => $"{{\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"9{new Random().Next(100000000, 999999999)}\",\"State\":\"st{n}\"," +
+            string Lead(string name, string lead, string sdid = "") => $"{{\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"9{R.Next(100000000, 999999999)}\",\"State\":\"st{n}\"," +
                 $"\"StreamID\":\"str{n}\",\"CourseHeadTypeID\":\"car{n}\",\"CourseCode\":\"crs{n}\",\"Term\":\"trm{n}\",\"CampusIDPara\":\"bu{n}\",\"SchoolName\":\"sch{n}\"," +
                 $"\"ALMSCreatedBy\":\"crm\",\"DOB\":\"2010-05-01\",\"FollowUpDate\":\"2026-12-20\",\"ClassCrsCode\":\"cls{n}\",\"SFLeadId\":\"{lead}\",\"SdIDPara\":\"{sdid}\"}}";
             var saved = JArray.Parse(Sf("SaveStudent", $"{{\"AccessToken\":\"{token}\",\"Data\":[{Lead("Asha", "QA" + n)},{Lead("Ravi", "QB" + n)}]}}"));
@@ -335,7 +336,7 @@ namespace IxriDor.Tests
             var n = Uid; var token = Hosts.SeedToken();
             Hosts.Rows("insert into ps_aes_sfdc_crse_v values ('C' || @n, 'D' || @n, 'crs' || @n); insert into sf.erpcourseattributemapping values (5, 'D' || @n);" +
                 "insert into lms.tbl_source (sourcename, isactive) values ('Src' || @n, '1')", ("n", n));
-            string Lead(string name) => $"{{\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"9{new Random().Next(100000000, 999999999)}\",\"DOB\":\"2010-05-01\"," +
+            string Lead(string name) => $"{{\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"9{R.Next(100000000, 999999999)}\",\"DOB\":\"2010-05-01\"," +
                 $"\"CourseCode\":\"crs{n}\",\"CourseHeadTypeID\":\"RCC\",\"StreamID\":\"2\",\"CampusIDPara\":\"042KA\",\"Source\":\"Src{n}\",\"ALMSCreatedBy\":\"crm\"," +
                 $"\"ClassStudying\":\"XI\",\"ClassCrsCode\":\"XI\",\"Term\":\"2601\",\"Acad_Prgm\":\"P1\",\"Acad_Plan\":\"PL1\",\"SFLeadId\":\"00Q{name}{n}\",\"CreatePSID\":true,\"CreateApplicationNo\":true,\"StreamCrsMastrId\":\"0\",\"Address\":\"12 Road\",\"FollowUpDate\":\"\"}}";
             var saved = JArray.Parse(Sf("SaveStudentByPassLMS", $"{{\"AccessToken\":\"{token}\",\"Data\":[{Lead("Asha")},{Lead("Ravi")}]}}"));
@@ -366,8 +367,8 @@ namespace IxriDor.Tests
                 create.Headers.TryAddWithoutValidation("Authorization", "Bearer " + StoredToken());
                 var er = (string)JObject.Parse(http.SendAsync(create).Result.Content.ReadAsStringAsync().Result)["id"];
                 var staged = Sf("PostOrderForAntheCallBackPSID", $"{{\"AccessToken\":\"{token}\",\"USID\":\"U{name}{n}\",\"VoucherId\":\"V{name}{n}\",\"SFDC_ER_Id\":\"{er}\",\"RollNo\":\"R{name}{n}\"," +
-                    $"\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"98{new Random().Next(10000000, 99999999)}\",\"DOB\":\"2010-05-01\",\"Gender\":\"Female\",\"Campus\":\"042KA\"," +
-                    "\"ProductDetails\":[{\"Career\":\"RCC\",\"Stream\":\"2\",\"ProductId\":\"5\",\"ClassCourse\":\"XI\",\"Term\":\"2601\",\"CenterId\":\"042\",\"SDID\":\"" + new Random().Next(500000000, 599999999) + "\"}]," +
+                    $"\"FirstName\":\"{name}\",\"LastName\":\"K\",\"Mobile\":\"98{R.Next(10000000, 99999999)}\",\"DOB\":\"2010-05-01\",\"Gender\":\"Female\",\"Campus\":\"042KA\"," +
+                    "\"ProductDetails\":[{\"Career\":\"RCC\",\"Stream\":\"2\",\"ProductId\":\"5\",\"ClassCourse\":\"XI\",\"Term\":\"2601\",\"CenterId\":\"042\",\"SDID\":\"" + R.Next(500000000, 599999999) + "\"}]," +
                     "\"Address\":[{\"Address1\":\"12 Road\",\"City\":\"Kota\",\"State\":\"RJ\",\"Pincode\":\"324005\"}]}");
                 var batch = System.Text.RegularExpressions.Regex.Match(staged, "batchId : ([0-9a-f-]{36})").Groups[1].Value;
                 Assert.Equal("Success", Sf("GeneratePSIDFromStaging", $"{{\"BatchId\":\"{batch}\",\"RecordId\":\"{er}\"}}"));
@@ -397,7 +398,7 @@ namespace IxriDor.Tests
                 "insert into lms.tbl_source (sourcename, isactive) values ('Src' || @n, '1')", ("n", n));
             JObject Deal(string k, string price, bool bypass) => JObject.FromObject(new
             {
-                FirstName = "Asha" + k, LastName = "K", Mobile = "9" + new Random().Next(100000000, 999999999), DOB = "2010-05-01", FollowUpDate = "", ALMSCreatedBy = "crm",
+                FirstName = "Asha" + k, LastName = "K", Mobile = "9" + R.Next(100000000, 999999999), DOB = "2010-05-01", FollowUpDate = "", ALMSCreatedBy = "crm",
                 CourseCode = "crs" + n, Term = bypass ? "2601" : "trm" + n, CampusIDPara = bypass ? "042KA" : "bu" + n, CourseHeadTypeID = "RCC", StreamID = bypass ? "2" : "str" + n, ClassStudying = "XI",
                 ClassCrsCode = "cls" + n, Source = "Src" + n, StreamCrsMastrId = "0", Address = "12 Road", SFLeadId = "00Q" + k + n, SFDC_Account_Id = "001" + k + n,
                 SFOpportunityId = "006" + k + n, PSID = bypass ? "" : "P" + k + n,
@@ -444,7 +445,7 @@ namespace IxriDor.Tests
         [Fact]
         public void AntheAdmissionGetsItsPsidApplicationFeeReceiptAndPlatformLoginAndARepeatIsRefused()
         {
-            var n = Uid; var token = Hosts.SeedToken(); var r = new Random();
+            var n = Uid; var token = Hosts.SeedToken(); var r = R;
             string bu = r.Next(100, 999).ToString(), usid = "8" + r.Next(100000000, 999999999) + "1", c1 = r.Next(10000000, 99999999).ToString(), c2 = c1 + "1", sku = "ANTHE-" + n + "-TB";
             string sd1 = usid.Substring(1) + "1", sd2 = usid.Substring(1) + "2", email = n + "@example.com";
             Hosts.Rows("insert into oracle.ps_campus_tbl (campus, descr, eff_status) values (@b || 'KA', 'Kota', 'A'); insert into ixridor.tbl_erp_payment_source values ('Pay' || @n, 'PS' || @n);" +

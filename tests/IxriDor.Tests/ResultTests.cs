@@ -14,6 +14,7 @@ namespace IxriDor.Tests
     public class ResultTests
     {
         const string AR = "Service1.svc/api/AR/";
+        static readonly Random R = new Random(); // one generator: new ones made in the same tick repeat their numbers
         static readonly AmazonSQSClient sqs = new AmazonSQSClient("AKIDTEST", "secret",
             new AmazonSQSConfig { ServiceURL = Environment.GetEnvironmentVariable("AWS_ENDPOINT_URL_SQS") ?? "http://127.0.0.1:5000" });
 
@@ -103,7 +104,7 @@ namespace IxriDor.Tests
         [Fact]
         public void ExamMasterIsMadeFromTheErp()
         {
-            var e = "E" + Guid.NewGuid().ToString("N").Substring(0, 8); var date = new DateTime(2030, 1, 1).AddDays(new Random().Next(14000)); var d = date.ToString("yyyy-MM-dd"); // the ERP query reads the year as two digits
+            var e = "E" + Guid.NewGuid().ToString("N").Substring(0, 8); var date = new DateTime(2030, 1, 1).AddDays(R.Next(14000)); var d = date.ToString("yyyy-MM-dd"); // the ERP query reads the year as two digits
             Hosts.Rows(@"insert into oracle.ps_campus_tbl values ('KOT01', 'Kota Centre', 'A', 'LKOT'); insert into oracle.ps_location_tbl values ('LKOT', 'RJ', 'IND', 'A');
                 insert into oracle.ps_state_tbl values ('RJ', 'IND', 'Rajasthan'); insert into oracle.ps_crse_catalog values (@e, 'Anthe Class 10');
                 insert into oracle.ps_crse_offer values (@e, 'KOT01', 'ANTHE', 'SOM');
@@ -377,7 +378,7 @@ namespace IxriDor.Tests
         [Fact]
         public void ResultsArePushedToTheLeadPlatformAndCounted()
         {
-            var (t, roll) = SeedResults(); var lead = Lead("9" + new Random().Next(100000000, 999999999));
+            var (t, roll) = SeedResults(); var lead = Lead("9" + R.Next(100000000, 999999999));
             Hosts.Post(AR + "PushERDataToScoretool", JsonConvert.SerializeObject(new Dictionary<string, string> { ["ProspectActivityId"] = "er-" + t, ["ProspectId"] = lead, ["mx_Custom_5~mx_CustomObject_24"] = roll + "1" }), "application/json", Hosts.MitevikHeader());
             string Push() => Answer(Hosts.Post("Service1.svc/api/LSQ/PushResultToLS", JsonConvert.SerializeObject(new { TestRecId = t }), "application/json", Hosts.MitevikHeader()));
             Assert.Equal("{\"ResponseCode\":200,\"ResponseMessage\":\"Request Completed\"}", Push());
@@ -401,7 +402,7 @@ namespace IxriDor.Tests
         [Fact]
         public void ScholarshipResultBecomesALeadActivity()
         {
-            var phone = "9" + new Random().Next(100000000, 999999999); var lead = Lead(phone);
+            var phone = "9" + R.Next(100000000, 999999999); var lead = Lead(phone);
             string Call(string mobile, string psid) => JsonConvert.DeserializeObject<string>(Answer(Hosts.Get("Service1.svc/api/LS/UpdateScholarshipResultInLS?MobileNumber=" + mobile + "&PSID=" + psid +
                 "&Type=Scholar&Eligible_Scholarship=Yes&Percentage=90&Centre_Name=Kota&Concession_Information=50&Display_Remarks=Qualified&Stream_Rank=4")));
             foreach (var psid in new[] { "PS" + phone + "a", "PS" + phone + "b" })
@@ -418,7 +419,7 @@ namespace IxriDor.Tests
         [Fact]
         public void ErpOrdersBecomeLeadActivitiesWithTheirSalesOfficer()
         {
-            var order = "ORD" + Guid.NewGuid().ToString("N").Substring(0, 10); var phones = new[] { "8" + new Random().Next(100000000, 999999999), "7" + new Random().Next(100000000, 999999999) };
+            var order = "ORD" + Guid.NewGuid().ToString("N").Substring(0, 10); var phones = new[] { "8" + R.Next(100000000, 999999999), "7" + R.Next(100000000, 999999999) };
             var leads = phones.Select(Lead).ToArray();
             using (var c = new System.Net.WebClient())
             {
@@ -452,7 +453,7 @@ namespace IxriDor.Tests
         [Fact]
         public void RosterOfAnExamDateIsImportedFromTheWebsite()
         {
-            var date = new DateTime(2040, 1, 1).AddDays(new Random().Next(20000)); var roll = "W" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            var date = new DateTime(2040, 1, 1).AddDays(R.Next(20000)); var roll = "W" + Guid.NewGuid().ToString("N").Substring(0, 12);
             var ids = new[] { Attempt(roll + "1", 55, date), Attempt(roll + "2", 56, date) };
             Assert.Equal("success: 2 records", Answer(Hosts.Post(AR + "FetchRollNumberTestIdForExamDate?examDate=" + date.ToString("yyyy-MM-dd"), "", "application/json", Hosts.MitevikHeader())));
             var rows = Hosts.Rows("select rollnumber, usertestid, testid, examdate from arms.tbl_examdatafromwebsite where rollnumber like @r order by rollnumber", ("r", roll + "%"));
