@@ -394,7 +394,7 @@ namespace IxriDor.Tests
             var n = Uid; var token = Hosts.SeedToken();
             Hosts.Rows("insert into ps_aes_sfdc_trm_vw values ('2601', 'trm' || @n); insert into ps_aes_sfdc_acgr_v values ('SOE', 'str' || @n); insert into ps_aes_sfdc_crse_v values ('C' || @n, 'D' || @n, 'crs' || @n);" +
                 "insert into ps_aes_sfdc_bu_vw values ('AESL' || substr(@n, 1, 3), '042KA', 'bu' || @n); insert into sf.erpcourseattributemapping values (5, 'D' || @n);" +
-                "insert into lms.tbl_classstudying values ('XI', 'cls' || @n); insert into oracle.ps_aes_sfdc_cls_tl values ('cls' || @n, '11');" +
+                "insert into lms.tbl_classstudying values ('XI', 'cls' || @n); insert into oracle.ps_aes_sfdc_cls_tl values ('cls' || @n, '11'); insert into dbo.tbl_crsheadtype values (1, 'Regular Classroom');" +
                 "insert into lms.tbl_source (sourcename, isactive) values ('Src' || @n, '1')", ("n", n));
             JObject Deal(string k, string price, bool bypass) => JObject.FromObject(new
             {
