@@ -6,7 +6,6 @@ create schema if not exists oracle;
 -- Mail templates read by [IxriDor].[Sp_GetExamtemplates] (table and function in db/crm/70_anthe_admission.sql): App.config
 -- SFOfflineEmailkey / DLP / RCC name the learning-platform login mails that SendMailForDigitaloffline fills with {PSID},
 -- {Password} (and {Name}).
-create table if not exists ixridor.tbl_mail_template (id int primary key, template text);
 insert into ixridor.tbl_mail_template values
     (31, 'Your Lorrinex Digital login: student id {PSID}, password {Password}'),
     (32, 'Dear {Name}, your Lorrinex Digital login: student id {PSID}, password {Password}'),

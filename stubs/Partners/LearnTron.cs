@@ -73,7 +73,6 @@ public static class LearnTron
             foreach (var f in (o["organizationalMetaDataFields"] as JsonArray ?? new JsonArray()).OfType<JsonObject>()) s.Users[Str(o, "userName")]["udf" + Str(f, "fieldId")] = Str(f, "fieldValue");
             return Results.Json(true);
         });
-        Learner("/learntron/validate_User_By_Email/", o => Find(Str(o, "stringParameter")) is JsonObject u ? Results.Json(u.DeepClone()) : Results.Text(""));
         // Enrols a learner, found by userName or (the SSO form) by the value of its SSO field, in the batches.
         IResult MapBatches(JsonObject u, JsonObject o, string who)
         {
@@ -88,7 +87,8 @@ public static class LearnTron
         }
         Learner("/learntron/map_user_to_batches/", o => MapBatches(Find(Str(o, "userName")), o, Str(o, "userName")));
         Learner("/learntron/map_user_to_batches_SSO/", o => MapBatches(s.Users.Values.FirstOrDefault(u => Str(o, "UDFValue") != "" && (string)u["udf" + Str(o, "ssoUdfId")] == Str(o, "UDFValue")), o, Str(o, "UDFValue")));
-        Learner("/learntron/get_user_by_email/", o => Find(Str(o, "stringParameter")) is JsonObject u ? Results.Json(u.DeepClone()) : Results.Text(""));
+        foreach (var lookup in new[] { "get_user_by_email", "validate_User_By_Email" })
+            Learner("/learntron/" + lookup + "/", o => Find(Str(o, "stringParameter")) is JsonObject u ? Results.Json(u.DeepClone()) : Results.Text(""));
         Learner("/learntron/Get_Authenticated_Url_For_User/", o =>
         {
             if (Find(Str(o, "stringParameter")) is not JsonObject u) return Results.Json(false);
