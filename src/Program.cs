@@ -4,6 +4,8 @@ using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
+using System.ServiceModel.Web;
 using System.Threading;
 
 namespace IxriDor
@@ -64,7 +66,7 @@ namespace IxriDor
                 binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
                 binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
                 var endpoint = host.AddServiceEndpoint(contract, binding, address);
-                endpoint.Behaviors.Add(new WebHttpBehavior());
+                endpoint.Behaviors.Add(new QueryWebHttpBehavior());
             }
             var debug = host.Description.Behaviors.Find<ServiceDebugBehavior>();
             if (debug != null) debug.IncludeExceptionDetailInFaults = true;
@@ -84,6 +86,57 @@ namespace IxriDor
         public override WebContentFormat GetMessageFormatForContentType(string contentType)
         {
             return WebContentFormat.Raw;
+        }
+    }
+
+    /// <summary>
+    /// Mono's UriTemplate unescapes the whole query before it splits it at '&amp;' and '=', so a value's escaped
+    /// '&amp;' or '=' ends the value there (IIS hands the operation the value whole). This binds each {name} of the
+    /// operation's UriTemplate query again, from the query as it was sent.
+    /// </summary>
+    public class QueryWebHttpBehavior : WebHttpBehavior
+    {
+        protected override IDispatchMessageFormatter GetRequestDispatchFormatter(OperationDescription operation, ServiceEndpoint endpoint)
+        {
+            return new QueryFormatter(base.GetRequestDispatchFormatter(operation, endpoint), operation, GetQueryStringConverter(operation));
+        }
+
+        class QueryFormatter : IDispatchMessageFormatter
+        {
+            readonly IDispatchMessageFormatter inner;
+            readonly QueryStringConverter converter;
+            readonly List<Tuple<int, string, Type>> query = new List<Tuple<int, string, Type>>(); // parameter index, query name, type
+
+            public QueryFormatter(IDispatchMessageFormatter inner, OperationDescription operation, QueryStringConverter converter)
+            {
+                this.inner = inner;
+                this.converter = converter;
+                var method = operation.SyncMethod;
+                var template = method.GetCustomAttributes(typeof(WebGetAttribute), false).Cast<WebGetAttribute>().Select(a => a.UriTemplate)
+                    .Concat(method.GetCustomAttributes(typeof(WebInvokeAttribute), false).Cast<WebInvokeAttribute>().Select(a => a.UriTemplate))
+                    .FirstOrDefault() ?? "";
+                var parts = operation.Messages[0].Body.Parts;
+                if (template.IndexOf('?') < 0) return;
+                foreach (var pair in template.Substring(template.IndexOf('?') + 1).Split('&').Select(p => p.Split('=')).Where(p => p.Length == 2))
+                    for (int i = 0; i < parts.Count; i++)
+                        if (string.Equals("{" + parts[i].Name + "}", pair[1], StringComparison.OrdinalIgnoreCase))
+                            query.Add(Tuple.Create(i, pair[0], parts[i].Type));
+            }
+
+            public void DeserializeRequest(Message message, object[] parameters)
+            {
+                inner.DeserializeRequest(message, parameters);
+                var sent = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                foreach (var pair in message.Headers.To.Query.TrimStart('?').Split('&').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2))
+                    if (!sent.ContainsKey(Uri.UnescapeDataString(pair[0]))) sent[Uri.UnescapeDataString(pair[0])] = Uri.UnescapeDataString(pair[1]);
+                foreach (var q in query)
+                    if (sent.TryGetValue(q.Item2, out var value)) parameters[q.Item1] = converter.ConvertStringToValue(value, q.Item3);
+            }
+
+            public Message SerializeReply(MessageVersion messageVersion, object[] parameters, object result)
+            {
+                return inner.SerializeReply(messageVersion, parameters, result);
+            }
         }
     }
 }

@@ -115,11 +115,11 @@ namespace IxriDor.Tests
         [Fact] // 18, 19
         public void PasswordsAreValidatedAndReset()
         {
-            var psid = Student("Secret#12");   // lengths of 3n: Mono's query matching drops a value's "=" padding
-            string B64(string s) => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(s));   // as the website sends it
-            Assert.Equal("True", Get($"ValidatePassword?PSID={psid}@web&Password={B64("Secret#12")}"));
-            Assert.Equal("False", Get($"ValidatePassword?PSID={psid}&Password={B64("secret#12")}"));
-            Assert.Equal(psid, (string)Arr(Get($"ValidatePwdAndGetDetails?PSID={psid}&Password={B64("Secret#12")}")).Single()["EMPLID"]);
+            var psid = Student("Sec#5");   // Base64 "U2VjIzU=": its escaped "=" padding reaches the operation
+            string B64(string s) => Uri.EscapeDataString(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(s)));   // as the website sends it
+            Assert.Equal("True", Get($"ValidatePassword?PSID={psid}@web&Password={B64("Sec#5")}"));
+            Assert.Equal("False", Get($"ValidatePassword?PSID={psid}&Password={B64("sec#5")}"));
+            Assert.Equal(psid, (string)Arr(Get($"ValidatePwdAndGetDetails?PSID={psid}&Password={B64("Sec#5")}")).Single()["EMPLID"]);
             Assert.Equal("False", (string)Arr(Get($"ValidatePwdAndGetDetails?PSID={psid}&Password={B64("nope!!")}")).Single()["VALID"]);
             Assert.Equal("True", Get($"ResetPassword?PSID={psid}&NewPassword=Fresh%232xy"));
             Assert.Equal("Fresh#2xy", Rows("select pwd from sysadm.ps_aes_student where emplid = @p0", psid).Single()["pwd"]);
