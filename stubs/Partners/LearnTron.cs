@@ -3,6 +3,9 @@
 // header Learntron-Api-Token. POST /learntron/{batch|program|subject}/{create|update} with a JSON object keyed
 // by <Kind>Code (BatchCode, ProgramCode, SubjectCode). A batch is created once and updated after; programs and
 // subjects are created or updated. Answers {"status":"Success",..,"record":..} or {"status":"Failed","message":..}.
+// UpdateBatchMitevik's batch calls: batch/update with a list of {batchId, batchName} answers [{batchId, batchName, isFound}]
+// for the batches held (by id); batch/create with {courseName, batchName, subjects:[{subjectName}]} makes a course and one
+// batch per subject, held after, and answers {courseId, course_name, subjects:[{subjectName, batchName, batchId}]}.
 // Learners (LearntronFunction, App.config keys of the same names): leantron_service_url_generateapi issues a token
 // (header Learntron-Access-Key = leantron_api_key) that the other calls carry in learntron-api-token; create_user,
 // get_user_by_email, validate_User_By_Email and Get_Authenticated_Url_For_User ({"stringParameter":..}), map_ssoId_forUsers
@@ -23,9 +26,27 @@ public static class LearnTron
         app.MapPost("/learntron/{kind:regex(^(batch|program|subject)$)}/{action:regex(^(create|update)$)}", (HttpRequest r, string kind, string action) =>
         {
             if (string.IsNullOrEmpty(r.Headers["Learntron-Api-Token"])) return Fail(401, "Learntron-Api-Token missing");
-            JsonObject o;
-            try { o = JsonNode.Parse(Journal.Body(r)) as JsonObject; } catch { o = null; }
+            JsonNode n;
+            try { n = JsonNode.Parse(Journal.Body(r)); } catch { n = null; }
+            // UpdateBatchMitevik's forms: a list of {batchId, batchName} to update, and a course batch with its subjects to create.
+            if (kind == "batch" && action == "update" && n is JsonArray list) lock (s) return Results.Json(new JsonArray(list.OfType<JsonObject>().Select(b =>
+            {
+                var rec = s.Records.Where(x => x.Key.StartsWith("batch:")).Select(x => x.Value).FirstOrDefault(x => (long)x["id"] == (long)b["batchId"]);
+                if (rec != null) rec["batchName"] = b["batchName"]?.DeepClone();
+                return (JsonNode)new JsonObject { ["batchId"] = (long)b["batchId"], ["batchName"] = rec?["batchName"]?.DeepClone(), ["isFound"] = rec != null };
+            }).ToArray()));
+            var o = n as JsonObject;
             if (o == null) return Fail(400, "a JSON object is expected");
+            if (kind == "batch" && action == "create" && o["subjects"] is JsonArray subjects) lock (s)
+            {
+                var course = ++s.Seq;
+                return Results.Json(new JsonObject { ["courseId"] = course, ["course_name"] = o["courseName"]?.DeepClone(), ["subjects"] = new JsonArray(subjects.OfType<JsonObject>().Select(x =>
+                {
+                    var b = new JsonObject { ["id"] = ++s.Seq, ["courseId"] = course, ["batchName"] = o["batchName"]?.DeepClone(), ["subjectName"] = x["subjectName"]?.DeepClone() };
+                    s.Records["batch:" + b["id"]] = b;
+                    return (JsonNode)new JsonObject { ["subjectName"] = x["subjectName"]?.DeepClone(), ["batchName"] = o["batchName"]?.DeepClone(), ["batchId"] = b["id"]!.DeepClone() };
+                }).ToArray()) });
+            }
             var keyName = char.ToUpper(kind[0]) + kind[1..] + "Code";
             var code = o.FirstOrDefault(p => p.Key.Equals(keyName, StringComparison.OrdinalIgnoreCase)).Value?.ToString();
             if (string.IsNullOrEmpty(code)) return Fail(400, keyName + " is required");

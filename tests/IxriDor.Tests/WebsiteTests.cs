@@ -208,11 +208,22 @@ namespace IxriDor.Tests
             var created = JObject.Parse((string)Post("ProductCreation", "{\"erp_sku\":{\"value\":\"" + sku + "\"},\"erp_title\":{\"value\":\"T " + sku + "\"}}")["ResponseMessage"]);
             var pid = (string)created["product_id"][0]["value"];
             var vid = (string)created["variations"][0]["target_id"];
-            var r = (JArray)Post("UpdateBatchMitevik", "{\"product_id\":{\"value\":\"" + pid + "\"},\"display_name\":{\"value\":\"Course " + sku + "\"},\"description\":{\"value\":\"d\"}," +
-                "\"delivery_platform\":{\"value\":\"LT,MN\"},\"mnSku\":{\"value\":\"MN" + sku + "\"},\"class\":{\"value\":\"XI\"},\"stream\":{\"value\":\"MED\"},\"status\":{\"value\":\"1\"}," +
-                "\"course_validity\":{\"start_date\":\"2026-12-01T00:00:00\",\"end_date\":\"2027-06-01T00:00:00\"},\"subjects_list\":{\"id\":[{\"id\":\"11\"},{\"id\":\"12\"}]}," +
-                "\"variations\":[{\"variation_id\":{\"value\":\"" + vid + "\"},\"erp_id\":{\"value\":\"100234\"},\"business_unit\":{\"value\":\"006\"},\"dorvefen_id\":{\"value\":\"TB1\"}}],\"live_course_details\":[]}");
+            var known = (string)JObject.Parse((string)Answer(Hosts.Post("Service1.svc/api/LtRest/BatchCreation", "{\"BatchCode\":\"" + sku + "\"}", "application/json", Hosts.MitevikHeader()).Body)["ResponseMessage"])["record"]["id"];
+            string Batch(string name, string id) => "{\"galbelix_batch_id\":{\"value\":\"G" + name + "\"},\"batch_name\":{\"value\":\"" + name + "\"},\"batch_id\":{\"value\":\"" + id + "\"}}";
+            string Update(string platform, string erpId) => "{\"product_id\":{\"value\":\"" + pid + "\"},\"display_name\":{\"value\":\"Course " + sku + "\"},\"description\":{\"value\":\"d\"}," +
+                "\"delivery_platform\":{\"value\":\"" + platform + "\"},\"mnSku\":{\"value\":\"MN" + sku + "\"},\"class\":{\"value\":\"XI\"},\"stream\":{\"value\":\"MED\"},\"status\":{\"value\":\"1\"}," +
+                "\"course_validity\":{\"start_date\":\"2026-12-01T00:00:00\",\"end_date\":\"2027-06-01T00:00:00\"},\"subjects_list\":{\"id\":[{\"id\":\"11\",\"target_id\":\"Physics\"},{\"id\":\"12\",\"target_id\":\"Botany\"}]}," +
+                "\"variations\":[{\"variation_id\":{\"value\":\"" + vid + "\"},\"erp_id\":{\"value\":\"" + erpId + "\"},\"business_unit\":{\"value\":\"006\"},\"dorvefen_id\":{\"value\":\"TB1\"}}]," +
+                "\"live_course_details\":[{\"same_batch_id\":\"S" + sku + "\",\"batch_details\":[" + Batch("Morning", known) + "," + Batch("Evening " + sku, "") + "]}]}";
+            var r = (JArray)Post("UpdateBatchMitevik", Update("LT,MN", "100234"));
             Assert.Equal(("MN" + sku, vid), ((string)r[0]["mnSku"], (string)r[0]["WebSKU"]));
+            var made = JObject.Parse((string)Received("learntron", "Evening " + sku).Single()["body"]);
+            Assert.Equal(new[] { "Physics", "Botany" }, made["subjects"].Select(x => (string)x["subjectName"]));
+            var ids = r[0]["BatchIds"].Select(b => (string)b["LearntronBatchId"]).ToArray();
+            Assert.Equal((known, null), (ids[0], (string)r[0]["Response"]));
+            Assert.Equal(2, ids[1].Split(',').Distinct().Count());
+            Assert.Equal("WizIQ Success", (string)Post("UpdateBatchMitevik", Update("LT", "100901"))[0]["Response"]);
+            Assert.Single(Received("learntron", "Evening " + sku));
             Assert.Single(Received("soais", "UpdateCourseDescSOAIS/100234/Course " + sku));
             var mn = JObject.Parse((string)Received("mn", "MN" + sku).Single()["body"]);
             Assert.Equal((sku, pid, "11,12"), ((string)mn["webSku"], (string)mn["websiteProductId"], (string)mn["subjectIds"]));
@@ -326,7 +337,7 @@ namespace IxriDor.Tests
             Assert.StartsWith(Partners + "wiziq/course/C" + m + "/?", Post("LoginToLearingPortal", Login("wiziq", "C" + m), token).ToString());
             Assert.Equal(2, Received("wiziq", m).Length);
             Assert.Equal("Failed: moodle Not Found", Post("LoginToLearingPortal", Login("moodle", "B1"), token).ToString());
-            Assert.Equal(401, (int)Post("LoginToLearingPortal", Login("wiziq", "B1"))["ResponseCode"]);
+            Assert.Equal(401, (int)Post("LoginToLearingPortal", Login("wiziq", "B1"), "wrong")["ResponseCode"]);
         }
             [Fact]
         public void SsoUsernamesWaitingForDorveFenArePushedAndLogged()
