@@ -10,6 +10,7 @@ create table if not exists ixridor.tbl_admission (sdid varchar(20) primary key, 
     mobile varchar(20), email varchar(200), courseid varchar(20), term varchar(10), center varchar(20), classstudying varchar(50), voucherid varchar(100),
     requesttype varchar(10), psid varchar(20), salesbranch varchar(50), batchdate varchar(20), batchstarttime varchar(20), batchendtime varchar(20),
     fatheremail varchar(200), addressdata jsonb, created_on timestamp not null default localtimestamp);
+alter table ixridor.tbl_admission add column if not exists source int;  -- the LMS source id (@Source)
 
 -- [IxriDor].[InsertLMSRecordAdmission_PRIRIRO]: the student's USID (given, or the LMS student of that mobile, or new) and the product's
 -- SDID (given, or the one of the same product voucher and course, or new); @AddressData rows [Address1, Address2, Address_Type, City, State, Country, Pincode]; outputs like InsertLMSRecordAPI.
@@ -38,7 +39,7 @@ begin
         and a.courseid = erpcourseid limit 1), nextval('ixridor.seq_admission_sdid')::text);
     campusid := left(center, 3);
     insert into ixridor.tbl_admission as a values (sdid, usid, firstname, lastname, mobile, email, erpcourseid, term, center, classstudying,
-        voucherid, requesttype, psid, salesbranch, batchdate, batchstarttime, batchendtime, fatheremail, addressdata::jsonb)
+        voucherid, requesttype, psid, salesbranch, batchdate, batchstarttime, batchendtime, fatheremail, addressdata::jsonb, localtimestamp, source::int)
     on conflict on constraint tbl_admission_pkey do update set requesttype = excluded.requesttype, psid = coalesce(nullif(excluded.psid, ''), a.psid), voucherid = excluded.voucherid;
     return_message := 'Record saved successfully';
 end $$;
@@ -72,8 +73,8 @@ end $$;
 -- admitted product (table in db/crm).
 create schema if not exists sf;
 drop function if exists sf.usp_insert_tbl_student_id_mapping_master;
-create function sf.usp_insert_tbl_student_id_mapping_master(usid text, sdid text, psid text default null, leadid text default null,
-    accountid text default null, opportunity text default null, createdon text default null, updatedon text default null)
+create function sf.usp_insert_tbl_student_id_mapping_master(usid text, sdid text, psid text default null, sfleadid text default null,
+    sfaccountid text default null, sfopportunityid text default null, createddate text default null, modifieddate text default null)
 returns void language plpgsql as $$
 begin
     insert into sf.tbl_student_id_mapping_master (usid, sdid, psid, sfleadid, sfaccountid, sfopportunityid) values ($1, $2, $3, $4, $5, $6);

@@ -3,7 +3,9 @@
 // ANTHERegistration. Each item of the body (an object, an array or {"records":[...]}) is kept as a CRM record
 // of the service's object type (Crm's record store): an item with the Id of a kept record updates it, any
 // other item creates one. The answer is one {id, success, errors, sfdc_<type>_id of a new record, the item's own
-// us_id / sfdc_sdid when it has them} per item (an array for an array body).
+// us_id / sfdc_sdid when it has them} per item (an array for an array body). A Lead whose AESL_LMS_USID__c is the USID of a
+// kept Account (a student the CRM already has) is answered success false with that account as sfdc_account_id, so the
+// caller opens the enquiry's opportunity under it.
 using System.Text.Json.Nodes;
 
 public static class CrmApex
@@ -44,6 +46,9 @@ public static class CrmApex
                     else if (id != null) answers.Add(Answer(null, "NOT_FOUND", "No record with Id " + id));
                     else { var a2 = Answer(Crm.Insert(s, type, o), null, null); a2["sfdc_" + type.ToLowerInvariant() + "_id"] = a2["id"].ToString();
                         foreach (var k in new[] { "us_id", "sfdc_sdid" }) if (o[k] != null) a2[k] = o[k].DeepClone();
+                        var usid = type == "Lead" ? o["AESL_LMS_USID__c"]?.ToString() : null;
+                        var account = usid == null ? null : s.Records.FirstOrDefault(x => x.Value.Type == "Account" && x.Value.Fields["USID"]?.ToString() == usid).Key;
+                        if (account != null) { a2["success"] = false; a2["sfdc_account_id"] = account; }
                         answers.Add(a2); }
                 }
             }

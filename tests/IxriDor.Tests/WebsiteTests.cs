@@ -272,7 +272,7 @@ namespace IxriDor.Tests
             Hosts.Rows("insert into sysadm.ps_aes_sfdc_crse_v values (@t, 'DEL01', @c, 'MED', 'XI-MED', 'SOM') returning crse_id", ("t", term), ("c", "C" + m));
             Hosts.Rows("insert into dbo.tbl_streamcrsmasterid values (77, 'MED', @t, 'Medical', 'XI-MED') on conflict do nothing returning 1", ("t", term));
             string Lead(string first, string mob, bool callback) => "{\"FirstName\":\"" + first + "\",\"LastName\":\"R\",\"Mobile\":\"" + mob + "\",\"Email\":\"m@x.in\",\"City\":\"Delhi\"," +
-                "\"State\":\"DL\",\"Source\":\"1\",\"CourseId\":\"C" + m + "\",\"CenterCode\":\"DEL\",\"strClass\":\"XI\",\"UtmSource\":\"google\",\"UtmCampaign\":\"" + m + "\"," +
+                "\"State\":\"DL\",\"Source\":\"1\",\"InquiryStatus\":\"Open\",\"WebMessage\":\"call " + first + "\",\"CourseId\":\"C" + m + "\",\"CenterCode\":\"DEL\",\"strClass\":\"XI\",\"UtmSource\":\"google\",\"UtmCampaign\":\"" + m + "\"," +
                 "\"ResponseInCallBackURL\":" + (callback ? "true" : "false") + ",\"Voucherid\":\"VL" + m + "\"}";
             Assert.Equal(202, (int)Post("SaveStudentWebsiteUTM", Lead("Meena", mobile, true))["ResponseCode"]);
             Assert.Equal(202, (int)Post("SaveStudentWebsiteUTM", Lead("Ravi", "97" + mobile.Substring(2), false))["ResponseCode"]);
@@ -281,6 +281,22 @@ namespace IxriDor.Tests
             Assert.Equal(2, Eventually(() => Hosts.Rows("select 1 from lms.tbl_utms where utmcampaign = @m", ("m", m)), x => x.Count == 2).Count);
             var callback = Eventually(() => Received("leadcallback", "VL" + m), a => a.Length > 0).Single();
             Assert.Contains("luid=" + students[0]["usid"] + "&suid=" + students[0]["sdid"], (string)callback["query"]);
+            // The CRM step: each lead reaches the CRM; a student the CRM already has (an account with USID, SDID, mobile) gets the
+            // enquiry's opportunity under that account; the website message goes to api/SF as the lead's remark.
+            string known = "91" + mobile.Substring(2), sdid = (600000000 + Math.Abs(m.GetHashCode() % 100000000)).ToString();
+            var account = (string)JObject.Parse(JToken.Parse(Hosts.Post("Service1.svc/api/SF/InsertAccount", "{\"USID\":\"U" + m + "\",\"SDID\":\"" + sdid +
+                "\",\"Mobile\":\"" + known + "\"}", "application/json").Body).ToString())["id"];
+            Assert.Equal(202, (int)Post("SaveStudentWebsiteUTM", Lead("Asha", known, false))["ResponseCode"]);
+            var remark = Eventually(() => Hosts.Rows("select requeststring from sf.tbl_saleforce_remarks_log where sdid = @s", ("s", sdid)), x => x.Count > 0).Single();
+            Assert.Contains("\"Remark\":\"call Asha\"", (string)remark["requeststring"]);
+            var leads = Eventually(() => Received("crm", "\"AESL_UTM_Campaign__c\":\"" + m + "\""), a => a.Length == 3);
+            Assert.Equal(students.Select(x => (string)x["sdid"]).Concat(new[] { sdid }).OrderBy(x => x),
+                leads.Select(e => (string)JObject.Parse((string)e["body"])["records"][0]["AESL_SDID__c"]).OrderBy(x => x));
+            Assert.Single(Received("crm", account), e => (string)e["path"] == "/crm/services/data/v39.0/composite/tree/Opportunity/");
+            Assert.StartsWith("006", (string)Hosts.Rows("select sfopportunityid from sf.tbl_student_id_mapping_master where sdid = @s and sfaccountid = @a",
+                ("s", sdid), ("a", account)).Single()["sfopportunityid"]);
+            Assert.Equal(System.Configuration.ConfigurationManager.AppSettings["ErpCourse"],
+                Hosts.Rows("select courseid from sf.tbl_student_erp_mapping where sdid = @s", ("s", long.Parse((string)students[0]["sdid"]))).Single()["courseid"]);
             Assert.Equal(401, (int)Post("SaveStudentWebsiteUTM", Lead("X", mobile, false), "wrong")["ResponseCode"]);
         }
         static string Order(string m, string type, string mobile, string psid = "") => "{\"USID\":\"\",\"PSID\":\"" + psid + "\",\"FirstName\":\"Kavya\",\"LastName\":\"S\",\"Mobile\":\"" + mobile + "\",\"Email\":\"k" + m + "@x.in\"," +
@@ -303,6 +319,9 @@ namespace IxriDor.Tests
             Assert.Equal(sdids, tx.Select(x => (string)x["sdid"]).OrderBy(x => x));
             Assert.All(tx, x => Assert.Equal("Pending", x["transstatus"]));
             Assert.Equal(sdids, Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"PL" + m + "\"}")["ProductDetails"].Select(p => (string)p["SDID"]).OrderBy(x => x));
+            // The LMS source of each product: the iTutor website's for centre 007, the live classes' for the other.
+            Assert.Equal(new[] { "LMS_Source_ItutWeb", "LMS_Source_LorrinexLive" }.Select(k => System.Configuration.ConfigurationManager.AppSettings[k]),
+                Hosts.Rows("select source from ixridor.tbl_admission where mobile = @p order by center", ("p", mobile)).Select(x => x["source"].ToString()));
             Assert.Equal("405", (string)Post("PreOrder", "{not json")["StatusCode"]);
             Assert.Equal(401, (int)Post("PreOrder", Order(m, "Pre", mobile), "wrong")["ResponseCode"]);
         }

@@ -296,7 +296,7 @@ namespace IxriDor.BussinessObject.Pririro
                 if (request != null && CheckUpdate == false)
                 {
                     request.Method = "POST";
-                    request.ContentType = "Json";
+                    request.ContentType = "application/json";
                     byte[] bytes = System.Text.Encoding.UTF8.GetBytes(json);
                     request.ContentLength = bytes.Length;
                     Stream os = request.GetRequestStream();
@@ -437,7 +437,7 @@ namespace IxriDor.BussinessObject.Pririro
                 if (request != null)
                 {
                     request.Method = "POST";
-                    request.ContentType = "Json";
+                    request.ContentType = "application/json";
                     // The body is encoded as ASCII, so any non-ASCII character in the remark is
                     // sent as '?'.
                     var data2 = Encoding.ASCII.GetBytes(json);
@@ -540,7 +540,7 @@ namespace IxriDor.BussinessObject.Pririro
                 if (request != null)
                 {
                     request.Method = "POST";
-                    request.ContentType = "Json";
+                    request.ContentType = "application/json";
                     // ASCII encoding here too, so non-ASCII text such as school names is sent as
                     // '?'.
                     var data = Encoding.ASCII.GetBytes(json);
