@@ -26,6 +26,9 @@ var j = new Journal();
 app.Use(async (ctx, next) =>
 {
     if (!ctx.Request.Path.StartsWithSegments("/_received")) await j.Record(ctx.Request);
+    // A 204 answer goes out a little later than at once: on loopback, Mono's HttpWebRequest (the program's client) now
+    // and then fails a request whose bodiless answer is read before it has marked the request body as written.
+    ctx.Response.OnStarting(() => ctx.Response.StatusCode == 204 ? Task.Delay(50) : Task.CompletedTask);
     await next();
 });
 app.MapGet("/_received", (string partner = null) => Results.Json(j.Entries(partner)));

@@ -19,7 +19,7 @@ namespace IxriDor.Tests
         static string Sf(string op, string json)
         {
             var (status, body) = Hosts.Post("Service1.svc/api/SF/" + op, json, "application/json");
-            Assert.Equal(200, status);
+            Assert.True(status == 200, op + " answered " + status + ": " + body);
             return JToken.Parse(body).ToString();
         }
 
@@ -55,14 +55,15 @@ namespace IxriDor.Tests
             int seen = Received().Count;
             var name = "Lead" + Uid;
             var ids = JArray.Parse(Sf("InsertLead", $"[{{\"LastName\":\"{name}\",\"Company\":\"A\"}}]"));
-            var calls = Received().Skip(seen).Select(e => (string)e["path"]).ToList();
-            Assert.Equal(new[] { "/crm/services/apexrest/Lead/", "/crm/services/oauth2/token", "/crm/services/apexrest/Lead/" }, calls);
+            // This lead's calls and the logins among them (a job of an earlier test may log in too, having read the stale token).
+            var calls = Received().Skip(seen).Select(e => ((string)e["body"]).Contains(name) ? (string)e["path"] : (string)e["path"] == "/crm/services/oauth2/token" ? "login" : null).Where(c => c != null);
+            Assert.Matches("^/crm/services/apexrest/Lead/,(login,)+/crm/services/apexrest/Lead/(,login)*$", string.Join(",", calls));
             Assert.Equal(name, (string)Record("Lead", (string)ids[0]["id"])["LastName"]);
-            var tokens = Hosts.Rows("select count(*) as n from sf.tbl_authentication").Single()["n"];
+            var stored = StoredToken();
             seen = Received().Count;
-            Assert.True((bool)JObject.Parse(Sf("InsertAccount", "{\"Name\":\"Acc" + Uid + "\"}"))["success"]);
-            Assert.DoesNotContain(Received().Skip(seen), e => ((string)e["path"]).Contains("oauth2"));
-            Assert.Equal(tokens, Hosts.Rows("select count(*) as n from sf.tbl_authentication").Single()["n"]);
+            var account = "Acc" + Uid;
+            Assert.True((bool)JObject.Parse(Sf("InsertAccount", "{\"Name\":\"" + account + "\"}"))["success"]);
+            Assert.Equal("Bearer " + stored, (string)Received().Skip(seen).Single(e => ((string)e["body"]).Contains(account))["headers"]["Authorization"]);
         }
 
         [Fact]
@@ -351,7 +352,9 @@ namespace IxriDor.Tests
                     lms = Hosts.Rows("select usid, appid from lms.tbl_student_psid where psid = @p", ("p", (string)r["PSID"]));
                 var usid = (string)Assert.Single(lms)["usid"];
                 Assert.Equal(11, usid.Length);
-                Assert.Contains(Received(), e => ((string)e["path"]).EndsWith("UpdateStudentDetails/") && ((string)e["body"]).Contains($"\"usid\":\"{usid}\"") && ((string)e["body"]).Contains((string)r["SFID"]));
+                bool Sent(JToken e) => ((string)e["path"]).EndsWith("UpdateStudentDetails/") && ((string)e["body"]).Contains($"\"usid\":\"{usid}\"") && ((string)e["body"]).Contains((string)r["SFID"]);
+                for (int i = 0; i < 60 && !Received().Any(Sent); i++) System.Threading.Thread.Sleep(500); // the USID reaches the CRM after the LMS row
+                Assert.Contains(Received(), Sent);
             }
             Assert.Contains("401", Sf("SaveStudentByPassLMS", "{\"AccessToken\":\"wrong\",\"Data\":[]}"));
         }
