@@ -116,8 +116,9 @@ namespace IxriDor
                     .Concat(method.GetCustomAttributes(typeof(WebInvokeAttribute), false).Cast<WebInvokeAttribute>().Select(a => a.UriTemplate))
                     .FirstOrDefault() ?? "";
                 var parts = operation.Messages[0].Body.Parts;
-                if (template.IndexOf('?') < 0) return;
-                foreach (var pair in template.Substring(template.IndexOf('?') + 1).Split('&').Select(p => p.Split('=')).Where(p => p.Length == 2))
+                int q = template.IndexOf('?');
+                if (q < 0) return;
+                foreach (var pair in template.Substring(q + 1).Split('&').Select(p => p.Split('=')).Where(p => p.Length == 2))
                     for (int i = 0; i < parts.Count; i++)
                         if (string.Equals("{" + parts[i].Name + "}", pair[1], StringComparison.OrdinalIgnoreCase))
                             query.Add(Tuple.Create(i, pair[0], parts[i].Type));
@@ -128,7 +129,10 @@ namespace IxriDor
                 inner.DeserializeRequest(message, parameters);
                 var sent = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 foreach (var pair in message.Headers.To.Query.TrimStart('?').Split('&').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2))
-                    if (!sent.ContainsKey(Uri.UnescapeDataString(pair[0]))) sent[Uri.UnescapeDataString(pair[0])] = Uri.UnescapeDataString(pair[1]);
+                {
+                    var name = Uri.UnescapeDataString(pair[0]);
+                    if (!sent.ContainsKey(name)) sent[name] = Uri.UnescapeDataString(pair[1]);
+                }
                 foreach (var q in query)
                     if (sent.TryGetValue(q.Item2, out var value)) parameters[q.Item1] = converter.ConvertStringToValue(value, q.Item3);
             }
