@@ -135,17 +135,19 @@ namespace IxriDor.App_Code
                 DataTable dt = new DataTable();
                 da.Fill(dt);
 
-                // Returns the first cell as a string; an empty result makes this throw, which is
-                // swallowed, so the method returns null.
-                Retval = dt.Rows[0][0].ToString();
+                // Returns the first cell as a string; an empty result returns null.
+                Retval = dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : null;
             }
             catch (Exception ex)
             {
             }
             finally
             {
-                // Throws NullReferenceException from finally if the connection was never created.
-                oraclecon.Close();
+                // The connection is closed only if it was created.
+                if (oraclecon != null)
+                {
+                    oraclecon.Close();
+                }
                 oraclecommand.Dispose();
             }
 
@@ -175,7 +177,10 @@ namespace IxriDor.App_Code
             }
             finally
             {
-                oraclecon.Close();
+                if (oraclecon != null)
+                {
+                    oraclecon.Close();
+                }
                 oraclecommand.Dispose();
             }
             return outputqry;
@@ -239,7 +244,10 @@ namespace IxriDor.App_Code
             {
                 // Closing in finally returns the connection to the pool even when the command
                 // fails.
-                sqlCon.Close();
+                if (sqlCon != null)
+                {
+                    sqlCon.Close();
+                }
                 sqlCommand.Dispose();
             }
             return obj;
