@@ -105,7 +105,7 @@ namespace IxriDor.BussinessObject.Daffodil
                 request.Method = "POST";
                 request.ContentType = "application/json";
                 request.Headers.Add("API_KEY", _APIKEY);
-                byte[] byteArray = Encoding.ASCII.GetBytes(jsonAntheDataPost);
+                byte[] byteArray = Encoding.UTF8.GetBytes(jsonAntheDataPost);
                 // ContentLength comes from the encoded bytes so that it matches the written body.
                 request.ContentLength = byteArray.Length;
                 Stream postStream = request.GetRequestStream();
