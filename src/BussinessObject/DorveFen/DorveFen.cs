@@ -497,8 +497,8 @@ namespace IxriDor.BussinessObject.DorveFen {
                     }
                 }
                 catch (Exception ex) { }
-                Thread ss = new Thread(() => SaveStudentSalesForce(StrmCsrsMasterId.ToString(), USID, FirstName, LastName, Email, "", "IND", "", Mobile, "M", "", "", "", "", State, City, "", "", strClass, InquiryStatus.ToString(), SDID.ToString(), StrmCsrsMasterId.ToString(), CentreID.ToString(), ErpCourse.ToString(), TermId.ToString(), "", "", null, CenterCode, "1", "", "", UtmSource, "", "", "", UtmId, UtmCampaign, UtmMedium, Gclid,
-               UtmOther1, UtmOther2, UtmOther3, "Failed", "", "", LeadPriority, LeadType, Campaign, "", Source, WebMessage, SaleBranch, Batchdate, BatchStartTime, BatchEndDate, UID, GPS, state, city, pincode, otp_verified));
+                Thread ss = new Thread(() => { try { SaveStudentSalesForce(StrmCsrsMasterId.ToString(), USID, FirstName, LastName, Email, "", "IND", "", Mobile, "M", "", "", "", "", State, City, "", "", strClass, InquiryStatus.ToString(), SDID.ToString(), StrmCsrsMasterId.ToString(), CentreID.ToString(), ErpCourse.ToString(), TermId.ToString(), "", "", null, CenterCode, "1", "", "", UtmSource, "", "", "", UtmId, UtmCampaign, UtmMedium, Gclid,
+               UtmOther1, UtmOther2, UtmOther3, "Failed", "", "", LeadPriority, LeadType, Campaign, "", Source, WebMessage, SaleBranch, Batchdate, BatchStartTime, BatchEndDate, UID, GPS, state, city, pincode, otp_verified); } catch (Exception) { } });
                 ss.Start();
                 return USID + "@" + SDID;
             }
