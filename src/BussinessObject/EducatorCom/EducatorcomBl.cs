@@ -99,17 +99,16 @@ namespace IxriDor.BussinessObject.EducatorCom
 
         public Stream StringToStream(string data)
         {
-            // ASCII encoding turns every non-ASCII character into '?', so names or messages
-            // outside that range do not survive the round trip; the stream starts at position 0
-            // and is ready to read.
-            byte[] byteArray = System.Text.Encoding.ASCII.GetBytes(data);
+            // UTF-8 encoding keeps non-ASCII characters such as accented names intact; the
+            // stream starts at position 0 and is ready to read.
+            byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(data);
             Stream stream = new MemoryStream(byteArray);
             return stream;
         }
 
         /// <summary>
         /// Same flow as GetExam: check the token, call the scoring service, and return its body, a
-        /// status text or exception text as an ASCII stream.
+        /// status text or exception text as a UTF-8 stream.
         /// </summary>
         public Stream GetExamResult(string Rollno, string TestRecid, string AccessToken)
         {
