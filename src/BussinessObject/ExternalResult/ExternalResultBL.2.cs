@@ -119,10 +119,9 @@ namespace IxriDor.BussinessObject.ExternalResult
                         {
                             // A result with no roll number gets "T" plus the first 11 characters
                             // of UserName. Example: UserName "12345678901xy" gives PSID
-                            // "12345678901" and RollNo "T12345678901". A UserName shorter than 11
-                            // characters makes Substring throw. The inner catch then ends the
-                            // loop, so later records are not added.
-                            RollNoValue = "T" + records[i].UserName.Substring(0, 11).ToString();
+                            // "12345678901" and RollNo "T12345678901". A shorter UserName is taken
+                            // whole.
+                            RollNoValue = "T" + records[i].UserName.Substring(0, Math.Min(11, records[i].UserName.Length)).ToString();
                         }
                         else
                         {
@@ -136,7 +135,7 @@ namespace IxriDor.BussinessObject.ExternalResult
                        records[i].TID,
                        records[i].Title,
                        records[i].Groups,
-                       records[i].UserName.Substring(0, 11).ToString(),
+                       records[i].UserName.Substring(0, Math.Min(11, records[i].UserName.Length)).ToString(),
                        records[i].UserName,
                        RollNoValue,
                        records[i].Email,
@@ -372,9 +371,8 @@ namespace IxriDor.BussinessObject.ExternalResult
             {
                 var SyncRequest = WebRequest.Create(URL.ToString()) as HttpWebRequest;
 
-                // The body is encoded as ASCII, so any character outside ASCII is sent as "?".
-                // ContentLength below must equal this byte count.
-                byte[] send = Encoding.ASCII.GetBytes(json_data);
+                // The body is encoded as UTF-8. ContentLength below must equal this byte count.
+                byte[] send = Encoding.UTF8.GetBytes(json_data);
 
                 if (SyncRequest != null)
                 {
