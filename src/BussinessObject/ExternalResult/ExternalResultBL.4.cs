@@ -312,9 +312,9 @@ namespace IxriDor.BussinessObject.ExternalResult
             try
             {
                 HttpWebRequest httpWebRequest = WebRequest.Create(URL.ToString()) as HttpWebRequest;
-                // ASCII encoding turns any character above 127 into '?', so non-ASCII data is
-                // altered in transit.
-                byte[] array = System.Text.Encoding.ASCII.GetBytes(json_data);
+                // UTF-8 encoding keeps non-ASCII characters intact, and ASCII text is encoded
+                // to the same bytes as before.
+                byte[] array = System.Text.Encoding.UTF8.GetBytes(json_data);
                 if (httpWebRequest != null)
                 {
                     httpWebRequest.Method = "POST";
@@ -411,8 +411,8 @@ namespace IxriDor.BussinessObject.ExternalResult
                             ExternalPerformanceDataModel.data = dataString;
                             ExternalPerformanceDataModel.key = keyColValue;
                             mrpList.Add(ExternalPerformanceDataModel);
-                            // Reset only on success. If a row throws partway through, the partial
-                            // key is what the catch logs, and the next row starts from it.
+                            // Reset on success here. If a row throws partway through, the partial
+                            // key is what the catch logs, and the catch then resets it.
                             keyColValue = string.Empty;
                         }
                         
@@ -423,6 +423,7 @@ namespace IxriDor.BussinessObject.ExternalResult
                         // A failing row is logged and skipped. The remaining students are still
                         // processed.
                         externalResultDr.InsertExternalRedisSyncAPILogs("GeneratePerformaceDataForRedis_InternalLoop",keyColValue, ex.Message+";"+ex.StackTrace, "");
+                        keyColValue = string.Empty;
                     }
                     
                 }
@@ -499,6 +500,7 @@ namespace IxriDor.BussinessObject.ExternalResult
                     catch (Exception ex)
                     {
                         externalResultDr.InsertExternalRedisSyncAPILogs("GenerateScoreDataForRedis_InternalLoop", keyColValue, ex.Message + ";" + ex.StackTrace, "");
+                        keyColValue = string.Empty;
                     }
                 }
             }
@@ -561,6 +563,7 @@ namespace IxriDor.BussinessObject.ExternalResult
                     catch (Exception ex)
                     {
                         externalResultDr.InsertExternalRedisSyncAPILogs("GenerateDifficultyDataForRedis_InternalLoop", keyColValue, ex.Message + ";" + ex.StackTrace, "");
+                        keyColValue = string.Empty;
                     }
                 }
             }
