@@ -318,7 +318,7 @@ namespace IxriDor.BussinessObject.ExternalResult
                     {
                         HttpWebRequest webRequest = WebRequest.Create(resultWebAPIURL) as HttpWebRequest;
 
-                        var data = Encoding.ASCII.GetBytes(reqData);
+                        var data = Encoding.UTF8.GetBytes(reqData);
 
                         if (webRequest != null)
                         {
@@ -472,9 +472,10 @@ namespace IxriDor.BussinessObject.ExternalResult
                                         keyValData.Add(allData.PerformanceData[(i * redisBatchSize) + j].key, allData.PerformanceData[(i * redisBatchSize) + j].data);
                                     }
 
+                                    Dictionary<string, string> batchKeyValData = keyValData;
                                     Thread threadSuba = new Thread(delegate ()
                                     {
-                                        WorkerThreadSubmitNewPerformanceData(host, redisService, prefix, keyVal, testRecId, allData, keyValData);
+                                        WorkerThreadSubmitNewPerformanceData(host, redisService, prefix, keyVal, testRecId, allData, batchKeyValData);
                                     });
                                     threadSuba.Start();
                                     Thread.Sleep(100);
@@ -696,9 +697,10 @@ namespace IxriDor.BussinessObject.ExternalResult
                                 {
                                     newBatch.Add(reqData.json_data[(i * redisBatchSize) + j]);
                                 }
+                                List<StudentResultModel> batchResultData = newBatch;
                                 Thread threadSuba = new Thread(delegate ()
                                 {
-                                    WorkerThreadSubmitNewResultData(reqData, host, redisService, prefix, keyVal, testRecId, newBatch);
+                                    WorkerThreadSubmitNewResultData(reqData, host, redisService, prefix, keyVal, testRecId, batchResultData);
                                 });
                                 threadSuba.Start();
                                 Thread.Sleep(100);
