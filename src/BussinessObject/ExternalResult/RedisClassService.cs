@@ -168,7 +168,7 @@ namespace IxriDor.BussinessObject.ExternalResult
                                 PSID = data.PSID,
                                 PreparationLevelText = data.PreparationLevelText,
                                 TemplateDataHtml = data.TemplateDataHtml,
-                                ClassroomService = data.TemplateDataHtml,
+                                ClassroomService = data.ClassroomService,
                                 Technology_Examination_Fee = data.Technology_Examination_Fee,
                                 Eligible_CashAward_TwoTheeFourYear_ClassRoomCourse = data.Eligible_CashAward_TwoTheeFourYear_ClassRoomCourse,
                                 Eligible_CashAward_OneYear_LongTerm_DigitalCourse = data.Eligible_CashAward_OneYear_LongTerm_DigitalCourse,
