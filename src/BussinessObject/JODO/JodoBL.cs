@@ -111,8 +111,8 @@ namespace IxriDor.BussinessObject.JODO
             {
                 HttpWebRequest webReq = WebRequest.Create(apiUri) as HttpWebRequest;
 
-                // The body is encoded as ASCII, so any non-ASCII character is sent as '?'.
-                byte[] sentData = Encoding.ASCII.GetBytes(jsonData);
+                // The body is encoded as UTF-8.
+                byte[] sentData = Encoding.UTF8.GetBytes(jsonData);
                 if (webReq != null)
                 {
                     webReq.Method = apiMethodType;
@@ -170,7 +170,7 @@ namespace IxriDor.BussinessObject.JODO
             // Inserts data_for and data_source as the first children of CRoot and adds a
             // declaration before it, with both values escaped for XML. This relies on the writer
             // emitting exactly "<CRoot>", which holds because the root has no attributes.
-            jsonData = jsonData.Replace("<CRoot>", "<?xml version=1.0 encoding=UTF-8?><CRoot><data_for>" + System.Security.SecurityElement.Escape(data_for) + "</data_for><data_source>" + System.Security.SecurityElement.Escape(data_source) + "</data_source>");
+            jsonData = jsonData.Replace("<CRoot>", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><CRoot><data_for>" + System.Security.SecurityElement.Escape(data_for) + "</data_for><data_source>" + System.Security.SecurityElement.Escape(data_source) + "</data_source>");
 
             return jsonData;
         }
@@ -184,7 +184,7 @@ namespace IxriDor.BussinessObject.JODO
             XmlTextWriter xw = new XmlTextWriter(sw);
             doc.WriteTo(xw);
             jsonData = sw.ToString();
-            jsonData = jsonData.Replace("<CRoot>", "<?xml version=1.0?><CRoot><data_for>" + System.Security.SecurityElement.Escape(data_for) + "</data_for><data_source>" + System.Security.SecurityElement.Escape(data_source) + "</data_source>");
+            jsonData = jsonData.Replace("<CRoot>", "<?xml version=\"1.0\"?><CRoot><data_for>" + System.Security.SecurityElement.Escape(data_for) + "</data_for><data_source>" + System.Security.SecurityElement.Escape(data_source) + "</data_source>");
 
             return jsonData;
         }
