@@ -72,7 +72,7 @@ namespace IxriDor.BussinessObject.LeadSquared
                 // WebException. The body is not logged. Only the exception and the key-stripped
                 // URL are saved.
                 using (var resp = we.Response)
-                using (var streamReader = new System.IO.StreamReader(resp.GetResponseStream()))
+                using (var streamReader = new System.IO.StreamReader(resp != null ? resp.GetResponseStream() : new MemoryStream()))
                 {
                     var result = streamReader.ReadToEnd();
                     _dr.SaveExLog(mobilenumber, "GetLeadIdFromMobile", we.ToString(), StripKeys(APIURL));
@@ -106,7 +106,7 @@ namespace IxriDor.BussinessObject.LeadSquared
                 string SecretKey = System.Configuration.ConfigurationManager.AppSettings["LSAPISecretKey"].ToString();
                 string AsyncAPIKey = System.Configuration.ConfigurationManager.AppSettings["LSAsyncAPIKey"].ToString();
                 string PostActivityLeadURL = System.Configuration.ConfigurationManager.AppSettings["LSAPIPostActivityLeadURL"].ToString();
-                Byte[] requestBytes = System.Text.Encoding.ASCII.GetBytes(requestJson);
+                Byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(requestJson);
                 // The configured URL must already end in "?" or "&", because the keys are appended
                 // directly. This variable holds the full request URL despite its name, and the
                 // generic catch logs it through StripKeys.
@@ -136,12 +136,12 @@ namespace IxriDor.BussinessObject.LeadSquared
             catch (WebException we)
             {
                 using (var resp = we.Response)
-                using (var streamReader = new System.IO.StreamReader(resp.GetResponseStream()))
+                using (var streamReader = new System.IO.StreamReader(resp != null ? resp.GetResponseStream() : new MemoryStream()))
                 {
                     var result = streamReader.ReadToEnd();
                     // The server's error body becomes the return value, so callers get error text
                     // rather than "failed". The response body is logged in place of the URL.
-                    statusResponse = result;
+                    if (resp != null) statusResponse = result;
                     _dr.SaveExLog(requestJson, "CallLSActivityAPI", we.ToString(), statusResponse);
                 }
             }
@@ -170,7 +170,7 @@ namespace IxriDor.BussinessObject.LeadSquared
                 string SecretKey = System.Configuration.ConfigurationManager.AppSettings["LSAPISecretKey"].ToString();
                 string AsyncAPIKey = System.Configuration.ConfigurationManager.AppSettings["LSAsyncAPIKey"].ToString();
                 string PostActivityLeadURL = System.Configuration.ConfigurationManager.AppSettings["LSAPIPostActivityOppURL"].ToString();
-                Byte[] requestBytes = System.Text.Encoding.ASCII.GetBytes(requestJson);
+                Byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(requestJson);
                 LeadId = PostActivityLeadURL + "accessKey=" + AccessKey + "&secretKey=" + SecretKey;
                 HttpWebRequest httpWebRequest = WebRequest.Create(LeadId.ToString()) as HttpWebRequest;
                 httpWebRequest.Method = "POST";
@@ -193,10 +193,10 @@ namespace IxriDor.BussinessObject.LeadSquared
             catch (WebException we)
             {
                 using (var resp = we.Response)
-                using (var streamReader = new System.IO.StreamReader(resp.GetResponseStream()))
+                using (var streamReader = new System.IO.StreamReader(resp != null ? resp.GetResponseStream() : new MemoryStream()))
                 {
                     var result = streamReader.ReadToEnd();
-                    statusResponse = result;
+                    if (resp != null) statusResponse = result;
                     _dr.SaveExLog(requestJson, "PostActivityToOpportunity", we.ToString(), statusResponse);
                 }
             }
@@ -225,7 +225,7 @@ namespace IxriDor.BussinessObject.LeadSquared
                 string accessKey = System.Configuration.ConfigurationManager.AppSettings["LSAPIAccessKey"].ToString();
                 string secretKey = System.Configuration.ConfigurationManager.AppSettings["LSAPISecretKey"].ToString();
                 string asyncAPIKey = System.Configuration.ConfigurationManager.AppSettings["LSAsyncAPIKey"].ToString();
-                Byte[] requestBytes = System.Text.Encoding.ASCII.GetBytes(requestJson);
+                Byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(requestJson);
                 urlWithConfigs = APIURL + "accessKey=" + accessKey + "&secretKey=" + secretKey;
                 HttpWebRequest httpWebRequest = WebRequest.Create(urlWithConfigs.ToString()) as HttpWebRequest;
                 httpWebRequest.Method = "POST";
@@ -248,10 +248,10 @@ namespace IxriDor.BussinessObject.LeadSquared
             catch (WebException we)
             {
                 using (var resp = we.Response)
-                using (var streamReader = new System.IO.StreamReader(resp.GetResponseStream()))
+                using (var streamReader = new System.IO.StreamReader(resp != null ? resp.GetResponseStream() : new MemoryStream()))
                 {
                     var result = streamReader.ReadToEnd();
-                    statusResponse = result;
+                    if (resp != null) statusResponse = result;
                     _dr.SaveExLog(requestJson, "CallLSActivityAPI", we.ToString(), statusResponse);
                 }
             }
@@ -282,7 +282,7 @@ namespace IxriDor.BussinessObject.LeadSquared
                 // The URL is built from the domain plus the search path, with the keys appended.
                 // The path setting must end in "?" or "&".
                 APIURL = LSAPIPostDomain + LSAdvancedActivitySearchAPI + "accessKey=" + AccessKey + "&secretKey=" + SecretKey;                
-                Byte[] requestBytes = System.Text.Encoding.ASCII.GetBytes(requestJson);
+                Byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(requestJson);
                 HttpWebRequest httpWebRequest = WebRequest.Create(APIURL.ToString()) as HttpWebRequest;
                 httpWebRequest.Method = "POST";
                 httpWebRequest.ContentType = "application/json";
@@ -301,7 +301,7 @@ namespace IxriDor.BussinessObject.LeadSquared
             catch (WebException we)
             {
                 using (var resp = we.Response)
-                using (var streamReader = new System.IO.StreamReader(resp.GetResponseStream()))
+                using (var streamReader = new System.IO.StreamReader(resp != null ? resp.GetResponseStream() : new MemoryStream()))
                 {
                     var result = streamReader.ReadToEnd();                    
                     _dr.SaveExLog(requestJson, "CallLSQAdvancedSearch", we.ToString(), StripKeys(APIURL));
@@ -331,7 +331,7 @@ namespace IxriDor.BussinessObject.LeadSquared
                 string SecretKey = System.Configuration.ConfigurationManager.AppSettings["LSAPISecretKey"].ToString();
                 string AsyncAPIKey = System.Configuration.ConfigurationManager.AppSettings["LSAsyncAPIKey"].ToString();
                 string PostActivityLeadURL = System.Configuration.ConfigurationManager.AppSettings["LSAPIUpdateActivityOppURL"].ToString();
-                Byte[] requestBytes = System.Text.Encoding.ASCII.GetBytes(requestJson);
+                Byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(requestJson);
                 urlWithConfigs = PostActivityLeadURL + "accessKey=" + AccessKey + "&secretKey=" + SecretKey;
                 HttpWebRequest httpWebRequest = WebRequest.Create(urlWithConfigs.ToString()) as HttpWebRequest;
                 httpWebRequest.Method = "POST";
@@ -354,10 +354,10 @@ namespace IxriDor.BussinessObject.LeadSquared
             catch (WebException we)
             {
                 using (var resp = we.Response)
-                using (var streamReader = new System.IO.StreamReader(resp.GetResponseStream()))
+                using (var streamReader = new System.IO.StreamReader(resp != null ? resp.GetResponseStream() : new MemoryStream()))
                 {
                     var result = streamReader.ReadToEnd();
-                    statusResponse = result;
+                    if (resp != null) statusResponse = result;
                     // As with the post methods, the server's error body is both logged and
                     // returned.
                     _dr.SaveExLog(requestJson, "UpdateLSQActivity", we.ToString(), statusResponse);
