@@ -34,10 +34,10 @@ namespace IxriDor.BussinessObject.LearnTron
                 // raw one would end the literal early, and the later quote swap for the log would
                 // change user text.
                 if (c == '\\') sb.Append("\\\\");
-                else if (c == '\'' || c == '"' || c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+                else if (c == '\'' || c == '"' || c < ' ' || c > '~') sb.Append("\\u").Append(((int)c).ToString("x4"));
                 else sb.Append(c);
             }
-            // Characters above 127 are left as they are here, and Encoding.ASCII then sends each
+            // Characters above 126 are escaped as well, since Encoding.ASCII would send each
             // one as '?'.
             return sb.ToString();
         }
@@ -362,7 +362,7 @@ namespace IxriDor.BussinessObject.LearnTron
                 {
                     byte[] postMessage = null;
                     // Each branch sends the same fields and differs only in how many batch ids it
-                    // lists, from one to seven.
+                    // lists, from one to seven; the last branch lists any other count.
                     if (batchIds.Length == 1)
                     {
                         // userContext is sent quoted, as a string, not as a number.
@@ -400,6 +400,11 @@ namespace IxriDor.BussinessObject.LearnTron
                     {
                         postMessage = Encoding.ASCII.GetBytes("{'userName':'" + JsonText(userName)
                                  + "','batchIds':[" + batchIds[0] + "," + batchIds[1] + "," + batchIds[2] + "," + batchIds[3] + "," + batchIds[4] + "," + batchIds[5] + "," + batchIds[6] + "],'availableUntil':'" + JsonText(availableUntil) + "','userContext':'" + userContext + "','userRole':'" + JsonText(userRole) + "'}");
+                    }
+                    else
+                    {
+                        postMessage = Encoding.ASCII.GetBytes("{'userName':'" + JsonText(userName)
+                                 + "','batchIds':[" + string.Join(",", batchIds) + "],'availableUntil':'" + JsonText(availableUntil) + "','userContext':'" + userContext + "','userRole':'" + JsonText(userRole) + "'}");
                     }
 
                     // The log copy is built from the same bytes that are sent, so it shows exactly
