@@ -51,11 +51,10 @@ namespace IxriDor.BussinessObject.LearnTron
                 }
                 catch (Exception ex) {  return HttpCodeResponse.GetStatusbyComStatus(4,ex.Message.ToString());  }
             }
-            catch (Exception ex) {  return HttpCodeResponse.GetStatusbyComStatus(4,ex.Message.ToString()+"-"+ ex.InnerException.ToString());  }
+            catch (Exception ex) {  return HttpCodeResponse.GetStatusbyComStatus(4,ex.Message.ToString()+"-"+ Convert.ToString(ex.InnerException));  }
         }
         /// <summary>
-        /// Same flow as BatchCreation against the LearnTronBatchUpdationApi setting; an exception
-        /// whose InnerException is null would throw again inside its handler.
+        /// Same flow as BatchCreation against the LearnTronBatchUpdationApi setting.
         /// </summary>
         public string BatchUpdation(string AccessToken, Stream Data)
         {
@@ -76,9 +75,9 @@ namespace IxriDor.BussinessObject.LearnTron
                     else
                         return HttpCodeResponse.GetStatusbyComStatus(0, Result);
                 }
-                catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4,ex.Message.ToString() + "-" + ex.InnerException.ToString()); }
+                catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4,ex.Message.ToString() + "-" + Convert.ToString(ex.InnerException)); }
             }
-            catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + ex.InnerException.ToString()); }
+            catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + Convert.ToString(ex.InnerException)); }
         }
         /// <summary>
         /// Same flow as BatchCreation against the LearnTronProgramUpdateApi setting.
@@ -102,9 +101,9 @@ namespace IxriDor.BussinessObject.LearnTron
                     else
                         return HttpCodeResponse.GetStatusbyComStatus(0, Result);
                 }
-                catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + ex.InnerException.ToString()); }
+                catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + Convert.ToString(ex.InnerException)); }
             }
-            catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + ex.InnerException.ToString()); }
+            catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + Convert.ToString(ex.InnerException)); }
         }
         /// <summary>
         /// Same flow as BatchCreation against the LearnTronSubjectUpdateApi setting.
@@ -128,9 +127,9 @@ namespace IxriDor.BussinessObject.LearnTron
                     else
                         return HttpCodeResponse.GetStatusbyComStatus(0, Result);
                 }
-                catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + ex.InnerException.ToString()); }
+                catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + Convert.ToString(ex.InnerException)); }
             }
-            catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + ex.InnerException.ToString()); }
+            catch (Exception ex) { return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + Convert.ToString(ex.InnerException)); }
         }
 
         /// <summary>
