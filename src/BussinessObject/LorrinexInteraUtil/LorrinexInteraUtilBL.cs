@@ -425,7 +425,7 @@ namespace IxriDor.BussinessObject.LorrinexInteraUtil
 
                         }
                         DataView dv = dt.DefaultView;
-                        dv.RowFilter = " CRSEVALUE =" + Courseid;
+                        dv.RowFilter = " CRSEVALUE ='" + Courseid.Replace("'", "''") + "'";
                         DataTable dtc = dv.ToTable();
                         if (dtc.Rows.Count > 0)
                         {
@@ -533,7 +533,7 @@ namespace IxriDor.BussinessObject.LorrinexInteraUtil
                 {
                     // convert the stream into string format using UTF-8 encoding
                     json = System.Text.Encoding.UTF8.GetString(inputBytes);
-                    byte[] TORTEMEXDiscdata = Encoding.ASCII.GetBytes(json);
+                    byte[] TORTEMEXDiscdata = Encoding.UTF8.GetBytes(json);
                     String SRequestUrl = System.Configuration.ConfigurationManager.AppSettings["TORTEMEXDiscServiceERPRestURL"].ToString();
                     try
                     {
@@ -586,7 +586,7 @@ namespace IxriDor.BussinessObject.LorrinexInteraUtil
                 string text = reader.ReadToEnd();
                 ExLog.InsertAPILog("PushDataErpSf", "ERP", text.Replace("'", ""), "", "Initiate");
                 PushDataErpSfModel finaldt = JsonConvert.DeserializeObject<PushDataErpSfModel>(text);
-                data1 = new MemoryStream(Encoding.ASCII.GetBytes(finaldt.payload));
+                data1 = new MemoryStream(Encoding.UTF8.GetBytes(finaldt.payload));
                 sRes = new IxriDor.BussinessObject.SalesForce.SalesForceBL().PushDataErpSf(data1, finaldt.methodType, finaldt.url);
                 ExLog.InsertAPILog("PushDataErpSf", "ERP", "", sRes.Replace("'", ""), "Success");             
                 sResult = text;
