@@ -34,7 +34,7 @@ namespace IxriDor.BussinessObject.Meritnation
             }
             catch (Exception ex)
             {
-                return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + ex.InnerException.ToString());
+                return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + (ex.InnerException != null ? ex.InnerException.ToString() : ""));
             }
             return responseData;
         }
@@ -108,13 +108,13 @@ namespace IxriDor.BussinessObject.Meritnation
         }
 
         /// <summary>
-        /// Sends data both in the strjson query string and as the body; the query value is appended
-        /// unencoded, so JSON with &amp; or # breaks the URL.
+        /// Sends data both in the strjson query string and as the body; the query value is
+        /// URL-encoded before it is appended.
         /// </summary>
         public string CallMethod(string url, string data)
         {
             string responseData = "";
-            string PostURL = url+"?strjson="+data;
+            string PostURL = url+"?strjson="+Uri.EscapeDataString(data);
             try
             {
             HttpWebRequest request = WebRequest.Create(PostURL.ToString()) as HttpWebRequest;
@@ -122,9 +122,9 @@ namespace IxriDor.BussinessObject.Meritnation
             {
                 request.Method = "Post";
                 request.ContentType = "application/json";
-                // ASCII encoding replaces non-ASCII characters with '?', and ContentLength must
-                // match the byte count written.
-                byte[] byteArray = System.Text.Encoding.ASCII.GetBytes(data);
+                // The body is encoded as UTF-8, and ContentLength must match the byte count
+                // written.
+                byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(data);
                 request.ContentLength = byteArray.Length;
                 var dataStream = request.GetRequestStream();
                 dataStream.Write(byteArray, 0, byteArray.Length);
@@ -190,9 +190,9 @@ namespace IxriDor.BussinessObject.Meritnation
             }
             catch (Exception ex)
             {
-                // Reached only for non-WebException failures; an exception with a null
-                // InnerException throws again here.
-                return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + ex.InnerException.ToString());
+                // Reached only for non-WebException failures; a null InnerException adds
+                // nothing after the dash.
+                return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + (ex.InnerException != null ? ex.InnerException.ToString() : ""));
             }
             return responseData;
         }
@@ -211,7 +211,7 @@ namespace IxriDor.BussinessObject.Meritnation
             }
             catch (Exception ex)
             {
-                return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + ex.InnerException.ToString());
+                return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString() + "-" + (ex.InnerException != null ? ex.InnerException.ToString() : ""));
             }
             return responseData;
         }
