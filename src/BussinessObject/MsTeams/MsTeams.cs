@@ -61,7 +61,6 @@ namespace IxriDor.BussinessObject.MsTeams
                 string detail = System.Text.Encoding.UTF8.GetString(outData);
                 TeamsViewModel.CreateUserReqERP joinReq = new TeamsViewModel.CreateUserReqERP();
                 TeamsViewModel.CreateUserReqTeam CreateUser = new TeamsViewModel.CreateUserReqTeam();
-                List<TeamsViewModel.CreateUserReqTeam> CreateUsers = new List<TeamsViewModel.CreateUserReqTeam>();
                 TeamsViewModel.CreateUserResTeams cuRespon13 = new TeamsViewModel.CreateUserResTeams();
                 TeamsViewModel.CreateUserError ce = new TeamsViewModel.CreateUserError();
                 try
@@ -78,7 +77,7 @@ namespace IxriDor.BussinessObject.MsTeams
                     string DOB = joinReq.DOB.Trim().Replace("-", "");
                     TeamsViewModel.Password pas = new TeamsViewModel.Password();
                     List<TeamsViewModel.Password> pass = new List<TeamsViewModel.Password>();
-                    pas.forceChangePasswordNextSignIn = false;
+                    pas.forceChangePasswordNextSignIn = true;
                     pas.password = FirstLetter + LastLetter + '@' + DOB;
                     CreateUser.accountEnabled = true;
                     CreateUser.displayName = joinReq.FirstName.Trim() + " " + joinReq.LastName.Trim();
@@ -86,9 +85,7 @@ namespace IxriDor.BussinessObject.MsTeams
                     CreateUser.userPrincipalName = joinReq.PSID.Trim() + "@campus.example";
                     CreateUser.passwordProfile = pas;
                 }
-                CreateUsers.Add(CreateUser);
-                var teamsUser = jsonSerializer.Serialize(CreateUsers).ToString().Replace(@"\", "").Replace("[", "");
-                var teamsUser1 = teamsUser.Replace("]", "");
+                var teamsUser = jsonSerializer.Serialize(CreateUser);
                 string Auth = System.Configuration.ConfigurationManager.AppSettings["MsTeamsAuth"].ToString();
                 string LKey = System.Configuration.ConfigurationManager.AppSettings["MsTeamsClientSecret"].ToString();
                 string CraeteUserTeamsURL = System.Configuration.ConfigurationManager.AppSettings["CraeteUserTeamsURL"].ToString();
@@ -106,13 +103,13 @@ namespace IxriDor.BussinessObject.MsTeams
                 if (lres.access_token != "")
                 {
                     str = data.ToString();
-                    response = sl.CallMethod(url, methodtype, contenttype, authorisation, teamsUser1, LKey, "UserCreationOne");
+                    response = sl.CallMethod(url, methodtype, contenttype, authorisation, teamsUser, LKey, "UserCreationOne");
                     if (response == "Unauthorized")
                     {
                         sl.login();
                         lres = sfdr.GetAuthorisedData(Auth);
                         authorisation = "Bearer " + lres.access_token;
-                        response = sl.CallMethod(url, methodtype, contenttype, authorisation, teamsUser1, LKey, "UserCreationOne");
+                        response = sl.CallMethod(url, methodtype, contenttype, authorisation, teamsUser, LKey, "UserCreationOne");
                     }
                 }
                 else
@@ -123,7 +120,7 @@ namespace IxriDor.BussinessObject.MsTeams
                     {
                         str = data.ToString();
                         authorisation = "Bearer " + lres.access_token;
-                        response = sl.CallMethod(url, methodtype, contenttype, authorisation, teamsUser1, LKey, "UserCreationOne");
+                        response = sl.CallMethod(url, methodtype, contenttype, authorisation, teamsUser, LKey, "UserCreationOne");
                     }
                 }
                 cuRespon13 = JsonConvert.DeserializeObject<TeamsViewModel.CreateUserResTeams>(response);
@@ -1030,12 +1027,9 @@ namespace IxriDor.BussinessObject.MsTeams
             {
                 System.Threading.ThreadStart issh = null;
                 TeamsViewModel.CreateChannel res = new TeamsViewModel.CreateChannel();
-                List<TeamsViewModel.CreateChannel> resp = new List<TeamsViewModel.CreateChannel>();
                 res.displayName = MsStream1;
                 res.description = MsStream1;
-                resp.Add(res);
-                var teamsUser = jsonSerializer.Serialize(resp).ToString().Replace(@"\", "").Replace("[", "");
-                var ccReqJson = teamsUser.Replace("]", "");
+                var ccReqJson = jsonSerializer.Serialize(res);
                 try
                 {
                     if (issh == null) { issh = () => sl.CallMethod(url, methodtype, contenttype, authorisation, ccReqJson, MsTeamsLKey, "CreateChannel"); };
