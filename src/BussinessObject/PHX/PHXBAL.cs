@@ -109,7 +109,7 @@ namespace IxriDor.BussinessObject.PHX
                         if (Respobj.code.ToString() == "403" || Respobj.message.ToString().Contains("Token has Expired"))
                         {
                             iCount = iCount + 1;
-                            PushPHX(afm, true);                       
+                            return await PushPHX(afm, true);
                         }
                     }
                     catch (Exception exin)
@@ -192,7 +192,7 @@ namespace IxriDor.BussinessObject.PHX
                 var jsonPayload = new StringContent(strJsonReq, null, "application/json");
                 oRequest.Content = jsonPayload;
                 HttpResponseMessage listingResponse = oClient.SendAsync(oRequest).Result;
-                var stringContentResp = await listingResponse.Content.ReadAsStringAsync();
+                var stringContentResp = await listingResponse.Content.ReadAsStringAsync().ConfigureAwait(false);
                 string strResp = stringContentResp;
                 if (listingResponse.StatusCode.ToString().ToUpper() == "OK")
                 {
