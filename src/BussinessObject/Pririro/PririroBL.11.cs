@@ -593,11 +593,13 @@ namespace IxriDor.BussinessObject.Pririro
                 var request = (HttpWebRequest)WebRequest.Create(EPMRServiceUrl);
                 request.Method = "Post";
                 request.ContentType = "text/plain";
-                var postStream = request.GetRequestStream();
-                // The incoming body is forwarded unchanged as text/plain. It is not read or logged
-                // here, so Data must still be at its start.
-                Data.CopyTo(postStream);
-                postStream.Close();
+                using (var postStream = request.GetRequestStream())
+                {
+                    // The incoming body is forwarded unchanged as text/plain. It is not read or logged
+                    // here, so Data must still be at its start.
+                    Data.CopyTo(postStream);
+                    postStream.Close();
+                }
 
                 using (var response = request.GetResponse() as HttpWebResponse)
                 {
@@ -623,6 +625,11 @@ namespace IxriDor.BussinessObject.Pririro
             }
             catch (Exception ex)
             {
+                var webEx = ex as WebException;
+                if (webEx != null && webEx.Response != null)
+                {
+                    webEx.Response.Close();
+                }
 
                 // Any failure, including WebException for error statuses, returns only the
                 // exception message as a JSON string. Nothing is logged.
