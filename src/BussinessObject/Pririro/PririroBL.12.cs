@@ -334,10 +334,10 @@ namespace IxriDor.BussinessObject.Pririro
                                 break;
                         }
                     }
-                    // DOB must have at least 10 characters, for example "2005-04-12T00:00:00"
-                    // becomes "2005-04-12". A shorter or null value throws and is swallowed by the
-                    // outer catch, so no callback is sent.
-                    var DateofBirth = DOB.Substring(0, 10);
+                    // DOB is cut to 10 characters, for example "2005-04-12T00:00:00" becomes
+                    // "2005-04-12"; a shorter value is taken whole. A null value throws and is
+                    // swallowed by the outer catch, so no callback is sent.
+                    var DateofBirth = DOB.Length > 10 ? DOB.Substring(0, 10) : DOB;
                     _MNUser.username = UserName;
                     _MNUser.ssoUsername = SsoUsername;
                     _MNUser.psid = PSID;
@@ -427,6 +427,7 @@ namespace IxriDor.BussinessObject.Pririro
             }
             catch (Exception ex)
             {
+                ExLog.SaveExLog(this.GetType().Name + "_" + System.Reflection.MethodBase.GetCurrentMethod().Name, ex, PSID);
             }
         }
         //Keltonapi/OutstandingDateApi
