@@ -214,9 +214,9 @@ namespace IxriDor.BussinessObject.Pririro
             string result = _dr.StudentERPMapping(SDID, erpCourse, TermId, "Website", center, Campaign, ClassStudying);
             List<IxriDor.ViewModel.PririroViewModels.LeadObject> lslist = new List<LeadObject>();
             lslist.Add(leadobj);
-            // An empty SDID becomes 0 so the conversion to long succeeds. A non-numeric SDID still
+            // An empty or "null" SDID becomes 0 so the conversion to long succeeds. A non-numeric SDID still
             // throws here.
-            if (String.IsNullOrEmpty(SDID)) SDID = "0"; 
+            if (String.IsNullOrEmpty(SDID) || SDID == "null") SDID = "0"; 
             string returnresult = SaleforceapicallSaveLead(lslist, Convert.ToInt64(SDID), Psid, USID, CourseTypeName, WebMessage);
             return returnresult;
         }
@@ -390,6 +390,7 @@ namespace IxriDor.BussinessObject.Pririro
 
                     System.IO.Stream dataStream = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(json ?? ""));
                     string postTaskResult = new BussinessObject.SalesForce.SalesForceBL().InsertOpportunity(dataStream).ToString();
+                    result = postTaskResult;
                     String strtext = JsonConvert.DeserializeObject(postTaskResult.Replace("[{", "").Replace("}]", "")).ToString();
                     var aList = strtext.Split(',');
            
@@ -414,12 +415,12 @@ namespace IxriDor.BussinessObject.Pririro
                     }
                     // The error flag is looked up as text in the whole reply, not in a parsed
                     // field.
-                    if (strtext.ToLower().Contains("haserrors\":true"))
+                    if (strtext.ToLower().Replace(" ", "").Contains("haserrors\":true"))
                     {
                         if (id.ToUpper().Contains("DUPLICATE_VALUE"))
                         {
-                            // Reads from "result", which is never assigned in this method and
-                            // stays empty. This split has fewer than nine parts.
+                            // Reads from "result", which holds the raw insert reply. The
+                            // duplicate record ID is taken from its ninth colon-separated part.
                             var dpicateerrorop = result.Split(':')[8].ToString();
                             var dpicateerroropobjectregardc = dpicateerrorop.Split(',')[0].ToString();
                             id = "DUPLICATE_VALUE:" + dpicateerroropobjectregardc.Replace("\\", string.Empty).Replace("\"", "").Replace("}", "").Replace("{", "").Replace(".", "").Trim();
@@ -527,7 +528,7 @@ namespace IxriDor.BussinessObject.Pririro
                      }
 
                  }
-                 if (strtext.ToLower().Contains("haserrors\":true"))
+                 if (strtext.ToLower().Replace(" ", "").Contains("haserrors\":true"))
                  {
                      id = "error";
                  }
