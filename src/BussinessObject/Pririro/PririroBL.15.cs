@@ -204,7 +204,7 @@ namespace IxriDor.BussinessObject.Pririro
                 try
                 {
                     result = JsonConvert.SerializeObject(_erpData.GetValidatePSID(PSIDM.StudentName, PSIDM.MobileNumber, PSIDM.GuardianName, DSPLDateOfBirth));
-                    if (result.Contains("null"))
+                    if (result == "null")
                         result = "[]";
                 }
                 catch (Exception ex)
