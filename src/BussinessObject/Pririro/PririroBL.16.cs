@@ -80,13 +80,12 @@ namespace IxriDor.BussinessObject.Pririro
                             csfmd.Eff_status = drCourse["eff_status"].ToString();
                             csfmd.Amount = drCourse["amount"].ToString();
                             csfmd.Amount_Total = drCourse["amount_total"].ToString();
-                            // Dates are reparsed from their string form and written with a 12-hour
-                            // clock and no AM/PM. For example, 14:30 and 02:30 both come out as
-                            // "02:30:00".
-                            csfmd.start_date = Convert.ToDateTime(drCourse["start_date"].ToString()).ToString("dd-MM-yyyy hh:mm:ss");
-                            csfmd.end_date = Convert.ToDateTime(drCourse["end_date"].ToString()).ToString("dd-MM-yyyy hh:mm:ss");
+                            // Dates are reparsed from their string form and written with a 24-hour
+                            // clock. For example, 14:30 comes out as "14:30:00".
+                            csfmd.start_date = Convert.ToDateTime(drCourse["start_date"].ToString()).ToString("dd-MM-yyyy HH:mm:ss");
+                            csfmd.end_date = Convert.ToDateTime(drCourse["end_date"].ToString()).ToString("dd-MM-yyyy HH:mm:ss");
                             csfmd.aes_course_tenure = drCourse["aes_course_tenure"].ToString();
-                            csfmd.lastupddttm = Convert.ToDateTime(drCourse["lastupddttm"].ToString()).ToString("dd-MM-yyyy hh:mm:ss");
+                            csfmd.lastupddttm = Convert.ToDateTime(drCourse["lastupddttm"].ToString()).ToString("dd-MM-yyyy HH:mm:ss");
                             csfmd.Amount_Total = drCourse["amount_total"].ToString();
                         }
                     }
@@ -109,7 +108,7 @@ namespace IxriDor.BussinessObject.Pririro
                                     // A blank or unparsable orig_due_date throws here. The whole
                                     // response then falls back to "Fee Not Found" rather than
                                     // skipping the row.
-                                    obj.orig_due_date = Convert.ToDateTime(dr["orig_due_date"].ToString()).ToString("dd-MM-yyyy hh:mm:ss");
+                                    obj.orig_due_date = Convert.ToDateTime(dr["orig_due_date"].ToString()).ToString("dd-MM-yyyy HH:mm:ss");
                                     obj.Base = dr["base"].ToString();
                                     obj.STax = dr["stax"].ToString();
                                     obj.Total = dr["total"].ToString();
@@ -121,7 +120,7 @@ namespace IxriDor.BussinessObject.Pririro
                                     var obj = new CourseFeesChildModel();
                                     obj.item_type = dr["item_type"].ToString();
                                     obj.Item_type_title = dr["item_type_title"].ToString();
-                                    obj.orig_due_date = Convert.ToDateTime(dr["orig_due_date"].ToString()).ToString("dd-MM-yyyy hh:mm:ss");
+                                    obj.orig_due_date = Convert.ToDateTime(dr["orig_due_date"].ToString()).ToString("dd-MM-yyyy HH:mm:ss");
                                     obj.Base = dr["base"].ToString();
                                     obj.STax = dr["stax"].ToString();
                                     obj.Total = dr["total"].ToString();
