@@ -254,7 +254,7 @@ namespace IxriDor.BussinessObject.Pririro
             opportunity.AESL_PS_Created_By__c = "Website";
             opportunity.AESL_PS_Modified_By__c = null;
             // The created date is taken from the lead's follow-up date, not from the current time.
-            opportunity.AESL_PS_Created_Date__c = Convert.ToDateTime(kl[0].AESL_Next_Follow_up_date__c).ToString("yyyy-MM-dd");
+            opportunity.AESL_PS_Created_Date__c = opportunity.AESL_Next_Follow_up_date__c;
             opportunity.AESL_PS_Modified_Date__c = null;
             opportunity.AESL_SDID__c = kl[0].AESL_SDID__c;
             opportunity.AESL_Lead_Type__c = kl[0].AESL_Lead_Type__c;
@@ -341,7 +341,7 @@ namespace IxriDor.BussinessObject.Pririro
                                 }
                                 // A reply with "hasErrors":true overrides whatever ID was parsed
                                 // above.
-                                if (Resp.ToLower().Contains("haserrors\":true"))
+                                if (Resp.ToLower().Replace(" ", "").Contains("haserrors\":true"))
                                 {
                                     if (SFOppoID.ToUpper().Contains("DUPLICATE_VALUE"))
                                     {
@@ -438,9 +438,8 @@ namespace IxriDor.BussinessObject.Pririro
                 {
                     request.Method = "POST";
                     request.ContentType = "application/json";
-                    // The body is encoded as ASCII, so any non-ASCII character in the remark is
-                    // sent as '?'.
-                    var data2 = Encoding.ASCII.GetBytes(json);
+                    // The body is encoded as UTF-8.
+                    var data2 = Encoding.UTF8.GetBytes(json);
                     request.ContentLength = data2.Length;
                     var stream2 = request.GetRequestStream();
                     stream2.Write(data2, 0, data2.Length);
@@ -541,9 +540,8 @@ namespace IxriDor.BussinessObject.Pririro
                 {
                     request.Method = "POST";
                     request.ContentType = "application/json";
-                    // ASCII encoding here too, so non-ASCII text such as school names is sent as
-                    // '?'.
-                    var data = Encoding.ASCII.GetBytes(json);
+                    // UTF-8 encoding here too.
+                    var data = Encoding.UTF8.GetBytes(json);
                     request.ContentLength = data.Length;
                     var stream = request.GetRequestStream();
                     stream.Write(data, 0, data.Length);
@@ -580,7 +578,7 @@ namespace IxriDor.BussinessObject.Pririro
                                     }
 
                                 }
-                                if (Resp.ToLower().Contains("haserrors\":true"))
+                                if (Resp.ToLower().Replace(" ", "").Contains("haserrors\":true"))
                                 {
                                     SFOppoID = "error";
                                 }
