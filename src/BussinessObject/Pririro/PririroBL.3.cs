@@ -168,7 +168,7 @@ namespace IxriDor.BussinessObject.Pririro
             catch (Exception ex)
             {
                 ExLog.SaveExLog("Admission_PRE_" + System.Reflection.MethodBase.GetCurrentMethod().Name, ex, VoucherId);
-                return HttpCodeResponse.GetStatusbyComStatus(2, ex.Message.ToString());
+                return HttpCodeResponse.GetStatusbyComStatus(4, ex.Message.ToString());
             }
         }
 
