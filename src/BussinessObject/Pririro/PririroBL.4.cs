@@ -83,7 +83,7 @@ namespace IxriDor.BussinessObject.Pririro
                         BatchEndTime_Selected = lstProduct[j].ProductBatchEndTime;
                     }
 
-                    lstProduct[j].ExamLocationInfo = lmsArgs.Exam_City
+                    if (lmsArgs != null) lstProduct[j].ExamLocationInfo = lmsArgs.Exam_City
                                                 + ", " + lmsArgs.Exam_State
                                                 + ", " + lmsArgs.Exam_Center;
 
@@ -132,7 +132,7 @@ namespace IxriDor.BussinessObject.Pririro
                     string _termFieldother = "";
 
                     TermId = Term;
-                    if (lstErpCourseType != null && lstErpCourseType.Count > 1)
+                    if (lstErpCourseType != null && lstErpCourseType.Count > 2)
                     {
                         _streamFieldother = lstErpCourseType[0];
                         _productFieldother = lstErpCourseType[1];
@@ -191,9 +191,9 @@ namespace IxriDor.BussinessObject.Pririro
                             admissionResponse.USID = resultKeys[0].ToString();
                             USID = resultKeys[0].ToString();
                             admissionResponse.SDID = resultKeys[1].ToString();
-                            admissionResponse.PSID = resultKeys[3].ToString();
+                            admissionResponse.PSID = resultKeys.Length > 3 ? resultKeys[3].ToString() : "";
 
-                            if (resultKeys[3].ToString() != "") PSID = resultKeys[3].ToString();
+                            if (resultKeys.Length > 3 && resultKeys[3].ToString() != "") PSID = resultKeys[3].ToString();
 
                             admissionResponseList.Add(admissionResponse);
                         }
@@ -458,7 +458,7 @@ namespace IxriDor.BussinessObject.Pririro
                                                 decimal TaxAmount = Math.Round(AmountAfterDiscount * TaxValue / 100);
                                                 decimal FinalAmount = Math.Round(AmountAfterDiscount + TaxAmount);
                                                 installmentItem.InstallmentAmount = Amount.ToString();
-                                                installmentItem.Discount = TaxValue.ToString();
+                                                installmentItem.Discount = TotalDiscount.ToString();
                                                 installmentItem.AmountAfterDiscount = FinalAmount.ToString();
                                                 installmentItem.Itemtype = installTbl.ITEM_TYPE;
                                                 installmentItem.ItemTypeName = installTbl.DESCR;
@@ -681,10 +681,10 @@ namespace IxriDor.BussinessObject.Pririro
                         postOrderRequest.registered_mobile = RegisteredMobile;
                         postOrderRequest.psid = PSID;
                         postOrderRequest.mail_key = mailKey;
-                        DateTime dateOfBirth = DateTime.Parse(DOB);
+                        DateTime dateOfBirth = DateTime.Parse(!string.IsNullOrEmpty(DOB) ? DOB : "1990-01-01");
                         string dobText = dateOfBirth.ToString("dd-MM-yyyy");
                         string dobDigits = dobText.Replace("-", "");
-                        postOrderRequest.pass = FirstName[0].ToString().ToUpper() + FirstName[1].ToString().ToLower() + "@" + dobDigits;
+                        postOrderRequest.pass = FirstName[0].ToString().ToUpper() + (FirstName.Length > 1 ? FirstName[1].ToString().ToLower() : "") + "@" + dobDigits;
                         string postOrderUrl = getVendorURL("", "MitevikPostOrderApi", "");
                         string postOrderJson = JsonConvert.SerializeObject(postOrderRequest);
                         if (!VoucherId.Contains("EVTELIO") && !VoucherId.Contains("EPMR"))
