@@ -265,14 +265,13 @@ namespace IxriDor.BussinessObject.Pririro
                     string academicCareer = "";
                     string productStream = "";
                     string productCategory = "";
-                    // Only Count > 1 is checked, but index 2 is read, so a two-item result throws
-                    // and ends the loop through the outer catch. Only academicCareer is used
-                    // afterwards.
+                    // Index 2 is read only when present, so a two-item result leaves productCategory
+                    // empty. Only academicCareer is used afterwards.
                     if (erpCourseType != null && erpCourseType.Count>1)
                     {
                         academicCareer = erpCourseType[0];
                         productStream = erpCourseType[1];
-                        productCategory = erpCourseType[2];
+                        productCategory = erpCourseType.Count > 2 ? erpCourseType[2] : "";
                     }
                     bodyForPost.Academic_Career__c = academicCareer;
 
@@ -415,9 +414,7 @@ namespace IxriDor.BussinessObject.Pririro
                         if (string.IsNullOrEmpty(Transaction_Id))
                         {
                             // Looks up the stored transaction by voucher id when none was
-                            // supplied. Transaction_Id is a parameter, so once it is filled from
-                            // the first product, later products skip this lookup and reuse that
-                            // id.
+                            // supplied. Each product does its own lookup.
                             DataTable transactionDetails = _kltdr.GetTransactionDetailsForLMSByPass(admissionProducdetails[i].ProductVoucherId);
 
                             string paymentUrl = string.Empty;
@@ -426,14 +423,14 @@ namespace IxriDor.BussinessObject.Pririro
 
                             if (transactionDetails != null && transactionDetails.Rows.Count >= 1)
                             {
-                                Transaction_Id = transactionDetails.Rows[0]["TransactionId"].ToString();
+                                string foundTransactionId = transactionDetails.Rows[0]["TransactionId"].ToString();
                                 // A DataRow holds DBNull and not null for empty columns, so this
                                 // check never matches; DBNull.ToString() still returns an empty
                                 // string.
                                 paymentUrl = (transactionDetails.Rows[0]["PaymentUrl"] == null) ? "" : transactionDetails.Rows[0]["PaymentUrl"].ToString();
                                 Source = (transactionDetails.Rows[0]["Source"] == null) ? "" : transactionDetails.Rows[0]["Source"].ToString();
 
-                                bodyForPost.AESL_Transaction_ID__c = Transaction_Id;
+                                bodyForPost.AESL_Transaction_ID__c = foundTransactionId;
                                 bodyForPost.AESL_Payment_URL__c = paymentUrl;
                                 bodyForPost.AESL_Payment_Vendor__c = Source;
                             }
