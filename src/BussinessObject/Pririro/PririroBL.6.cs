@@ -133,7 +133,7 @@ namespace IxriDor.BussinessObject.Pririro
                     string streamId = "";                    
                     string courseID = "";
                     string scholarship_type = "";
-                    if (listCourseType != null && listCourseType.Count > 1)
+                    if (listCourseType != null && listCourseType.Count > 2)
                     {
                         streamId = listCourseType[0];
                         courseID = listCourseType[1];
@@ -175,8 +175,8 @@ namespace IxriDor.BussinessObject.Pririro
                             _objAdmissionResponse.USID = partpsid[0].ToString();
                             USID = partpsid[0].ToString();
                             _objAdmissionResponse.SDID = partpsid[1].ToString();
-                            _objAdmissionResponse.PSID = partpsid[3].ToString();
-                            if (partpsid[3].ToString() != "")
+                            _objAdmissionResponse.PSID = partpsid.Count() > 3 ? partpsid[3].ToString() : "";
+                            if (partpsid.Count() > 3 && partpsid[3].ToString() != "")
                             {
                                 PSID = partpsid[3].ToString();
                             }
@@ -715,12 +715,12 @@ namespace IxriDor.BussinessObject.Pririro
                         _mitevikPostOrderRequest.psid = PSID;
                         _mitevikPostOrderRequest.mail_key = mail;
                         // The generated password is built from the first two letters of the first
-                        // name, "@", and the DOB as ddMMyyyy. A first name shorter than two
-                        // letters or an unparsable DOB throws here and is only logged below.
-                        DateTime dob = DateTime.Parse(DOB);
+                        // name, "@", and the DOB as ddMMyyyy. A one-letter first name gives its
+                        // one letter; an unparsable DOB throws here and is only logged below.
+                        DateTime dob = DateTime.Parse(!string.IsNullOrEmpty(DOB) ? DOB : "1990-01-01");
                         string password = dob.ToString("dd-MM-yyyy");
                         string pass = password.Replace("-", "");
-                        _mitevikPostOrderRequest.pass = FirstName[0].ToString().ToUpper() + FirstName[1].ToString().ToLower() + "@" + pass;
+                        _mitevikPostOrderRequest.pass = FirstName[0].ToString().ToUpper() + (FirstName.Length > 1 ? FirstName[1].ToString().ToLower() : "") + "@" + pass;
                         string keltonrequest = JsonConvert.SerializeObject(_mitevikPostOrderRequest);
                         // A supplied RegisteredPwd is kept; the generated one fills it only when
                         // it is empty.
