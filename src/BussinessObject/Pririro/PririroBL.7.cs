@@ -334,7 +334,7 @@ namespace IxriDor.BussinessObject.Pririro
 
                                         }
                                     }
-                                    var _dob = dob.Substring(0, 10);
+                                    var _dob = dob.Length > 10 ? dob.Substring(0, 10) : dob;
                                     createUsermn.username = usernamedorvefen;
                                     createUsermn.ssoUsername = sso_username;
                                     createUsermn.psid = PSID;
@@ -379,7 +379,7 @@ namespace IxriDor.BussinessObject.Pririro
                                         var objdptactivate3 = new DorveFenApi();
                                         string responsedpt3 = objdptactivate3.CreateUser(_objuser3);
 
-                                        var obj = JsonConvert.DeserializeObject<AutehnticationViewModel.Response>(response);
+                                        var obj = JsonConvert.DeserializeObject<AutehnticationViewModel.Response>(responsedpt3);
                                         string dpt_uid = string.Empty;
                                         if (!string.IsNullOrEmpty(obj.ResponseMessage))
                                         {
