@@ -36,6 +36,8 @@ namespace IxriDor.BussinessObject.Pririro
             string VendorReqSKU = "";
             for (int v = 0; v < ResObj.variations.Count; ++v)
             {
+                if (ListRes.Contains(Res))
+                    Res = new BatchUpdateResponse();
                 /////////////////////// Call SOA Course Description API ///////////////////
                 string UrlSOAIS = getVendorURL("", "UpdateCourseDescSOAIS", "");
                 string erpIdSOAIS = ResObj.variations[v].erp_id.value;
