@@ -78,7 +78,7 @@ namespace IxriDor.BussinessObject.Pririro
                         Params.TermId = ConfigurationManager.AppSettings["TermId"].ToString();
                     string bypassFlg = System.Web.Configuration.WebConfigurationManager.AppSettings["LMS_BYPASS_FLAG"].ToString();
                     Params.FirstName = Params.FirstName.Trim();
-                    Params.LastName = Params.LastName.Trim();
+                    Params.LastName = (Params.LastName ?? "").Trim();
                     Params.Remarks = "";
 
                     if (bypassFlg == "OFF")
@@ -250,7 +250,7 @@ namespace IxriDor.BussinessObject.Pririro
                         if (name.Count() > 1)
                         {
                             FirstName = name[0].ToString();
-                            LastName = name[1].ToString();
+                            LastName = (string.Join(" ", name.Skip(1)) + " " + LastName).Trim();
                         }
                         else
                         {
