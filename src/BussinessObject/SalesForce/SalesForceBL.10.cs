@@ -762,6 +762,8 @@ namespace IxriDor.BussinessObject.SalesForce
                 request.MotherName = DataConvertorUtil.SetDefaultIfNullOrWhitespaceOrEqualTo(request.MotherName, ".", "NA");
 
                 Thread th = new Thread(() => {
+                  try
+                  {
                     PSIDHTTPRIAGetResult _psid = new PSIDHTTPRIAGetResult();
                     _psid.CME_USE_ID = "CME" + request.USID;
                     _psid.CREATED_DATE = DateTime.Now;
@@ -791,6 +793,11 @@ namespace IxriDor.BussinessObject.SalesForce
                             Util.PeopleSoft.AntheEmailer.MailFromEmailer("Anthe - PSID Failed (TorviroService Internal Error)", "<b>Failed as " + HttpUtility.HtmlEncode(result_RiaCallBackService) + "</b><br/><b>Admission API BODY : </b> " + HttpUtility.HtmlEncode(dataresult));
                         }
                     }
+                  }
+                  catch (Exception thEx)
+                  {
+                    ExLog.SaveExLog("AdmissionANTHE-Thread-Error_GeneratePSIDFromStaging_Main", thEx, request.VoucherId + "//USID:" + request.USID);
+                  }
                 });
                 th.Start();
 
