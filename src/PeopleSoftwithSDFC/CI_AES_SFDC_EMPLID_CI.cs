@@ -76,7 +76,25 @@ namespace IxriDor.PeopleSoftwithSDFC {
     }
     [XmlType(Namespace="http://xmlns.oracle.com/Enterprise/Tools/schemas/Create__CompIntfc__AES_SFDC_EMPLID_CI.V1")]
     public partial class AES_QUOT_LN_SCLComplexTypeShape {
+        public AES_LMS_IDTypeShape AES_LMS_ID { get; set; }
+        public EMPLIDTypeShape EMPLID { get; set; }
+        public AES_SFDC_EMPL_IDTypeShape AES_SFDC_EMPL_ID { get; set; }
+        public AES_SFDC_OPPR_IDTypeShape AES_SFDC_OPPR_ID { get; set; }
+        public AES_SFD_QUOTE_NBRTypeShape AES_SFD_QUOTE_NBR { get; set; }
+        public AES_SFD_QOT_LN_NBRTypeShape AES_SFD_QOT_LN_NBR { get; set; }
+        public AES_QUOT_LN_SCHLRTypeShape AES_QUOT_LN_SCHLR { get; set; }
+        public CATEGORYTypeShape CATEGORY { get; set; }
+        public CATEGORY_CDTypeShape CATEGORY_CD { get; set; }
+        public CATEGORY_CD2TypeShape CATEGORY_CD2 { get; set; }
+        public DATE1TypeShape DATE1 { get; set; }
+        public PERCENTAGETypeShape PERCENTAGE { get; set; }
     }
+    public partial class AES_QUOT_LN_SCHLRTypeShape { [XmlText] public string Value { get; set; } }
+    public partial class CATEGORYTypeShape { [XmlText] public string Value { get; set; } }
+    public partial class CATEGORY_CDTypeShape { [XmlText] public string Value { get; set; } }
+    public partial class CATEGORY_CD2TypeShape { [XmlText] public string Value { get; set; } }
+    public partial class DATE1TypeShape { [XmlText(DataType="date")] public System.DateTime Value { get; set; } }
+    public partial class PERCENTAGETypeShape { [XmlText] public decimal Value { get; set; } }
     public partial class AES_SFD_QOT_LN_NBRTypeShape { [XmlText] public string Value { get; set; } }
     public partial class AMOUNTTypeShape { [XmlText] public decimal Value { get; set; } }
     public partial class AMOUNT_1TypeShape { [XmlText] public decimal Value { get; set; } }

@@ -87,10 +87,36 @@ namespace IxriDor.BussinessObject.SalesForce
                     effectiveDate = DateTime.Now.ToString();
                 }
 
-                // The scholarship array has one slot per scholarship but is never filled in this
-                // method. Each slot stays null, so with scholarships present the line carries that
-                // many null entries, and with none it carries an empty array.
+                // The scholarship array has one slot per scholarship, and each slot is filled from
+                // its item as in the update path. With none, the line carries an empty array.
                 AES_QUOT_LN_SCLComplexTypeShape[] ob1 = new AES_QUOT_LN_SCLComplexTypeShape[ScholarshipList == null ? 0 : ScholarshipList.Count];
+                if (ScholarshipList != null && ScholarshipList.Count > 0)
+                {
+                    int i = 0;
+                    foreach (var item in ScholarshipList)
+                    {
+                        effectiveDate = item.EVTELIO_Effective_Date.ToString();
+                        CatGoryidCode = item.EVTELIO_CATEGORY;
+                        categoryidCode = item.EVTELIO_CATEGORY_CD;
+                        Category2IdCode = item.EVTELIO_Category_CD2;
+                        Percentage = Convert.ToDecimal(item.EVTELIO_Percentage == null ? "0" : item.EVTELIO_Percentage == "" ? "0" : item.EVTELIO_Percentage);
+
+                        ob1[i] = new AES_QUOT_LN_SCLComplexTypeShape();
+                        ob1[i].AES_SFD_QOT_LN_NBR = new AES_SFD_QOT_LN_NBRTypeShape() { Value = QuoteLineItem };
+                        ob1[i].AES_LMS_ID = new AES_LMS_IDTypeShape() { Value = USID };
+                        ob1[i].AES_QUOT_LN_SCHLR = new AES_QUOT_LN_SCHLRTypeShape() { Value = scholarship };
+                        ob1[i].AES_SFD_QUOTE_NBR = new AES_SFD_QUOTE_NBRTypeShape() { Value = QUOTEID };
+                        ob1[i].AES_SFDC_EMPL_ID = new AES_SFDC_EMPL_IDTypeShape() { Value = AccountId };
+                        ob1[i].AES_SFDC_OPPR_ID = new AES_SFDC_OPPR_IDTypeShape() { Value = Opportunity };
+                        ob1[i].CATEGORY = new CATEGORYTypeShape() { Value = CatGoryidCode };
+                        ob1[i].CATEGORY_CD = new CATEGORY_CDTypeShape() { Value = categoryidCode };
+                        ob1[i].CATEGORY_CD2 = new CATEGORY_CD2TypeShape() { Value = Category2IdCode };
+                        ob1[i].DATE1 = new DATE1TypeShape() { Value = Convert.ToDateTime(effectiveDate) };
+                        ob1[i].EMPLID = new EMPLIDTypeShape() { Value = PSID };
+                        ob1[i].PERCENTAGE = new PERCENTAGETypeShape() { Value = Percentage };
+                        i++;
+                    }
+                }
                 Create__CompIntfc__AES_SFDC_EMPLID_CITypeShape obj = new Create__CompIntfc__AES_SFDC_EMPLID_CITypeShape()
                 {
                     AES_LMS_ID = new AES_LMS_IDTypeShape { Value = USID },
