@@ -509,14 +509,14 @@ namespace IxriDor.BussinessObject.SalesForce
                 //recurrsion added
                 Util.ExLog.InsertAPILog("GetUSIDSDIDFromSF", "SF", PostData, USIDSDID);
                 // When no SDID comes back, the lookup runs again while the counter is 2 or less.
-                // Nothing shown here resets the counter. The value returned is always the one
-                // built from this call's own response.
+                // Nothing shown here resets the counter. When the lookup runs again, the value
+                // returned is the one from that repeated lookup.
                 if (Response.SDID == "null" || string.IsNullOrEmpty(Response.SDID))
                 {
                     if (recurGetSDIDUSID <= 2)
                     {
                         recurGetSDIDUSID++;
-                        GetUSIDSDIDFromSF(FName, LName, Mobile, DOB, FatherName, Term, BUnit, CourseId, PSID);
+                        return GetUSIDSDIDFromSF(FName, LName, Mobile, DOB, FatherName, Term, BUnit, CourseId, PSID);
                     }
                 }
                 return USID + '@' + SDID + '@' + PSIDData;
