@@ -74,7 +74,11 @@ namespace IxriDor.BussinessObject.SalesForce
 
             if (string.IsNullOrEmpty(Payment_Vendor))
             {
-                if (string.IsNullOrEmpty(lms.AES_PAYMENT_METHOD))
+                if (lms == null)
+                {
+                    Payment_Vendor = "NA";
+                }
+                else if (string.IsNullOrEmpty(lms.AES_PAYMENT_METHOD))
                 {
                     Payment_Vendor = lms.Payment_Vendor = "NA";
                 }
@@ -143,7 +147,7 @@ namespace IxriDor.BussinessObject.SalesForce
                     if (AdmissionResult.Contains("@"))
                     {
                         string[] Result = AdmissionResult.Split('@');
-                        if (Result.Count() > 1)
+                        if (Result.Count() > 5)
                         {
                             SDID = Result[1].ToString();
                             new_ProductId = productDetails[i].ProductId;
@@ -375,7 +379,7 @@ namespace IxriDor.BussinessObject.SalesForce
                                                 decimal basic_rate_gst = Math.Round((amt * taxvalue) / 100);
                                                 decimal amountWithTax = Math.Round(amt + basic_rate_gst);
                                                 installmentresult.InstallmentAmount = data.ToString();
-                                                installmentresult.Discount = taxvalue.ToString();
+                                                installmentresult.Discount = Total_discount.ToString();
                                                 installmentresult.AmountAfterDiscount = amountWithTax.ToString();
                                                 installmentresult.Itemtype = installTbl.ITEM_TYPE;
                                                 installmentresult.ItemTypeName = installTbl.DESCR;
@@ -397,6 +401,7 @@ namespace IxriDor.BussinessObject.SalesForce
 
                                     catch (Exception ex)
                                     {
+                                        ExLog.SaveExLog("AdmissionANTHE-Installment-Error_" + MethodBase.GetCurrentMethod().Name, ex, sVoucherId);
                                     }
                                 }
                             }
@@ -499,7 +504,7 @@ namespace IxriDor.BussinessObject.SalesForce
                         DateTime date = DateTime.Parse(DOB);
                         string date1 = date.ToString("dd-MM-yyyy");
                         string dateWithoutHypen = date1.Replace("-", "");
-                        string pwd = FirstName[0].ToString().ToUpper() + FirstName[1].ToString().ToLower() + "@" + dateWithoutHypen;
+                        string pwd = FirstName[0].ToString().ToUpper() + (FirstName.Length > 1 ? FirstName[1].ToString().ToLower() : "") + "@" + dateWithoutHypen;
                         klaobj.callDorvefenUserforAnthe(FirstName, ClassStudyingIn, Email, Mobile, "", pwd, "", Program, FirstName, LastName, 5, "Student", PSID, "", cls, tb_skuid);
                     }
                 }
@@ -584,7 +589,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 objRecords.InsertBulkrecords(USID, ee.InnerException + "-" + ee.Message.ToString() + ee.StackTrace, USID, "Error_" + sVoucherId);
             }
 
-            objLMSLeadresponse.message = USID + '@' + SDID + '@' + PSID + '@' + admission.ApplicationNo + '@' + SFDC_Account_Id + '@' + OpportunityId + '@' + ret_opportunityId + '@' + admission.ERPResponse.Replace("\"", "\\\"");
+            objLMSLeadresponse.message = USID + '@' + SDID + '@' + PSID + '@' + admission.ApplicationNo + '@' + SFDC_Account_Id + '@' + OpportunityId + '@' + ret_opportunityId + '@' + (admission.ERPResponse ?? "").Replace("\"", "\\\"");
             return objLMSLeadresponse.message;
         }
 
