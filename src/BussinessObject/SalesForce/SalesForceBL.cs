@@ -92,7 +92,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 bearertoken = "Bearer " + _object.access_token;
                 if (_object.access_token != "")
                 {
-                    jsonBody = data.ToString();
+                    jsonBody = bodydata;
                     result = sfa.CallMethod(url, httpRequestType, contentType, bearertoken, jsonBody, ResponseMapping.Get.Lead);
                 }
             }
@@ -236,7 +236,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 bearertoken = "Bearer " + _object.access_token;
                 if (_object.access_token != "")
                 {
-                    jsonBody = data.ToString();
+                    jsonBody = bodydata;
                     result = sfa.CallMethod(url, httpRequestType, contentType, bearertoken, jsonBody, ResponseMapping.Get.Account);
                 }
             }
@@ -359,7 +359,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 bearertoken = "Bearer " + _object.access_token;
                 if (_object.access_token != "")
                 {
-                    jsonBody = data.ToString();
+                    jsonBody = bodydata;
                     result = sfa.CallMethod(url, httpRequestType, contentType, bearertoken, jsonBody, ResponseMapping.Get.Opportunity);
                 }
             }
@@ -423,7 +423,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 _object = objDR.GetAuthorisedData(sfusername);
                 if (_object.access_token != "")
                 {
-                    jsonBody = data.ToString();
+                    jsonBody = bodydata;
                     bearertoken = "Bearer " + _object.access_token;
                     result = sfa.CallMethod(url, httpRequestType, contentType, bearertoken, jsonBody, ResponseMapping.Get.Quote);
                 }
@@ -488,7 +488,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 _object = objDR.GetAuthorisedData(sfusername);
                 if (_object.access_token != "")
                 {
-                    jsonBody = data.ToString();
+                    jsonBody = bodydata;
                     bearertoken = "Bearer " + _object.access_token;
                     result = sfa.CallMethod(url, httpRequestType, contentType, bearertoken, jsonBody, ResponseMapping.Get.QuoteLine);
                 }
@@ -553,7 +553,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 _object = objDR.GetAuthorisedData(sfusername);
                 if (_object.access_token != "")
                 {
-                    jsonBody = data.ToString();
+                    jsonBody = bodydata;
                     bearertoken = "Bearer " + _object.access_token;
                     result = sfa.CallMethod(url, httpRequestType, contentType, bearertoken, jsonBody, ResponseMapping.Get.Scholarship);
                 }
@@ -773,7 +773,8 @@ namespace IxriDor.BussinessObject.SalesForce
                 _object = objDR.GetAuthorisedData(sfusername);
                 if (_object.access_token != "")
                 {
-                    jsonBody = data.ToString();
+                    jsonBody = bodydata;
+                    bearertoken = "Bearer " + _object.access_token;
                     result = sfa.CallMethod(url, httpRequestType, contentType, bearertoken, jsonBody, ResponseMapping.Get.Scholarship);
                 }
             }
@@ -873,7 +874,7 @@ namespace IxriDor.BussinessObject.SalesForce
                 _object = objDR.GetAuthorisedData(sfusername);
                 if (_object.access_token != "")
                 {
-                    jsonBody = data.ToString();
+                    jsonBody = bodydata;
                     bearertoken = "Bearer " + _object.access_token;
                     result = sfa.CallMethod(url, httpRequestType, contentType, bearertoken, jsonBody, ResponseMapping.Get.Scholarship);
                 }
