@@ -126,7 +126,7 @@ namespace IxriDor.BussinessObject.TORTEMEX
 
                 // ContentLength is taken from the encoded byte array rather than the string, so
                 // the header matches exactly what is written.
-                var data = System.Text.Encoding.ASCII.GetBytes(json);
+                var data = System.Text.Encoding.UTF8.GetBytes(json);
                 APIBaseURL = LeadActivityPostURL + "accessKey=" + strAccessKey + "&secretKey=" + strSecretKey;
                 HttpWebRequest apiRequest = WebRequest.Create(APIBaseURL.ToString()) as HttpWebRequest;
 
@@ -361,11 +361,11 @@ namespace IxriDor.BussinessObject.TORTEMEX
                             string APIBaseURL = string.Empty;
                             string json = string.Empty;
 
-                            model2 = model[i];
+                            model2 = new CRPOrderActivityParamRequestModel();
                             PhoneNumber = string.IsNullOrEmpty(dtRecords.Rows[i]["PhoneNumber"].ToString()) ? "" : dtRecords.Rows[i]["PhoneNumber"].ToString();
                             if (!PhoneNumber.Equals(""))
                             {
-                                ProspectId = GetLeadIdFromMobile(ProspectId);
+                                ProspectId = GetLeadIdFromMobile(PhoneNumber);
 
                                 if (!ProspectId.Equals(""))
                                 {
@@ -524,7 +524,7 @@ namespace IxriDor.BussinessObject.TORTEMEX
               
 
 
-                var data = System.Text.Encoding.ASCII.GetBytes(requestJson);
+                var data = System.Text.Encoding.UTF8.GetBytes(requestJson);
                 APIBaseURL = LeadActivityPostURL + "accessKey=" + strAccessKey + "&secretKey=" + strSecretKey; ;
 
                 HttpWebRequest apiRequest = WebRequest.Create(APIBaseURL.ToString()) as HttpWebRequest;
