@@ -118,7 +118,7 @@ namespace IxriDor.DataRepository.ExternalResult
             string connectionString = WebConfigurationManager.ConnectionStrings["ExternalResultPush"].ToString();
             try
             {
-                // All exceptions are discarded here, so callers get no sign that the procedure
+                // Exceptions are logged and passed on, so callers see when the procedure
                 // failed.
                 using (sqlCon = new SqlConnection(connectionString))
                 {
@@ -140,6 +140,8 @@ namespace IxriDor.DataRepository.ExternalResult
             }
             catch (Exception ex)
             {
+                Util.ExLog.InsertAPILog("InsertExternalResultERP", "IxriDor", TID + ", " + RollNo, ex.ToString());
+                throw;
             }
 
         }
@@ -331,6 +333,8 @@ namespace IxriDor.DataRepository.ExternalResult
             }
             catch (Exception ex)
             {
+                Util.ExLog.InsertAPILog("DeleteExistingMaster", "IxriDor", TID + ", " + MasterName, ex.ToString());
+                throw;
             }
 
         }
@@ -373,13 +377,14 @@ namespace IxriDor.DataRepository.ExternalResult
             {
                 // Old rows for this TID/date/master (and roll number, when given) are removed
                 // first, so a rerun replaces the master rather than duplicating it.
-                // DeleteExistingMaster swallows its own errors, so the insert below still runs if
-                // the delete fails.
+                // If the delete fails, the error is logged and passed on, so the insert below does
+                // not run.
                 DeleteExistingMaster(TID, fromDate, customFileName, RollNumber);
             }
             catch(Exception minEx)
             {
                 Util.ExLog.InsertAPILog("SaveMasterDataForErp-Delete", "IxriDor", TID, minEx.ToString());
+                throw;
             }
             
             // With a roll number, only the first row of dt is written, through the stored
@@ -574,6 +579,7 @@ namespace IxriDor.DataRepository.ExternalResult
             }
             catch (Exception ex)
             {
+                Util.ExLog.InsertAPILog("ProcessExternalResult", "IxriDor", TID + ", " + RollNo + ", " + BatchId, ex.ToString());
                 
 
             }
@@ -631,6 +637,7 @@ namespace IxriDor.DataRepository.ExternalResult
             }
             catch (Exception ex)
             {
+                Util.ExLog.InsertAPILog("InsertDataTestRecordDetails", "IxriDor", TID + ", " + RollNo + ", " + subid, ex.ToString());
                
                
             }
@@ -1197,6 +1204,7 @@ namespace IxriDor.DataRepository.ExternalResult
                 catch (Exception minEx)
                 {
                     Util.ExLog.InsertAPILog("SaveMasterDataForErp-Delete", "IxriDor", TID, minEx.ToString());
+                    throw;
                 }
                 using (SqlBulkCopy bulkCopy = new SqlBulkCopy(connectionString))
                 {
