@@ -115,6 +115,7 @@ namespace IxriDor.DataRepository.LorrinexDigital
           string Class, string CourseID, string Term, string Installmentdetail, string ItemType, string Cashierofficer)
         {
             OracleConnection conn = new OracleConnection(ConfigurationManager.AppSettings.Get("ErpConnetion").ToString());
+            bool isFirstCall = recurSaveOnline_PRE == 0;
             try
             {
                 OracleCommand objCmd = new OracleCommand();
@@ -281,6 +282,7 @@ namespace IxriDor.DataRepository.LorrinexDigital
                 }
                 else
                 {
+                    OnlineId = 2;
                     try
                     {
                         string Data = "UserID : " + UserID + "//FirstName:" + FirstName + "//LastName:" + LastName + "//Email:" + Email + "//" +
@@ -294,7 +296,7 @@ namespace IxriDor.DataRepository.LorrinexDigital
                         if (recurSaveOnline_PRE <= 2)
                         {
                             recurSaveOnline_PRE++;
-                            SaveOnlinetransactionERP(UserID, FirstName, LastName, Email,
+                            OnlineId = SaveOnlinetransactionERP(UserID, FirstName, LastName, Email,
            VoucherID, TransactionAmount, TransactionId,
            CenterCode, CourseName, Source, USID, SDID, InquiryStatus,
            Class, CourseID, Term, Installmentdetail, ItemType, Cashierofficer);
@@ -304,8 +306,6 @@ namespace IxriDor.DataRepository.LorrinexDigital
                     {
 
                     }
-
-                    OnlineId = 2;
                 }
                 return OnlineId;
             }
@@ -325,7 +325,7 @@ namespace IxriDor.DataRepository.LorrinexDigital
                 if (recurSaveOnline_PRE <= 2)
                 {
                     recurSaveOnline_PRE++;
-                    SaveOnlinetransactionERP(UserID, FirstName, LastName, Email,
+                    return SaveOnlinetransactionERP(UserID, FirstName, LastName, Email,
            VoucherID, TransactionAmount, TransactionId,
            CenterCode, CourseName, Source, USID, SDID, InquiryStatus,
            Class, CourseID, Term, Installmentdetail, ItemType, Cashierofficer);
@@ -335,6 +335,10 @@ namespace IxriDor.DataRepository.LorrinexDigital
             finally
             {
                 conn.Close();
+                if (isFirstCall)
+                {
+                    recurSaveOnline_PRE = 0;
+                }
             }
         }
         public string SaveOnlinetransactionLMS(string UserID, string FirstName, string LastName, string Email,
@@ -769,6 +773,13 @@ namespace IxriDor.DataRepository.LorrinexDigital
             {
                 return RespTime;
             }
+            finally
+            {
+                if (objCon.State == ConnectionState.Open)
+                {
+                    objCon.Close();
+                }
+            }
             return RespTime;
         }
         public string SetPsidRespTimeForMultipleEntry(string Psid, string MinTime, string isValue)
@@ -818,6 +829,13 @@ namespace IxriDor.DataRepository.LorrinexDigital
             catch (Exception ex)
             {
                 return RespTime;
+            }
+            finally
+            {
+                if (objCon.State == ConnectionState.Open)
+                {
+                    objCon.Close();
+                }
             }
             return RespTime;
         }
