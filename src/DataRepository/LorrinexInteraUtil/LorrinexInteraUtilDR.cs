@@ -172,8 +172,8 @@ namespace IxriDor.DataRepository.LorrinexInteraUtil
             try
             {
                 DataTable dt = new DataTable();
-                string strSelect = @"exec [LMS].[USP_CheckOLDCourseDetails] @SDID  =" + SDID  + "  and @USID ='" + SqlText(USID) + "' and @PSID ='" + SqlText(Psid) + "' and @CourseHeadTypeId =" +
-                        CourseHeadTypeId + " and @Stream=" + Stream + " and @CourseTypeID =" + CourseTypeID  +" and @Center='"+ SqlText(Center) +"'";
+                string strSelect = @"exec [LMS].[USP_CheckOLDCourseDetails] @SDID  =" + SDID  + "  , @USID ='" + SqlText(USID) + "' , @PSID ='" + SqlText(Psid) + "' , @CourseHeadTypeId =" +
+                        CourseHeadTypeId + " , @Stream=" + Stream + " , @CourseTypeID =" + CourseTypeID  +" , @Center='"+ SqlText(Center) +"'";
 
                 object result = (new ApiSqlFactory(ApiConnectionName.Get.AESLFMSDB)).executeSql(strSelect, CommandType.Text, ConnectionCommandExecutionType.Get.DataTable);
                 dt = (DataTable)result;
@@ -922,9 +922,13 @@ namespace IxriDor.DataRepository.LorrinexInteraUtil
 
                     cmdOra.ExecuteNonQuery();
 
-                    // result is overwritten on each pass, so the return value reflects the last
-                    // item only. Earlier items that returned 0 are not visible to the caller.
+                    // The loop stops at the first item that does not return a positive Id, so
+                    // that item's result is returned to the caller.
                     result = int.Parse(cmdOra.Parameters["Id"].Value.ToString());
+                    if (result <= 0)
+                    {
+                        break;
+                    }
                 }
             }
             catch (System.Exception ex)
@@ -939,7 +943,7 @@ namespace IxriDor.DataRepository.LorrinexInteraUtil
             string CashierOfficer, string Installmentdetails, string Itemtypes)
         {
             // The same TYPE-AMOUNT comma format as the ERP side applies here. The returned flag is
-            // 1 only if the last item's @Result was "1".
+            // 1 only if every item's @Result was "1".
             string[] Installmentitemtype = Itemtypes.Split(',');
             int result = 0;
             try
@@ -1012,6 +1016,7 @@ namespace IxriDor.DataRepository.LorrinexInteraUtil
                             else
                             {
                                 result = 0;
+                                break;
                             }
                     }
                 }
@@ -1616,7 +1621,7 @@ namespace IxriDor.DataRepository.LorrinexInteraUtil
                 // status is one of the three settled values (compared case-insensitively), and the
                 // master setup flag for the voucher is "Y". The checks short-circuit, so
                 // GetmasterSetup runs only when the first two already hold.
-                if (PSID != "" && (PaymentStatus.ToLower() == "settlement in process" || PaymentStatus.ToLower() == "money settled" || PaymentStatus.ToLower() == "success") && GetmasterSetup(VoucherID) == "Y")
+                if (returnValue != "Failed" && PSID != "" && (PaymentStatus.ToLower() == "settlement in process" || PaymentStatus.ToLower() == "money settled" || PaymentStatus.ToLower() == "success") && GetmasterSetup(VoucherID) == "Y")
                 {
                     // The 11 here matches the size of the PSID output parameter in
                     // UpdateTransStatus_Out. A shorter PSID skips the receipt push, and the ERP
@@ -1764,9 +1769,10 @@ namespace IxriDor.DataRepository.LorrinexInteraUtil
             {
                 SoapException soapEx = ex as SoapException;
                 string Responsedata = soapEx != null ? soapEx.Detail.InnerXml.ToString() : ex.Message;
+                ExLog.InsertAPILog("GetoutstandingfromERPMob", "Paytm", Requestdata, Responsedata, "");
             }
-            // On failure this returns an empty table, and unlike the non-mobile version, nothing
-            // is logged.
+            // On failure this returns an empty table after logging the error, as the non-mobile
+            // version does.
             return dt;
         }
 
