@@ -96,7 +96,14 @@ namespace IxriDor.DataRepository.Pririro
             dcmd.CommandTimeout = 180;
             conn.Open();
             OracleDataAdapter compddladp = new OracleDataAdapter(dcmd);
-            compddladp.Fill(Dt);
+            try
+            {
+                compddladp.Fill(Dt);
+            }
+            finally
+            {
+                conn.Close();
+            }
             return Dt;
         }
 
@@ -326,10 +333,10 @@ namespace IxriDor.DataRepository.Pririro
         public string getCampusFromcenter(string centerid)
         {
             string Campusname = "";
+            OracleConnection conn = new OracleConnection(connection);
             try
             {
                 DataTable Dt = new DataTable();
-                OracleConnection conn = new OracleConnection(connection);
                 OracleCommand dcmd = new OracleCommand();
                 // A prefix match; for example "ABC" matches every campus starting with ABC, and
                 // only the first row returned is used, in no fixed order. An empty centerid
@@ -349,6 +356,13 @@ namespace IxriDor.DataRepository.Pririro
             catch (Exception ex)
             {
                 Campusname = "";
+            }
+            finally
+            {
+                if (conn.State == ConnectionState.Open)
+                {
+                    conn.Close();
+                }
             }
             return Campusname;
         }
@@ -408,7 +422,14 @@ namespace IxriDor.DataRepository.Pririro
             dcmd.Connection = conn;
             conn.Open();
             OracleDataAdapter compddladp = new OracleDataAdapter(dcmd);
-            compddladp.Fill(Dt);
+            try
+            {
+                compddladp.Fill(Dt);
+            }
+            finally
+            {
+                conn.Close();
+            }
             if (Dt.Rows.Count > 0)
             {
                 schoolidsf = Dt.Rows[0]["AES_SFDC_School"].ToString();
@@ -433,7 +454,14 @@ namespace IxriDor.DataRepository.Pririro
             dcmd.Connection = conn;
             conn.Open();
             OracleDataAdapter compddladp = new OracleDataAdapter(dcmd);
-            compddladp.Fill(Dt);
+            try
+            {
+                compddladp.Fill(Dt);
+            }
+            finally
+            {
+                conn.Close();
+            }
             if (Dt.Rows.Count > 0)
             {
                 schoolname = Dt.Rows[0]["Descr"].ToString();
@@ -463,7 +491,14 @@ namespace IxriDor.DataRepository.Pririro
             dcmd.CommandTimeout = 180;
             conn.Open();
             OracleDataAdapter compddladp = new OracleDataAdapter(dcmd);
-            compddladp.Fill(Dt);
+            try
+            {
+                compddladp.Fill(Dt);
+            }
+            finally
+            {
+                conn.Close();
+            }
             if (Dt.Rows.Count > 0)
             {
                 // DISTINCT may still return several labels when a course carries more than one
