@@ -386,6 +386,10 @@ namespace IxriDor.DataRepository.Pririro
                 return Newtonsoft.Json.JsonConvert.SerializeObject(rp);
                
             }
+            finally
+            {
+                sqlDBConnection.Dispose();
+            }
         }
     }
 }
