@@ -149,8 +149,8 @@ namespace IxriDor.DataRepository.Pririro
 
         /// <summary>
         /// This inserts the ERP payment header through PS_USP_SAVE_ONLINETRANWEBNEW and then its
-        /// installment rows. It returns 1 only when both succeed and 2 otherwise; retry attempts
-        /// never change that value.
+        /// installment rows. It returns 1 only when both succeed and 2 otherwise; a retry attempt
+        /// returns its own outcome.
         /// </summary>
         public int SaveOnlinetransactionWebnewERP(string UserID, string FirstName, string LastName, string Email, string VoucherID, string TransactionAmount, string CenterCode, string CourseName, string Source, string regno, String USID, string Installmentdetail, string PSID, string Term, string ItemType, string Cashierofficer, string Courseid, OracleConnection con)
         {
@@ -312,12 +312,11 @@ namespace IxriDor.DataRepository.Pririro
                         string dbmsg = "recurOnlineInsert: " + recurOnlineInsert + "UserID : " + UserID + "//FirstName:" + FirstName + "//LastName:" + LastName + "//Email:" + Email + "//VoucherID:" + VoucherID + "//TransactionAmount:" + TransactionAmount + "//CenterCode:" + CenterCode + "//CourseName:" + CourseName + "//Source:" + Source + "//regno:" + regno + "//USID:" + USID + "//Term:" + Term + "//ItemType:" + ItemType + "//Cashierofficer:" + Cashierofficer + "//Courseid:" + Courseid;
                         IxriDor.Util.ExLog.InsertAPILog("OUTStandingSaveOnlinetraWebnewERP", "IxriDor", dbmsg, "", "");
                         // Up to three more attempts are made here (the counter goes 0, 1, 2, then
-                        // 3). The value each retry returns is ignored, so this call still returns
-                        // 2 even when a retry succeeds.
+                        // 3). The value the retry returns becomes this call's result.
                         if (recurOnlineInsert <= 2)
                         {
                             recurOnlineInsert++;
-                            SaveOnlinetransactionWebnewERP(UserID, FirstName, LastName, Email, VoucherID, TransactionAmount, CenterCode, CourseName, Source, regno, USID, Installmentdetail, PSID, Term, ItemType, Cashierofficer, Courseid, con);
+                            return SaveOnlinetransactionWebnewERP(UserID, FirstName, LastName, Email, VoucherID, TransactionAmount, CenterCode, CourseName, Source, regno, USID, Installmentdetail, PSID, Term, ItemType, Cashierofficer, Courseid, con);
                         }
                         else
                         {
@@ -346,7 +345,7 @@ namespace IxriDor.DataRepository.Pririro
                 if (recurOnlineInsert <= 2)
                 {
                     recurOnlineInsert++;
-                    SaveOnlinetransactionWebnewERP(UserID, FirstName, LastName, Email, VoucherID, TransactionAmount, CenterCode, CourseName, Source, regno, USID, Installmentdetail, PSID, Term, ItemType, Cashierofficer, Courseid, con);
+                    return SaveOnlinetransactionWebnewERP(UserID, FirstName, LastName, Email, VoucherID, TransactionAmount, CenterCode, CourseName, Source, regno, USID, Installmentdetail, PSID, Term, ItemType, Cashierofficer, Courseid, con);
                 }
                 else
                 {
@@ -472,7 +471,7 @@ namespace IxriDor.DataRepository.Pririro
 
         /// <summary>
         /// This writes one LMS installment row per item for the LMS transaction id. It returns 1
-        /// when the last row reports "1" and 0 on failure or exception, with no retry.
+        /// when every row reports "1" and 0 on failure or exception, with no retry.
         /// </summary>
         public int InsertInstallmentTypeInLMS(int id, string Voucherid, string CashierOfficer, string Installmentdetails, string Itemtypes)
         {
@@ -489,8 +488,8 @@ namespace IxriDor.DataRepository.Pririro
                 using (SqlConnection conUcd = new SqlConnection(WebConfigurationManager.ConnectionStrings["AESLFMSDB"].ToString()))
                 {
 
-                    // Only the last item's @Result decides the return value; an earlier item that
-                    // reports anything other than "1" is hidden if the final one reports "1".
+                    // The first item whose @Result is not "1" stops the loop and makes the return
+                    // value 0.
                     for (int j = 0; j < Itemarray.Length; j++)
                     {
 
@@ -579,6 +578,7 @@ namespace IxriDor.DataRepository.Pririro
                         else
                         {
                             result = 0;
+                            break;
                         }
                     }
                 }
