@@ -451,8 +451,9 @@ namespace IxriDor.DataRepository.Pririro
             {
                 string connection = System.Configuration.ConfigurationManager.AppSettings["ErpConnetion"].ToString();
 
-                OracleConnection conn = new OracleConnection(connection);
-                OracleCommand objCmd = new OracleCommand();
+                using (OracleConnection conn = new OracleConnection(connection))
+                using (OracleCommand objCmd = new OracleCommand())
+                {
 
 
                 objCmd.CommandType = CommandType.StoredProcedure;
@@ -518,6 +519,7 @@ namespace IxriDor.DataRepository.Pririro
                 else
                 {
                     return "Failed";
+                }
                 }
             }
             catch (Exception ex)
