@@ -2865,7 +2865,7 @@ namespace IxriDor.DataRepository.SalesForce
 
             catch (Exception Exc)
             {
-                return Exc.Message.ToString();
+                return "";
             }
             finally
             {
@@ -2908,9 +2908,10 @@ namespace IxriDor.DataRepository.SalesForce
             BussinessObject.DorveFen.DorveFen obj = new BussinessObject.DorveFen.DorveFen();
             string strRes;
             ByPassLMSCallBack objreq = new ByPassLMSCallBack();
-            int Sourceid = GetLMSSourceID(Source);
+            int Sourceid = 0;
             try
             {
+                Sourceid = GetLMSSourceID(Source);
 
                 strRes = GenerateUSID(FirstName, LastName, Mobile.ToString(), Email, City, State, Sourceid, StrmCsrsMasterId, InquiryStatus, ClassStudying, CourseId,CenterID, DOB, Remarks, UtmSource,Term,LeadPriority,LeadType,CampaignId,MKTPerson);
 
@@ -3046,7 +3047,7 @@ namespace IxriDor.DataRepository.SalesForce
                     objSVMPSID.BirthDate = Convert.ToDateTime(dob);
                     objSVMPSID.CAMPUS = Campus;
                     string classval = Classstudying;
-                    objSVMPSID.ACAD_CAREER = Convert.ToString(Coursetypeid);
+                    objSVMPSID.ACAD_CAREER = Convert.ToString(courseheadTypeid);
                     if (classval.Equals("Xth Studying"))
                         objSVMPSID.AES_CLASS_CD = "10";
                     else if (classval.Equals("Xth Passout"))
