@@ -1526,7 +1526,10 @@ namespace IxriDor
             {
                 textToReturn = ConvertDataTabletoString(ObjLorrinexInteraUtilDR.GetoutstandingfromERPSoap(PSID));
             }
-            catch (Exception ex) { }
+            catch (Exception ex)
+            {
+                ExLog.SaveExLog("GetoutstandingfromERPMobile", ex, "");
+            }
             IxriDor.Util.ExLog.InsertAPILog("GetoutstandingfromERPSoap", "Paytm", PSID, textToReturn, "");
             return textToReturn; ;
         }
