@@ -49,9 +49,9 @@ namespace IxriDor.Util.BFL
                     request.Method = "POST";
                     request.ContentType = "application/x-www-form-urlencoded";
 
-                    // The real body carries the secret and is built without URL-encoding, so a
-                    // value containing '&', '=' or '+' changes the form fields.
-                    var formContent = "grant_type=" + grant_type + "&client_id=" + client_id + "&client_secret=" + client_secret + "&resource=" + resource;
+                    // The real body carries the secret; each value is URL-encoded so a value
+                    // containing '&', '=' or '+' keeps the form fields intact.
+                    var formContent = "grant_type=" + Uri.EscapeDataString(grant_type) + "&client_id=" + Uri.EscapeDataString(client_id) + "&client_secret=" + Uri.EscapeDataString(client_secret) + "&resource=" + Uri.EscapeDataString(resource);
                     string responseFromServer = string.Empty;
                     // Written as ASCII, so any non-ASCII character in a setting is sent as '?'.
                     using (Stream stmStreamWriter = request.GetRequestStream())
@@ -83,8 +83,13 @@ namespace IxriDor.Util.BFL
             }
             catch (WebException ex)
             {
-                // ex.Response is null for timeouts and DNS or connection failures, so this block
-                // throws NullReferenceException in those cases.
+                // ex.Response is null for timeouts and DNS or connection failures, so those are
+                // logged from the exception message.
+                if (ex.Response == null)
+                {
+                    exlog.InsertBFLLog("Login", "BFL", exPost.ToString(), ex.Message, "");
+                    throw new Exception(String.Format("Unable to login to salesforce: {0}", exPost), ex);
+                }
                 using (var errResponse = ex.Response)
                 {
                     var httpResponse = (HttpWebResponse)errResponse;
@@ -167,6 +172,11 @@ namespace IxriDor.Util.BFL
             }
             catch (WebException ex)
             {             
+                if (ex.Response == null)
+                {
+                    exlog.InsertBFLLog("Lead", "BFL", stringData, ex.Message, "");
+                    throw new Exception(String.Format("Unable to login to BFL: {0}", exPost), ex);
+                }
                 using (var errResponse = ex.Response)
                 {
                     using (Stream errData = errResponse.GetResponseStream())
@@ -241,8 +251,13 @@ namespace IxriDor.Util.BFL
             }
             catch (WebException ex)
             {
-                // Same null ex.Response issue as in CallMethod: a transport failure throws from
-                // inside the catch.
+                // A transport failure carries no ex.Response, so it is logged from the exception
+                // message.
+                if (ex.Response == null)
+                {
+                    exlog.InsertBFLLog("BFLInboundOne", "BFL", stringData, ex.Message, "");
+                    return Response;
+                }
                 using (var errResponse = ex.Response)
                 {
                     using (Stream errData = errResponse.GetResponseStream())
@@ -302,6 +317,11 @@ namespace IxriDor.Util.BFL
             }
             catch (WebException ex)
             {
+                if (ex.Response == null)
+                {
+                    exlog.InsertBFLLog("BFLInboundTwo", "BFL", stringData, ex.Message, "");
+                    return Response;
+                }
                 using (var errResponse = ex.Response)
                 {
                     using (Stream errData = errResponse.GetResponseStream())
