@@ -114,6 +114,17 @@ namespace IxriDor.Util
                 // string and the exception is dropped.
                 return "Ticket not Created";
             }
+            finally
+            {
+                try
+                {
+                    objAppService.Close();
+                }
+                catch (Exception)
+                {
+                    objAppService.Abort();
+                }
+            }
 
         }
     }
