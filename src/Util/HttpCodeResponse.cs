@@ -8,7 +8,13 @@ namespace IxriDor.Util
 {
     public static class HttpCodeResponse
     {
-        private static Response response = new Response();
+        [ThreadStatic]
+        private static Response threadResponse;
+
+        private static Response response
+        {
+            get { return threadResponse ?? (threadResponse = new Response()); }
+        }
         public enum ComHttpCode { Failed = 0, Accepted = 2 }
 
         private enum Get
