@@ -25,6 +25,13 @@ namespace IxriDor.Util.MsTeams
         /// </summary>
         static SalesForceDR SFdr;
 
+        [ThreadStatic]
+        private static int callMethodLoginDepth;
+        [ThreadStatic]
+        private static int callMethodTimeoutDepth;
+        [ThreadStatic]
+        private static int callMethodGetLoginDepth;
+
         public MsTeamsAuthenticationcs()
         {
             SFdr = new SalesForceDR();
@@ -74,9 +81,9 @@ namespace IxriDor.Util.MsTeams
                     httpWebRequest.Method = "POST";
                     httpWebRequest.ContentType = "application/x-www-form-urlencoded";
 
-                    // Values are joined without URL encoding, so a secret or resource holding '&',
-                    // '=' or '+' would change the form fields.
-                    string stringData = "grant_type=" + GrantType + "&client_id=" + clientId + "&client_secret=" + ClientSecret + "&resource=" + Resource;
+                    // Values are URL encoded, so a secret or resource holding '&', '=' or '+'
+                    // keeps the form fields intact.
+                    string stringData = "grant_type=" + Uri.EscapeDataString(GrantType) + "&client_id=" + Uri.EscapeDataString(clientId) + "&client_secret=" + Uri.EscapeDataString(ClientSecret) + "&resource=" + Uri.EscapeDataString(Resource);
 
                     string json = "";
                     using (var streamWriter = new StreamWriter(httpWebRequest.GetRequestStream(), System.Text.Encoding.ASCII))
@@ -146,10 +153,10 @@ namespace IxriDor.Util.MsTeams
         /// </summary>
         public string CallMethod(string url, string methodtype, string contenttype, string authorisation, string stringData, string Key = "", string APIType = "")
         {
-            // Both counters are local and start at zero on each recursive call, so the limits
-            // never build up across retries; a token that keeps failing keeps recursing.
-            int timeoutResendCounter = 0;
-            int resendCounter = 0;
+            // Both counters start from the per-thread depth of the enclosing retries, so the
+            // limits build up across recursive calls.
+            int timeoutResendCounter = callMethodTimeoutDepth;
+            int resendCounter = callMethodLoginDepth;
             int MaxLoginRecur = 2;
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
@@ -224,6 +231,11 @@ namespace IxriDor.Util.MsTeams
             //On any Exception
             catch (System.Net.WebException exception)
             {
+                if (exception.Response == null)
+                {
+                    objLog.InsertMsTeamsLog(APIType, "MsTeams", url + "-" + stringData, exception.Message.ToString(), "");
+                    return result;
+                }
                 using (System.Net.WebResponse responseFromServer = exception.Response)
                 {
                     using (var streamReader = new StreamReader(responseFromServer.GetResponseStream()))
@@ -248,7 +260,15 @@ namespace IxriDor.Util.MsTeams
                                 //Generate Bearer
                                 authorisation = "Bearer " + objLoginResponse.access_token;
 
-                                result = CallMethod(url, methodtype, contenttype, authorisation, stringData, Key, APIType);
+                                callMethodLoginDepth = resendCounter;
+                                try
+                                {
+                                    result = CallMethod(url, methodtype, contenttype, authorisation, stringData, Key, APIType);
+                                }
+                                finally
+                                {
+                                    callMethodLoginDepth = resendCounter - 1;
+                                }
                                 responseText = result;
                             }
                         }
@@ -261,7 +281,15 @@ namespace IxriDor.Util.MsTeams
                             {
                                 timeoutResendCounter = timeoutResendCounter + 1;
                                 objLog.InsertMsTeamsLog(APIType, "MsTeams", url + "-" + stringData, responseText, "");
-                                result = CallMethod(url, methodtype, contenttype, authorisation, stringData, Key, APIType);
+                                callMethodTimeoutDepth = timeoutResendCounter;
+                                try
+                                {
+                                    result = CallMethod(url, methodtype, contenttype, authorisation, stringData, Key, APIType);
+                                }
+                                finally
+                                {
+                                    callMethodTimeoutDepth = timeoutResendCounter - 1;
+                                }
                                 responseText = result;
                             }
                         }
@@ -376,7 +404,7 @@ namespace IxriDor.Util.MsTeams
             StringBuilder str = new System.Text.StringBuilder();
 
             string result = "";
-            int resendCounter = 0;
+            int resendCounter = callMethodGetLoginDepth;
             string strContentType = ConfigurationManager.AppSettings["MsTeamsAuth"].ToString();
             int MaxLoginRecur = 2;
             bool flgParseLoginLimit = Int32.TryParse(System.Configuration.ConfigurationManager.AppSettings["MsTeamsLoginRecurLimit"].ToString(), out MaxLoginRecur);
@@ -431,6 +459,11 @@ namespace IxriDor.Util.MsTeams
             //On any Exception
             catch (System.Net.WebException exception)
             {
+                if (exception.Response == null)
+                {
+                    objLog.InsertMsTeamsLog(APIType, "MsTeams", url + "-" + stringData, exception.Message.ToString(), "");
+                    return result;
+                }
                 using (System.Net.WebResponse responseFromServer = exception.Response)
                 {
                     using (var streamReader = new StreamReader(responseFromServer.GetResponseStream()))
@@ -452,7 +485,15 @@ namespace IxriDor.Util.MsTeams
                                 //Generate Bearer
                                 authorisation = "Bearer " + objLoginResponse.access_token;
 
-                                result = CallMethodGet(url, methodtype, contenttype, authorisation, stringData, Key, APIType);
+                                callMethodGetLoginDepth = resendCounter;
+                                try
+                                {
+                                    result = CallMethodGet(url, methodtype, contenttype, authorisation, stringData, Key, APIType);
+                                }
+                                finally
+                                {
+                                    callMethodGetLoginDepth = resendCounter - 1;
+                                }
                                 responseText = result;
                             }
 
@@ -516,7 +557,7 @@ namespace IxriDor.Util.MsTeams
                     httpWebRequest.Method = "POST";
                     httpWebRequest.ContentType = "application/x-www-form-urlencoded";
 
-                    string stringData = "grant_type=" + GrantType + "&client_id=" + clientId + "&client_secret=" + ClientSecret + "&resource=" + Resource + "&username=" + UserName + "&password=" + Password;
+                    string stringData = "grant_type=" + Uri.EscapeDataString(GrantType) + "&client_id=" + Uri.EscapeDataString(clientId) + "&client_secret=" + Uri.EscapeDataString(ClientSecret) + "&resource=" + Uri.EscapeDataString(Resource) + "&username=" + Uri.EscapeDataString(UserName) + "&password=" + Uri.EscapeDataString(Password);
 
                     string json = "";
                     using (var streamWriter = new StreamWriter(httpWebRequest.GetRequestStream(), System.Text.Encoding.ASCII))
@@ -548,6 +589,11 @@ namespace IxriDor.Util.MsTeams
             //On any Exception
             catch (System.Net.WebException exception)
             {
+                if (exception.Response == null)
+                {
+                    objLog.InsertMsTeamsLog("LoginWithUser", "MsTeams", str.ToString(), exception.Message.ToString(), "");
+                    return "";
+                }
                 using (System.Net.WebResponse responseFromServer = exception.Response)
                 {
                     using (System.Net.HttpWebResponse httpResponse = (System.Net.HttpWebResponse)responseFromServer)
