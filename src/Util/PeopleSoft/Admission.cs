@@ -18,7 +18,7 @@ namespace IxriDor.Util.PeopleSoft
             arr = erp_opp.Split(',');
             if (string.IsNullOrEmpty(erp_opp))
             {
-                if (string.IsNullOrEmpty(ad.AES_S3_PDF_PATH.ToString()))
+                if (string.IsNullOrEmpty(Convert.ToString(ad.AES_S3_PDF_PATH)))
                 {
                     strresponse = AppplicationFormEntry(ad);
                 }
@@ -95,7 +95,7 @@ namespace IxriDor.Util.PeopleSoft
             }
             catch (Exception ex)
             {
-                var result = ((SoapException)ex).Detail.InnerXml.ToString();
+                var result = (ex is SoapException) ? ((SoapException)ex).Detail.InnerXml.ToString() : ex.Message;
                 ExLog.InsertACSTLog("CI_AES_ONLINE_PG_CI", "Admission-Form-" + ad.AES_PDF_LINK_ID, "", result, "");
                 return result;
             }
@@ -157,7 +157,7 @@ namespace IxriDor.Util.PeopleSoft
             }
             catch (Exception ex)
             {
-                var result = ((SoapException)ex).Detail.InnerXml.ToString();
+                var result = (ex is SoapException) ? ((SoapException)ex).Detail.InnerXml.ToString() : ex.Message;
                 ExLog.InsertACSTLog("CI_AES_ONLINE_PG_UD", "Admission-Form-U-" + ad.AES_PDF_LINK_ID, "", result, "");
                 return result;
             }
@@ -202,7 +202,7 @@ namespace IxriDor.Util.PeopleSoft
             }
             catch (Exception ex)
             {
-                var result = ((SoapException)ex).Detail.InnerXml.ToString();
+                var result = (ex is SoapException) ? ((SoapException)ex).Detail.InnerXml.ToString() : ex.Message;
                 return result;
             }
         }
