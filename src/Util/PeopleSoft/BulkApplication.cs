@@ -149,6 +149,11 @@ namespace IxriDor.Util.PeopleSoft
             catch (Exception applicationException)
             {
                 string InnerXml = "";
+                if (!(applicationException is SoapException))
+                {
+                    psidResponseRepo.ApplicationGenerationLog(PSID, XmlMessageOutbound, applicationException.ToString());
+                    return "";
+                }
                 // The SOAP fault detail is logged in full before it is parsed, so the raw error
                 // survives even if parsing fails.
                 InnerXml = ((SoapException)(applicationException)).Detail.InnerXml.ToString();
@@ -316,6 +321,11 @@ namespace IxriDor.Util.PeopleSoft
             catch (Exception applicationException)
             {
                 string InnerXml = "";
+                if (!(applicationException is SoapException))
+                {
+                    psidResponseRepo.ApplicationGenerationLog(PSID, XmlMessageOutbound, applicationException.ToString());
+                    return "";
+                }
                 InnerXml = ((SoapException)(applicationException)).Detail.InnerXml.ToString();
                 psidResponseRepo.ApplicationGenerationLog(PSID, XmlMessageOutbound, InnerXml);
                 XDocument doc = XDocument.Parse(InnerXml);
