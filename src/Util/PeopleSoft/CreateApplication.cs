@@ -94,10 +94,17 @@ namespace IxriDor.Util.PeopleSoft
             catch (Exception ex)
             {
                 AppID = "";
-                // Any exception lands here and is cast straight to SoapException, so a non-SOAP
-                // failure (network, null result) throws InvalidCastException out of this catch
-                // rather than being reported.
-                string strexme = ((System.Web.Services.Protocols.SoapException)(ex)).Detail.InnerXml.ToString();
+                // Any exception lands here. A non-SOAP failure (network, null result) is logged
+                // and reported with a general message; a SOAP fault's detail is parsed below.
+                System.Web.Services.Protocols.SoapException soapEx = ex as System.Web.Services.Protocols.SoapException;
+                if (soapEx == null || soapEx.Detail == null)
+                {
+                    ExLog.InsertACSTLog("CI_AES_CREATE_APPL_CI_C-CreateAppIDException", "SF-" + Emplid, "", ex.ToString(), "");
+                    refMeassge = "Application Error : Application not generated,Please try Again";
+                    objLorrinexInteraUtilDR.insertPeopleSoftWithSDFCHit(Convert.ToInt64(sdid), Emplid, "ApplicationError", RequestXML, false, CreatedBy);
+                    return AppID;
+                }
+                string strexme = soapEx.Detail.InnerXml.ToString();
                 ExLog.InsertACSTLog("CI_AES_CREATE_APPL_CI_C-CreateAppIDException", "SF-" + Emplid, "", strexme, "");
                 XDocument xdv = XDocument.Parse(strexme);
                 List<XElement> elementList = xdv.Root.Elements().ToList();
