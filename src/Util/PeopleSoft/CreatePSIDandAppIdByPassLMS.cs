@@ -22,7 +22,7 @@ namespace IxriDor.Util.PeopleSoft
     {
         /// <summary>
         /// Returns "1" when the request was already logged, when the ERP created the record, or
-        /// when a SOAP fault was read; returns "2" for a null response or a FaultException. The ERP
+        /// when a SOAP fault was read; returns "2" for a null response or any other failure. The ERP
         /// ID reaches psid only on a successful create, or when a fault reports an existing record.
         /// </summary>
         public string GeneratePSIDandApp(StudentViewModelByPassLMS ob, ref string message, ref string psid, ref string AppId, string Type = "")
@@ -295,8 +295,12 @@ namespace IxriDor.Util.PeopleSoft
             catch (Exception ex)
             {
                 ObjLorrinexDigitalDR.PSIDGenerationLog(ob.AES_LMS_ID, _PrintStr, ex.Message.ToString(), "Error");
-                // This cast assumes every other failure is a SoapException. Any other exception
-                // type throws InvalidCastException here, after the error has already been logged.
+                // Only a SoapException carries fault detail to read; any other exception type is
+                // reported as a failure after the error has been logged.
+                if (!(ex is SoapException))
+                {
+                    return "2";
+                }
                 string getdetail = ((SoapException)ex).Detail.InnerXml.ToString();
 
                 XDocument doc = XDocument.Parse(getdetail);
