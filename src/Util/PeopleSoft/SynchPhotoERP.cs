@@ -41,9 +41,9 @@ namespace IxriDor.Util.PeopleSoft
             catch (Exception ex)
             {
                 res = "Failed";
-                 // A failure that is not a SoapException throws from this cast, and the photo log
-                 // is not written.
-                 string getdetail = ((SoapException)ex).Detail.InnerXml.ToString();
+                 // A failure that is not a SoapException logs its message in place of the SOAP
+                 // detail.
+                 string getdetail = (ex is SoapException && ((SoapException)ex).Detail != null) ? ((SoapException)ex).Detail.InnerXml.ToString() : ex.Message;
                 ObjLorrinexComDR.Synch_Photo_Log(PSID, PhotoByte, res, getdetail);
             }
             return res;
