@@ -60,7 +60,8 @@ namespace IxriDor.Util.PeopleSoft
             }
             catch (Exception ex)
             {
-                var result = ((SoapException)ex).Detail.InnerXml.ToString();
+                var soapEx = ex as SoapException;
+                var result = (soapEx != null && soapEx.Detail != null) ? soapEx.Detail.InnerXml.ToString() : ex.Message;
                 ExLog.InsertAPILog("ExamUpdateDeatilsERP", "ERP", sJsonstr, result, "");
                 return "Failed : "+result;
               
