@@ -130,9 +130,9 @@ namespace IxriDor.Util.PeopleSoft
 
             catch (Exception ex)
             {
-                // The cast assumes every failure is a SoapException. Any other exception type
-                // throws InvalidCastException from inside this catch.
-                string errormsg = ((System.Web.Services.Protocols.SoapException)ex).Detail.InnerXml.ToString();
+                // A SoapException is logged with its fault detail; any other exception type is
+                // logged with its message.
+                string errormsg = ex is System.Web.Services.Protocols.SoapException ? ((System.Web.Services.Protocols.SoapException)ex).Detail.InnerXml.ToString() : ex.Message;
                 ExLog.InsertACSTLog("CI_AES_STUD_TP_CI-Exception", "ExistingStudent-SF-" + PSID, "", errormsg, "");
             }
 
@@ -178,7 +178,7 @@ namespace IxriDor.Util.PeopleSoft
 
                 catch (Exception ex)
                 {
-                    string errormsg = ((System.Web.Services.Protocols.SoapException)ex).Detail.InnerXml.ToString();
+                    string errormsg = ex is System.Web.Services.Protocols.SoapException ? ((System.Web.Services.Protocols.SoapException)ex).Detail.InnerXml.ToString() : ex.Message;
                     ExLog.InsertACSTLog("CI_AES_PERS_DT_UPDT_CI_UD-Exception", "ExistingStudent-SF-" + USID, "", errormsg, "");
                     // The fault detail is parsed as XML, so a detail that is not well formed
                     // throws out of this handler.
@@ -238,7 +238,7 @@ namespace IxriDor.Util.PeopleSoft
                                 {
                                     // If the retry fails, its fault is logged and not retried
                                     // again. At most one retry is made per error element.
-                                    string errormsg1 = ((System.Web.Services.Protocols.SoapException)ex1).Detail.InnerXml.ToString();
+                                    string errormsg1 = ex1 is System.Web.Services.Protocols.SoapException ? ((System.Web.Services.Protocols.SoapException)ex1).Detail.InnerXml.ToString() : ex1.Message;
                                     ExLog.InsertACSTLog("CI_AES_PERS_DT_UPDT_CI_UD-Exception", "ExistingStudent-SF-" + USID, "", errormsg1, "");
                                 }
                             }
@@ -346,7 +346,7 @@ namespace IxriDor.Util.PeopleSoft
                                                       STRM=new STRMTypeShape1(){Value=Term},
                                                       //exam class
                                                   AES_CLASS_CD = new AES_CLASS_CDTypeShape1() { Value = Class1 },
-                                                      EXAM_DT=new EXAM_DTTypeShape1(){Value=Convert.ToDateTime(ExamDate)},
+                                                      EXAM_DT=String.IsNullOrEmpty(ExamDate) ? null : new EXAM_DTTypeShape1(){Value=Convert.ToDateTime(ExamDate)},
                                                       //campus
                                                       CAMPUS = new CAMPUSTypeShape1() { Value = strcampusid }
                                           }
@@ -367,7 +367,7 @@ namespace IxriDor.Util.PeopleSoft
 
             catch (Exception ex)
             {
-                string errormsg = ((System.Web.Services.Protocols.SoapException)ex).Detail.InnerXml.ToString();
+                string errormsg = ex is System.Web.Services.Protocols.SoapException ? ((System.Web.Services.Protocols.SoapException)ex).Detail.InnerXml.ToString() : ex.Message;
                 ExLog.InsertACSTLog("CI_AES_PERS_DT_UPDT_CI_UP-Exception", "ExistingStudent-SF-" + USID, "", errormsg, "");
             }
 
