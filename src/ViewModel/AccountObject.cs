@@ -66,8 +66,8 @@ namespace IxriDor.ViewModel
 
     public class OpportunityRerence
     {
-        private string Type { get; set; }
-        private string RefrenceId { get; set; }
+        public string Type { get; set; }
+        public string RefrenceId { get; set; }
 
     }
     /// <summary>
