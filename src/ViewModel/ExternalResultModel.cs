@@ -240,11 +240,10 @@ namespace IxriDor.ViewModel
             public string MathematicalReasoningScore { get => mathematicalReasoningScore; set => mathematicalReasoningScore = value; }
             private string logicalReasoningScore;
             /// <summary>
-            /// The JSON name lacks the leading "L"; Newtonsoft matches property names
-            /// case-insensitively but not by prefix, so a payload key "LogicalReasoning - Score"
-            /// will not bind here and this score stays null unless the name is matched exactly.
+            /// Newtonsoft matches property names case-insensitively but not by prefix, so this
+            /// score stays null unless the payload key "LogicalReasoning - Score" is matched exactly.
             /// </summary>
-            [Newtonsoft.Json.JsonProperty("ogicalReasoning - Score")]
+            [Newtonsoft.Json.JsonProperty("LogicalReasoning - Score")]
             public string LogicalReasoningScore { get => logicalReasoningScore; set => logicalReasoningScore = value; }
             private string aptitudeAndLogicalThinkingScore;
             [Newtonsoft.Json.JsonProperty("AptitudeAndLogicalThinking - Score")]
