@@ -41,23 +41,23 @@ namespace IxriDor.ViewModel
     public class TORTEMEXDiscServiceERPModel
     {        
         /// <summary>
-        /// These properties are private, so Newtonsoft.Json ignores them by default when
+        /// These properties are public, so Newtonsoft.Json includes them by default when
         /// serializing or deserializing.
         /// </summary>
-        private string psid { get; set; }
-        private string ADM_APPL_NBR { get; set; }
+        public string psid { get; set; }
+        public string ADM_APPL_NBR { get; set; }
 
     }
     public class TORTEMEXDiscServiceERPResponseModel
     {
         /// <summary>
-        /// Private auto-properties like these are skipped by default JSON serialization, so
-        /// responses leave them unset.
+        /// Public auto-properties like these are handled by default JSON serialization, so
+        /// responses populate them.
         /// </summary>
-        private string PS_ID { get; set; }
-        private string ADM_APPL_NBR { get; set; }
-        private string STATUS { get; set; }
-        private string REMARKS { get; set; }
+        public string PS_ID { get; set; }
+        public string ADM_APPL_NBR { get; set; }
+        public string STATUS { get; set; }
+        public string REMARKS { get; set; }
     }
     public class PAYTMVANRequestBody
     {
