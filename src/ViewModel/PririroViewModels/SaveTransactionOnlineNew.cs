@@ -30,7 +30,7 @@ namespace IxriDor.ViewModel.PririroViewModels
         /// </summary>
         [Display(Name = "Transaction Amount")]
         [StringLength(7)]
-        [RegularExpression(@"^(0*[1-9][0-9]*(.[0-9]+)?|0+\.[0-9]*[1-9][0-9]*)$", ErrorMessage = "Please enter valid {0}")]
+        [RegularExpression(@"^(0*[1-9][0-9]*(\.[0-9]+)?|0+\.[0-9]*[1-9][0-9]*)$", ErrorMessage = "Please enter valid {0}")]
         public string TransactionAmount { get; set; }
         [Display(Name = "Center ID")]
         [StringLength(5)]
