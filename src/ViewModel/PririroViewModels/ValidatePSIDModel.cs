@@ -16,7 +16,7 @@ namespace IxriDor.ViewModel.PririroViewModels
         [StringLength(10)]
         [RegularExpression(@"^[0-9]{10}$", ErrorMessage = "Not a valid Phone number")]
         public string MobileNumber { get; set; }
-        [RegularExpression(@"^[a-zA-Z'.-]\s?([a-zA-Z'.-]+\s?)*$", ErrorMessage = "Please enter a valid {0}")]
+        [RegularExpression(@"^[a-zA-Z'.-]\s?([a-zA-Z'.-]\s?)*$", ErrorMessage = "Please enter a valid {0}")]
         [Display(Name = "Guardian Name")]
         public string GuardianName { get; set; }
         /// <summary>
