@@ -68,8 +68,8 @@ namespace IxriDor.ViewModel
 
     public class QuoteLineRerence
     {
-        string Type { get; set; }
-        string RefrenceId { get; set; }
+        public string Type { get; set; }
+        public string RefrenceId { get; set; }
     }
 
     public class QuoteLineObject
