@@ -54,7 +54,7 @@ namespace IxriDor.BussinessObject.PaytmQR
             try
             {
                 var webRequest = WebRequest.Create(apiUri) as HttpWebRequest;
-                var data = Encoding.ASCII.GetBytes(jsonData);
+                var data = Encoding.UTF8.GetBytes(jsonData);
                 if (webRequest != null)
                 {
                     webRequest.Method = apiMethodType;
@@ -226,7 +226,7 @@ namespace IxriDor.BussinessObject.PaytmQR
                 var webRequest = System.Net.WebRequest.Create(url.ToString()) as HttpWebRequest;
 
 
-                var data = System.Text.Encoding.ASCII.GetBytes(jsonRequest);
+                var data = System.Text.Encoding.UTF8.GetBytes(jsonRequest);
 
                 if (webRequest != null)
                 {

@@ -255,7 +255,7 @@ namespace IxriDor.BussinessObject.Pririro
                     httpWebRequest.Method = "POST";
                     httpWebRequest.ContentType = "Json";
 
-                    byte[] bytes = Encoding.ASCII.GetBytes(sjson);
+                    byte[] bytes = Encoding.UTF8.GetBytes(sjson);
 
                     // ContentLength must equal the number of bytes written below, or the request
                     // stream rejects the write or the close.
@@ -554,7 +554,7 @@ namespace IxriDor.BussinessObject.Pririro
                     httpWebRequest.ContentType = "application/json";
                     // The byte count here sets ContentLength, so the body written below must use
                     // the same byte array.
-                    byte[] bytes = Encoding.ASCII.GetBytes(data);
+                    byte[] bytes = Encoding.UTF8.GetBytes(data);
 
                     httpWebRequest.ContentLength = bytes.Length;
 

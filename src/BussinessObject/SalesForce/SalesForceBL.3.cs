@@ -478,7 +478,7 @@ namespace IxriDor.BussinessObject.SalesForce
 
         public Stream StringToStream(string data)
         {
-            Byte[] byteArray = System.Text.Encoding.ASCII.GetBytes(data);
+            Byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(data);
             Stream stream = new MemoryStream(byteArray);
             return stream;
         }
