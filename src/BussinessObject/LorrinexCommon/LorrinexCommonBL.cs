@@ -647,7 +647,7 @@ namespace IxriDor.BussinessObject.LorrinexCommon
                 catch (Exception ex)
                 {
                     statuss = "Failed";
-                    string ex1 = ((SoapException)(ex)).Detail.InnerXml.ToString();
+                    string ex1 = ex is SoapException ? ((SoapException)(ex)).Detail.InnerXml.ToString() : ex.Message;
                     ExLog.InsertAPILog("ERPUpdateBioGraphical-ERPReq", "SF", jsonStr, ex1, "");
                 }
 
