@@ -73,12 +73,13 @@ namespace IxriDor.Tests
         public void DaffodilGetsTheVoucherDataAndTheSyncIsStored()
         {
             string token = Hosts.SeedToken(), a = Id("V"), b = Id("V");
-            Hosts.Rows("insert into dbo.tbl_daffodil_anthe (voucherid, studentname, mobile, class, examdate) values (@a, 'Asha Rao', '9000022222', '8', '2026-12-20'), (@b, 'Vikram Sen', '9000033333', '9', '2026-12-21') returning 1", ("a", a), ("b", b));
+            Hosts.Rows("insert into dbo.tbl_daffodil_anthe (voucherid, studentname, mobile, class, examdate) values (@a, 'Asha Rao', '9000022222', '8', '2026-12-20'), (@b, 'Vikram Señ', '9000033333', '9', '2026-12-21') returning 1", ("a", a), ("b", b));
             foreach (var v in new[] { a, b })
                 Assert.Equal((200, "\"success\""), Hosts.Get($"Service1.svc/api/deffodilRest/AntheDataSyncDDIL?accessToken={token}&voucherId={v}"));
             Assert.Equal((200, "\"failed\""), Hosts.Get($"Service1.svc/api/deffodilRest/AntheDataSyncDDIL?accessToken={token}&voucherId={Id("V")}"));
             var sent = JArray.Parse((string)Received("daffodil", a).Single()["body"]).Single();
             Assert.Equal(("Asha Rao", "2026-12-20"), ((string)sent["student_name"], (string)sent["exam_date"]));
+            Assert.Equal("Vikram Señ", (string)JArray.Parse((string)Received("daffodil", b).Single()["body"]).Single()["student_name"]);
             var rows = Hosts.Rows("select syncstatus, syncresponse from dbo.tbl_daffodil_anthe where voucherid in (@a, @b)", ("a", a), ("b", b));
             Assert.All(rows, r => { Assert.Equal((short)1, r["syncstatus"]); Assert.Contains("daffodil_id", (string)r["syncresponse"]); });
         }

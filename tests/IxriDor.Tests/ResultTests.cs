@@ -194,18 +194,19 @@ namespace IxriDor.Tests
         {
             var nid = "Q" + Guid.NewGuid().ToString("N").Substring(0, 12);
             using (var c = new System.Net.WebClient())
-                foreach (var user in new[] { "20260000001x", "20260000002y" })
+                foreach (var user in new[] { "2026042", "20260000001x", "20260000002y" })
                 {
                     c.Headers["Content-Type"] = "application/json";
                     c.UploadString(PartnerRoot + "tb/quiz/" + nid + "/attempts", JsonConvert.SerializeObject(new Dictionary<string, string> {
                         ["Title"] = "Mock", ["User Name"] = user, ["Start Time"] = "2026-12-01 10:00:00", ["End Time"] = "2026-12-01 11:00:00",
-                        ["Total Questions"] = "6", ["Total Correct Questions"] = "3", ["User Score"] = "11", ["Physics - Score"] = "7" }));
+                        ["Total Questions"] = "6", ["Total Correct Questions"] = "3", ["User Score"] = "11", ["Physics - Score"] = "7", ["LogicalReasoning - Score"] = "4" }));
                 }
             var since = DateTimeOffset.UtcNow.AddMinutes(-5).ToUnixTimeSeconds();
             Assert.Equal("No Data found", Answer(Hosts.Get(AR + "CallTBResultAPI?nid=" + nid + "&accessToken=x&timespan=" + (since + 3600))));
             Assert.Equal("Success", Answer(Hosts.Get(AR + "CallTBResultAPI?nid=" + nid + "&accessToken=x&timespan=" + since)));
-            var rows = Hosts.Rows("select \"RollNo\", \"PSID\", \"UserScore\", \"PhysicsScore\", \"Source\" from arms.externalresults where \"TID\" = @n order by \"RollNo\"", ("n", nid));
-            Assert.Equal(new object[] { "T20260000001", "20260000001", 11m, 7m, "TB", "T20260000002", "20260000002", 11m, 7m, "TB" }, rows.SelectMany(r => r.Values));
+            var rows = Hosts.Rows("select \"RollNo\", \"PSID\", \"UserScore\", \"PhysicsScore\", \"LogicalReasoningScore\", \"Source\" from arms.externalresults where \"TID\" = @n order by \"RollNo\"", ("n", nid));
+            Assert.Equal(new object[] { "T20260000001", "20260000001", 11m, 7m, 4m, "TB", "T20260000002", "20260000002", 11m, 7m, 4m, "TB", "T2026042", "2026042", 11m, 7m, 4m, "TB" },
+                rows.SelectMany(r => r.Values));
         }
 
         [Fact]

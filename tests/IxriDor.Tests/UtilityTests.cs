@@ -119,8 +119,9 @@ namespace IxriDor.Tests
         {
             int seen = Received("graph").Count;
             var psid = "9" + Uid;
-            var one = JObject.Parse(Rest("CreateUserMsTeamsOne", $"{{\"PSID\":\"{psid}\",\"FirstName\":\"Ravi\",\"LastName\":\"Kumar\",\"DOB\":\"2008-04-05\"}}").Trim('[', ']'));
+            var one = JObject.Parse(Rest("CreateUserMsTeamsOne", $"{{\"PSID\":\"{psid}\",\"FirstName\":\"Ravi\",\"LastName\":\"D'Souza\",\"DOB\":\"2008-04-05\"}}").Trim('[', ']'));
             Assert.Equal(("Success", psid + "@campus.example"), ((string)one["Status"], (string)one["UserPrincipalName"]));
+            Assert.Equal("Ravi D'Souza", (string)JObject.Parse((string)Received("graph").Skip(seen).First(e => (string)e["path"] == "/graph/v1.0/users")["body"])["displayName"]);
             var bad = JObject.Parse(Rest("CreateUserMsTeamsOne", "{\"PSID\":\"123\",\"FirstName\":\"A\",\"LastName\":\"B\",\"DOB\":\"2008-04-05\"}").Trim('[', ']'));
             Assert.Equal("Failed", (string)bad["Status"]);
             var nick = "u" + Uid;
