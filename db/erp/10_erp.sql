@@ -34,7 +34,7 @@ DO $$ DECLARE f text; BEGIN
     FOR f IN SELECT p.oid::regprocedure FROM pg_proc p WHERE p.pronamespace = 'oracle'::regnamespace AND p.proname = ANY (ARRAY['ps_aes_attendance_kel', 'ps_aes_conc_all', 'ps_aes_conc_ex_garvonix', 'ps_aes_conc_rows', 'ps_aes_concessioncategory_web', 'ps_aes_concessioncategoryweb', 'ps_aes_fee_outstand_psid', 'ps_aes_fee_outstand_psid_kel', 'ps_aes_fee_outstand_psid_qr', 'ps_aes_feeout_date', 'ps_aes_feeout_psid_kel', 'ps_aes_getactivestudent_kel', 'ps_aes_getmobile_kel', 'ps_aes_timetable_kel', 'ps_aes_upcomingtest_kel', 'ps_aes_weborder_kel', 'ps_aes_webrecpt_kel', 'ps_aks_reset_pwd', 'ps_aks_validate_pwd', 'ps_aks_validpwd_getdetails', 'ps_checkcourseprice', 'ps_checkcoursepricewithconc', 'ps_validatepsid']) LOOP
         EXECUTE 'DROP FUNCTION ' || f || ' CASCADE'; END LOOP; END $$;
 
--- Passwords (job 18/19).
+-- Passwords.
 CREATE FUNCTION oracle.ps_aks_validate_pwd(psid text, pwd text) RETURNS TABLE (emplid varchar) LANGUAGE sql AS
 $$ SELECT s.emplid FROM sysadm.ps_aes_student s WHERE s.emplid = $1 AND s.pwd = $2 $$;
 CREATE FUNCTION oracle.ps_aks_validpwd_getdetails(psid text, pwd text) RETURNS TABLE (emplid varchar, name varchar, valid text)
@@ -45,13 +45,13 @@ BEGIN
     RETURN QUERY UPDATE sysadm.ps_aes_student s SET pwd = $2 WHERE s.emplid = $1 RETURNING s.emplid;
     IF NOT FOUND THEN RAISE EXCEPTION 'no student %', psid; END IF;
 END $$;
--- PSID from name, mobile, guardian and date of birth (dd-mm-yyyy) (job 37).
+-- PSID from name, mobile, guardian and date of birth (dd-mm-yyyy).
 CREATE FUNCTION oracle.ps_validatepsid(studentname text, mobilenumber text, guardianname text, dob text)
 RETURNS TABLE (emplid varchar, name varchar) LANGUAGE sql AS $$
     SELECT s.emplid, s.name FROM sysadm.ps_aes_student s WHERE upper(s.name) = upper($1) AND s.mobile = $2
        AND upper(s.guardian_name) = upper($3) AND s.birthdate = to_date($4, 'DD-MM-YYYY') $$;
 
--- Outstanding fees (job 20): each unpaid item, per course, or the first due date.
+-- Outstanding fees: each unpaid item, per course, or the first due date.
 CREATE FUNCTION oracle.ps_aes_fee_outstand_psid(psid text) RETURNS TABLE (emplid varchar, business_unit varchar, crse_id varchar,
     strm varchar, item_type varchar, descr varchar, orig_due_date date, amount numeric, paid numeric, outstanding numeric) LANGUAGE sql AS $$
     SELECT f.emplid, f.business_unit, f.crse_id, f.strm, f.item_type, f.descr, f.orig_due_date, f.amount, f.paid, f.amount - f.paid
@@ -75,7 +75,7 @@ CREATE FUNCTION oracle.ps_aes_fee_outstand_psid_qr(searchtype text, searchvalue 
 CREATE FUNCTION oracle.ps_aes_getmobile_kel(psid text) RETURNS TABLE (emplid varchar, name varchar, mobile varchar) LANGUAGE sql AS
 $$ SELECT s.emplid, s.name, s.mobile FROM sysadm.ps_aes_student s WHERE $1 IN (s.emplid, s.mobile) $$;
 
--- Concession categories (job 13). Ex-student concessions only for a PSID enrolled in an earlier term.
+-- Concession categories. Ex-student concessions only for a PSID enrolled in an earlier term.
 CREATE FUNCTION oracle.ps_aes_conc_rows(psid text, career text, bu text, term text, crse text)
 RETURNS SETOF sysadm.ps_aes_conc LANGUAGE sql AS $$
     SELECT c.* FROM sysadm.ps_aes_conc c WHERE c.acad_career = $2 AND c.business_unit = $3 AND c.strm = $4
@@ -98,7 +98,7 @@ CREATE FUNCTION oracle.ps_aes_conc_all(p_psid text, p_acad_career text, p_bu tex
     SELECT c.category, c.sub_category, c.sub_sub_category, c.descr, c.conc_pct, c.ex_student FROM oracle.ps_aes_conc_rows($1, $2, $3, $4, $5) c
     WHERE ($6 IS NULL OR c.sub_category = $6) AND ($7 IS NULL OR c.sub_sub_category = $7) $$;
 
--- Website orders and receipts (jobs 15/16).
+-- Website orders and receipts.
 CREATE FUNCTION oracle.ps_aes_weborder_kel(psid text) RETURNS TABLE (emplid varchar, crse_id varchar, strm varchar,
     appl_nbr varchar, receipts bigint, amount numeric, last_receipt_dt date) LANGUAGE sql AS $$
     SELECT r.emplid, r.crse_id, r.strm, r.appl_nbr, count(*), sum(r.amount), max(r.receipt_dt) FROM sysadm.ps_aes_web_receipt r
@@ -108,7 +108,7 @@ CREATE FUNCTION oracle.ps_aes_webrecpt_kel(psid text, crseid text, strm text, ap
     SELECT r.receipt_nbr, r.receipt_dt, r.item_type, r.descr, r.amount FROM sysadm.ps_aes_web_receipt r
     WHERE r.emplid = $1 AND r.crse_id = $2 AND r.strm = $3 AND r.appl_nbr = $4 ORDER BY 1 $$;
 
--- Academics (job 24): the active enrolment, its timetable, attendance and tests (dates dd/mm/yy, tests by timestamp).
+-- Academics: the active enrolment, its timetable, attendance and tests (dates dd/mm/yy, tests by timestamp).
 CREATE FUNCTION oracle.ps_aes_getactivestudent_kel(psid text) RETURNS TABLE (crseid varchar, bu varchar, strm varchar) LANGUAGE sql AS
 $$ SELECT e.crse_id, e.business_unit, e.strm FROM sysadm.ps_aes_enrl e WHERE e.emplid = $1 AND e.status = 'A' ORDER BY e.strm DESC $$;
 CREATE FUNCTION oracle.ps_aes_timetable_kel(psid text, bu text, courseid text, fromdate text, todate text)
@@ -127,7 +127,7 @@ RETURNS TABLE (test_date date, test_code varchar, test_name varchar) LANGUAGE sq
     WHERE t.business_unit = $2 AND t.crse_id = $3 AND ($4 IS NULL OR t.strm = $4)
       AND t.test_date BETWEEN $5::timestamp::date AND $6::timestamp::date ORDER BY 1 $$;
 
--- Course price (job 38): the course's fee items and those of its security course (crse_id 3...), with concession when a batch is given.
+-- Course price: the course's fee items and those of its security course (crse_id 3...), with concession when a batch is given.
 CREATE FUNCTION oracle.ps_checkcoursepricewithconc(batchid text, p_buunitid text, p_acadcarrier text, p_crseid text, p_term text)
 RETURNS TABLE (acad_career varchar, acad_group varchar, crse_attr_value varchar, class varchar, year varchar, crse_id varchar, descr varchar,
     campus varchar, centername varchar, centertype varchar, business_unit varchar, crse_offer_nbr integer, eff_status char, amount numeric,

@@ -1,4 +1,4 @@
--- Online payments of outstanding fees (jobs 21/22): the ERP's transaction header and instalment rows, the status update
+-- Online payments of outstanding fees: the ERP's transaction header and instalment rows, the status update
 -- from the gateway, the master setup flag that allows a receipt, and the SQL Server voucher log ([dbo].[Sp_Vocuher_log]).
 CREATE SCHEMA IF NOT EXISTS sysadm;
 CREATE SCHEMA IF NOT EXISTS oracle;

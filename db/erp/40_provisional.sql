@@ -1,4 +1,4 @@
--- Provisional admissions pushed from ePMR (job 32) with their payment lines, and the pick-up confirmations (job 33).
+-- Provisional admissions pushed from ePMR with their payment lines, and the pick-up confirmations.
 CREATE SCHEMA IF NOT EXISTS sysadm;
 CREATE SCHEMA IF NOT EXISTS oracle;
 CREATE TABLE IF NOT EXISTS sysadm.ps_aks_provisional (id serial PRIMARY KEY, pmrno varchar(30) UNIQUE, crscode varchar(20), name varchar(100),

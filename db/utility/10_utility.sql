@@ -1,4 +1,4 @@
--- Utility area (issue 19): the tables and procedures of the api/LorrinexInteraUtilRest, /soap and
+-- Utility area: the tables and procedures of the api/LorrinexInteraUtilRest, /soap and
 -- api/LorrinexUtility jobs, in PostgreSQL's dialect (procedure [Schema].[Proc] = function schema.proc).
 create schema if not exists dbo;
 create schema if not exists ixridor;
