@@ -250,8 +250,8 @@ namespace IxriDor.BussinessObject.LorrinexCommon
                 catch (Exception ex)
                 {
                     SoapException soapEx = ex as SoapException;
-                    string ccc = soapEx != null && soapEx.Detail != null ? soapEx.Detail.InnerXml.ToString() : ex.Message;
-                    IxriDor.Util.ExLog.InsertACSTLog("CI_AES_BIO_NEST_CI_C - Exception", "IxriDor-ACST-Profile-PSID" + PSID, "", ccc, "");
+                    string faultDetail = soapEx != null && soapEx.Detail != null ? soapEx.Detail.InnerXml.ToString() : ex.Message;
+                    IxriDor.Util.ExLog.InsertACSTLog("CI_AES_BIO_NEST_CI_C - Exception", "IxriDor-ACST-Profile-PSID" + PSID, "", faultDetail, "");
                     statuss = "Failed";
                 }
 

@@ -51,8 +51,8 @@ namespace IxriDor.BussinessObject.Pririro
                     DataTable dt = edd.CheckCoursePrice(model.BUUnitId, model.AcadCarrier, model.CrseID, model.Term);
                     CourseFeesModel csfmd = new CourseFeesModel();
 
-                    List<CourseFeesChildModel> cfcml = new List<CourseFeesChildModel>();
-                    List<CourseFeesSecurityModelWithoutConcession> cfcmdl = new List<CourseFeesSecurityModelWithoutConcession>();
+                    List<CourseFeesChildModel> priceBreakupFees = new List<CourseFeesChildModel>();
+                    List<CourseFeesSecurityModelWithoutConcession> securityFees = new List<CourseFeesSecurityModelWithoutConcession>();
 
                     csfmd.priceBreakup = new List<CourseFeesChildModel>();
                     if (dt != null)
@@ -113,7 +113,7 @@ namespace IxriDor.BussinessObject.Pririro
                                     obj.STax = dr["stax"].ToString();
                                     obj.Total = dr["total"].ToString();
                                     obj.crse_id = dr["crse_id"].ToString();
-                                    cfcmdl.Add(obj);
+                                    securityFees.Add(obj);
                                 }
                                 else
                                 {
@@ -124,12 +124,12 @@ namespace IxriDor.BussinessObject.Pririro
                                     obj.Base = dr["base"].ToString();
                                     obj.STax = dr["stax"].ToString();
                                     obj.Total = dr["total"].ToString();
-                                    cfcml.Add(obj);
+                                    priceBreakupFees.Add(obj);
                                 }
                             }
 
-                            csfmd.priceBreakup = cfcml;
-                            csfmd.securityDetail = cfcmdl;
+                            csfmd.priceBreakup = priceBreakupFees;
+                            csfmd.securityDetail = securityFees;
                         }
                     }
                     if (dt != null)

@@ -421,9 +421,9 @@ namespace IxriDor.BussinessObject.Pririro
                         {
                             // Reads from "result", which holds the raw insert reply. The
                             // duplicate record ID is taken from its ninth colon-separated part.
-                            var dpicateerrorop = result.Split(':')[8].ToString();
-                            var dpicateerroropobjectregardc = dpicateerrorop.Split(',')[0].ToString();
-                            id = "DUPLICATE_VALUE:" + dpicateerroropobjectregardc.Replace("\\", string.Empty).Replace("\"", "").Replace("}", "").Replace("{", "").Replace(".", "").Trim();
+                            var duplicateErrorPart = result.Split(':')[8].ToString();
+                            var duplicateRecordId = duplicateErrorPart.Split(',')[0].ToString();
+                            id = "DUPLICATE_VALUE:" + duplicateRecordId.Replace("\\", string.Empty).Replace("\"", "").Replace("}", "").Replace("{", "").Replace(".", "").Trim();
                             var OpporID = id.Split(':')[1].ToString();
                             UpdateOpportunity opupdateobj = new UpdateOpportunity();
                             opupdateobj = UpdateOpportunityObjectModel(kl[0].AESL_Next_Follow_up_date__c,

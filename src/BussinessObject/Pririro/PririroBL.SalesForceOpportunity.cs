@@ -356,10 +356,10 @@ namespace IxriDor.BussinessObject.Pririro
                                         // Meanwhile, the existing opportunity is updated below.
                                         SFOppoID = "DUPLICATE_VALUE:" +DatafromReady.Replace(@"\", string.Empty).Replace(@"""", "").Replace("}", "").Replace("{", "").Replace(".", "").Trim();
 
-                                        var wqwq = SFOppoID.Split(':')[1].ToString();
+                                        var existingOpportunityId = SFOppoID.Split(':')[1].ToString();
                                         UpdateOpportunity LstForsaleforceupdate = new UpdateOpportunity();
 
-                                        LstForsaleforceupdate = UpdateOpportunityObjectModel(kl[0].AESL_Next_Follow_up_date__c, wqwq, kl[0].AESL_School_Name__c, kl[0].AESL_Class_LKP__c, "", kl[0].LeadSource, "", "", kl[0].AESL_PS_Created_By__c, kl[0].AESL_Source__c, kl[0].AESL_WhatsApp_Opt_In__c);
+                                        LstForsaleforceupdate = UpdateOpportunityObjectModel(kl[0].AESL_Next_Follow_up_date__c, existingOpportunityId, kl[0].AESL_School_Name__c, kl[0].AESL_Class_LKP__c, "", kl[0].LeadSource, "", "", kl[0].AESL_PS_Created_By__c, kl[0].AESL_Source__c, kl[0].AESL_WhatsApp_Opt_In__c);
                                         List<UpdateOpportunity> UpdateOpportunity = new List<UpdateOpportunity>();
                                         UpdateOpportunity.Add(LstForsaleforceupdate);
 

@@ -446,11 +446,11 @@ namespace IxriDor.BussinessObject.SalesForce
             }
             lstdata.Add(data);
             JavaScriptSerializer js = new JavaScriptSerializer();
-            string gg = js.Serialize(lstdata).ToString();
+            string serializedData = js.Serialize(lstdata).ToString();
             // The serializer is given a one-element list, and the brackets are stripped so the
             // body becomes a single JSON object. Any bracket inside a field value is stripped as
             // well.
-            PostData = gg.Replace("[", "").Replace("]", "").ToString();
+            PostData = serializedData.Replace("[", "").Replace("]", "").ToString();
             IxriDor.Util.SalesForce.SalesForceAuthentication LoginObj = new IxriDor.Util.SalesForce.SalesForceAuthentication();
             IxriDor.ViewModel.LoginResponseObject LoginRes = new ViewModel.LoginResponseObject();
             string username = System.Configuration.ConfigurationManager.AppSettings["username"].ToString();

@@ -183,19 +183,19 @@ namespace IxriDor.Util.PeopleSoft
                     // The fault detail is parsed as XML, so a detail that is not well formed
                     // throws out of this handler.
                     XDocument doc = XDocument.Parse(errormsg);
-                    var dafds = doc.Root.Elements().ToList();
+                    var faultElements = doc.Root.Elements().ToList();
 
-                    for (int j = 0; j < dafds.Count; j++)
+                    for (int j = 0; j < faultElements.Count; j++)
                     {
                         // A child with no attributes would make FirstAttribute null here.
-                        if (dafds[j].FirstAttribute.Value == "Error")
+                        if (faultElements[j].FirstAttribute.Value == "Error")
                         {
-                            var fff = dafds[j].Elements().ToList();
+                            var errorFields = faultElements[j].Elements().ToList();
 
                             // The fifth child of the error element is expected to hold the message
                             // text. The retry happens only when the ERP reports that no
                             // AES_PERSON_TBL row matched.
-                            if (fff[4].Value.Contains("No key match was found for collection AES_PERSON_TBL."))
+                            if (errorFields[4].Value.Contains("No key match was found for collection AES_PERSON_TBL."))
                             {
                                 string expdate_str = "1900-01-01";
                                 DateTime expDate = Convert.ToDateTime(expdate_str);
