@@ -135,7 +135,7 @@ namespace IxriDor.BussinessObject.PaytmQR
             docView.WriteTo(xtw);
             jsonRequest = writer.ToString();
 
-            jsonRequest = jsonRequest.Replace("<CRoot>", "<?xml version=1.0?>" + "<CRoot>" + "<data_for>" + data_for + "</data_for>" + "<data_source>" + data_source + "</data_source>");
+            jsonRequest = jsonRequest.Replace("<CRoot>", "<?xml version=\"1.0\"?>" + "<CRoot>" + "<data_for>" + data_for + "</data_for>" + "<data_source>" + data_source + "</data_source>");
 
             return jsonRequest;
 
