@@ -434,6 +434,8 @@ namespace IxriDor.BussinessObject.Pririro
 
                     ExLog.SaveExLog(GetType().Name + "_" + MethodBase.GetCurrentMethod().Name, ex, "");
                 }
+                // The key goes only to the host of the configured callback page.
+                if (new Uri(url).Host != new Uri(System.Web.Configuration.WebConfigurationManager.AppSettings["CallBAckUrlAntheLead"]).Host) return string.Empty;
                 string ReqString = "vid=" + VoucherId + "&luid=" + USID + "&suid=" + SDID + "&key=" + securitykey;
                 WebClient Client = new WebClient();
                 string DataResponse = Client.DownloadString(url + ReqString);
@@ -460,6 +462,8 @@ namespace IxriDor.BussinessObject.Pririro
 
                     ExLog.SaveExLog(GetType().Name + "_" + MethodBase.GetCurrentMethod().Name, ex, "");
                 }
+                // The key goes only to the host of the configured callback page.
+                if (new Uri(url).Host != new Uri(System.Web.Configuration.WebConfigurationManager.AppSettings["CallBAckUrlAntheLead"]).Host) return string.Empty;
                 string ReqString = "id=" + ResponseCallID + "&luid=" + USID + "&suid=" + SDID + "&pass=" + Password + "&key=" + securitykey;
                 WebClient Client = new WebClient();
                 string DataResponse = Client.DownloadString(url + ReqString);
