@@ -685,6 +685,8 @@ namespace IxriDor.BussinessObject.LorrinexCommon
                     key = System.Configuration.ConfigurationManager.AppSettings["CallBAckUrlAntheLeadKey"].ToString();
                 }
                 catch (Exception ex) { }
+                // The key goes only to the host of the configured callback page.
+                if (new Uri(url).Host != new Uri(System.Configuration.ConfigurationManager.AppSettings["CallBAckUrlAntheLead"]).Host) return result;
 
                 parameter = "vid=" + VoucherId + "&luid=" + USID + "&suid=" + SDID + "&key=" + key;
                 logParameter = "vid=" + VoucherId + "&luid=" + USID + "&suid=" + SDID;
