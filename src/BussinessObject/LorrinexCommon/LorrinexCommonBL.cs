@@ -1022,7 +1022,7 @@ namespace IxriDor.BussinessObject.LorrinexCommon
                 var mandateId = request.Headers["MandateId"];
                 string URL = System.Configuration.ConfigurationManager.AppSettings["DigioURL"].ToString();
                 string passwordDigio = System.Configuration.ConfigurationManager.AppSettings["DigioUserPWD"].ToString();
-                URL = URL + "/v3/client/mandate/" + mandateId;
+                URL = URL + "/v3/client/mandate/" + Uri.EscapeDataString(mandateId ?? "");
                 string methodtype = "GET";
                 string contenttype = "application/json";
 
