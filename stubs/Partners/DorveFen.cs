@@ -1,6 +1,6 @@
 // Stands in for the DorveFen learning platform's API (App.config DOMAIN = /DOMAIN/) that DorveFenApi calls
-// through URLUtils: every call carries ?accesskey=<APPSECRET>&timestamp=<unix s>&authtoken=<HMAC-SHA1 of
-// METHOD+path?accesskey..&timestamp.. under APPKEY, hex digits written as decimals>, checked here.
+// through URLUtils: every call carries ?accesskey=<APPKEY>&timestamp=<unix s>&authtoken=<HMAC-SHA1 of
+// METHOD+path?accesskey..&timestamp.. under APPSECRET, hex digits written as decimals>, checked here.
 // Users (createuser, getuserinfo, login/user, update/username, map/ssousername), products (create/product) and subscriptions
 // (offline/subscription, user/product/unsubscribe) are kept in memory.
 using System.Security.Cryptography;
@@ -24,7 +24,7 @@ public static class DorveFen
         o?.FirstOrDefault(p => keys.Contains(p.Key, StringComparer.OrdinalIgnoreCase) && p.Value != null).Value?.ToString() ?? "";
 
     static string Token(string message) =>
-        string.Concat(Convert.ToHexString(HMACSHA1.HashData(Encoding.UTF8.GetBytes(AppKey), Encoding.UTF8.GetBytes(message))).ToLowerInvariant()
+        string.Concat(Convert.ToHexString(HMACSHA1.HashData(Encoding.UTF8.GetBytes(AppSecret), Encoding.UTF8.GetBytes(message))).ToLowerInvariant()
             .Select(c => Convert.ToInt32(c.ToString(), 16).ToString()));
 
     static IResult Err(int status, string message) => Results.Json(new { status = "error", message }, statusCode: status);
@@ -37,7 +37,7 @@ public static class DorveFen
             var r = ctx.HttpContext.Request;
             var q = r.QueryString.Value ?? "";
             int at = q.IndexOf("&authtoken=", StringComparison.Ordinal);
-            if (r.Query["accesskey"] != AppSecret || at < 0) return Err(401, "accesskey or authtoken missing");
+            if (r.Query["accesskey"] != AppKey || at < 0) return Err(401, "accesskey or authtoken missing");
             if (!long.TryParse(r.Query["timestamp"], out var ts) || Math.Abs(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - ts) > 300) return Err(401, "timestamp expired");
             if (r.Query["authtoken"] != Token(r.Method + r.Path.Value["/DOMAIN".Length..] + q[..at])) return Err(401, "authtoken does not match");
             try { var t = Journal.Body(r); ctx.HttpContext.Items["json"] = t == "" ? null : JsonNode.Parse(t) as JsonObject; } catch { return Err(400, "body is not JSON"); }

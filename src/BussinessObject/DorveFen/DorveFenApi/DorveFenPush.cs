@@ -52,7 +52,7 @@ namespace IxriDor.BussinessObject.DorveFen.DorveFenApi
         public static string AuthenticationToken_GET(string _TB_API_NAME, string message)
         {
             string returnValue = string.Empty;
-            var KeyByte = encoding.GetBytes(APPKEY);
+            var KeyByte = encoding.GetBytes(APPSECRET);
 
             string Hashmessage = "";
             string hashextract = "";
