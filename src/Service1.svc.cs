@@ -223,7 +223,7 @@ namespace IxriDor
 
         public string getRCC2()
         {
-            string accessToken = "Dorvefenaccestoken";
+            string accessToken = WebConfigurationManager.AppSettings["DorveFenAccessToken"];
             DateTime now = DateTime.Now;
             return new DorveFen().getRCC(accessToken, now.ToString("yyyy-MM-dd"));
         }

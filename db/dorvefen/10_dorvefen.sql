@@ -2,7 +2,7 @@
 -- ERP (Oracle) objects sit in schema public (on the Oracle stand-in's search path); SQL Server ones in ixridor.
 create schema if not exists ixridor;
 
--- The literal token getRCC2 and ItutorForgetPassword's SMS send pass (Service1 getRCC2, DorveFen.ItutorForgetPassword);
+-- The token (app setting DorveFenAccessToken) that getRCC2 and ItutorForgetPassword's SMS send pass (Service1 getRCC2, DorveFen.ItutorForgetPassword);
 -- the table comes from db/ixridor.sql, which may load later (then the tests add the row).
 do $$ begin
     if to_regclass('ixridor.tbl_accesstoken') is not null then
