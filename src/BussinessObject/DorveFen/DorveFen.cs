@@ -265,7 +265,7 @@ namespace IxriDor.BussinessObject.DorveFen {
                         ApiSendSMS apiSendSMS = new ApiSendSMS();
                         try
                         {
-                            apiSendSMS.sendSmsReq("Dorvefenaccestoken", "", mobile,itutorForgetRequest.Url.ToString());
+                            apiSendSMS.sendSmsReq(WebConfigurationManager.AppSettings["DorveFenAccessToken"], "", mobile,itutorForgetRequest.Url.ToString());
                             mobile = mobile.Substring(0,2) +"******" + mobile.Substring(8,2);
                         }
 
