@@ -54,7 +54,7 @@ namespace IxriDor.Tests
         public void ItutorAppSaveLeadAndSaveLeadNewSaveTheLeadAtTheLms()
         {
             int nid = new Random().Next(100000, 999999);
-            string token = Hosts.SeedToken(), sku = "ITUT-" + U(), m1 = Mobile(), m2 = Mobile();
+            string token = Hosts.SeedToken(), sku = "ITUT-" + U(), m1 = Mobile(), m2 = Mobile(), m3 = Mobile();
             Hosts.Rows("insert into lms.tbl_streamcrsmaster values (158, 1, 12, 4) on conflict do nothing returning id");
             Hosts.Rows("insert into sf.tbl_itutor_sku_mapping (lms_sku_nid, subscription_type, subscription_id, sku, lms_sfdc_centerid, lms_sfdc_class, lms_sfdc_courseid, lms_sfdc_priority, lms_sfdc_strmcrsid, lms_sfdc_term) " +
                 "values (@n, 'Monthly', '11', @s, '007', 'XI', '667877', '1', '158', '2026') returning id", ("n", nid.ToString()), ("s", sku));
@@ -62,7 +62,8 @@ namespace IxriDor.Tests
                 $"{{\"UID\":{nid},\"FirstName\":\"{first}\",\"LastName\":\"Rao\",\"Mobile\":{mobile},\"Email\":\"a@x.in\",\"SKUID\":{nid},\"SubScriptionID\":11,\"CourseType\":\"Monthly\",\"AccessToken\":\"{token}\",\"state\":\"RJ\"{extra}}}", Json).Body;
             var first = Parse(Lead("ItutorAppSaveLead", m1, "Asha", ""));
             var second = Parse(Lead("ItutorAppSaveLeadNew", m2, "Ravi Kumar", $",\"SKU\":\"{sku}\",\"Source\":\"Lorrinex iTutor Android registration\""));
-            foreach (var (answer, mobile, source) in new[] { (first, m1, "3202"), (second, m2, "3203") })
+            var third = Parse(Lead("ItutorAppSaveLeadNew", m3, "Meena", $",\"SKU\":\"{sku}\""));   // no Source: the app's default
+            foreach (var (answer, mobile, source) in new[] { (first, m1, "3202"), (second, m2, "3203"), (third, m3, "3202") })
             {
                 Assert.Equal("200", (string)answer["StatusCode"]);
                 var row = Hosts.Rows("select sdid, source, coursetypeid, classstudying from lms.tbl_student where mobile = @m", ("m", mobile)).Single();

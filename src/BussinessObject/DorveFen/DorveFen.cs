@@ -1217,7 +1217,7 @@ namespace IxriDor.BussinessObject.DorveFen {
         }
         private string SaveLeadInLMSandSFNew(long UID, string FirstName, string LastName, long Mobile, string Email, int SKUID, int SubScriptionID, string CourseType, string SKU, string LeadSource, string GPS = "", string state = "", string city = "", string pincode = "" ,bool otp_verified =false)
         {
-            string Source = "";
+            string Source = WebConfigurationManager.AppSettings["LMS_Source_ItutAPP"].ToString();
             if (LeadSource == "")
                 Source = WebConfigurationManager.AppSettings["LMS_Source_ItutAPP"].ToString();
             else
