@@ -225,7 +225,7 @@ namespace IxriDor.BussinessObject.DorveFen.DorveFenApi
             catch (WebException ex)
             {
                 var response = ex.Response as HttpWebResponse;
-                intStatuscode = (int)response.StatusCode;
+                intStatuscode = response == null ? 0 : (int)response.StatusCode;
                 ExLog.SaveExLog("GetData_POST_CREATUSER_" + MethodBase.GetCurrentMethod().Name, ex, "");
                 respoutput = ex.Message;
             }
