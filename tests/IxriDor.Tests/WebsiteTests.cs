@@ -176,10 +176,10 @@ namespace IxriDor.Tests
         {
             var link = "PL" + Id();
             var token = (string)JObject.Parse(PartnerPost("crm/services/oauth2/token", "grant_type=password&client_id=t&username=tests&password=p", "application/x-www-form-urlencoded"))["access_token"];
-            PartnerPost("crm/services/data/v50.0/sobjects/AdmissionForm__c", "{\"PaymentLinkId\":\"" + link + "\",\"USID\":\"U1\",\"FirstName\":\"Asha\"," +
+            PartnerPost("crm/services/data/v50.0/sobjects/AdmissionForm__c", "{\"PaymentLinkId\":\"" + link + "\",\"USID\":\"U1\",\"FirstName\":\"Asha\",\"LastName\":\"Rao \\\"Ji\\\"\"," +
                 "\"ProductDetails\":[{\"SDID\":\"S1\",\"ProductId\":\"P1\"},{\"SDID\":\"S2\",\"ProductId\":\"P2\"}],\"Address\":[{\"City\":\"Delhi\"}]}", "application/json", token);
             var form = Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"" + link + "\"}");
-            Assert.Equal(("U1", "Asha"), ((string)form["USID"], (string)form["FirstName"]));
+            Assert.Equal(("U1", "Asha", "Rao \"Ji\""), ((string)form["USID"], (string)form["FirstName"], (string)form["LastName"]));
             Assert.Equal(new[] { "P1", "P2" }, form["ProductDetails"].Select(p => (string)p["ProductId"]));
             Assert.Equal("", Post("GetAdmissionDataPririro", "{\"PaymentLinkId\":\"none" + link + "\"}").ToString());
         }

@@ -399,10 +399,7 @@ namespace IxriDor.BussinessObject.Pririro
                 Result1 = Newtonsoft.Json.JsonConvert.SerializeObject(_postdata1);
 
 
-                // All backslashes are removed from the serialized JSON, including the escapes
-                // inside string values. A value that itself contains a quote or a backslash will
-                // therefore come out changed or break the JSON.
-                return Result1.Replace("\\", "");
+                return Result1;
                  
 
             }
