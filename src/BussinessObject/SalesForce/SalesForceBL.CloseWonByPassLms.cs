@@ -384,7 +384,7 @@ namespace IxriDor.BussinessObject.SalesForce
                         {
                             try
                             {
-                                string response = PeopleSoftWithSDFC(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsOpprtunity[i].SFDC_Opportunity_Id, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote.Where(x => x.SFDC_Quote_Id == quoteId).ToList(), quoteLine.Where(x => x.QuoteLineItem_SFDC_Id == quoteLineItem).ToList(), scholarship.Where(x => x.EVTELIO_Quote_Line_Item == quoteLineItem).ToList(), sFDR.GetClassValuefromERP(lmsOpprtunity[i].ClassCrsCode));
+                                string response = PeopleSoftWithSDFC(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsAccountObj[i].SFOpportunityId, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote.Where(x => x.SFDC_Quote_Id == quoteId).ToList(), quoteLine.Where(x => x.QuoteLineItem_SFDC_Id == quoteLineItem).ToList(), scholarship.Where(x => x.EVTELIO_Quote_Line_Item == quoteLineItem).ToList(), sFDR.GetClassValuefromERP(term));
                             }
                             catch (Exception ex)
                             {
@@ -394,12 +394,12 @@ namespace IxriDor.BussinessObject.SalesForce
                         else
                         {
                             bool CheckERPRecord;
-                            CheckERPRecord = sFDR.CheckOpportuinityERP(lmsAccountObj[i].SFDC_Account_Id, lmsOpprtunity[i].SFDC_Opportunity_Id, UsgMobileid.Trim(), Crm_PsId);
+                            CheckERPRecord = sFDR.CheckOpportuinityERP(lmsAccountObj[i].SFDC_Account_Id, lmsAccountObj[i].SFOpportunityId, UsgMobileid.Trim(), Crm_PsId);
                             if (!CheckERPRecord)
                             {
                                 try
                                 {
-                                    string response = PeopleSoftWithSDFCUpdate(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsOpprtunity[i].SFDC_Opportunity_Id, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote.Where(x => x.SFDC_Quote_Id == quoteId).ToList(), quoteLine.Where(x => x.QuoteLineItem_SFDC_Id == quoteLineItem).ToList(), scholarship.Where(x => x.EVTELIO_Quote_Line_Item == quoteLineItem).ToList(), sFDR.GetClassValuefromERP(lmsOpprtunity[i].ClassCrsCode));
+                                    string response = PeopleSoftWithSDFCUpdate(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsAccountObj[i].SFOpportunityId, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote.Where(x => x.SFDC_Quote_Id == quoteId).ToList(), quoteLine.Where(x => x.QuoteLineItem_SFDC_Id == quoteLineItem).ToList(), scholarship.Where(x => x.EVTELIO_Quote_Line_Item == quoteLineItem).ToList(), sFDR.GetClassValuefromERP(term));
                                 }
                                 catch (Exception ex)
                                 {

@@ -325,7 +325,7 @@ namespace IxriDor.BussinessObject.SalesForce
                     foreach (var datavqln in getQuoteLine)
                     {
                         DateTime? val = null;
-                        datavqln.Discount_dc = datavqln.Discount == "" ? 0 : Convert.ToDecimal(datavqln.Discount_dc);
+                        datavqln.Discount_dc = datavqln.Discount == "" ? 0 : Convert.ToDecimal(datavqln.Discount);
                         datavqln.ServiceDate_dt = datavqln.ServiceDate == "" ? val : Convert.ToDateTime(datavqln.ServiceDate);
                         datavqln.LineNumber_int = datavqln.LineNumber == "" ? 0 : Convert.ToInt64(datavqln.LineNumber);
                         // Quantity may arrive with decimals and is parsed as a decimal first.
@@ -585,7 +585,7 @@ namespace IxriDor.BussinessObject.SalesForce
                                 {
                                     // ERP errors and exceptions are swallowed, so the student
                                     // result below is still returned as saved.
-                                    string Postatus = PeopleSoftWithSDFC(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, getOpprtunity[i].SFDC_Opportunity_Id, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote.Where(x => x.SFDC_Quote_Id == Quotesfdcid).ToList(), getQuoteLine.Where(x => x.QuoteLineItem_SFDC_Id == QuoteLinesfdcid).ToList(), getScholarship.Where(x => x.EVTELIO_Quote_Line_Item == QuoteLinesfdcid).ToList(), dR.GetClassValuefromERP(getOpprtunity[i].ClassCrsCode));
+                                    string Postatus = PeopleSoftWithSDFC(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, datadata[i].SFOpportunityId, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote.Where(x => x.SFDC_Quote_Id == Quotesfdcid).ToList(), getQuoteLine.Where(x => x.QuoteLineItem_SFDC_Id == QuoteLinesfdcid).ToList(), getScholarship.Where(x => x.EVTELIO_Quote_Line_Item == QuoteLinesfdcid).ToList(), dR.GetClassValuefromERP(QuoteLineItemsfdcid));
                                     if (Postatus == "error")
                                     {
                                     }
@@ -596,12 +596,12 @@ namespace IxriDor.BussinessObject.SalesForce
                             }
                             else
                             {
-                                var getEROPR = dR.CheckOpportuinityERP(getAccding[i].SFDC_Account_Id, getOpprtunity[i].SFDC_Opportunity_Id, USID.Trim(), UPSID);
+                                var getEROPR = dR.CheckOpportuinityERP(getAccding[i].SFDC_Account_Id, datadata[i].SFOpportunityId, USID.Trim(), UPSID);
                                 if (!getEROPR)
                                 {
                                     try
                                     {
-                                        string Postatus = PeopleSoftWithSDFCUpdate(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, getOpprtunity[i].SFDC_Opportunity_Id, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote.Where(x => x.SFDC_Quote_Id == Quotesfdcid).ToList(), getQuoteLine.Where(x => x.QuoteLineItem_SFDC_Id == QuoteLinesfdcid).ToList(), getScholarship.Where(x => x.EVTELIO_Quote_Line_Item == QuoteLinesfdcid).ToList(), dR.GetClassValuefromERP(getOpprtunity[i].ClassCrsCode));
+                                        string Postatus = PeopleSoftWithSDFCUpdate(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, datadata[i].SFOpportunityId, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote.Where(x => x.SFDC_Quote_Id == Quotesfdcid).ToList(), getQuoteLine.Where(x => x.QuoteLineItem_SFDC_Id == QuoteLinesfdcid).ToList(), getScholarship.Where(x => x.EVTELIO_Quote_Line_Item == QuoteLinesfdcid).ToList(), dR.GetClassValuefromERP(QuoteLineItemsfdcid));
                                         if (Postatus == "error")
                                         {
                                         }
