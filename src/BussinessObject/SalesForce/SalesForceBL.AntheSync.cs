@@ -493,11 +493,11 @@ namespace IxriDor.BussinessObject.SalesForce
                             string[] splitValue = returnvalue.Split('@');
                             string strTypeAction = splitValue[0];
                             string strMessage = splitValue[1];
-                            string PsidGenerate = splitValue[2];
-                            string AppId = splitValue[3];
-                            // Staging receives positions 2 and 3 and position 0 as the action,
-                            // whichever reply form came back.
-                            _dR.PSIDAppIdStaging(PsidGenerate, AppId, strTypeAction);
+                            string PsidGenerate = splitValue[returnvalue.Contains("Update") ? 3 : 2];
+                            string AppId = splitValue[returnvalue.Contains("Update") ? 4 : 3];
+                            // Staging receives the PSID and application number and the USID,
+                            // read past the action word in the Update form.
+                            _dR.PSIDAppIdStaging(PsidGenerate, AppId, returnvalue.Contains("Update") ? strMessage : strTypeAction);
                             if (returnvalue.Contains("Update"))
                             {
                                 lmsleadobjectresponewithproperty.USID = splitValue[1];
