@@ -331,6 +331,10 @@ namespace IxriDor.DataRepository.Pririro
                 Res.ResponseMessage = "Failed@" + ex.Message.ToString();
                 return JsonConvert.SerializeObject(Res);
             }
+            finally
+            {
+                Con.Close();
+            }
         }
 
         #endregion SAVE_WEBSITE_TRANSACTION_STUDENT_UTM
@@ -410,6 +414,10 @@ namespace IxriDor.DataRepository.Pririro
                 Res.ResponseMessage = "Failed@" + ex.Message.ToString();
                 return JsonConvert.SerializeObject(Res);
             }
+            finally
+            {
+                Con.Close();
+            }
         }
 
         #endregion SAVE_PROFILE_LMS
@@ -448,6 +456,10 @@ namespace IxriDor.DataRepository.Pririro
                 Res.ResponseCode = 500;
                 Res.ResponseMessage = "Failed@" + ex.Message.ToString();
                 return JsonConvert.SerializeObject(Res);
+            }
+            finally
+            {
+                Con.Close();
             }
         }
         #endregion SAVE_PROFILE_SALESFORCE
