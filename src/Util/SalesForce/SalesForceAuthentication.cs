@@ -221,7 +221,7 @@ namespace IxriDor.Util.SalesForce
                     {
                         using (var reader1 = new StreamReader(errResp.GetResponseStream()))
                         {
-                            var responseBody1 = reader1.ReadToEnd();
+                            var responseBody1 = responseBody;
                             var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                           
                                 switch (responseresult)
@@ -419,7 +419,7 @@ namespace IxriDor.Util.SalesForce
                     {
                         using (var reader1 = new StreamReader(errResp.GetResponseStream()))
                         {
-                            var responseBody1 = reader1.ReadToEnd();
+                            var responseBody1 = responseBody;
                             var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                             // Only the listed response kinds set a result here. Any other kind
                             // returns an empty string from the error path.
@@ -571,7 +571,7 @@ namespace IxriDor.Util.SalesForce
                     {
                         using (var reader1 = new StreamReader(errResp.GetResponseStream()))
                         {
-                            var responseBody1 = reader1.ReadToEnd();
+                            var responseBody1 = responseBody;
                             var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                             switch (responseresult)
                             {
@@ -731,7 +731,7 @@ namespace IxriDor.Util.SalesForce
                     {
                         using (var reader1 = new StreamReader(errResp.GetResponseStream()))
                         {
-                            var responseBody1 = reader1.ReadToEnd();
+                            var responseBody1 = responseBody;
                             var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                             switch (responseresult)
                             {
@@ -880,7 +880,7 @@ namespace IxriDor.Util.SalesForce
                     {
                         using (var reader1 = new StreamReader(errResp.GetResponseStream()))
                         {
-                            var responseBody1 = reader1.ReadToEnd();
+                            var responseBody1 = responseBody;
                             var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                             
                                 switch (responseresult)
