@@ -493,11 +493,12 @@ namespace IxriDor.BussinessObject.SalesForce
                             string[] splitValue = returnvalue.Split('@');
                             string strTypeAction = splitValue[0];
                             string strMessage = splitValue[1];
-                            string PsidGenerate = splitValue[returnvalue.Contains("Update") ? 3 : 2];
-                            string AppId = splitValue[returnvalue.Contains("Update") ? 4 : 3];
-                            // Staging receives the PSID and application number and the USID,
-                            // read past the action word in the Update form.
-                            _dR.PSIDAppIdStaging(PsidGenerate, AppId, returnvalue.Contains("Update") ? strMessage : strTypeAction);
+                            // Staging receives the USID, PSID and application number, read past
+                            // the action word in the Update form.
+                            int shift = returnvalue.Contains("Update") ? 1 : 0;
+                            string PsidGenerate = splitValue[2 + shift];
+                            string AppId = splitValue[3 + shift];
+                            _dR.PSIDAppIdStaging(PsidGenerate, AppId, splitValue[shift]);
                             if (returnvalue.Contains("Update"))
                             {
                                 lmsleadobjectresponewithproperty.USID = splitValue[1];
