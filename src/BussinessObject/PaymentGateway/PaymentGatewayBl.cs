@@ -107,20 +107,20 @@ namespace IxriDor.BussinessObject.PaymentGateway
             object1.Add("body", body);
             object1.Add("head", header);
             var jsonString = Newtonsoft.Json.JsonConvert.SerializeObject(object1);
-            HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(url);
-            webRequest.Method = "POST";
-            webRequest.ContentType = "application/json";
-            webRequest.ContentLength = jsonString.Length;
-            using (var requestStream = new StreamWriter(webRequest.GetRequestStream()))
-            {
-                requestStream.Write(jsonString);
-            }
-            using (var responseStream = new StreamReader(webRequest.GetResponse().GetResponseStream()))
-            {
-                responseFromServer = responseStream.ReadToEnd();
-            }
             try
             {
+                HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(url);
+                webRequest.Method = "POST";
+                webRequest.ContentType = "application/json";
+                webRequest.ContentLength = jsonString.Length;
+                using (var requestStream = new StreamWriter(webRequest.GetRequestStream()))
+                {
+                    requestStream.Write(jsonString);
+                }
+                using (var responseStream = new StreamReader(webRequest.GetResponse().GetResponseStream()))
+                {
+                    responseFromServer = responseStream.ReadToEnd();
+                }
                 PaytmResponse paytmRResponse = JsonConvert.DeserializeObject<PaytmResponse>(responseFromServer.ToString());
                 status = new GatewayStatus();
                 status.PaymentGateway = "Paytm";
