@@ -276,6 +276,7 @@ namespace IxriDor.Tests
             Assert.Equal("\"success\"", Post("PushPickUpConfirmation", new[] { Pickup(p1), Pickup(p2) }));
             Assert.Equal(2, Rows("select 1 from sysadm.ps_aks_provisional where pmrno in (@p0, @p1) and pickup_flag = 'Approved'", p1, p2).Count);
             Assert.StartsWith("\"Failed", Post("PushPickUpConfirmation", new[] { Pickup("PMR-none-" + p1) }));
+            Assert.StartsWith("\"Failed", Post("PushPickUpConfirmation", new[] { Pickup("PMR-none-" + p1), Pickup(p2) }));   // an earlier failure is not hidden by a later success
         }
 
         static string Received(string partner) => Hosts.Received(partner).ToString();

@@ -557,13 +557,15 @@ namespace IxriDor.BussinessObject.Pririro
             try
             {
                 reqResult = new StreamReader(Data).ReadToEnd();
-                // Every item is pushed, but result is overwritten each time, so only the last
-                // item's outcome is returned. That outcome is returned as a JSON string. An empty
-                // array returns the serialized "failed".
+                // Every item is pushed. The first item's failure is kept, else the outcome is
+                // "success"; it is returned as a JSON string. An empty array returns the
+                // serialized "failed".
                 List<PickupConfirmationRequest> _listdata = JsonConvert.DeserializeObject<List<PickupConfirmationRequest>>(reqResult);
                 foreach (var msg in _listdata)
                 {
-                    result = _kltdr.PushPickUpConfirmation(msg);
+                    var itemResult = _kltdr.PushPickUpConfirmation(msg);
+                    if (!result.StartsWith("Failed"))
+                        result = itemResult;
                 }
                 result = JsonConvert.SerializeObject(result);
             }
