@@ -77,6 +77,9 @@ namespace IxriDor.Tests
             Assert.Equal(psid, (string)found.Single()["EMPLID"]);
             Assert.Equal("[]", Post("GetPSID", new { StudentName = s["name"], MobileNumber = "9000000000", GuardianName = "Ravi Kumar", DOB = "05-11-2004" }));
             Assert.Equal("Invalid Month", Post("GetPSID", new { StudentName = s["name"], MobileNumber = s["mobile"], GuardianName = "Ravi Kumar", DOB = "05-13-2004" }));
+            var fullName = "Venkata Lakshmi " + s["name"];   // longer than twenty characters
+            Exec("update sysadm.ps_aes_student set name = @p1 where emplid = @p0", psid, fullName);
+            Assert.Equal(psid, (string)Arr(Post("GetPSID", new { StudentName = fullName, MobileNumber = s["mobile"], GuardianName = "Ravi Kumar", DOB = "05-11-2004" })).Single()["EMPLID"]);
         }
 
         [Fact] // 38

@@ -738,11 +738,11 @@ namespace IxriDor.DataRepository.Pririro
                     sp = "PS_VALIDATEPSID";
                     oracleCommand.CommandText = sp;
                     oracleCommand.CommandType = CommandType.StoredProcedure;
-                    // Each input is declared as Varchar2 with size 20; a longer value such as a
-                    // full name may be cut or rejected by the provider before the procedure runs.
-                    OracleParameter Parm_StudentName = new OracleParameter("StudentName", OracleDbType.Varchar2, 20, StudentName, ParameterDirection.Input);
+                    // The mobile and date inputs are declared as Varchar2 with size 20. The names
+                    // take their full length, as a full name is often longer.
+                    OracleParameter Parm_StudentName = new OracleParameter("StudentName", OracleDbType.Varchar2, StudentName, ParameterDirection.Input);
                     OracleParameter Parm_MobileNumber = new OracleParameter("MobileNumber", OracleDbType.Varchar2, 20, MobileNumber, ParameterDirection.Input);
-                    OracleParameter Parm_GuardianName = new OracleParameter("GuardianName", OracleDbType.Varchar2, 20, GuardianName, ParameterDirection.Input);
+                    OracleParameter Parm_GuardianName = new OracleParameter("GuardianName", OracleDbType.Varchar2, GuardianName, ParameterDirection.Input);
                     OracleParameter Parm_DOB = new OracleParameter("DOB", OracleDbType.Varchar2, 20, DOB, ParameterDirection.Input);
                     OracleParameter prc = new OracleParameter("P_RESULT", OracleDbType.RefCursor, ParameterDirection.Output);
                     oracleCommand.Parameters.Add(Parm_StudentName);
