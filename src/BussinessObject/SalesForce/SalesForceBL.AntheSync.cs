@@ -158,13 +158,12 @@ namespace IxriDor.BussinessObject.SalesForce
             {
                 obj.InsertBulkrecords(jsonInputString,ex.Message+'-'+ex.InnerException+ex.StackTrace, USID, Requestype);
 
-                // On failure, the whole call is repeated while the shared counter is at most 3.
-                // Each repeat logs its own outcome. The value returned is this call's strResult,
-                // not the repeat's.
+                // On failure, the whole call is repeated while this object's counter is at most 3.
+                // Each repeat logs its own outcome, and the repeat's result is returned.
                 if (recursfIWcnt<=3)
                 {
                     recursfIWcnt+= 1;
-                    AdmissionFormIW(data,USID,Requestype);
+                    strResult = AdmissionFormIW(data,USID,Requestype);
                 }
                 
             }
