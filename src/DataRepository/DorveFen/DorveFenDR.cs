@@ -95,6 +95,10 @@ namespace IxriDor.DataRepository.DorveFen
             {
                 throw;
             }
+            finally
+            {
+                sqlCon.Close();
+            }
         }
 
         /// <summary>
@@ -1025,8 +1029,7 @@ namespace IxriDor.DataRepository.DorveFen
         }
 
         /// <summary>
-        /// Always returns 1, because the inner catch swallows every database error. Returning 0
-        /// would need the outer block itself to throw.
+        /// Returns 1 when the mapping row is saved and 0 when the database call fails.
         /// </summary>
         public int Insert_Tbl_Student_ID_Mapping_Master(string USID, Int64 SDID, string PSID, string SFLeadId, string SFAccountId, string SFOpportunityId, DateTime CreatedDate, DateTime ModifiedDate)
         {
@@ -1054,6 +1057,7 @@ namespace IxriDor.DataRepository.DorveFen
                 }
                 catch (Exception ex)
                 {
+                    return 0;
                 }
                 finally
                 {
