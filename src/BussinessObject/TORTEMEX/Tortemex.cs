@@ -332,8 +332,8 @@ namespace IxriDor.BussinessObject.TORTEMEX
 
         /// <summary>
         /// The same flow as above, but driven by rows from _dr.GetCRPOrderData. Each row's
-        /// exception is swallowed so one row cannot stop the rest, and the method always returns
-        /// "".
+        /// exception is logged so one row cannot stop the rest. The method returns "", or "failed"
+        /// when the rows cannot be read.
         /// </summary>
         public string CreateCRPOrderActivityOnLead()
         {
@@ -391,7 +391,7 @@ namespace IxriDor.BussinessObject.TORTEMEX
                                 }
                             }
                         }
-                        catch (Exception e2) { }
+                        catch (Exception e2) { _dr.InsertTortemexLsApiLogs("CreateCRPOrderActivityOnLeadInner", JsonConvert.SerializeObject(dtRecords.Rows[i].ItemArray), e2.ToString()); }
                     }
 
 
@@ -399,7 +399,8 @@ namespace IxriDor.BussinessObject.TORTEMEX
             }
             catch (Exception ex)
             {
-
+                _dr.InsertTortemexLsApiLogs("CreateCRPOrderActivityOnLead", "", ex.ToString());
+                return "failed";
             }
 
             return "";
