@@ -156,6 +156,9 @@ namespace IxriDor.Tests
             var rows = Hosts.Rows("select psid, punchtime from dbo.tbl_facereco_punch where batchid = @b order by psid", ("b", batch));
             Assert.Equal(new[] { (p + "a", new DateTime(2026, 12, 13, 9, 1, 0)), (p + "b", new DateTime(2026, 12, 13, 9, 2, 0)) }, rows.Select(r => ((string)r["psid"], (DateTime)r["punchtime"])));
             Assert.Single(Hosts.Rows("select 1 from dbo.tbl_stdatt_log where kind = 'FaceRecoAttendance' and request like @p", ("p", "%" + p + "a%")));
+            // A punch whose time cannot be read is not stored, and the answer says so.
+            var bad = Status(Post("LorrinexStdAtt/PushFaceRecoAttendance", $"[{{\"PSID\":\"{p}c\",\"FaceRecoSysId\":\"3\",\"CapturedDateTime\":\"13/12/2026 09:03:00\",\"CenterId\":\"C1\",\"DeviceId\":\"D1\"}}]", Hosts.SeedToken()));
+            Assert.NotEqual(200, (int)bad["ResponseCode"]);
         }
 
         [Fact]

@@ -129,7 +129,7 @@ namespace IxriDor.DataRepository.LorrinexStdAttendance
                     cmd.Dispose();
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
 
