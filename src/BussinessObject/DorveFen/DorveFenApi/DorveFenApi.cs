@@ -269,7 +269,7 @@ namespace IxriDor.BussinessObject.DorveFen.DorveFenApi
                 _API_URL = URLUtils.GetAuthenticatedUrl(ADDTOCART + uid, "POST");
                 Object output = GetData_POST(_API_URL, _AuthToken, parameters);
 
-                result = "Success";
+                result = output.ToString().StartsWith("Failed :") ? "failure" : "Success";
             }
             catch (Exception ex)
             {
@@ -540,7 +540,7 @@ namespace IxriDor.BussinessObject.DorveFen.DorveFenApi
                 _AuthToken = AuthenticationToken.AuthenticationToken_GET(TB_API_NAME.UPDATEPRODUCT.ToString(), PostMessage + GetTimestamp(DateTime.Now));
                 _API_URL = URLUtils.GetAuthenticatedUrl(UPDATEPRODUCT, "POST");
                 Object output = GetData_POST(_API_URL, _AuthToken, parameters);
-                result = "Success";
+                result = output.ToString().StartsWith("Failed :") ? "failure" : "Success";
             }
             catch (Exception ex)
             {
