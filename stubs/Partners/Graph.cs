@@ -16,6 +16,9 @@ public static class Graph
         public readonly Dictionary<string, JsonObject> Users = new(), Groups = new(), Teams = new(), Events = new(), Subs = new(), Calls = new();
     }
 
+    // A user's password method has this id, the same for every user.
+    const string PasswordMethodId = "28c10230-6103-485e-b985-444c60001490";
+
     static IResult Err(int status, string code, string message) => Results.Json(new JsonObject { ["error"] = new JsonObject { ["code"] = code, ["message"] = message } }, statusCode: status);
     static JsonObject Body(HttpRequest r) { try { return JsonNode.Parse(Journal.Body(r)) as JsonObject; } catch { return null; } }
     static string Id() => Guid.NewGuid().ToString();
@@ -94,6 +97,7 @@ public static class Graph
         g.MapPost("/users/{id}/authentication/passwordMethods/{mid}/resetPassword", (string id, string mid, HttpRequest r) =>
         {
             if (Find(s.Users, id) is not JsonObject u) return NotFound(id);
+            if (mid != PasswordMethodId) return NotFound(mid);
             var pw = (string)Body(r)?["newPassword"];
             lock (s) u["password"] = string.IsNullOrEmpty(pw) ? Convert.ToBase64String(Guid.NewGuid().ToByteArray())[..12] : pw;
             return Results.Json(new { newPassword = string.IsNullOrEmpty(pw) ? (string)u["password"] : null }, statusCode: 202);

@@ -143,7 +143,7 @@ namespace IxriDor.Tests
             var u = "/graph/v1.0/users/" + id;
             var calls = Calls("graph", seen).Where(c => !c.Contains("/oauth2/")).Skip(2).ToList();
             Assert.Equal(new[] { "POST /graph/v1.0/users", $"POST {u}/assignLicense", $"PATCH {u}", $"POST /graph/beta/users/{id}/revokeSignInSessions",
-                $"POST {u}/authentication/passwordMethods/{id}/resetPassword", $"POST {u}/assignLicense", $"POST {u}/revokeSignInSessions",
+                $"POST {u}/authentication/passwordMethods/28c10230-6103-485e-b985-444c60001490/resetPassword", $"POST {u}/assignLicense", $"POST {u}/revokeSignInSessions",
                 $"POST /graph/beta/users/{id}/invalidateAllRefreshTokens", $"DELETE {u}", $"DELETE {u}" }, calls);
             Assert.Contains(Hosts.Rows("select apitype from ixridor.tbl_msteams_api_log where request like @u", ("u", "%" + id + "/assignLicense%")), r => (string)r["apitype"] == "AssignLicenseMsTeams");
         }

@@ -1440,7 +1440,8 @@ namespace IxriDor.BussinessObject.MsTeams
                 WebOperationContext cc = System.ServiceModel.Web.WebOperationContext.Current;
                 var requestHeader = cc.IncomingRequest;
                 string MsStream = requestHeader.Headers["UserId"];
-                url = CraeteUserTeamsURL+"/"+ MsStream+"/authentication/passwordMethods/"+ MsStream + "/resetPassword";
+                // A user's password method has the same id for every user.
+                url = CraeteUserTeamsURL+"/"+ MsStream+"/authentication/passwordMethods/28c10230-6103-485e-b985-444c60001490/resetPassword";
                 methodtype = "POST";
                 contenttype = "application/json";
                 authorisation = "Bearer " + lres.access_token;
