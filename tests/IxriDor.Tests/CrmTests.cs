@@ -416,12 +416,14 @@ namespace IxriDor.Tests
             List<string> Col(string sql) => Hosts.Rows(sql, ("n", n)).Select(r => r.Values.Single().ToString()).ToList();
             // Deal A has a discount on its quote line and a second opportunity; each account's own opportunity reaches the ERP.
             JObject Second(JObject d, string k) { var o = (JObject)d["LMSOpprtunity"][0].DeepClone(); o["SFDC_Opportunity_Id"] = "006" + k + n; o["EVTELIO_Quote"] = new JArray(); ((JArray)d["LMSOpprtunity"]).Add(o); return d; }
-            var deals = new[] { Second(Deal("A", "1000", false), "E"), Deal("B", "2000", false) };
+            // Deal G's opportunity has no quote: no other deal's quote line or scholarships are taken for it.
+            var deals = new[] { Second(Deal("A", "1000", false), "E"), Deal("B", "2000", false), Deal("G", "0", false) };
+            deals[2]["LMSOpprtunity"][0]["EVTELIO_Quote"] = new JArray();
             deals[0]["LMSOpprtunity"][0]["EVTELIO_Quote"][0]["EVTELIO_QuoteLine"][0]["Discount"] = "250";
             var saved = JArray.Parse(Send("SaveStudentCloseWon", deals));
             Assert.Equal(Col("select usid from sf.tbl_lead_student where sfleadid like '00Q_' || @n order by sfleadid"), saved.Select(r => (string)r["USID"]));
-            Assert.Equal(new[] { "A0", "A1", "B0", "B1" }.Select(x => $"006{x[0]}{n} 0QL{x[0]}{n} a0S{x}{n}"), Col("select concat_ws(' ', sfopportunityid, quotelineid, scholarshipid) from sf.tbl_student_id_mapping_opp where sfopportunityid like '%' || @n order by 1"));
-            Assert.Equal(new[] { $"0QLA{n} 0Q0A{n} 1000 250", $"0QLB{n} 0Q0B{n} 2000 0", "3 2 4" }, Col("select concat_ws(' ', quotelineitem_sfdc_id, quote, data->>5, data->>24) from sf.tbl_quotelinedata where quote like '%' || @n union all " +
+            Assert.Equal(new[] { "A0", "A1", "B0", "B1" }.Select(x => $"006{x[0]}{n} 0QL{x[0]}{n} a0S{x}{n}").Append($"006G{n}  "), Col("select concat_ws(' ', sfopportunityid, quotelineid, scholarshipid) from sf.tbl_student_id_mapping_opp where sfopportunityid like '%' || @n order by 1"));
+            Assert.Equal(new[] { $"0QLA{n} 0Q0A{n} 1000 250", $"0QLB{n} 0Q0B{n} 2000 0", "4 2 4" }, Col("select concat_ws(' ', quotelineitem_sfdc_id, quote, data->>5, data->>24) from sf.tbl_quotelinedata where quote like '%' || @n union all " +
                 "select concat_ws(' ', (select count(*) from sf.tbl_opportunitydata where sfdc_opportunity_id like '%' || @n), (select count(*) from sf.tbl_quotedata where opportunity like '%' || @n), " +
                 "(select count(*) from sf.tbl_scholarshipdata where quote_line_item like '%' || @n)) order by 1"));
             for (int i = 0; i < 2; i++)
@@ -434,7 +436,7 @@ namespace IxriDor.Tests
                 deals[i]["LMSOpprtunity"][0]["EVTELIO_Quote"][0]["EVTELIO_QuoteLine"][0]["ListPrice"] = i == 0 ? "1500" : "2500";
             }
             Send("SaveStudentCloseWon", deals);
-            Assert.Equal(new[] { "1500", "2500" }, deals.Select(d => (string)Erp(d)["AMOUNT"]));
+            Assert.Equal(new[] { "1500", "2500", "0" }, deals.Select(d => (string)Erp(d)["AMOUNT"]));
             var calls = Hosts.Received("erpci").Select(e => (string)e["body"]).Where(b => b.Contains("006B" + n)).ToList();
             Assert.Equal(new[] { "Create", "Update" }, calls.Select(b => b.Contains("<Update__CompIntfc__AES_SFDC_EMPLID_CI") ? "Update" : b.Contains("<Create__CompIntfc__AES_SFDC_EMPLID_CI") ? "Create" : b));
             // Bypassing the LMS: the ERP issues the PSID and application number, and the deal reaches the ERP under them.

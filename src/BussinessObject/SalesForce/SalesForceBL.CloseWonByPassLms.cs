@@ -214,14 +214,14 @@ namespace IxriDor.BussinessObject.SalesForce
                         quoteId = quoteRow[0]["SFDC_Quote_Id"].ToString();
                         quoteRow = null;
                     }
-                    quoteRow = QuoteLineDT.Select(" Quote LIKE '%" + quoteId + "%'");
+                    quoteRow = quoteId == "" ? new DataRow[0] : QuoteLineDT.Select(" Quote LIKE '%" + quoteId + "%'");
 
                     if (quoteRow.Count() > 0)
                     {
                         quoteLineItem = quoteRow[0]["QuoteLineItem_SFDC_Id"].ToString();
                         quoteRow = null;
                     }
-                    quoteRow = ScholarshipDT.Select(" EVTELIO_Quote_Line_Item LIKE '%" + quoteLineItem + "%'");
+                    quoteRow = quoteLineItem == "" ? new DataRow[0] : ScholarshipDT.Select(" EVTELIO_Quote_Line_Item LIKE '%" + quoteLineItem + "%'");
                     List<ScholarshipQuote> scholarshipQuoteList = new List<ScholarshipQuote>();
                     if (quoteRow.Count() > 0)
                     {
@@ -385,10 +385,12 @@ namespace IxriDor.BussinessObject.SalesForce
                             try
                             {
                                 string response = PeopleSoftWithSDFC(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsAccountObj[i].SFOpportunityId, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote.Where(x => x.SFDC_Quote_Id == quoteId).ToList(), quoteLine.Where(x => x.QuoteLineItem_SFDC_Id == quoteLineItem).ToList(), scholarship.Where(x => x.EVTELIO_Quote_Line_Item == quoteLineItem).ToList(), sFDR.GetClassValuefromERP(term));
+                                if (response == "error")
+                                    lmsLeadObjectRespone.message = "Error " + erpMsg;
                             }
                             catch (Exception ex)
                             {
-                                //ignore;
+                                lmsLeadObjectRespone.message = "Error " + erpMsg;
                             }
                         }
                         else
@@ -400,10 +402,12 @@ namespace IxriDor.BussinessObject.SalesForce
                                 try
                                 {
                                     string response = PeopleSoftWithSDFCUpdate(lmsAccountObj[i].ALMSCreatedBy, UsgMobileid.Trim(), Crm_PsId, lmsAccountObj[i].SFDC_Account_Id, lmsAccountObj[i].SFOpportunityId, sFDR.GetERPBranch(lmsAccountObj[i].CampusIDPara), sFDR.GetLMSCourseCode(lmsAccountObj[i].CourseCode), sFDR.GetLMSTerm(lmsAccountObj[i].Term), "", "Normal", quoteId, quoteLineItem, UsgMobileSDID, Scholarship_SFDC_Id, lmsOpprtunity, lMSQuote.Where(x => x.SFDC_Quote_Id == quoteId).ToList(), quoteLine.Where(x => x.QuoteLineItem_SFDC_Id == quoteLineItem).ToList(), scholarship.Where(x => x.EVTELIO_Quote_Line_Item == quoteLineItem).ToList(), sFDR.GetClassValuefromERP(term));
+                                    if (response == "error")
+                                        lmsLeadObjectRespone.message = "Error " + erpMsg;
                                 }
                                 catch (Exception ex)
                                 {
-                                    //ignore;
+                                    lmsLeadObjectRespone.message = "Error " + erpMsg;
                                 }
                             }
                         }

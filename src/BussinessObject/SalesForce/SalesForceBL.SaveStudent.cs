@@ -403,9 +403,8 @@ namespace IxriDor.BussinessObject.SalesForce
                         }
 
                         // The quote line is looked up by the quote id found above. If no quote
-                        // matched, the id is empty and the pattern '%%' matches every quote line
-                        // with a non-null Quote.
-                        getreocrdquote = EVTELIOQuoteLineTbl.Select(" Quote LIKE '%" + EscapeFilterLikeValue(Quotesfdcid) + "%'");
+                        // matched, the id is empty and no quote line is taken.
+                        getreocrdquote = Quotesfdcid == "" ? new DataRow[0] : EVTELIOQuoteLineTbl.Select(" Quote LIKE '%" + EscapeFilterLikeValue(Quotesfdcid) + "%'");
                         if (getreocrdquote.Count() > 0)
                         {
                             QuoteLinesfdcid = getreocrdquote[0]["QuoteLineItem_SFDC_Id"].ToString();
@@ -414,8 +413,8 @@ namespace IxriDor.BussinessObject.SalesForce
 
 
                         // Scholarships are matched by substring on the quote line id. An empty id
-                        // matches every non-null value in the same way.
-                        getreocrdquote = EVTELIOScholarshipTbl.Select(" EVTELIO_Quote_Line_Item LIKE '%" + EscapeFilterLikeValue(QuoteLinesfdcid) + "%'");
+                        // takes none.
+                        getreocrdquote = QuoteLinesfdcid == "" ? new DataRow[0] : EVTELIOScholarshipTbl.Select(" EVTELIO_Quote_Line_Item LIKE '%" + EscapeFilterLikeValue(QuoteLinesfdcid) + "%'");
 
 
                         List<ScholarshipQuote> getQLnSchpLn = new List<ScholarshipQuote>();
@@ -583,15 +582,17 @@ namespace IxriDor.BussinessObject.SalesForce
                             {
                                 try
                                 {
-                                    // ERP errors and exceptions are swallowed, so the student
-                                    // result below is still returned as saved.
+                                    // An ERP error or exception marks this account's result as
+                                    // an error; the ids saved in the LMS are still returned.
                                     string Postatus = PeopleSoftWithSDFC(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, datadata[i].SFOpportunityId, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote.Where(x => x.SFDC_Quote_Id == Quotesfdcid).ToList(), getQuoteLine.Where(x => x.QuoteLineItem_SFDC_Id == QuoteLinesfdcid).ToList(), getScholarship.Where(x => x.EVTELIO_Quote_Line_Item == QuoteLinesfdcid).ToList(), dR.GetClassValuefromERP(QuoteLineItemsfdcid));
                                     if (Postatus == "error")
                                     {
+                                        dataresponse.message = "Error " + Appno;
                                     }
                                 }
                                 catch (Exception datPS)
                                 {
+                                    dataresponse.message = "Error " + Appno;
                                 }
                             }
                             else
@@ -604,10 +605,12 @@ namespace IxriDor.BussinessObject.SalesForce
                                         string Postatus = PeopleSoftWithSDFCUpdate(datadata[i].ALMSCreatedBy, USID.Trim(), UPSID, getAccding[i].SFDC_Account_Id, datadata[i].SFOpportunityId, dR.GetERPBranch(datadata[i].CampusIDPara), dR.GetLMSCourseCode(datadata[i].CourseCode), dR.GetLMSTerm(datadata[i].Term), "", "Normal", Quotesfdcid, QuoteLinesfdcid, SDID, Scholarship_SFDC_Id, getOpprtunity, getQuote.Where(x => x.SFDC_Quote_Id == Quotesfdcid).ToList(), getQuoteLine.Where(x => x.QuoteLineItem_SFDC_Id == QuoteLinesfdcid).ToList(), getScholarship.Where(x => x.EVTELIO_Quote_Line_Item == QuoteLinesfdcid).ToList(), dR.GetClassValuefromERP(QuoteLineItemsfdcid));
                                         if (Postatus == "error")
                                         {
+                                            dataresponse.message = "Error " + Appno;
                                         }
                                     }
                                     catch (Exception datPS)
                                     {
+                                        dataresponse.message = "Error " + Appno;
                                     }
                                 }
                             }
