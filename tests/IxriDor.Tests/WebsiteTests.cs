@@ -442,9 +442,9 @@ namespace IxriDor.Tests
             var m = Id();
             var n = Math.Abs(m.GetHashCode() % 100000000).ToString("D8");
             Hosts.Rows("insert into oracle.ps_aes_exm_map_vw values ('DEL01', 'RCC', 'SOM', 'XIth', '10', @c, '2026-12-20', @e) returning crse_id", ("c", "1" + n), ("e", "EX" + m));
-            string Product(string id, string stream) => "{\"Stream\":\"" + stream + "\",\"CenterId\":\"DEL01\",\"ProductId\":\"" + id + n + "\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"A" + m + id + "\"}";
+            string Product(string id, string stream) => "{\"Stream\":\"" + stream + "\",\"CenterId\":\"DEL01\",\"ProductId\":\"" + id + n + "\",\"Term\":\"10\",\"ClassCourse\":\"XIth\",\"ProductVoucherId\":\"A" + m + id + "\",\"AfterDiscountPrice\":\"1500\"}";
             var r = Post("PostOrderForACST", "{\"FirstName\":\"Rohan\",\"LastName\":\"M\",\"Mobile\":\"94" + n + "\",\"Email\":\"r" + m + "@x.in\",\"DOB\":\"2009-02-03\",\"Gender\":\"M\"," +
-                "\"Payment_Mode\":\"online\",\"Transaction_Id\":\"T" + m + "\",\"Payment_Date\":\"2026-12-13 10:00:00\",\"Payment_Vendor\":\"PayTM\",\"VoucherId\":\"A" + m + "\",\"RequestType\":\"Post\"," +
+                "\"Payment_Mode\":\"online\",\"Transaction_Id\":\"T" + m + "\",\"Payment_Date\":\"2026-12-13 10:00:00\",\"Transaction_Amount\":\"3000\",\"Payment_Vendor\":\"PayTM\",\"VoucherId\":\"A" + m + "\",\"RequestType\":\"Post\"," +
                 "\"TransactionStatus\":\"success\",\"ExamDate\":\"2026-12-20\",\"RollNo\":\"R" + m + "\",\"Address\":[{\"Address1\":\"A1\",\"City\":\"Delhi\",\"State\":\"DL\"}]," +
                 "\"ProductDetails\":[" + Product("1", "Medical") + "," + Product("2", "Engineering") + "]}");
             Assert.Equal(200, (int)r["ResponseCode"]);
@@ -453,6 +453,7 @@ namespace IxriDor.Tests
             Assert.Equal(2, Hosts.Rows("select 1 from sf.tbl_student_id_mapping_master where psid = @p", ("p", psid)).Count);
             Assert.Single(Received("erpci", "R" + m), e => ((string)e["path"]).EndsWith("CI_AES_BYPASS_LMS_CI"));
             Assert.Single(Hosts.Rows("select 1 from ixridor.tbl_acst_api_log where apitype = 'GetERPExamTimeCode' and response = @e", ("e", "EX" + m)));
+            Assert.Contains(Received("crm", "\"Website_Order_Id\":\"A" + m + "\""), e => ((string)e["body"]).Contains("\"Transaction_Amount\":\"3000\""));   // the order's amount, not one product's
         }
 
         // A paid order of two centre "006" products (more: extra order fields, each product's platform fields), posted; its PSID.

@@ -591,8 +591,7 @@ namespace IxriDor.BussinessObject.Pririro
 
                     sfobjproduct.Add(_objsfAdmissionProducdetails);
 
-                    // Only the last product's after-discount price survives. It is sent as the
-                    // order's Transaction_Amount.
+                    // Only the last product's after-discount price survives.
                     discountAmt = objproduct[i].AfterDiscountPrice;
 
 
@@ -665,7 +664,7 @@ namespace IxriDor.BussinessObject.Pririro
                 // Payment_Date must parse as a date; otherwise the CRM request is never sent.
                 objsfrequest.Payment_Date = ConvertTimetoTimeZone(Convert.ToDateTime(Payment_Date).ToString("yyyy-MM-dd HH:mm:ss"));
                 objsfrequest.Payment_Type = "Full Fee";
-                objsfrequest.Transaction_Amount = discountAmt;
+                objsfrequest.Transaction_Amount = Transaction_Amount;
                 objsfrequest.Payment_Vendor = Payment_Vendor;
                 objsfrequest.TransactionStatus = TransactionStatus;
                 objsfrequest.VoucherId = VoucherId;
