@@ -102,9 +102,9 @@ namespace IxriDor.BussinessObject.SalesForce
 
 
         /// <summary>
-        /// Sends a bulk lead file read from disk instead of the data argument, then records the
-        /// request body and the result in the repository. The caller only receives "Success" or
-        /// "Failed", never the CRM response.
+        /// Sends the data argument as a bulk lead body (only an empty one is replaced by the lead
+        /// file on disk), then records the request body and the result in the repository. The
+        /// caller only receives "Success" or "Failed", never the CRM response.
         /// </summary>
         public string InsertLeadSoap(string data)
         {
@@ -118,8 +118,9 @@ namespace IxriDor.BussinessObject.SalesForce
 
             string filePath = "E:\\working project\\Working project latest\\IxriDor_Build\\IxriDor with Automation\\bin\\SF_Bulk_Anthe21092017_173541.json";
             string bodydata = data;
-            // When the file is absent the caller's body is logged, sent and recorded.
-            if (File.Exists(filePath))
+            // The caller's body is logged, sent and recorded; the file stands in only for an
+            // empty one.
+            if (string.IsNullOrEmpty(data) && File.Exists(filePath))
             {
                 bodydata = File.ReadAllText(filePath);
             }
