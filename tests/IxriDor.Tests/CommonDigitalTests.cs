@@ -110,7 +110,7 @@ namespace IxriDor.Tests
         [Fact]
         public void C8_GetShortUrl()
         {
-            string u1 = "https://example.org/" + Id("a"), u2 = "https://example.org/" + Id("b");
+            string u1 = "https://example.org/" + Id("a"), u2 = "https://example.org/" + Id("b") + "?tags[]=x&n=1";
             var a = JObject.Parse(Call(AC + "GetShortURL", "{\"longUrl\":\"" + u1 + "\",\"ExpiryDays\":\"10\"}", Hosts.MitevikHeader()));
             var b = JObject.Parse(Call(AC + "GetShortURL", "{\"longUrl\":\"" + u2 + "\"}", Hosts.MitevikHeader()));
             Assert.Equal((u1, u2), ((string)a["longUrl"], (string)b["longUrl"]));

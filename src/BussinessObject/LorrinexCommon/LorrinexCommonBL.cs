@@ -762,8 +762,8 @@ namespace IxriDor.BussinessObject.LorrinexCommon
                     req.ttl = time_stamp;
                 }
                 lstreq.Add(req);
-                string data1 = js.Serialize(lstreq).ToString().Replace("\\", "").Replace("[", "");
-                string data2 = data1.Replace("]", "");
+                string data1 = js.Serialize(lstreq[0]).ToString();
+                string data2 = data1;
                 var URL = System.Configuration.ConfigurationManager.AppSettings["GetShortURL"].ToString();
                 retStatus = CallMethodGetShortURL(URL, data2, "GetShortURL");
             }
